@@ -1,0 +1,14 @@
+using zalviNor.ViewModel;
+
+namespace renveDor
+{
+    /// <summary>
+    /// Steps of the registration flow.
+    /// </summary>
+    public enum RegistrationStep
+    {
+        Registration,
+        Verification,
+        ShowData
+    }
+}

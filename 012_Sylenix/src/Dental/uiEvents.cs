@@ -1,0 +1,42 @@
+namespace Sylenix.Dental
+{
+  //if returned by a native method Sylenix::Dental::CalculationStatus::state must be a int
+  public enum CalculationStatus
+  {
+    Initializing = 0,
+    Started = 1,
+    Suspended = 2,
+    Resumed = 3,
+    Ended = 4
+  }
+
+ 
+
+  public enum MergerStatus
+  {
+    Initializing = 0,
+    Started = 1,
+    Suspended = 2,
+    Resumed = 3,
+    Ended = 4
+  }
+
+  /// <summary>
+  /// Ordering differs from CalculationStatus: Ended is 2 here.
+  /// </summary>
+  public enum NestingStatus
+  {
+    Started = 0,
+    Failure = 1,
+    Ended = 2
+  }
+
+  public enum SinterFrameSide
+  {
+    NotSpecified = 0, 
+    Left = 1, 
+    Right = 2
+  }
+
+
+}

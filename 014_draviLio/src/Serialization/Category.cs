@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace draviLio.Serialization
+{
+    /// <summary>
+    /// Named group of item strings. Items are repeated Item elements.
+    /// </summary>
+    [DebuggerDisplay("{Name}")]
+    public class Category
+    {
+        [XmlAttribute]
+        public string Name { get; set; }
+        [XmlElement("Item")]
+        public List<string> Items { get; } = new List<string>();
+    }
+}

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace draviLio.Serialization
+{
+    /// <summary>
+    /// Type becomes an attribute and Value becomes the element's text content.
+    /// </summary>
+    [DebuggerDisplay("{Type}={Value}")]
+    public class Condition
+    {
+        [XmlAttribute]
+        public string Type { get; set; }
+
+        [XmlText]
+        public string Value { get; set; }
+    }
+}

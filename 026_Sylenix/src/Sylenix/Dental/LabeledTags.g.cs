@@ -1,0 +1,13 @@
+namespace Sylenix.Dental
+{
+	/// <summary>
+	/// DentalModelGenerator.
+	/// Hier können verschiedene Auszeichnungsteile generiert werden.
+	/// </summary>
+	public sealed class LabeledTags
+	{
+		public LabeledTags()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Sylenix.Dental
+{
+	/// <summary>
+	/// Creates all types of SLM Support Structures
+	/// </summary>
+	public sealed class SLMSupportStructures
+	{
+		public SLMSupportStructures()
+		{
+		}
+	}
+}

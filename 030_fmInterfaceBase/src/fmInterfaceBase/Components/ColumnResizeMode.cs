@@ -1,0 +1,11 @@
+namespace fmInterfaceBase.Components;
+
+/// <summary>
+/// NoResize is the default value, zero.
+/// </summary>
+public enum ColumnResizeMode
+{
+    NoResize,
+    FillFreeSpaceToLastNonfixedColumn,
+    FillFreeSpaceUniformToAllNonfixedColumns
+}

@@ -1,0 +1,10 @@
+namespace fmInterfaceBase.Interaction.Base;
+
+/// <summary>
+/// Released is the default value, zero.
+/// </summary>
+public enum MouseButtonStates
+{
+    Released,
+    Pressed
+}

@@ -1,0 +1,6 @@
+using Sylenix.Utils;
+using fmInterfaceBase.Interaction.Graphics;
+
+namespace fmInterfaceBase.Windows.Panels
+{
+}

@@ -1,0 +1,55 @@
+using Sylenix.Utils;
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+#nullable disable
+namespace valneVex
+{
+    /// <summary>
+    /// Parses typed whole-number text; on bad input it shows one localized error box and keeps the
+    /// property's current value.
+    /// </summary>
+    public sealed class IntegerTypeConverter : Int32Converter
+    {
+        private bool mMsgBoxVisible = false;
+
+        public override object ConvertFrom(
+          ITypeDescriptorContext typeDescContext,
+          System.Globalization.CultureInfo cultureInfo,
+          object intValue)
+        {
+            try
+            {
+                // Only string input is reformatted first; any other input, or a null result, goes
+                // to the base parser unchanged.
+                object obj = intValue is string valueStr ? (object)StringConverter.FormatUiIntString(valueStr) : (object)null;
+                return base.ConvertFrom(typeDescContext, cultureInfo, obj != null ? obj : intValue);
+            }
+            catch (Exception)
+            {
+                // The flag stops a second error box while one is open, and is cleared straight
+                // after so later bad input is reported again.
+                if (!this.mMsgBoxVisible)
+                {
+                    this.mMsgBoxVisible = true;
+                    using (LocString locString1 = new LocString("Msg_Property_NotValidInteger", string.Format("{0} is not a valid integer number", (object)intValue.ToString())))
+                    {
+                        locString1.InsertParameter("p1", intValue.ToString());
+                        using (LocString locString2 = new LocString("Msg_Title_Error", "Error"))
+                            Globals.ShowMessageBox(locString1.GetString(), new object[3]
+                            {
+                (object) locString2.GetString(),
+                (object) MessageBoxButtons.OK,
+                (object) MessageBoxIcon.Hand
+                            });
+                    }
+                }
+                this.mMsgBoxVisible = false;
+                // Returning the current property value leaves it unchanged; this needs a context
+                // with a PropertyDescriptor.
+                return typeDescContext.PropertyDescriptor.GetValue((object)this);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Sylenix.Dental
+{
+	public enum ProcessStatus
+	{
+		/// <summary>
+		/// Locked is zero, so a default value reads as Locked.
+		/// </summary>
+		Locked,
+		Ready,
+		ReadyWithWarnings,
+		NotReady
+	}
+}

@@ -1,0 +1,6 @@
+#pragma warning disable 1591
+
+namespace velteZo {
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,18 @@
+namespace Sylenix
+{
+	namespace DentalDB
+	{
+		// ------------------------------------------------------------------------
+		// ------------------------------------------------------------------------
+		public sealed class DatabaseComponentSet
+		{
+			/// <summary>
+			/// Holds no state; the constructor does nothing.
+			/// </summary>
+			public DatabaseComponentSet()
+			{
+			}
+		}
+	} // Namespace DentalDB
+
+} // Namespace Sylenix

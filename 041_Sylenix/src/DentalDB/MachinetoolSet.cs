@@ -1,0 +1,15 @@
+using Sylenix.Dental;
+using Sylenix.Geo;
+
+namespace Sylenix.DentalDB
+{
+	/// <summary>
+	/// Has no state and exposes no members of its own.
+	/// </summary>
+	public sealed class MachinetoolSet
+	{
+		public MachinetoolSet()
+		{
+		}
+	}
+}

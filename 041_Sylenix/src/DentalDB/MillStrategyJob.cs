@@ -1,0 +1,15 @@
+using Sylenix.Dental;
+
+namespace Sylenix.DentalDB
+{
+	/// <summary>
+	/// Shows as its Name, for example in lists.
+	/// </summary>
+	public sealed class MillStrategyJob : DomainObject
+	{
+		public sealed override string ToString()
+		{
+			return this.Name;
+		}
+	}
+}

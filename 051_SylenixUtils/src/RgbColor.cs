@@ -1,0 +1,159 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using valmebex;
+using System.Security.Permissions;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Sylenix.Utils
+{
+    /// <summary>
+    /// Owns a 3-byte native color whose first byte is red.
+    /// </summary>
+    public sealed unsafe class RgbColor : IDisposable
+    {
+        private rgbColor* mRgbColor;
+
+        private void release()
+        {
+            rgbColor* rgbColorPtr = this.mRgbColor;
+            if (rgbColorPtr != null)
+            {
+                rgbColor* rgbColorPtr1 = rgbColorPtr;
+                Module1.czx(rgbColorPtr1);
+                // 3 must match the allocation size in both constructors.
+                Module1.delete((void*)rgbColorPtr1, 3UL);
+                // Nulling the pointer makes a second release do nothing.
+                this.mRgbColor = (rgbColor*)null;
+            }
+            GC.KeepAlive((object)this);
+        }
+
+        /// <summary>
+        /// Builds a new native color from the given native one via bzq.
+        /// </summary>
+        public RgbColor(rgbColor* rgbColor)
+        {
+            valmebex.rgbColor* rgbColor1 = (valmebex.rgbColor*)Module1.@new(3UL);
+            bool flag = false;
+            valmebex.rgbColor* rgbColor2;
+            try
+            {
+                valmebex.rgbColor* rgbColorPtr;
+                if ((IntPtr)rgbColor1 != IntPtr.Zero)
+                {
+                    rgbColorPtr = Module1.bzq(rgbColor1, rgbColor);
+                    flag = true;
+                }
+                else
+                {
+                    rgbColorPtr = (valmebex.rgbColor*)null;
+                    flag = true;
+                }
+                rgbColor2 = (valmebex.rgbColor*)rgbColorPtr;
+            }
+            finally
+            {
+                // Frees the raw 3 bytes only if bzq threw before flag was set.
+                if (!flag)
+                    Module1.delete((void*)rgbColor1, 3UL);
+            }
+            this.mRgbColor = rgbColor2;
+            GC.KeepAlive((object)this);
+        }
+
+        /// <summary>
+        /// Each component is a byte, so 0 to 255.
+        /// </summary>
+        public RgbColor(byte r, byte g, byte b)
+        {
+            rgbColor* rgbColor1 = (rgbColor*)Module1.@new(3UL);
+            bool flag = false;
+            rgbColor* rgbColor2;
+            try
+            {
+                if ((IntPtr)rgbColor1 != IntPtr.Zero)
+                {
+                    // czz initializes in place, so the allocated pointer itself is kept as the
+                    // result.
+                    Module1.czz(rgbColor1, r, g, b);
+                    rgbColor2 = rgbColor1;
+                    flag = true;
+                }
+                else
+                {
+                    rgbColor2 = (rgbColor*)null;
+                    flag = true;
+                }
+            }
+            finally
+            {
+                if (!flag)
+                    Module1.delete((void*)rgbColor1, 3UL);
+            }
+            this.mRgbColor = rgbColor2;
+            GC.KeepAlive((object)this);
+        }
+
+        private void OnDestroy() => this.release();
+
+        private void OnFinalize() => this.release();
+
+        public byte Red
+        {
+            get
+            {
+                // Requires a native color; the first byte is read with no null check.
+                byte local = *(byte*)this.mRgbColor;
+                GC.KeepAlive((object)this);
+                return local;
+            }
+        }
+
+        public uint ColorValue
+        {
+            get
+            {
+                uint num = Module1.daa(this.mRgbColor);
+                GC.KeepAlive((object)this);
+                return num;
+            }
+        }
+
+        /// <summary>
+        /// Null or any type other than RgbColor gives false; two RgbColor objects are compared by
+        /// native code.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public sealed override bool Equals(object obj)
+        {
+            if (obj == null)
+                return false;
+            RgbColor otherColors = obj as RgbColor;
+            if (otherColors == null)
+                return false;
+            bool flag = Module1.czy(this.mRgbColor, otherColors.mRgbColor);
+            GC.KeepAlive((object)this);
+            return flag;
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.release();
+            }
+            else
+            {
+                this.release();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize((object)this);
+        }
+    }
+}
