@@ -691,7 +691,10 @@ namespace landaRex
             {
                 NoTable = 0,
                 Header = 1,
-                Row = 2
+                Row = 2,
+                Content = 3,
+                MiddleAlign = 4,
+                UpperBelowLower = 5
             }
             public TextLine(string title, string data, bool boldTitle, bool dataTabSpace) : this(title, data, boldTitle, dataTabSpace, Color.Transparent)
             {
@@ -822,7 +825,7 @@ namespace landaRex
                 Rectangle marginBounds,
                 float verticalPos,
                 float[] tabs,
-                ref int lineCount
+                out int lineCount
                 )
             {
                 // Always reports one line to the caller, including for rules, tables and the
@@ -1321,11 +1324,11 @@ namespace landaRex
                                 // line is always drawn and removed rather than line i.
                                 if (deleteAfterDraw)
                                 {
-                                    tlGroup[0].DrawTextLine(g, f, b, marginBounds, result, tabs, ref lineCount);
+                                    tlGroup[0].DrawTextLine(g, f, b, marginBounds, result, tabs, out lineCount);
                                     tlGroup.RemoveAt(0);
                                 }
                                 else
-                                    tlGroup[i].DrawTextLine(g, f, b, marginBounds, result, tabs, ref lineCount);
+                                    tlGroup[i].DrawTextLine(g, f, b, marginBounds, result, tabs, out lineCount);
                                 result += fontHeight;
                             }
                         }
