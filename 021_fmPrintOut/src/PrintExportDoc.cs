@@ -156,10 +156,12 @@ namespace fmPrintOut
                 }
             }
 
+            // Without that printer the pages go through the XPS writer stand-in.
             if (string.IsNullOrEmpty(printerFound))
             {
-                _Logger.Log_Debug("XPS printer not found. Please make sure a printer named such as 'Microsoft XPS Document Writer' exists on this system.");
-                return false;
+                _Logger.Log_Debug("XPS printer not found, writing the XPS file directly.");
+                XpsDocumentWriter.Print(printDocument, xpsPath);
+                return true;
             }
 
             // Set printing params

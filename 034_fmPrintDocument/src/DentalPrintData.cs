@@ -18,20 +18,26 @@ namespace fmPrintDocument
         public enum FrameMode
         {
             Occlusal = 0,
-            Cavity = 1
+            Cavity = 1,
+            Default = Occlusal
         }
         public enum PictureMode
         {
             None = 0,
             Sketch = 1,
-            RealImage = 2
+            RealImage = 2,
+            View3D = RealImage
         }
         public enum PrintPartMode
         {
             Project = 0,
             Selection = 1,
             Collection = 2,
-            Calculation = 3
+            Calculation = 3,
+            All = Project,
+            PrintPartSelection = Project,
+            Selected = Selection,
+            LastCalculation = Calculation
         }
         public FrameMode TopFrame { get; set; }
         public bool ShowMillBoundaries { get; set; }

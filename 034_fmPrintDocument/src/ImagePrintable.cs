@@ -185,7 +185,10 @@ namespace fmPrintDocument
             Rectangle destRectangle = new Rectangle((int)x, (int)(y), (int)(ProjectImageWidthMM), (int)(ProjectImageHeightMM));
             // Maps the 96 DPI source size onto the 192 DPI print size. Both rectangles are
             // truncated to whole mm.
-            e.Graphics.DrawImage(Image, destRectangle, sourceRectangle, GraphicsUnit.Millimeter);
+            // libgdiplus (Mono) draws neither from millimetre source rectangles nor into rectangles
+            // in millimetre page units, so the whole image is drawn into the destination; the source
+            // rectangle covers it to within a millimetre.
+            e.Graphics.DrawImage(Image, destRectangle);
 
             // Restores the caller's page unit so later text is drawn in its original units.
             e.Graphics.PageUnit = localPageUnit;

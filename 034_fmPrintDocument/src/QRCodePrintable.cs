@@ -182,7 +182,10 @@ namespace fmPrintDocument
 
             Rectangle destRectangle = new Rectangle((int)x, (int)(y), (int)(ProjectImageWidthMM), (int)(ProjectImageHeightMM));
             // Source rectangle at 96 DPI, drawn to the 192 DPI size, both truncated to whole mm.
-            e.Graphics.DrawImage(Image, destRectangle, sourceRectangle, GraphicsUnit.Millimeter);
+            // libgdiplus (Mono) draws neither from millimetre source rectangles nor into rectangles
+            // in millimetre page units, so the whole image is drawn into the destination; the source
+            // rectangle covers it to within a millimetre.
+            e.Graphics.DrawImage(Image, destRectangle);
 
             e.Graphics.PageUnit = localPageUnit;
 

@@ -6,7 +6,7 @@ using Sylenix.Utils;
 
 namespace Sylenix.Graphics
 {
-public class Drawable : WrappedUnmanaged
+public partial class Drawable : WrappedUnmanaged
 {
 /// <summary>
 /// Starts with no native object; subclasses pass their own native pointer to the base.
@@ -21,7 +21,7 @@ public unsafe PointEntity(zendaRo.pointEntity* pPoint) : base((zendaRo.iDrawable
 {
 }
 }
-public sealed class PolylineEntity : Drawable
+public sealed partial class PolylineEntity : Drawable
 {
 public unsafe PolylineEntity(zendaRo.polylineEntity* poly) : base((zendaRo.iDrawable*) poly)
 {
@@ -515,7 +515,11 @@ ZFixedRot = 13,
 XYRot = 14,
 XY2Rot = 15,
 XYFixedRot = 16,
-VZRot = 17
+VZRot = 17,
+Move = 20,
+Scale = 21,
+Rotate = 22,
+Undefined = 23
 }
 
 public unsafe Double GripSize { get {

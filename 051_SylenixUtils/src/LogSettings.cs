@@ -6,7 +6,7 @@ using Sylenix.Utils;
 
 namespace Sylenix.Utils
 {
-    public sealed class LogSettings
+    public sealed partial class LogSettings
     {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool LocCfgExists()

@@ -5,7 +5,7 @@ namespace Sylenix.Utils {
     /// <summary>
     /// Wraps a 184-byte native block whose first int holds the behavior.
     /// </summary>
-    public sealed unsafe class MissingDirectoryData : IDisposable {
+    public sealed unsafe partial class MissingDirectoryData : IDisposable {
         private valmebex.missingDirectoryData* mData;
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Sylenix.Utils {
     /// <summary>
     /// Owns a 48-byte native generator.
     /// </summary>
-    public sealed unsafe class QrCodeGenerator : IDisposable {
+    public sealed unsafe partial class QrCodeGenerator : IDisposable {
         private valmebex.qrCodeGenerator* mpInstance;
 
         private void release()

@@ -3,7 +3,7 @@ namespace Sylenix.Utils
     /// <summary>
     /// Holds no state.
     /// </summary>
-    public sealed class Registry
+    public sealed partial class Registry
     {
         
         public Registry()

@@ -10,7 +10,7 @@ namespace Sylenix.Utils
     /// <summary>
     /// Owns a 3-byte native color whose first byte is red.
     /// </summary>
-    public sealed unsafe class RgbColor : IDisposable
+    public sealed unsafe partial class RgbColor : IDisposable
     {
         private rgbColor* mRgbColor;
 

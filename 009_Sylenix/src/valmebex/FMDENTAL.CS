@@ -196,7 +196,7 @@ namespace Sylenix
 	namespace Dental
 	{
 		// Type Sylenix::Dental::ObjectMessageItem
-		public sealed class ObjectMessageItem
+		public sealed partial class ObjectMessageItem
 		{
 			private string mMsgId;
 			private LocString mLoc;
@@ -505,7 +505,7 @@ namespace Sylenix
 	namespace Dental
 	{
 		// Type Sylenix::Dental::PropertyInfo
-		public sealed class PropertyInfo : IDisposable
+		public sealed partial class PropertyInfo : IDisposable
 		{
 			private unsafe fmdental.propertyInfo* mpInfo;
 			private unsafe void setInfo(fmdental.propertyInfo* p)

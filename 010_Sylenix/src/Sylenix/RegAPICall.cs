@@ -14,7 +14,7 @@ namespace Sylenix
 			/// is. availableOut is true only when the success text is exactly "REGISTRATION
 			/// VERIFIED".
 			/// </summary>
-			public static int RegistrationForProductIdAvailable(string pid, out bool availableOut, out string errorMsg)
+			public static int RegistrationForProductIdAvailable(string pid, ref bool availableOut, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 				availableOut = false;
@@ -57,7 +57,7 @@ namespace Sylenix
 			/// crmOut is always a fresh object, so on any failure the caller gets empty fields
 			/// rather than null.
 			/// </summary>
-			public static int ReadRegistrationForProductId(string pid, out CRMData crmOut, out string errorMsg)
+			public static int ReadRegistrationForProductId(string pid, ref CRMData crmOut, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 				crmOut = new CRMData();
@@ -115,7 +115,7 @@ namespace Sylenix
 				return 0;
 			}
 
-			public static int SetDongleInfoForProductId(string pid, string dInfo, bool copyRegData, out string errorMsg)
+			public static int SetDongleInfoForProductId(string pid, string dInfo, bool copyRegData, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 
@@ -175,7 +175,7 @@ namespace Sylenix
 				else {return rc.GetErrorInt();}
 			}
 
-			public static int RegistrationForDongleAvailable(string dInfo, string excludePID, out bool availableOut, out string errorMsg)
+			public static int RegistrationForDongleAvailable(string dInfo, string excludePID, ref bool availableOut, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 				availableOut = false;
@@ -211,7 +211,7 @@ namespace Sylenix
 				else {return rc.GetErrorInt();}
 			}
 
-			public static int ReadRegistrationForDongle(string dInfo, string excludePID, out CRMData crmOut, out string errorMsg)
+			public static int ReadRegistrationForDongle(string dInfo, string excludePID, ref CRMData crmOut, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 				crmOut = new CRMData();
@@ -356,7 +356,7 @@ namespace Sylenix
 				else {return rc.GetErrorInt();}
 			}
 
-			public static int RemoveDongleInfoForProductId(string pid, out string errorMsg)
+			public static int RemoveDongleInfoForProductId(string pid, ref string errorMsg)
 			{
 				errorMsg = string.Empty;
 

@@ -9,5 +9,12 @@ namespace landaRex
     {
         /// <summary>Colour of group box captions and of separator lines.</summary>
         public static Color GroupBoxCaptionColor { get; } = SystemColors.ActiveCaption;
+
+        /// <summary>An icon holding the image; the caller disposes it.</summary>
+        public static Icon ImageToIcon(Image image)
+        {
+            using (var bmp = new Bitmap(image))
+                return (Icon)Icon.FromHandle(bmp.GetHicon()).Clone();
+        }
     }
 }

@@ -12,5 +12,17 @@ namespace landaRex
         {
             return string.Equals(str, other, StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>Splits at every separator; empty parts are kept. Null or "" gives null.</summary>
+        public static string[] SeperateString(this string str, char separator)
+        {
+            return string.IsNullOrEmpty(str) ? null : str.Split(separator);
+        }
+
+        /// <summary>Splits at the first separator only: "a.b.c" gives "a" and "b.c". Null gives null.</summary>
+        public static string[] SplitStringAfterChar(this string str, char separator)
+        {
+            return str?.Split(new[] { separator }, 2);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Sylenix.AppBase
 	/// <summary>
 	/// Application is a singleton class representing the application.
 	/// </summary>
-	public class Application : WrappedUnmanaged
+	public partial class Application : WrappedUnmanaged
 	{
 		//
 		// License messages warning period in days

@@ -31,8 +31,9 @@ namespace Sylenix.Registration
     /// </summary>
     private void InitGlobals()
       {
-      // Every remote call appends its script path to this base, so it must end with a slash.
-      baseUrl = "https://registration.example/customreg/";
+      // Every remote call appends its script path to this base, so it must end with a slash. The
+      // program's appSettings name the server (RegistrationBaseURL); without one it is this machine.
+      baseUrl = System.Configuration.ConfigurationManager.AppSettings["RegistrationBaseURL"] ?? "http://localhost/customreg/";
 
       proxyUsed = false;
       proxyUrl = null;

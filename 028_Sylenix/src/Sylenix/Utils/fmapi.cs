@@ -28,6 +28,12 @@ public enum LogLevel : int
     LOG_Debug = 2,
     LOG_Info = 3,
     LOG_UI = 4,
+    // Names callers use for the same levels
+    DEBUG = LOG_Debug,
+    Debug = LOG_Debug,
+    INFO = LOG_Info,
+    Info = LOG_Info,
+    Error = LOG_UI,
 }
 
 public delegate void LogObjDoWriteHandler(string file);
@@ -39,5 +45,9 @@ public enum MissingDirectoryBehavior : int
     CreateFromProp = 2,
     CreateFromDefault = 3,
     CreateFromSelected = 4,
+    // Names callers use for the same behaviors
+    relax = Retry,
+    goDefaultRelax = CreateFromDefault,
+    SelectedPath = CreateFromSelected,
 }
 }

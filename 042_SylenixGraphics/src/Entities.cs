@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using Sylenix.Geo;
+using Sylenix.Utils;
+
+namespace Sylenix.Graphics
+{
+/// <summary>
+/// A drawable's geometry is kept with its native drawable as the points it draws.
+/// </summary>
+public partial class Drawable
+{
+protected unsafe Drawable(zendaRo.iDrawable* pDrawable) : base((valmebex.iRefObj*)pDrawable, true)
+{
+}
+
+internal unsafe List<Point3d> GetPoints()
+{
+var points = NativeKernel.Get<List<Point3d>>(Unmanaged(), "points");
+GC.KeepAlive(this);
+return points ?? new List<Point3d>();
+}
+
+internal BoundingBox3d GetBoundingBox()
+{
+BoundingBox3d box = new BoundingBox3d();
+foreach (Point3d p in GetPoints())
+box.Grow(p);
+return box;
+}
+}
+
+public sealed partial class PolylineEntity
+{
+/// <summary>
+/// An entity drawing the polyline's points as connected lines.
+/// </summary>
+public unsafe PolylineEntity(Polyline3d poly) : this((zendaRo.polylineEntity*)Module1.@new(16))
+{
+var points = new List<Point3d>();
+for (uint i = 0; i < poly.Count; i++)
+points.Add(poly.Point(i));
+NativeKernel.Set(Unmanaged(), "points", points);
+}
+
+public unsafe RgbColor Color
+{
+get { return NativeKernel.Get<RgbColor>(Unmanaged(), "color"); }
+set { NativeKernel.Set(Unmanaged(), "color", value); }
+}
+
+public unsafe double Linewidth
+{
+get { return NativeKernel.Get<double>(Unmanaged(), "linewidth", 1.0); }
+set { NativeKernel.Set(Unmanaged(), "linewidth", value); }
+}
+}
+
+public sealed partial class entity
+{
+private unsafe void cmc()
+{
+this.mpDrawable = null;
+}
+}
+
+/// <summary>
+/// An offscreen target of Width x Height pixels that the scene is rendered into.
+/// </summary>
+public sealed partial class FrameBuffer
+{
+private readonly Scene mScene;
+
+public unsafe FrameBuffer(Scene scene, int width, int height)
+{
+mScene = scene;
+mpFrameBuffer = (zendaRo.iFrameBuffer*)Module1.@new(16);
+NativeKernel.Set(mpFrameBuffer, "width", width);
+NativeKernel.Set(mpFrameBuffer, "height", height);
+}
+
+[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+public unsafe bool IsValid()
+{
+return mpFrameBuffer != null;
+}
+
+public unsafe void RenderBefore()
+{
+GlRenderer.Begin(mpFrameBuffer);
+}
+
+public unsafe void RenderAfter()
+{
+GlRenderer.End(mpFrameBuffer);
+}
+
+/// <summary>
+/// The pixels rendered into the buffer, 4 bytes a pixel; null when the buffer is gone.
+/// </summary>
+public unsafe void WriteToBuffer(out byte[] managedBuffer)
+{
+managedBuffer = mpFrameBuffer == null ? null : GlRenderer.Pixels(mpFrameBuffer, NativeKernel.Get<int>(mpFrameBuffer, "width"), NativeKernel.Get<int>(mpFrameBuffer, "height"));
+GC.KeepAlive(this);
+}
+
+private unsafe void cmh()
+{
+Module1.delete(mpFrameBuffer);
+mpFrameBuffer = null;
+}
+}
+
+public sealed partial class MoveRotationControl
+{
+[Flags]
+public enum HoverFlags : uint
+{
+Zpos = 1
+}
+
+/// <summary>
+/// A move/rotate gizmo in scene; its settings live with its native control.
+/// </summary>
+public unsafe MoveRotationControl(Scene scene)
+{
+mpControl = (zendaRo.moveRotationControl*)Module1.@new(16);
+NativeKernel.Set(mpControl, "scene", scene);
+}
+
+/// <summary>
+/// The coordinate system the handles are placed in.
+/// </summary>
+public unsafe Matrix3d BaseSystem
+{
+get { return NativeKernel.Get<Matrix3d>(mpControl, "baseSystem") ?? new Matrix3d(); }
+set { NativeKernel.Set(mpControl, "baseSystem", value); }
+}
+
+/// <summary>
+/// The view transformation applied to the moved drawables.
+/// </summary>
+public unsafe Matrix3d AddViewTrafo
+{
+get { return NativeKernel.Get<Matrix3d>(mpControl, "addViewTrafo") ?? new Matrix3d(); }
+set { NativeKernel.Set(mpControl, "addViewTrafo", value); }
+}
+
+/// <summary>
+/// Adds a drawable that moves with an XY move.
+/// </summary>
+public unsafe void AddToXYMove(Drawable drawable)
+{
+NativeKernel.List(mpControl, "xyMove").Add(drawable);
+}
+
+/// <summary>
+/// Sets the functor the control's moves are handed to.
+/// </summary>
+public unsafe void SetFunctor(object functor)
+{
+NativeKernel.Set(mpControl, "functor", functor);
+}
+
+private unsafe void dbf()
+{
+Module1.delete(mpControl);
+mpControl = null;
+}
+}
+} // namespace Sylenix.Graphics

@@ -1,0 +1,31 @@
+namespace Sylenix.Utils
+{
+    /// <summary>
+    /// The native observer calls DoWrite back when the log object writes its data file.
+    /// </summary>
+    public unsafe partial class LogObj
+    {
+        private void setupObserver()
+        {
+            this.mpObserver = (logObjObserver*)Module1.@new(8UL);
+            NativeKernel.Observe(this.Unmanaged(), this.mpObserver, this);
+        }
+
+        private void checkObserverRequired()
+        {
+            if (this.mpLogObjDoWrite == null)
+                this.dlu();
+        }
+
+        private void dlu()
+        {
+            if (this.mpObserver == null)
+                return;
+            NativeKernel.Unobserve(this.Unmanaged(), this.mpObserver);
+            Module1.delete(this.mpObserver, 8UL);
+            this.mpObserver = null;
+        }
+
+        private void dlv() => this.dlu();
+    }
+}

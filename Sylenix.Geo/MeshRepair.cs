@@ -1,0 +1,46 @@
+using System;
+
+namespace Sylenix.Geo
+{
+    /// <summary>
+    /// Mesh repair steps; each repairs the mesh and saves it to filePath. The repair is the kernel's.
+    /// </summary>
+    public static class MeshRepair
+    {
+        public static bool RemoveEpsilonDuplicatedGeometricalPoints(string filePath, Mesh3d mesh)
+        {
+            return GeoKernel.RepairMesh("RemoveEpsilonDuplicatedGeometricalPoints", filePath, mesh);
+        }
+
+        public static bool RemoveInvalidTopologicalTriangles(string filePath, Mesh3d mesh)
+        {
+            return GeoKernel.RepairMesh("RemoveInvalidTopologicalTriangles", filePath, mesh);
+        }
+
+        public static bool HealProcess(string filePath, Mesh3d mesh)
+        {
+            return GeoKernel.RepairMesh("HealProcess", filePath, mesh);
+        }
+    }
+
+    /// <summary>
+    /// Geometry algorithms on meshes and text; the computations are the kernel's.
+    /// </summary>
+    public static class GeoAlgoWrapper
+    {
+        public static Mesh3d GetConvexHullMesh(Mesh3d mesh)
+        {
+            return GeoKernel.ConvexHull(mesh);
+        }
+
+        public static Polyline3d GenerateArchCurve(Mesh3d mesh, Vector3d up)
+        {
+            return GeoKernel.ArchCurve(mesh, up);
+        }
+
+        public static Mesh3d GenerateTextOutlines(string fontType, string text, double textHeight, double buttlineDistance, bool outlineClosed)
+        {
+            return GeoKernel.TextOutlines(fontType, text, textHeight, buttlineDistance, outlineClosed);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Stand-in for the geometry kernel's mesh algorithms behind Sylenix.Geo (mesh reduction, repair,
+ * convex hull, arch curve, text outlines). These are computed only by the native kernel, so each
+ * answers with the kernel's failure return (null / false) and the callers show their own error path.
+ */
+using System;
+
+namespace Sylenix.Geo
+{
+    internal static class GeoKernel
+    {
+        public static Mesh3d ReduceMesh(Mesh3d mesh, double eps, double angle) => null;
+        public static bool RepairMesh(string step, string filePath, Mesh3d mesh) => false;
+        public static Mesh3d ConvexHull(Mesh3d mesh) => null;
+        public static Polyline3d ArchCurve(Mesh3d mesh, Vector3d up) => null;
+        public static Mesh3d TextOutlines(string fontType, string text, double textHeight, double buttlineDistance, bool outlineClosed) => null;
+    }
+}

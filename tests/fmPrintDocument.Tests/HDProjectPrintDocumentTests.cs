@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using fmCalculationInfo;
+using fmPrintDocument;
+using Xunit;
+
+public class HDProjectPrintDocumentTests
+{
+    static readonly string SampleDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "config", "SampleCalculation"));
+
+    // Mono prints only to installed printers, so the pages are run here as the print system
+    // runs them: on a bitmap in hundredths of an inch, A4 with 1 inch margins.
+    class Document : HDProjectPrintDocument
+    {
+        public int PrintPages()
+        {
+            int pages = 0;
+            PrintPageEventArgs e;
+            do
+            {
+                using (Bitmap bitmap = new Bitmap(827, 1169))
+                {
+                    bitmap.SetResolution(100, 100);
+                    using (Graphics graphics = Graphics.FromImage(bitmap))
+                    {
+                        e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), DefaultPageSettings);
+                        OnPrintPage(e);
+                        pages++;
+                    }
+                }
+            } while (e.HasMorePages);
+            return pages;
+        }
+    }
+
+    static DentalPrintDataParams Params(float fontSize, int selectionMode)
+    {
+        return new DentalPrintDataParams
+        {
+            FontSize = fontSize, QRCodeImageSize = 150, NrDecimalDigits = 3, PaperName = "", PaperSource = "", PrintPartSelectionMode = selectionMode,
+            PrintDisplayProjInfo = true, PrintDisplayMachine = true, PrintDisplayFixture = true, PrintDisplayBlank = true, PrintDisplayBlankQR = 1,
+            PrintDisplayPartInfo = true, PrintDisplayPartTagId = true, PrintDisplayPartType = true, PrintDisplayPartUserInfo = true, PrintDisplayPartTools = true,
+            PrintDisplayPartMillStatistic = true, PrintDisplayPartQR = "partname", PrintDisplayOverallTools = true, PrintDisplayOverallMillStatistic = true
+        };
+    }
+
+    [Fact]
+    public void PageCountOfTheDryPassMatchesThePagesPrinted()
+    {
+        CalculationInstance calc = CalculationReader.ReadCalculationFromDateDirectory(SampleDirectory, false, true);
+        using (Document document = new Document())
+        {
+            DentalPrintData data = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.Project, PictureModeSetting = DentalPrintData.PictureMode.None };
+
+            document.Update(calc, data, Params(8.25f, 0), null, new Dictionary<uint, Image>());
+            Assert.Equal(1, document.PrintPages());
+            Assert.Equal(1, data.TotalPageNr);
+
+            data = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.Project, PictureModeSetting = DentalPrintData.PictureMode.None };
+            document.Update(calc, data, Params(20f, 0), null, new Dictionary<uint, Image>());
+            int pages = document.PrintPages();
+            Assert.True(pages > 1);
+            Assert.Equal(pages, data.TotalPageNr);
+        }
+    }
+
+    [Fact]
+    public void ProjectModeSelectsAllPartsOrOnlyThoseWithToolPaths()
+    {
+        CalculationInstance calc = CalculationReader.ReadCalculationFromDateDirectory(SampleDirectory, false, true);
+        using (Document document = new Document())
+        {
+            DentalPrintData all = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.All };
+            document.Update(calc, all, Params(8.25f, 0), null, new Dictionary<uint, Image>());
+            Assert.Equal(new[] { "Crown 11", "Bridge 24-26", "Splint upper" }, all.PartSelectionPrintTextInfo.Select(p => p.Name));
+
+            DentalPrintData withToolPaths = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.Project };
+            document.Update(calc, withToolPaths, Params(8.25f, 1), null, new Dictionary<uint, Image>());
+            Assert.Equal(new[] { "Crown 11", "Bridge 24-26" }, withToolPaths.PartSelectionPrintTextInfo.Select(p => p.Name));
+        }
+    }
+}
