@@ -153,7 +153,7 @@ namespace CodeMeterTools
             }
         }
 
-        protected static Logger mLogger = LogManager.GetCurrentClassLogger();
+        private protected static Logger mLogger = LogManager.GetCurrentClassLogger();
 
         protected static CodeMeter.Api mCmApi;
 
@@ -1654,6 +1654,11 @@ namespace CodeMeterTools
                     mLogger.Error(String.Format("{0} [Version = {1}] failed: {2}", methodName, AssemblyVersion, message.Text));
                 }
             }
+        }
+
+        internal static CommonMessage GetLastCmError(string type)
+        {
+            return new CommonMessage((int)mCmApi.CmGetLastErrorCode2(), mCmApi.CmGetLastErrorText(), type);
         }
 
         public static bool IsServerError(MessageObject messObj)

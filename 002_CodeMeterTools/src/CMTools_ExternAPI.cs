@@ -231,6 +231,23 @@ namespace CodeMeterTools
             return new CommonMessage(0, "Success", "ReadLicenseInfosFromDongle");
         }
 
+        public static CommonMessage ReadLicenseInfosFromDongle(string dongle, uint firmCode, out List<UserLicenseInformation> licensesOut, bool reportAccessError)
+        {
+            return ReadLicenseInfosFromDongle(dongle, firmCode, false, string.Empty, out licensesOut, reportAccessError);
+        }
+
+        /// <summary>
+        /// With reportAccessError, a dongle that the CodeMeter API cannot open gives the API's
+        /// error code and text instead of success with a null list.
+        /// </summary>
+        public static CommonMessage ReadLicenseInfosFromDongle(string dongle, uint firmCode, bool lanAccess, string server, out List<UserLicenseInformation> licensesOut, bool reportAccessError)
+        {
+            CommonMessage message = ReadLicenseInfosFromDongle(dongle, firmCode, lanAccess, server, out licensesOut);
+            if (reportAccessError && message.Code == 0 && licensesOut == null)
+                return CMTools.GetLastCmError("ReadLicenseInfosFromDongle");
+            return message;
+        }
+
         /// <summary>
         /// Codes: 1 for an empty id, 404 from HandleJsonReturnType for a server error, 2 for an
         /// exception. The success message carries the source "UpdateDongle".

@@ -1,5 +1,3 @@
-using static WibuCm;
-
 namespace CodeMeterTools
 {
   #region JsonEntries

@@ -6,7 +6,7 @@ namespace CodeMeterTools
   /// Every method here has an empty body, so nothing is written anywhere; calls keep the same shape
   /// as a real logger, so one can be swapped in without touching callers.
   /// </summary>
-  public class Logger
+  internal class Logger
   {
     public void Error(string msg)
     {
@@ -73,7 +73,7 @@ namespace CodeMeterTools
     }
   }
 
-  public class LogManager
+  internal class LogManager
   {
     /// <summary>
     /// Each call returns a new Logger instance, and no class name or caller context is recorded.

@@ -55,6 +55,23 @@ namespace CodeMeterTools
     public uint FeatureMap { get; set; }
 
     /// <summary>
+    /// Checks if a flag or bit is set in the FeatureMap.
+    /// </summary>
+    /// <param name="idx">Index of the flag in the range from 0 to 31.</param>
+    /// <returns>True means that this flag or bit is set in the FeatureMap.</returns>
+    public bool FeatureMap_IsBitSet(int idx)
+    {
+      // Negative indexes return false instead of reaching BitArray, which would throw.
+      if (idx < 0)
+      {
+        return false;
+      }
+      // BitArray puts bit 0 at the least significant bit, so 0x80000000 has only index 31 set.
+      System.Collections.BitArray ba = new System.Collections.BitArray(new int[] { (int)FeatureMap });
+      return ba.Get(idx);
+    }
+
+    /// <summary>
     /// Name of the product of a license.
     /// </summary>
     public string ProductName { get; set; }

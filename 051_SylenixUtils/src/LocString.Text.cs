@@ -101,6 +101,8 @@ namespace Sylenix.Utils
                 NativeKernel.List(this.mpLocString, "params").Add(new KeyValuePair<string, string>(name, value ?? string.Empty));
         }
 
+        public void InsertParameter(string name, int value) => this.InsertParameter(name, value.ToString());
+
         private string lookup(string lang)
         {
             string id = this.GetStringId();

@@ -8,7 +8,7 @@ namespace fmWebServiceClient.TicketUpdates
     {
         public CheckPendingUpdatesResponse SendRequest(CheckPendingUpdatesRequest request)
         {
-            return SendRequestInternal<CheckPendingUpdatesResponse>(@"https://api.ticketservice.example/v1/tickets/pending-updates", request);
+            return SendRequestInternal<CheckPendingUpdatesResponse>(@"https://api.ticketservice.example/v1/tickets/pending-updates", Verb.Post, request);
         }
 
         protected override void ValidateRequest(object request)

@@ -7,7 +7,7 @@ namespace fmWebServiceClient.TicketUpdates
     {
         public ConfirmUpdateDoneResponse SendRequest(ConfirmUpdateDoneRequest request)
         {
-            return SendRequestInternal<ConfirmUpdateDoneResponse>(@"https://api.ticketservice.example/v1/tickets/update-status", request);
+            return SendRequestInternal<ConfirmUpdateDoneResponse>(@"https://api.ticketservice.example/v1/tickets/update-status", Verb.Post, request);
         }
 
         protected override void ValidateRequest(object request)
