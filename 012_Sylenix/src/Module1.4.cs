@@ -8,15 +8,6 @@ using SylenixInterop;
 internal unsafe partial class Module1
 {
 	/// <summary>
-	/// The return value is ignored, and with SetLastError the native error code is kept for
-	/// Marshal.GetLastWin32Error.
-	/// </summary>
-	[DllImport("", CharSet=CharSet.Ansi, CallingConvention=CallingConvention.Cdecl, EntryPoint="", ExactSpelling=false, SetLastError=true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal extern static void FreeManagedObject(Sylenix.Utils.managedObjectCreatorBase* p0);
-	
-	/// <summary>
 	/// Only the element address is stored. _Pvector is never read, so the iterator carries no link
 	/// back to its container. Every Init method here follows this rule.
 	/// </summary>

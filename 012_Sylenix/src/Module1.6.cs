@@ -12,15 +12,6 @@ using NativeLayouts;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static unsafe extern void delete(void* p0, ulong p1);
-
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.None, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static unsafe extern void FreeManagedObject(managedObjectCreatorBase* p0);
-
 	internal static unsafe blankInfoType* AllocateBlankInfos(BlankInfoAllocator* self, ulong _Count)
 	{
 		ulong luint64Size = _Count * 160UL;

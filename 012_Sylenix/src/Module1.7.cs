@@ -1,8 +1,8 @@
 using SylenixInterop;
-using SylenixInterop.conditions;
-using SylenixInterop.genericValue;
+using static SylenixInterop.conditions;
+using static SylenixInterop.genericValue;
 using veltezo;
-using veltezo.partDescription;
+using static veltezo.partDescription;
 using fmGeo;
 using NativeLayouts;
 using System;

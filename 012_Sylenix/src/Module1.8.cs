@@ -292,7 +292,7 @@ partial class Module1
     {
         return allocator;
     }
-    internal static unsafe NativeLayouts.Layout8Block39* CopyConditionIterator(NativeLayouts.NativeValueBlock* source, NativeLayouts.Layout8Block39* result)
+    internal static unsafe NativeLayouts.Layout8Block39* CopyConditionIterator(SylenixInterop.NativeValueBlock* source, NativeLayouts.Layout8Block39* result)
     {
         *(long*)result = *(long*)source;
         return result;
@@ -358,7 +358,7 @@ partial class Module1
         *(SylenixInterop.conditions.condition***)iterator = _Parg;
         return iterator;
     }
-    internal static unsafe SylenixInterop.conditions.condition** MoveConditionRange(NativeLayouts.NativeValueBlock* allocator, SylenixInterop.conditions.condition** _First, SylenixInterop.conditions.condition** _Last, SylenixInterop.conditions.condition** _Dest)
+    internal static unsafe SylenixInterop.conditions.condition** MoveConditionRange(SylenixInterop.NativeValueBlock* allocator, SylenixInterop.conditions.condition** _First, SylenixInterop.conditions.condition** _Last, SylenixInterop.conditions.condition** _Dest)
     {
         return Module1.agrl(_First, _Last, _Dest, (NativeLayouts.ConditionAllocator*)allocator);
     }

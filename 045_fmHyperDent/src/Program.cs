@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using InfoBox;
 using landaRex;
 using Sylenix.Utils;

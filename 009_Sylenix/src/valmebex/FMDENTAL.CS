@@ -418,8 +418,16 @@ namespace Sylenix
 		// Type Sylenix::Dental::PropConv
 		public sealed class PropConv
 		{
+			private static readonly System.Collections.Generic.List<PropertyDataConverter> sConverters = new System.Collections.Generic.List<PropertyDataConverter>();
+
 			public PropConv()
 			{
+			}
+
+			public static void registerDataConverter(PropertyDataConverter converter)
+			{
+				lock (sConverters)
+					sConverters.Add(converter);
 			}
 		}
 	} // End of namespace Dental

@@ -5,7 +5,7 @@ namespace Sylenix.Dental
 {
 	#region Bar
 
-	public sealed partial class Bar : Sylenix.Utils.DomainObject, IDeleteable
+	public sealed partial class Bar : DomainObject, IDeleteable
 	{
 		/// <summary>
 		/// Every property reads and writes the native bar returned by bar(); no value is cached

@@ -4,7 +4,7 @@ namespace Sylenix.Dental
 {
 	#region BarProfile
 	
-	public sealed partial class BarProfile : Sylenix.Utils.Properties, IComparable
+	public sealed partial class BarProfile : Properties, IComparable
 	{
 		/// <summary>
 		/// Every accessor forwards to the native profile returned by barProfile().

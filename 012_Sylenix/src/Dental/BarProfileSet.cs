@@ -7,7 +7,7 @@ using System.Security;
 namespace Sylenix.Dental
 {
 	#region BarProfileSet
-	public sealed class BarProfileSet : IDisposable
+	public sealed partial class BarProfileSet : IDisposable
 	{
 		unsafe private veltezo.barProfileSet * mpInstance;
 

@@ -4,7 +4,7 @@ using velteZo;
 
 namespace Sylenix.Dental
 {
-  public class Blank : DomainObject
+  public partial class Blank : DomainObject
   {
     /// <summary>
     /// Every occurrence of "$$G" in Name is replaced with "G"; a null Name throws.

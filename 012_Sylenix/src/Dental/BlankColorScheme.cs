@@ -89,7 +89,7 @@ namespace Sylenix.Dental
   /// <summary>
   /// Represents the collection of BlankColorScheme.
   /// </summary>
-  public sealed class BlankColorSchemeSet : IDisposable
+  public sealed partial class BlankColorSchemeSet : IDisposable
   {
     unsafe private veltezo.blankColorSchemeSet* mpInstance;
 

@@ -110,7 +110,7 @@ namespace Sylenix.Dental
   /// A BlankGeometrySet should not exist often. All blank types must be retrieved from
   /// class BlankTypeSet instead. This class MUST NOT be exported to any API surface.
   /// </summary>
-  public class BlankGeometrySet : IDisposable
+  public partial class BlankGeometrySet : IDisposable
   {
     unsafe private veltezo.blankGeometrySet* mpInstance;
 
@@ -208,7 +208,7 @@ namespace Sylenix.Dental
   /// A BlankGeometryGroupSet should not exist often. All blank types must be retrieved from
   /// class BlankTypeSet instead. This class MUST NOT be exported to any API surface.
   /// </summary>
-  public class BlankGeometryGroupSet : IDisposable
+  public partial class BlankGeometryGroupSet : IDisposable
   {
     unsafe private veltezo.blankGeometryGroupSet* mpInstance;
 

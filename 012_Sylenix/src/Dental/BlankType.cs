@@ -47,7 +47,7 @@ namespace Sylenix.Dental
   /// A BlankTypeSet should not exist often. All blank types must be retrieved from
   /// class MCToolManager instead. This class MUST NOT be exported to any API surface.
   /// </summary>
-  public class BlankTypeSet : IDisposable
+  public partial class BlankTypeSet : IDisposable
   {
     unsafe private veltezo.blankTypeSet* mpInstance;
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Sylenix.Dental
 {
-	public sealed class CalculationMergeApp : Application
+	public sealed partial class CalculationMergeApp : Application
 	{
 		private void DisposeManaged()
 		{

@@ -6,7 +6,7 @@ namespace Sylenix.Dental
 	/// Base type for the connector generation profiles. Each derived type hides strType and
 	/// strParams with its own values.
 	/// </summary>
-	public class ConnectorGenerationProfile : Properties, IComparable
+	public partial class ConnectorGenerationProfile : Properties, IComparable
 	{
 		public string strType
 		{

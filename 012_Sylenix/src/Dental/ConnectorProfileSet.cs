@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sylenix.Dental
 {
-	public sealed class ConnectorProfileSet : IDisposable
+	public sealed partial class ConnectorProfileSet : IDisposable
 	{
 		private unsafe veltezo.connectorProfileSet* mpInstance;
 

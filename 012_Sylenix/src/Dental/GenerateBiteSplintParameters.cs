@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sylenix.Dental
 {
-    public sealed class GenerateBiteSplintParameters : IDisposable
+    public sealed partial class GenerateBiteSplintParameters : IDisposable
     {
         private unsafe fmdental.generateBiteSplintParameters* mpGenerateBiteSplintParameters;
 

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sylenix.Dental
 {
-    public sealed class LabeledTagProfileSet : IDisposable
+    public sealed partial class LabeledTagProfileSet : IDisposable
     {
         private unsafe fmdental.labeledTagProfileSet* mpInstance;
 

@@ -7,7 +7,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Machine connector application; disposal calls the base class in finally on both paths.
     /// </summary>
-    public sealed class MachineConnectApp : Sylenix.AppBase.Application
+    public sealed partial class MachineConnectApp : Sylenix.AppBase.Application
     {
         private void ReleaseManaged()
         {

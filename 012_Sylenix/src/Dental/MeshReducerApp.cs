@@ -7,7 +7,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Mesh reducer application; base class cleanup is guaranteed by finally on both dispose paths.
     /// </summary>
-    public sealed class MeshReducerApp : Sylenix.AppBase.Application
+    public sealed partial class MeshReducerApp : Sylenix.AppBase.Application
     {
         private void ReleaseManaged()
         {

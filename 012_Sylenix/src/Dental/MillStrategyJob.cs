@@ -3,7 +3,7 @@ using velteZo;
 
 namespace Sylenix.Dental
 { 
-  public sealed class MillStrategyJob : DomainObject
+  public sealed partial class MillStrategyJob : DomainObject
   { 
     /// <summary>
     /// Returns Name unchanged, which may be null.

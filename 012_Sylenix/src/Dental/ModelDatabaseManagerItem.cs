@@ -8,7 +8,7 @@ using System.Security.Permissions;
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class ModelDatabaseManagerItem
+  public sealed partial class ModelDatabaseManagerItem
     : IDisposable
   {
     private unsafe veltezo.modelDatabaseManagerItem* mpInfo;

@@ -18,9 +18,7 @@ using Sylenix.GS;
 using Sylenix.Utils;
 using Sylenix.DentalBase;
 using Sylenix.AppBase;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication = Sylenix.AppBase.Application;
-using Dentalboard = Sylenix.Dental.Dentalboard;
 
 namespace Sylenix.Dental
 {
@@ -28,7 +26,7 @@ namespace Sylenix.Dental
     /// Owns one native item through mpInfo; the default constructor leaves it null, so disposal is
     /// a no-op until something else assigns it.
     /// </summary>
-    public class NcDatabaseManagerItem : IDisposable
+    public partial class NcDatabaseManagerItem : IDisposable
     {
         private unsafe veltezo.ncDatabaseManagerItem* mpInfo;
 

@@ -2,7 +2,7 @@ namespace Sylenix.Dental
 {
 	#region NestInitConditionProperties
 
-	public sealed partial class NestInitConditionProperties : Sylenix.Utils.Properties
+	public sealed partial class NestInitConditionProperties : Properties
 	{
 		unsafe public void Save()
 		{

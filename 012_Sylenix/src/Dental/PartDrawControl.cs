@@ -14,7 +14,6 @@ using Sylenix.Geo;
 using Sylenix.Graphics;
 using Sylenix.Utils;
 using Sylenix.AppBase;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication = Sylenix.AppBase.Application;
 
 namespace Sylenix.Dental

@@ -18,7 +18,6 @@ using Sylenix.Geo;
 using Sylenix.Graphics;
 using Sylenix.AppBase;
 using Sylenix.Utils;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication      = Sylenix.AppBase.Application;
 
 namespace Sylenix.Dental

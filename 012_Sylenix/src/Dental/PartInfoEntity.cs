@@ -22,7 +22,6 @@ using Sylenix.Utils;
 using Sylenix.DentalBase;
 using Sylenix.Dental;
 using Sylenix.AppBase;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication = Sylenix.AppBase.Application;
 
 namespace Sylenix.Dental

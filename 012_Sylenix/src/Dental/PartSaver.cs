@@ -16,7 +16,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Saver wrapper; both cleanup hooks are empty, so release happens only in the base class.
     /// </summary>
-    public sealed class PartSaver : WrappedUnmanaged
+    public sealed partial class PartSaver : WrappedUnmanaged
     {
         /// <summary>
         /// Holds a managed reference only; disposal neither clears nor disposes it.

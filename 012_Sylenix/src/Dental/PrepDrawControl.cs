@@ -14,7 +14,6 @@ using Sylenix.GS;
 using Sylenix.Utils;
 using Sylenix.DentalBase;
 using Sylenix.AppBase;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication = Sylenix.AppBase.Application;
 
 namespace Sylenix.Dental

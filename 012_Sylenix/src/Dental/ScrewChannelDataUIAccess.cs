@@ -7,7 +7,7 @@ namespace Sylenix.Dental
   /// Exposes a subset of ScrewChannel flags through the same native calls; it holds a reference
   /// only and never disposes the channel.
   /// </summary>
-  public sealed class ScrewChannelDataUIAccess
+  public sealed partial class ScrewChannelDataUIAccess
   {
   	ScrewChannel mScrewChannel;
 

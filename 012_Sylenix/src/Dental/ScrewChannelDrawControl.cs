@@ -19,7 +19,6 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using Sylenix.DentalBase;
 using Sylenix.AppBase;
-using MathUtil = Sylenix.Math.Util;
 using GUIApplication = Sylenix.AppBase.Application;
 
 namespace Sylenix.Dental

@@ -192,7 +192,7 @@ namespace Sylenix.Dental
     ///     The set is global, since sinter profiles are supported in multiple views at once using the same set (e.g. MasterModelView).
     /// </para>
     /// </summary>
-    public class SinterFrameProfileSet : IDisposable
+    public partial class SinterFrameProfileSet : IDisposable
     {
         /// <summary>
         ///     Pointer to the underlying <a href="fmdental.sinterFrameProfileSet.html">sinterFrameProfileSet</a> instance.
@@ -1170,7 +1170,7 @@ namespace Sylenix.Dental
     ///     The set is global, since support structures are supported in multiple views at once using the same set
     ///     (for example in MasterModelView).
     /// </summary>
-    public sealed class SLMSupportStructureProfileSet : IDisposable
+    public sealed partial class SLMSupportStructureProfileSet : IDisposable
     {
         /// <summary>
         ///     Pointer to the underlying slmSupportStructureProfileSet instance.

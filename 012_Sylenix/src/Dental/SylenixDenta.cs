@@ -265,7 +265,7 @@ namespace Sylenix.Dental {
 		}
 	}
 
-	public sealed class CategoryMappingSet : IDisposable
+	public sealed partial class CategoryMappingSet : IDisposable
 	{
 		unsafe fmdental.categoryMappingSet* mpInstance;
 

@@ -16,6 +16,10 @@ namespace Sylenix.Dental
 		unsafe public int Red
 		{
 			// Values are expected in the range 0 to 255; nothing here checks the range.
+			get
+			{
+				return DentalKernel.Get<int>(color(), "Red");
+			}
 			set
 			{
 				Module1.ajjn(color(), value);
@@ -28,6 +32,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		unsafe public int Green
 		{
+			get
+			{
+				return DentalKernel.Get<int>(color(), "Green");
+			}
 			set
 			{
 				Module1.ajjp(color(), value);
@@ -40,6 +48,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		unsafe public int Blue
 		{
+			get
+			{
+				return DentalKernel.Get<int>(color(), "Blue");
+			}
 			set
 			{
 				Module1.ajjr(color(), value);
@@ -89,7 +101,7 @@ namespace Sylenix.Dental
 	/// <summary>
 	///              managed wrapper class for std::auto_ptr<veltezo::colorSet>
 	/// </summary>
-	public sealed class ColorSet : IDisposable
+	public sealed partial class ColorSet : IDisposable
 	{
 		unsafe private veltezo.colorSet* mpInstance;
 

@@ -5,7 +5,7 @@ namespace Sylenix.Dental
 	/// <summary>
 	///              managed wrapper class for std::shared_ptr<veltezo::LSMillHybridProcessType>
 	/// </summary>
-	public class LSMillHybridProcessType : DomainObject, IComparable
+	public partial class LSMillHybridProcessType : DomainObject, IComparable
 	{
 		/// <summary>
 		/// Ordering is by Name, case-sensitive; null or another type gives -1.

@@ -6,7 +6,7 @@ namespace Sylenix.Dental
 	/// <summary>
 	///              managed wrapper class for std::shared_ptr<veltezo::Machinetool> 
 	/// </summary>
-	public class Machinetool : DomainObject, IComparable
+	public partial class Machinetool : DomainObject, IComparable
 	{
 
 		virtual public int CompareTo(Object obj)

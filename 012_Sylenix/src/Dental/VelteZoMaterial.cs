@@ -147,7 +147,7 @@ namespace Sylenix.Dental
 	/// Dispose only clears the pointer and calls akya once; a second Dispose does nothing because
 	/// the pointer is already null.
 	/// </summary>
-	public sealed class MaterialSet : IDisposable
+	public sealed partial class MaterialSet : IDisposable
 	{
 		unsafe private veltezo.materialSet* mpInstance;
 

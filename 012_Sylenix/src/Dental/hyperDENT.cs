@@ -84,7 +84,7 @@ namespace Sylenix.Dental
         }
     }
 
-    public sealed class hyperDENT
+    public sealed partial class hyperDENT
     {
         /// <summary>
         /// Default licence expiry period of 14 days.

@@ -457,16 +457,6 @@ namespace Sylenix.Dental
         public static string Environment_CalculationAlreadyRunning;
     }
 
-    /// <summary>
-    /// The values run in reverse of declaration order: Complete is 0 and Preview is 2. Code that
-    /// compares or stores the integer relies on this.
-    /// </summary>
-    public enum ModelType
-    {
-        Preview = 2,
-        Prepare = 1,
-        Complete = 0,
-    }
 
     /// <summary>
     /// finalEvent is marshalled as a one-byte bool.

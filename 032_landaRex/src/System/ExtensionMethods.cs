@@ -14,6 +14,24 @@ namespace System
             return source.Length == 0;
         }
 
+        /// <summary>
+        /// T[].WhereNotNull(): a null array yields an empty sequence.
+        /// </summary>
+        public static Collections.Generic.IEnumerable<T> WhereNotNull<T>(this T[] source)
+        {
+            if (source == null)
+                yield break;
+            foreach (T item in source)
+                if (item != null)
+                    yield return item;
+        }
+
+        public static void ForEach<T>(this Collections.Generic.IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+                action(item);
+        }
+
         public static bool IsGreaterThan(this Version thisVersion, Version otherVersion)
         {
             static Version flatten(Version version)

@@ -13,6 +13,12 @@ namespace landaRex
             return string.Equals(str, other, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>Whether str contains part, ignoring case; false when either is null.</summary>
+        public static bool ContainsNonCaseSensitive(this string str, string part)
+        {
+            return str != null && part != null && str.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
         /// <summary>Splits at every separator; empty parts are kept. Null or "" gives null.</summary>
         public static string[] SeperateString(this string str, char separator)
         {

@@ -17,7 +17,7 @@ namespace Sylenix.Dental
             /// </summary>
             public unsafe AutoFeatureDetection()
             {
-                var __pTmp = (veltezo.autoFeatureDetection*)veltezo.@new(1UL);
+                var __pTmp = (veltezo.autoFeatureDetection*)Module1.@new(1UL);
                 mpAutoFeatureDetection = __pTmp;
                 // Keeps this wrapper reachable until the native pointer has been stored.
                 GC.KeepAlive(this);
@@ -29,7 +29,7 @@ namespace Sylenix.Dental
             {
                 if (A_0)
                 {
-                        veltezo.delete((void*)mpAutoFeatureDetection, 1UL);
+                        Module1.delete((void*)mpAutoFeatureDetection, 1UL);
                         GC.KeepAlive(this);
                 }
             }
@@ -39,7 +39,7 @@ namespace Sylenix.Dental
             private unsafe void freeNative()
             {
                 // Free mpAutoFeatureDetection
-                veltezo.delete((void*)mpAutoFeatureDetection, 1UL);
+                Module1.delete((void*)mpAutoFeatureDetection, 1UL);
                 GC.KeepAlive(this);
             }
         /// <summary>

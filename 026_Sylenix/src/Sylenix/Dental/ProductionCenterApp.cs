@@ -9,7 +9,7 @@ namespace Sylenix.Dental
 	/// Application subclass with empty dispose steps, so all release work belongs to the base
 	/// class.
 	/// </summary>
-	public sealed class ProductionCenterApp : Application
+	public sealed partial class ProductionCenterApp : Application
 	{
 		[HandleProcessCorruptedStateExceptions]
 		protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)

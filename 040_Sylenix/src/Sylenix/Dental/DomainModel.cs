@@ -21,12 +21,12 @@ namespace Sylenix.Dental
         /// </summary>
         private void DisposeManaged()
         {
-            release();
+            SetUnmanaged(0L);
         }
 
         private void DisposeNative()
         {
-            release();
+            SetUnmanaged(0L);
         }
 
         /// <summary>

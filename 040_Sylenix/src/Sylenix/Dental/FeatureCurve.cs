@@ -5,7 +5,7 @@ namespace Sylenix.Dental
 	/// <summary>
 	/// Summary description for FeatureCurve.
 	/// </summary>
-	public class FeatureCurve : DomainObject, IDeleteable
+	public partial class FeatureCurve : DomainObject, IDeleteable
 	{
         /// <summary>
         /// Binds to the native curve node using a nonzero core id plus 8.

@@ -2,7 +2,7 @@ using Sylenix.Utils;
 
 namespace Sylenix.Dental
 {
-	public class ImplantInterfaceCorner : DomainObject, IDeleteable
+	public partial class ImplantInterfaceCorner : DomainObject, IDeleteable
 	{
         /// <summary>
         /// Binds to a native corner the same way as the other domain objects: a nonzero core id at

@@ -7,7 +7,7 @@ namespace Sylenix.Dental
 	/// <summary>
 	/// Wrapped unmanaged class gxPresentation.
 	/// </summary>
-	public class Presentation : WrappedUnmanaged
+	public partial class Presentation : WrappedUnmanaged
     {
         private unsafe void setPresentation(NativeCore.nx* pPres)
         {

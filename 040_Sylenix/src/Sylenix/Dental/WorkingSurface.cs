@@ -2,7 +2,7 @@ namespace Sylenix.Dental
 {
 	using fmUtils;
 
-	public class WorkingSurface : DomainObject, IDeleteable
+	public partial class WorkingSurface : DomainObject, IDeleteable
 	{
 		/// <summary>
 		/// Uses the same rule as TagProfile: a nonzero word at offset 4, plus 8, goes to

@@ -74,7 +74,7 @@ namespace Sylenix.Dental
     /// Native copy of a blank record taken at construction. The 144-byte block must match the
     /// native blankInfoType size.
     /// </summary>
-    public class BlankInfoType
+    public partial class BlankInfoType
    {
       public unsafe BlankInfoType(veltezo.blankInfoType* info)
       {
@@ -186,7 +186,7 @@ namespace Sylenix.Dental
    /// Native copy of a tool record in an 80-byte block, which must match the native toolInfoType
    /// size.
    /// </summary>
-   public class ToolInfoType
+   public partial class ToolInfoType
    {
       public unsafe ToolInfoType(veltezo.toolInfoType* info)
       {

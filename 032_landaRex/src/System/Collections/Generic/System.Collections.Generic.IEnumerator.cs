@@ -75,11 +75,5 @@ namespace System.Collections.Generic
         /// The predicate only ever sees non-null items.
         /// </summary>
         public static IEnumerable<T> WhereNotNull<T>(this IEnumerable<T> source, Func<T, bool> predicate) => source.WhereNotNull().Where(predicate);
-
-        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
-        {
-            foreach (var item in source)
-                action(item);
-        }
     }
 }

@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Sylenix.Dental
+{
+	public sealed partial class BlankColorSchemeLayer
+	{
+		public int CompareTo(object obj)
+		{
+			BlankColorSchemeLayer layer = obj as BlankColorSchemeLayer;
+			if (layer == null)
+				return -1;
+			return Height.CompareTo(layer.Height);
+		}
+	}
+
+	public sealed partial class BlankColorScheme
+	{
+		public int CompareTo(object obj)
+		{
+			BlankColorScheme scheme = obj as BlankColorScheme;
+			if (scheme == null)
+				return -1;
+			return String.Compare(this.Name, scheme.Name, false);
+		}
+	}
+
+	public partial class ConnectorGenerationProfile
+	{
+		/// <summary>
+		/// The part type the generation profile is made for.
+		/// </summary>
+		public unsafe IPartType Type
+		{
+			get { return DentalKernel.Get<IPartType>(this.Unmanaged(), "Type"); }
+			set { DentalKernel.Set(this.Unmanaged(), "Type", value); }
+		}
+	}
+
+	public sealed partial class Part
+	{
+		public unsafe IPartType Type
+		{
+			get { return DentalKernel.Get<IPartType>(part(), "Type"); }
+			set { DentalKernel.Set(part(), "Type", value); }
+		}
+	}
+
+	public sealed partial class PartType
+	{
+		public ConstructionType Construction
+		{
+			get { return (StringID ?? string.Empty).EndsWith("Bridge") ? ConstructionType.Bridge : ConstructionType.Single; }
+		}
+	}
+
+	public sealed partial class UserPartType
+	{
+		public string BaseIdentifierString
+		{
+			get { return BaseType == null ? null : BaseType.IdentifierString; }
+		}
+
+		public ConstructionType Construction
+		{
+			get { return BaseType == null ? ConstructionType.Single : BaseType.Construction; }
+		}
+
+		public bool IsValid
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return BaseType != null && BaseType.IsValid; }
+		}
+	}
+
+	public sealed partial class MillTemplateType
+	{
+		/// <summary>
+		/// A template type made for one part type carries that part type's value.
+		/// </summary>
+		public bool IsPartDependent()
+		{
+			return mTypeVal != 0xffffffff;
+		}
+
+		public PartType GetPartType()
+		{
+			return IsPartDependent() ? PartType.FromPartTypeValue((int)mTypeVal) : null;
+		}
+	}
+
+	public sealed partial class PartInfoEntity
+	{
+		public unsafe NestedPart NestedPart
+		{
+			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+		}
+	}
+
+	public sealed partial class BlankModelComparable
+	{
+		/// <summary>
+		/// The blank model with the parts to place; the placing is the kernel's.
+		/// </summary>
+		public static unsafe BlankModelComparable CreateComparableFromBlankModel(BlankModel blankModel, NestedPart[] selected)
+		{
+			BlankModelComparable comparable = new BlankModelComparable();
+			NativeKernel.Set(comparable.mpBlankComparable, "BlankModel", blankModel);
+			NativeKernel.Set(comparable.mpBlankComparable, "Parts", selected);
+			return comparable;
+		}
+	}
+
+	public sealed partial class ModelDatabase
+	{
+		/// <summary>
+		/// Writes the blank model to the project file; the file format is the kernel's.
+		/// </summary>
+		public unsafe void SaveModel(BlankModel model, string thumbnailFile, [MarshalAs(UnmanagedType.U1)] bool copy)
+		{
+			if (!Module1.SaveModelDatabase(this.Unmanaged(), model == null ? null : model.Unmanaged(), thumbnailFile, copy))
+				throw new System.IO.IOException("The project could not be saved.");
+		}
+	}
+
+	public sealed partial class MillStrategyProfile
+	{
+		/// <summary>
+		/// Copies the values the profile overrides into the strategy.
+		/// </summary>
+		public unsafe void AssignOverridden(MillStrategy strategy, [MarshalAs(UnmanagedType.U1)] bool byJobName, [MarshalAs(UnmanagedType.U1)] bool notify)
+		{
+			if (strategy == null || this.Unmanaged() == null)
+				return;
+			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
+			{
+				if (key.StartsWith("overwrite:"))
+					strategy.SetValue(key.Substring(10), NativeKernel.Get<object>(this.Unmanaged(), key), true, false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The strategy's values are kept like those of Properties: the value of n under n, its
+	/// overwrite under "overwrite:" + n, its info under "info:" + n.
+	/// </summary>
+	public sealed partial class MillStrategy
+	{
+		public unsafe string[] GetProperties()
+		{
+			List<string> names = new List<string>();
+			foreach (string key in NativeKernel.Keys(millStrategy()))
+			{
+				if (key.StartsWith("info:"))
+					names.Add(key.Substring(5));
+			}
+			return names.ToArray();
+		}
+
+		public unsafe PropertyInfo GetInfo(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
+		{
+			IntPtr info = millStrategy() == null ? IntPtr.Zero : NativeKernel.Get(millStrategy(), "info:" + n, IntPtr.Zero);
+			return info == IntPtr.Zero ? null : new PropertyInfo((fmdental.propertyInfo*)info);
+		}
+
+		public unsafe object GetValue(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
+		{
+			if (overwrite && NativeKernel.Has(millStrategy(), "overwrite:" + n))
+				return NativeKernel.Get<object>(millStrategy(), "overwrite:" + n);
+			return DentalKernel.Get<object>(millStrategy(), n);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool SetValue(string n, object o, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
+		{
+			if (millStrategy() == null)
+				return false;
+			PropertyInfo info = GetInfo(n, false, false);
+			if (info != null && info.IsConstant)
+				return false;
+			DentalKernel.Set(millStrategy(), overwrite ? "overwrite:" + n : n, o);
+			return true;
+		}
+
+		/// <summary>
+		/// True when no value differs from the base profile's; false without a base profile.
+		/// </summary>
+		public unsafe bool IsEqualToBaseProfile([MarshalAs(UnmanagedType.U1)] bool ignoreJobs)
+		{
+			MillStrategyProfile baseProfile = DentalKernel.Get<MillStrategyProfile>(millStrategy(), "BaseProfile");
+			if (baseProfile == null)
+				return false;
+			foreach (string key in NativeKernel.Keys(millStrategy()))
+			{
+				if (key.StartsWith("overwrite:") && !Equals(NativeKernel.Get<object>(millStrategy(), key), NativeKernel.Get<object>(baseProfile.Unmanaged(), key)))
+					return false;
+			}
+			return true;
+		}
+
+		private unsafe void setupObserver()
+		{
+			this.mpObserver = (millstrategyObserver*)Module1.@new(8UL);
+			NativeKernel.Observe(millStrategy(), this.mpObserver, this);
+		}
+
+		private unsafe void checkObserverRequired()
+		{
+			if (this.mpObserver == null || this.mpPropinfoChanged != null)
+				return;
+			NativeKernel.Unobserve(millStrategy(), this.mpObserver);
+			Module1.delete(this.mpObserver, 8UL);
+			this.mpObserver = null;
+		}
+	}
+}
+
+namespace Sylenix.Dental
+{
+	public sealed partial class MillStrategy
+	{
+		/// <summary>
+		/// The messages the kernel reports for the strategy.
+		/// </summary>
+		public unsafe ObjectMessages Messages
+		{
+			get
+			{
+				if (millStrategy() == null)
+					return null;
+				fmdental.objectMessages* m = Module1.MessagesOf(millStrategy());
+				return NativeKernel.GetWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
+			}
+		}
+	}
+
+	public sealed partial class ModelDatabase
+	{
+		/// <summary>
+		/// The project database of the file; nothing is read until a model is loaded or saved.
+		/// </summary>
+		public unsafe ModelDatabase(string filename) : base((valmebex.iRefObj*)DentalKernel.New("modelDatabase"), true)
+		{
+			NativeKernel.Set(this.Unmanaged(), "Filename", filename);
+		}
+
+		public unsafe string Filename
+		{
+			get { return DentalKernel.Get<string>(this.Unmanaged(), "Filename"); }
+		}
+	}
+}
+
+namespace Sylenix.Dental
+{
+	// Members the 040 copy holds and callers use; here over the kernel's values and lists.
+
+	public sealed partial class NestedPartPresentation
+	{
+		public unsafe bool DrawResultMesh
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return DentalKernel.Get<bool>(partPresentation3d(), "DrawResultMesh"); }
+			[param: MarshalAs(UnmanagedType.U1)]
+			set { DentalKernel.Set(partPresentation3d(), "DrawResultMesh", value); }
+		}
+
+		public unsafe double Transparency
+		{
+			get { return DentalKernel.Get<double>(partPresentation3d(), "Transparency"); }
+			set { DentalKernel.Set(partPresentation3d(), "Transparency", value); }
+		}
+	}
+
+	public sealed partial class ScrewChannel
+	{
+		public unsafe int CountCylinders
+		{
+			get { return NativeKernel.List(screwChannel(), "cylinders").Count; }
+		}
+
+		public unsafe int PlaneCount
+		{
+			get { return NativeKernel.List(screwChannel(), "planes").Count; }
+		}
+
+		public unsafe int CornerCount
+		{
+			get { return NativeKernel.List(screwChannel(), "corners").Count; }
+		}
+	}
+
+	public sealed partial class Part
+	{
+		public unsafe uint CountPrepLines()
+		{
+			return (uint)NativeKernel.List(part(), "preplines").Count;
+		}
+
+		public unsafe uint CountScrewChannels()
+		{
+			return (uint)NativeKernel.List(part(), "screwchannels").Count;
+		}
+	}
+
+	public sealed partial class PartStatusManager
+	{
+		public unsafe bool PartInQueueEnabled
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return DentalKernel.Get<bool>(this.Unmanaged(), "PartInQueueEnabled"); }
+		}
+	}
+}
+
+namespace Sylenix.Dental
+{
+	public sealed partial class MillTemplateType
+	{
+		/// <summary>
+		/// The template type for one part type.
+		/// </summary>
+		public static MillTemplateType PartTypeDependent(IPartType partType)
+		{
+			PartType predefined = partType as PartType;
+			return new MillTemplateType(predefined != null ? predefined.TypeValue : -1, partType == null ? string.Empty : partType.IdentifierString);
+		}
+	}
+
+	public sealed partial class PartSaver
+	{
+		public PartSaver(NestedPart nestedPart) : base(true)
+		{
+			mpNPart = nestedPart;
+		}
+
+		/// <summary>
+		/// Writes the part's autosave copy; the part file format is the kernel's.
+		/// </summary>
+		public unsafe bool DoAutosave()
+		{
+			return mpNPart != null && Module1.AutosavePart(mpNPart.Unmanaged());
+		}
+	}
+
+	public sealed partial class GenerateBiteSplintParameters
+	{
+		/// <summary>
+		/// Generates the regions of the bite splint or denture kind on the part; the geometry is
+		/// the kernel's.
+		/// </summary>
+		public unsafe bool Generate(NestedPart nestedPart, PrepLine preSelectedPrep, string kind)
+		{
+			return nestedPart != null && Module1.GenerateBiteSplintRegions(nestedPart.Unmanaged(), preSelectedPrep == null ? null : preSelectedPrep.Unmanaged(), kind);
+		}
+	}
+}

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+
+namespace Sylenix.Dental
+{
+	/// <summary>
+	/// The nested parts of a blank model are the list "parts" of the native model; its blank is
+	/// kept with it. An object belongs to the part kept with it under "NestedPart".
+	/// </summary>
+	public sealed partial class BlankModel
+	{
+		public unsafe BlankModel() : base((fmdental.domainObject*)DentalKernel.New("blankModel"))
+		{
+		}
+
+		private unsafe List<object> parts()
+		{
+			return NativeKernel.List(model(), "parts");
+		}
+
+		public NestedPart[] GetParts()
+		{
+			return parts().ConvertAll(p => (NestedPart)p).ToArray();
+		}
+
+		/// <summary>
+		/// Nests the part on the blank; null when the blank model may not take it.
+		/// </summary>
+		public unsafe NestedPart AddPart(Part part)
+		{
+			if (part == null || model() == null)
+				return null;
+			NestedPart np = new NestedPart(part);
+			DentalKernel.Add(model(), "parts", np);
+			return np;
+		}
+
+		public unsafe void DeleteNestedPart(NestedPart nestedPart)
+		{
+			if (nestedPart != null)
+				DentalKernel.Remove(model(), "parts", nestedPart);
+		}
+
+		public unsafe Blank GetBlank()
+		{
+			return DentalKernel.Get<Blank>(model(), "Blank");
+		}
+
+		public unsafe void SetBlank(Blank blank)
+		{
+			DentalKernel.Set(model(), "Blank", blank);
+		}
+
+		private unsafe NestedPart ownerPart(DomainObject obj)
+		{
+			NestedPart np = obj == null ? null : DentalKernel.Get<NestedPart>(obj.Unmanaged(), "NestedPart");
+			return np != null && parts().Contains(np) ? np : null;
+		}
+
+		public NestedPart FindPartOf(PrepLine prepLine)
+		{
+			return ownerPart(prepLine);
+		}
+
+		public NestedPart FindPartOf(FeatureCurve featureCurve)
+		{
+			return ownerPart(featureCurve);
+		}
+
+		public NestedPart FindPartOf(PonticPos ponticPos)
+		{
+			return ownerPart(ponticPos);
+		}
+
+		public NestedPart FindPartOf(Locator locator)
+		{
+			return ownerPart(locator);
+		}
+
+		public NestedPart FindPartOf(ScrewChannel screwChannel)
+		{
+			return ownerPart(screwChannel);
+		}
+
+		public unsafe ScrewChannel FindScrewChannelOf(DomainObject obj)
+		{
+			return obj == null ? null : DentalKernel.Get<ScrewChannel>(obj.Unmanaged(), "ScrewChannel");
+		}
+	}
+
+	public sealed partial class NestedPart
+	{
+		public unsafe NestedPart(Part part) : base((fmdental.domainObject*)DentalKernel.New("nestedPart"))
+		{
+			NativeKernel.Set(nestedPart(), "Part", part);
+		}
+
+		/// <summary>
+		/// A part whose changes are disabled, or that is deleted, is not edited.
+		/// </summary>
+		public unsafe bool CanEdit()
+		{
+			return !IsDeleted() && !DentalKernel.Get<bool>(nestedPart(), "DisableChanges");
+		}
+
+		public bool CanEdit(DomainObject model)
+		{
+			return CanEdit();
+		}
+	}
+
+	public sealed partial class Part
+	{
+		public unsafe Part(Sylenix.Geo.Mesh3d mesh) : base((fmdental.domainObject*)DentalKernel.New("part"))
+		{
+			NativeKernel.Set(part(), "Mesh", mesh);
+		}
+
+		/// <summary>
+		/// The part of a mesh file; reading the file is the kernel's.
+		/// </summary>
+		public unsafe Part(string fileName) : base((fmdental.domainObject*)DentalKernel.New("part"))
+		{
+			NativeKernel.Set(part(), "FileName", fileName);
+		}
+
+		public unsafe global::part* part()
+		{
+			return (global::part*)this.Unmanaged();
+		}
+	}
+
+	public partial class Blank
+	{
+		public unsafe Blank(BlankType blankType, string name) : base((fmdental.domainObject*)DentalKernel.New("blank"))
+		{
+			NativeKernel.Set(this.Unmanaged(), "BlankType", blankType);
+			NativeKernel.Set(this.Unmanaged(), "Name", name);
+		}
+	}
+}
+
+namespace Sylenix.Dental
+{
+	public sealed partial class NestedPart
+	{
+		/// <summary>
+		/// The messages the kernel reports for the part.
+		/// </summary>
+		public unsafe ObjectMessages Messages
+		{
+			get
+			{
+				if (nestedPart() == null)
+					return null;
+				fmdental.objectMessages* m = Module1.MessagesOf(nestedPart());
+				return NativeKernel.GetWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
+			}
+		}
+	}
+}

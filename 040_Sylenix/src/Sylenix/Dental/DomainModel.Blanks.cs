@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+
+namespace Sylenix.Dental
+{
+	/// <summary>
+	/// The blank models of the project are the list "blankmodels" of the native model; the model's
+	/// fixture, machine tool and laser sintering machine are kept with it.
+	/// </summary>
+	public partial class DomainModel
+	{
+		/// <summary>
+		/// A new, empty project; with withBlankModel it has one blank model to put a blank and
+		/// parts on.
+		/// </summary>
+		public unsafe DomainModel(bool withBlankModel) : base((fmdental.domainObject*)DentalKernel.New("domainModel"))
+		{
+			if (withBlankModel)
+				blankmodels().Add(new BlankModel());
+		}
+
+		/// <summary>
+		/// The undo stack of this model; created with the first request.
+		/// </summary>
+		public UndoManager GetUndoManager()
+		{
+			if (mpUndoManager == null)
+				mpUndoManager = new UndoManager();
+			return mpUndoManager;
+		}
+
+		private unsafe List<object> blankmodels()
+		{
+			return NativeKernel.List(model(), "blankmodels");
+		}
+
+		public unsafe uint CountBlankmodels()
+		{
+			return model() == null ? 0u : (uint)blankmodels().Count;
+		}
+
+		public BlankModel GetBlankmodelAt(uint index)
+		{
+			return index < CountBlankmodels() ? (BlankModel)blankmodels()[(int)index] : null;
+		}
+
+		/// <summary>
+		/// Moves a blank model to another slot of the fixture (its position in the list).
+		/// </summary>
+		public unsafe void MoveBlankmodelTo(BlankModel blankModel, uint index)
+		{
+			List<object> l = blankmodels();
+			if (!l.Remove(blankModel))
+				return;
+			l.Insert((int)Math.Min(index, (uint)l.Count), blankModel);
+			DentalKernel.Raise(model(), "raise_FieldChanged", "Blankmodels");
+		}
+
+		public unsafe void UnloadBlankmodel(BlankModel blankModel)
+		{
+			if (blankModel != null && UnloadBlankmodelAllowed())
+				DentalKernel.Remove(model(), "blankmodels", blankModel);
+		}
+
+		/// <summary>
+		/// The parts of all blank models, in blank order.
+		/// </summary>
+		public NestedPart[] GetParts()
+		{
+			List<NestedPart> parts = new List<NestedPart>();
+			for (uint i = 0; i < CountBlankmodels(); i++)
+				parts.AddRange(GetBlankmodelAt(i).GetParts());
+			return parts.ToArray();
+		}
+
+		public NestedPart FindPartOf(DomainObject pDObject)
+		{
+			for (uint i = 0; i < CountBlankmodels(); i++)
+			{
+				NestedPart np = GetBlankmodelAt(i).FindPartOf(pDObject);
+				if (np != null)
+					return np;
+			}
+			return null;
+		}
+
+		public ScrewChannel FindScrewChannelOf(DomainObject pDObject)
+		{
+			for (uint i = 0; i < CountBlankmodels(); i++)
+			{
+				ScrewChannel sc = GetBlankmodelAt(i).FindScrewChannelOf(pDObject);
+				if (sc != null)
+					return sc;
+			}
+			return null;
+		}
+
+		public unsafe Fixture GetFixture()
+		{
+			return DentalKernel.Get<Fixture>(model(), "Fixture");
+		}
+
+		public unsafe Machinetool GetMachinetool()
+		{
+			return DentalKernel.Get<Machinetool>(model(), "Machinetool");
+		}
+
+		public unsafe LSMachineType GetLSMachine()
+		{
+			return DentalKernel.Get<LSMachineType>(model(), "LSMachine");
+		}
+
+		public unsafe void SetLSMachine(LSMachineType machine)
+		{
+			DentalKernel.Set(model(), "LSMachine", machine);
+		}
+
+		/// <summary>
+		/// The project database the blank model was loaded from or saved to; null for a new one.
+		/// </summary>
+		public unsafe ModelDatabase GetModelDatabase(BlankModel blankModel)
+		{
+			return blankModel == null ? null : DentalKernel.Get<ModelDatabase>(blankModel.Unmanaged(), "ModelDatabase");
+		}
+	}
+}

@@ -1,0 +1,137 @@
+/*
+ * Stand-in for the dental half of the native kernel: the few operations the one-line functions
+ * of Module1.Dental.cs share, over NativeKernel (stubs/NativeKernel/Base/). Values are kept per
+ * native object under the wrapper's property name, so Properties.GetValue/SetValue and the typed
+ * wrapper properties read and write the same value. A set value is reported to the observers
+ * (FieldChanged) and to Changed (the undo manager's record); added and removed list items are
+ * reported as ObjectAdded/ObjectRemoved.
+ */
+using System;
+using System.Collections.Generic;
+
+internal static unsafe class DentalKernel
+{
+	/// <summary>
+	/// (object, key, old value, new value) of every value set.
+	/// </summary>
+	public static event Action<IntPtr, string, object, object> Changed;
+
+	public static T Get<T>(void* obj, string key)
+	{
+		if (obj == null)
+			return default(T);
+		return Conv<T>(NativeKernel.Get<object>(obj, key));
+	}
+
+	public static void* GetPtr(void* obj, string key)
+	{
+		return obj == null ? null : (void*)Get<IntPtr>(obj, key);
+	}
+
+	public static T Conv<T>(object v)
+	{
+		if (v == null)
+			return default(T);
+		if (v is T t)
+			return t;
+		Type type = typeof(T);
+		try
+		{
+			if (type.IsEnum)
+				return (T)Enum.ToObject(type, Convert.ToInt64(v));
+			if (v is Enum)
+				v = Convert.ToInt64(v);
+			return (T)Convert.ChangeType(v, type);
+		}
+		catch (Exception)
+		{
+			return default(T);
+		}
+	}
+
+	public static void Set(void* obj, string key, object value)
+	{
+		if (obj == null)
+			return;
+		object old = NativeKernel.Get<object>(obj, key);
+		NativeKernel.Set(obj, key, value);
+		Changed?.Invoke((IntPtr)obj, key, old, value);
+		Raise(obj, "raise_FieldChanged", key);
+	}
+
+	/// <summary>
+	/// Calls back raise_&lt;event&gt;(sender, args...) on every wrapper observing the object.
+	/// </summary>
+	public static void Raise(void* obj, string handler, params object[] args)
+	{
+		NativeKernel.Notify<object>(obj, target =>
+		{
+			object[] a = new object[args.Length + 1];
+			a[0] = target;
+			args.CopyTo(a, 1);
+			foreach (System.Reflection.MethodInfo m in target.GetType().GetMethods())
+			{
+				if (m.Name == handler && m.GetParameters().Length == a.Length)
+				{
+					m.Invoke(target, a);
+					return;
+				}
+			}
+		});
+	}
+
+	public static T Item<T>(void* obj, string key, int index)
+	{
+		List<object> l = NativeKernel.List(obj, key);
+		return index >= 0 && index < l.Count ? Conv<T>(l[index]) : default(T);
+	}
+
+	public static void* ItemPtr(void* obj, string key, int index)
+	{
+		return (void*)Item<IntPtr>(obj, key, index);
+	}
+
+	public static bool Add(void* obj, string key, object item)
+	{
+		if (obj == null)
+			return false;
+		NativeKernel.List(obj, key).Add(item);
+		object added = item is IntPtr p ? NativeKernel.GetWrapper((void*)p) ?? item : item;
+		Raise(obj, "raise_ObjectAdded", added);
+		return true;
+	}
+
+	public static bool Remove(void* obj, string key, object item)
+	{
+		if (obj == null || !NativeKernel.List(obj, key).Remove(item))
+			return false;
+		object removed = item is IntPtr p ? NativeKernel.GetWrapper((void*)p) ?? item : item;
+		Raise(obj, "raise_ObjectRemoved", removed);
+		return true;
+	}
+
+	private static readonly Dictionary<string, IntPtr> singletons = new Dictionary<string, IntPtr>();
+
+	/// <summary>
+	/// The one native object of a kind (a database set, the kernel's catalogue of profiles).
+	/// </summary>
+	public static void* Singleton(string kind)
+	{
+		lock (singletons)
+		{
+			if (!singletons.TryGetValue(kind, out IntPtr p))
+				singletons[kind] = p = (IntPtr)New(kind);
+			return (void*)p;
+		}
+	}
+
+	/// <summary>
+	/// A new zeroed native object of the kind the function name says.
+	/// </summary>
+	public static void* New(string kind)
+	{
+		void* p = NativeKernel.Alloc(512UL);
+		NativeKernel.Set(p, "kind", kind);
+		return p;
+	}
+}

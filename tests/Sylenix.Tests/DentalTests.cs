@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Sylenix.AppBase;
+using Sylenix.Dental;
+using Sylenix.Utils;
+using Xunit;
+
+namespace Sylenix.Tests
+{
+	public class DentalTests : IDisposable
+	{
+		private readonly hyperDENTApp app;
+		private readonly DomainModel model;
+
+		public DentalTests()
+		{
+			Application.Instance?.Exit();
+			this.app = new hyperDENTApp("hyperDENT");
+			this.model = new DomainModel(true);
+		}
+
+		public void Dispose()
+		{
+			this.model.Dispose();
+			Application.Instance?.Exit();
+		}
+
+		private static ConnectorProfile newProfile(ConnectorProfileSet set, string name)
+		{
+			return set.CreateNewConnectorProfile(name, null, new ConnectorProfileParams { Width = 1.5, Diameter = 2.0 }, false);
+		}
+
+		[Fact]
+		public void ApplicationAndModel()
+		{
+			Assert.Same(this.app, hyperDENTApp.Instance);
+			Assert.Equal(1u, this.model.CountBlankmodels());
+			Assert.NotNull(this.model.GetBlankmodelAt(0));
+			Assert.Null(this.model.GetBlankmodelAt(1));
+			Assert.Same(this.model.GetUndoManager(), this.model.GetUndoManager());
+		}
+
+		[Fact]
+		public void PartsBlanksAndSelectionRaiseTheirEvents()
+		{
+			BlankModel blankModel = this.model.GetBlankmodelAt(0);
+			List<string> events = new List<string>();
+			blankModel.ObjectAdded += (s, o) => events.Add("added " + o.GetType().Name);
+			blankModel.ObjectRemoved += (s, o) => events.Add("removed " + o.GetType().Name);
+			blankModel.FieldChanged += (s, f) => events.Add("changed " + f);
+
+			Blank blank = new Blank(null, "98 mm");
+			blankModel.SetBlank(blank);
+			NestedPart part = blankModel.AddPart(new Part("crown.stl"));
+			Assert.Same(blank, blankModel.GetBlank());
+			Assert.Equal(new[] { part }, this.model.GetParts());
+
+			ObjectSelection selection = new ObjectSelection();
+			int changes = 0;
+			selection.Changed += s => changes++;
+			selection.ObjectAdded += (s, o) => events.Add("selected " + o.GetType().Name);
+			selection.Add(part);
+			selection.Add(part);
+			Assert.True(selection.IsSelected(part));
+			Assert.Equal(1u, selection.Size);
+			selection.Remove(part);
+			Assert.Empty(selection.GetObjects());
+
+			blankModel.DeleteNestedPart(part);
+			Assert.Empty(this.model.GetParts());
+			Assert.Equal(new[] { "changed Blank", "added NestedPart", "selected NestedPart", "removed NestedPart" }, events);
+			Assert.Equal(2, changes);
+		}
+
+		[Fact]
+		public void SelectionIgnoresChangesWhileDisabled()
+		{
+			ObjectSelection selection = new ObjectSelection();
+			int changes = 0;
+			selection.Changed += s => changes++;
+			selection.DisableChanges = true;
+			selection.Add("part");
+			selection.Clear();
+			Assert.Equal(0u, selection.Size);
+			selection.DisableChanges = false;
+			selection.EnableSelectionChangedEvent = false;
+			selection.Add("part");
+			Assert.Equal(1u, selection.Size);
+			Assert.Equal(0, changes);
+			selection.EnableSelectionChangedEvent = true;
+			selection.Clear();
+			Assert.Equal(0u, selection.Size);
+			Assert.Equal(1, changes);
+		}
+
+		[Fact]
+		public void PropertiesValuesRoundTrip()
+		{
+			ConnectorProfileSet set = new ConnectorProfileSet();
+			ConnectorProfile profile = newProfile(set, "round trip");
+			List<string> changed = new List<string>();
+			profile.FieldChanged += (s, f) => changed.Add(f);
+
+			Assert.Equal(1.5, profile.Width);
+			Assert.True(profile.SetValue("Width", 2.5));
+			Assert.Equal(2.5, profile.Width);
+			profile.DistToPrep = 0.3;
+			Assert.Equal(0.3, (double)profile.GetValue("DistToPrep"));
+			Assert.Equal("round trip", profile.GetValue("Name"));
+			Assert.Equal(new[] { "Width", "DistToPrep" }, changed);
+			set.RemoveConnectorProfile(profile);
+		}
+
+		[Fact]
+		public void UndoAndRedoOfAPropertyChange()
+		{
+			ConnectorProfileSet set = new ConnectorProfileSet();
+			ConnectorProfile profile = newProfile(set, "undo");
+			UndoManager undo = this.model.GetUndoManager();
+			Assert.False(undo.CanUndo());
+
+			undo.StartTransaction();
+			profile.Width = 4.0;
+			profile.GroupSize = 3;
+			undo.CommitTransaction();
+			undo.Undo();
+			Assert.Equal(1.5, profile.Width);
+			Assert.Equal(0u, profile.GroupSize);
+			Assert.True(undo.CanRedo());
+			undo.Redo();
+			Assert.Equal(4.0, profile.Width);
+			Assert.Equal(3u, profile.GroupSize);
+
+			undo.StartTransaction();
+			profile.Width = 9.0;
+			undo.RollbackTransaction();
+			Assert.Equal(4.0, profile.Width);
+			undo.Undo();
+			Assert.Equal(1.5, profile.Width);
+			set.RemoveConnectorProfile(profile);
+		}
+
+		[Fact]
+		public void ConnectorProfileSetAddFindRemove()
+		{
+			ConnectorProfileSet set = new ConnectorProfileSet();
+			ConnectorProfile profile = newProfile(set, "bridge 2 mm");
+			Assert.Contains(profile, new ConnectorProfileSet().GetAll());
+			Assert.False(set.IsADefault(profile));
+			set.SetAsDefault(profile);
+			Assert.Same(profile, new ConnectorProfileSet().GetDefaultConnectorProfile());
+
+			set.RemoveConnectorProfile(profile);
+			Assert.DoesNotContain(profile, set.GetAll());
+			Assert.Null(set.GetDefaultConnectorProfile());
+		}
+
+		[Fact]
+		public void PartMessagesReportAFailedKernelStep()
+		{
+			NestedPart part = this.model.GetBlankmodelAt(0).AddPart(new Part("crown.stl"));
+			ObjectMessages messages = part.Messages;
+			int changes = 0;
+			messages.MessagesChanged += s => changes++;
+			Assert.False(part.HasErrorMessage());
+
+			part.OptimizeMachiningInclinations();
+			Assert.Equal(1, changes);
+			Assert.True(part.HasErrorMessage());
+			Assert.False(part.HasWarningMessage());
+			ObjectMessageItem item = part.Messages.Single();
+			Assert.Equal(MessageSeverity.Error, item.Severity);
+			Assert.Equal("Kernel_OptimizeInclinationsFailed", item.ID);
+		}
+
+		[Fact]
+		public void SavingAProjectReportsTheKernelFailure()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "dental-test.hdp");
+			ModelDatabase database = new ModelDatabase(file);
+			Assert.Equal(file, database.Filename);
+			Assert.Throws<IOException>(() => database.SaveModel(this.model.GetBlankmodelAt(0), string.Empty));
+			Assert.False(File.Exists(file));
+		}
+
+		[Fact]
+		public void LicenceGateRefuses()
+		{
+			Assert.False(hyperDENT.cl("sinterframe"));
+			LocString msg;
+			Assert.False(hyperDENT.cl("hyperDENTCommercial", out msg));
+			Assert.Equal("No license found", msg.GetString());
+		}
+	}
+}
