@@ -158,6 +158,61 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
+		public void MillStrategyDefaultIsOnePerLevelTypeMaterialAndMachine()
+		{
+			MillStrategyProfileSet set = new MillStrategyProfileSet();
+			MillStrategyProfile first = new MillStrategyProfile("first", null, ProfileLevel.User);
+			MillStrategyProfile second = new MillStrategyProfile("second", first, ProfileLevel.User);
+			set.Add(first);
+			set.Add(second);
+			MillTemplateType coping = MillTemplateType.PartTypeDependent(PartType.Coping());
+
+			set.SetAsDefault(DefaultLevel.User, coping, null, null, first);
+			Assert.True(set.IsADefault(DefaultLevel.User, coping, null, null, first));
+			Assert.False(set.IsADefault(DefaultLevel.Base, coping, null, null, first));
+			set.SetAsDefault(DefaultLevel.User, coping, null, null, second);
+			Assert.False(set.IsADefault(DefaultLevel.User, coping, null, null, first));
+			Assert.True(set.IsADefault(DefaultLevel.User, coping, null, null, second));
+
+			set.RemoveAsDefault(DefaultLevel.User, second);
+			Assert.False(set.IsADefault(DefaultLevel.User, coping, null, null, second));
+			set.Remove(first);
+			set.Remove(second);
+		}
+
+		[Fact]
+		public void SettingsTransactionRollbackRestoresTheValues()
+		{
+			ConnectorProfileSet set = new ConnectorProfileSet();
+			ConnectorProfile profile = newProfile(set, "settings");
+			profile.StartTransaction();
+			profile.Width = 3.0;
+			profile.RollbackTransaction();
+			Assert.Equal(1.5, profile.Width);
+
+			profile.StartTransaction();
+			profile.Width = 3.0;
+			profile.CommitTransaction();
+			profile.RollbackTransaction();
+			Assert.Equal(3.0, profile.Width);
+			set.RemoveConnectorProfile(profile);
+		}
+
+		[Fact]
+		public void AutonestingReportsTheKernelFailure()
+		{
+			BlankModel blankModel = this.model.GetBlankmodelAt(0);
+			NestedPart part = blankModel.AddPart(new Part("crown.stl"));
+			AutonestingModule module = blankModel.GetAutonestingModule();
+			List<NestingStatus> status = new List<NestingStatus>();
+			module.NestingStatusChanged += (s, st) => status.Add(st);
+
+			Assert.False(module.NestParts(new[] { part }, NestingLocation.Default, true, false));
+			Assert.Equal(NestingStatus.Failure, Assert.Single(status));
+			Assert.Same(module, blankModel.GetAutonestingModule());
+		}
+
+		[Fact]
 		public void PartMessagesReportAFailedKernelStep()
 		{
 			NestedPart part = this.model.GetBlankmodelAt(0).AddPart(new Part("crown.stl"));

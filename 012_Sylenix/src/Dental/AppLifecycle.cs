@@ -43,6 +43,25 @@ namespace Sylenix.Dental
 			Start(ViewerPath, string.IsNullOrEmpty(directory) ? string.Empty : "\"" + directory + "\"");
 		}
 
+		/// <summary>
+		/// Opens the application's help file, Help/&lt;AppID&gt;.pdf beside the programs, with the
+		/// program the system opens such files with; false when there is none.
+		/// </summary>
+		internal static bool LaunchHelp(Application app)
+		{
+			string file = Path.Combine(ProgramDirectory, "Help", (app == null ? string.Empty : app.AppID) + ".pdf");
+			if (!File.Exists(file))
+				return false;
+			try
+			{
+				return Process.Start(new ProcessStartInfo(file) { UseShellExecute = true }) != null;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
 		internal static string UserSettingsFolder(Application app)
 		{
 			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SYLENIX", app == null ? string.Empty : app.AppID);
@@ -76,6 +95,11 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// Removes what the kernel left from earlier calculations.
 		/// </summary>
+		public bool LaunchHelp()
+		{
+			return AppPrograms.LaunchHelp(this);
+		}
+
 		public void AutoCleanup()
 		{
 			Module1.AutoCleanup();
@@ -158,6 +182,11 @@ namespace Sylenix.Dental
 		public void AutoCleanup()
 		{
 			Module1.AutoCleanup();
+		}
+
+		public bool LaunchHelp()
+		{
+			return AppPrograms.LaunchHelp(this);
 		}
 	}
 

@@ -42,9 +42,9 @@ namespace Sylenix.Dental
 
 	public partial class Blank
 	{
-		public unsafe Sylenix.Geo.Matrix3d BoundingBox
+		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
 		}
 
 		public unsafe Material Mat
@@ -662,9 +662,9 @@ namespace Sylenix.Dental
 
 	public partial class PartTag
 	{
-		public unsafe DomainObject NestedPart
+		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<DomainObject>(this.Unmanaged(), "NestedPart"); }
+			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
 		}
 	}
 
@@ -775,6 +775,7 @@ namespace Sylenix.Dental
 		public unsafe Part ExternalGeometry
 		{
 			get { return DentalKernel.Get<Part>(this.Unmanaged(), "ExternalGeometry"); }
+			set { DentalKernel.Set(this.Unmanaged(), "ExternalGeometry", value); }
 		}
 
 		public unsafe string ID
@@ -888,9 +889,9 @@ namespace Sylenix.Dental
 			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "PinToWorldTrafo"); }
 		}
 
-		public unsafe Sylenix.Geo.Matrix3d Position
+		public unsafe Sylenix.Geo.Point3d Position
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "Position"); }
+			get { return DentalKernel.Get<Sylenix.Geo.Point3d>(this.Unmanaged(), "Position"); }
 		}
 	}
 

@@ -8,7 +8,7 @@ namespace Sylenix.Dental
     /// Wrapper whose native lifetime is handled by WrappedUnmanaged; this class only hooks the two
     /// release steps.
     /// </summary>
-    public sealed class HDDBExport : WrappedUnmanaged
+    public sealed partial class HDDBExport : WrappedUnmanaged
     {
         private void ReleaseManaged()
         {

@@ -23,9 +23,9 @@ namespace Sylenix.Dental
 
 	public partial class BlankGeometry
 	{
-		public unsafe string BelongsToGroup
+		public unsafe BlankGeometryGroup BelongsToGroup
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "BelongsToGroup"); }
+			get { return DentalKernel.Get<BlankGeometryGroup>(this.Unmanaged(), "BelongsToGroup"); }
 			set { DentalKernel.Set(this.Unmanaged(), "BelongsToGroup", value); }
 		}
 	}
@@ -166,9 +166,9 @@ namespace Sylenix.Dental
 
 	public sealed partial class Material
 	{
-		public unsafe string BelongsToGroup
+		public unsafe Material BelongsToGroup
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "BelongsToGroup"); }
+			get { return DentalKernel.Get<Material>(this.Unmanaged(), "BelongsToGroup"); }
 			set { DentalKernel.Set(this.Unmanaged(), "BelongsToGroup", value); }
 		}
 	}

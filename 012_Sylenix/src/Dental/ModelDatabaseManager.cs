@@ -8,7 +8,7 @@ using Sylenix.Utils;
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class ModelDatabaseManager
+  public sealed partial class ModelDatabaseManager
     : WrappedUnmanaged
   {
     [HandleProcessCorruptedStateExceptions]

@@ -55,6 +55,14 @@ namespace Sylenix.Dental
 
 	public sealed class ModelScene3d : ModelScene
 	{
+		/// <summary>
+		/// A 3d model scene over a new native scene.
+		/// </summary>
+		public unsafe ModelScene3d()
+		{
+			setScene((zendaRo.scene*)Module1.@new(16));
+		}
+
 		private void releaseUnmanagedObjectsReferencedByThisManagedObject()
 		{
 		}

@@ -420,7 +420,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Undercut-area detection settings. Units are in the field names: degrees, mm² and mm.
     /// </summary>
-    public sealed class AutoUDAs : DomainObject
+    public sealed partial class AutoUDAs : DomainObject
     {
         private AxisId mRotationAxis;
         private double mMaxDeviation_deg;

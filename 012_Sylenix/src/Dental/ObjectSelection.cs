@@ -111,6 +111,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe bool EnableSelectionChangedEvent
 		{
+			get
+			{
+				return mpSelection != null && veltezo.Module1.objectSelection_eventsEnabled(mpSelection);
+			}
 			set
 			{
 				if (mpSelection != null)

@@ -8,4 +8,38 @@ namespace Sylenix.Dental
 		UnreferencedPart = 0,
 		PRE_PRODUCTION = 1
 	}
+
+	/// <summary>
+	/// A nested part's ProcessStatus: the kernel's one processStatus number, which the program
+	/// compares with values of PartProcessStatus, ProcessStatus and NestedPart.ProcessState.
+	/// </summary>
+	public struct ProcessStatusValue : System.IEquatable<ProcessStatusValue>
+	{
+		private readonly int mValue;
+
+		private ProcessStatusValue(int value)
+		{
+			mValue = value;
+		}
+
+		public static implicit operator ProcessStatusValue(PartProcessStatus status) => new ProcessStatusValue((int)status);
+
+		public static implicit operator ProcessStatusValue(ProcessStatus status) => new ProcessStatusValue((int)status);
+
+		public static implicit operator ProcessStatusValue(NestedPart.ProcessState state) => new ProcessStatusValue((int)state);
+
+		public static explicit operator PartProcessStatus(ProcessStatusValue status) => (PartProcessStatus)status.mValue;
+
+		public static bool operator ==(ProcessStatusValue a, ProcessStatusValue b) => a.mValue == b.mValue;
+
+		public static bool operator !=(ProcessStatusValue a, ProcessStatusValue b) => a.mValue != b.mValue;
+
+		public bool Equals(ProcessStatusValue other) => mValue == other.mValue;
+
+		public override bool Equals(object obj) => obj is ProcessStatusValue other && Equals(other);
+
+		public override int GetHashCode() => mValue;
+
+		public override string ToString() => ((PartProcessStatus)mValue).ToString();
+	}
 }

@@ -196,7 +196,7 @@ namespace Sylenix.Dental
   /// <summary>
   /// Collection of SLMSupportStructures objects.
   /// </summary>
-  public sealed class SLMSupportStructures
+  public sealed partial class SLMSupportStructures
   {
     /// <summary>
     /// Carries no state or members in this file.

@@ -18,7 +18,11 @@ namespace Sylenix.Dental
 			eMoveUp,
 			eMoveDown,
 			eRotateCcw,
-			eRotateCw
+			eRotateCw,
+			MoveTop = eMoveUp,
+			MoveBot = eMoveDown,
+			RotateLeft = eRotateCcw,
+			RotateRight = eRotateCw
 		}
 
 

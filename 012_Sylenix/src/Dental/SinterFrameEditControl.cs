@@ -1508,7 +1508,7 @@ namespace Sylenix.Dental
     ///     The <a href="fmdental.SuggestConnectors.html">SuggestConnectors</a> .NET class provides
     ///     access to the underlying <a href="fmdental.suggestConnectors.html">suggestConnectors</a> C++ type.
     /// </summary>
-    public sealed class SuggestConnectors : IDisposable
+    public sealed partial class SuggestConnectors : IDisposable
     {
         /// <summary>
         ///     Pointer to the underlying suggestConnectors instance.
@@ -1797,7 +1797,7 @@ namespace Sylenix.Dental
     ///     The .NET class provides
     ///     access to the underlying <a href="fmdental.suggestPartPositions.html">suggestPartPositions</a> C++ instance.
     /// </summary>
-    public sealed class SuggestPartPositions : IDisposable
+    public sealed partial class SuggestPartPositions : IDisposable
     {
         /// <summary>
         ///     Pointer to the underlying suggestPartPositions instance.

@@ -8,7 +8,7 @@ using System.Security.Permissions;
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class SuggestBlankType
+  public sealed partial class SuggestBlankType
     : IDisposable
   {
     private unsafe veltezo.suggestBlankType* mpSuggestBlankType;

@@ -7,7 +7,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Owns one native support-structure helper, released on Dispose.
     /// </summary>
-    public sealed class SuggestSupportStructure : IDisposable
+    public sealed partial class SuggestSupportStructure : IDisposable
     {
         unsafe private veltezo.suggestSupportStructure* mpSuggestSupportStructure = null;
         public unsafe SuggestSupportStructure() {

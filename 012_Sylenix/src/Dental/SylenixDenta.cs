@@ -462,7 +462,7 @@ namespace Sylenix.Dental {
 		#endregion
 	}
 
-	public sealed class UserPartTypeSet : IDisposable
+	public sealed partial class UserPartTypeSet : IDisposable
 	{
 		unsafe fmdental.userPartTypeSet* mpInstance;
 		
@@ -1306,7 +1306,7 @@ namespace Sylenix.Dental {
 		}
 	}
 
-	public sealed class PartInformationSet : IDisposable
+	public sealed partial class PartInformationSet : IDisposable
 	{
 		unsafe fmdental.partInformationSet* mpInstance;
 

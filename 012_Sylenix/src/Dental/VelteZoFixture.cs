@@ -77,7 +77,7 @@ namespace Sylenix.Dental
 	///
 	/// Wrapper type of a set
 	///
-	public class FixtureTypeSet
+	public partial class FixtureTypeSet
 	{
 		public FixtureTypeSet()
 		{

@@ -84,7 +84,7 @@ namespace Sylenix.Dental
 	///
 	/// Wrapper type of a set
 	///
-	public class LSMachineTypeSet
+	public partial class LSMachineTypeSet
 	{
 		public LSMachineTypeSet()
 		{

@@ -43,7 +43,7 @@ namespace Sylenix.Dental
 	///
 	/// Wrapper type of a set
 	///
-	public class MachinetoolSet
+	public partial class MachinetoolSet
 	{
 		public MachinetoolSet()
 		{

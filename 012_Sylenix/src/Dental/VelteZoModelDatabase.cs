@@ -63,7 +63,7 @@ namespace Sylenix.Dental
 		}
 	};
 
-  public sealed class ModelDatabaseInfo : IDisposable
+  public sealed partial class ModelDatabaseInfo : IDisposable
   {
     unsafe private veltezo.modelDatabaseInfo* mpInfo;
 

@@ -169,7 +169,7 @@ namespace Sylenix.Dental
         }
     }
 
-    public sealed class ScaleCodeManager
+    public sealed partial class ScaleCodeManager
     {
         public ScaleCodeManager()
         {

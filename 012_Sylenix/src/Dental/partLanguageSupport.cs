@@ -21,7 +21,10 @@ namespace Sylenix.Dental
     /// <summary>
     ///  Applied to user edited default level
     /// </summary>
-    User = 2
+    User = 2,
+    LevelOne = Base,
+    LevelTwo = User,
+    hyperDENT = 3
   }
 
   /// <summary>
@@ -47,7 +50,12 @@ namespace Sylenix.Dental
     /// <summary>
     /// Applied to user edited profiles
     /// </summary>
-    User = 0x08
+    User = 0x08,
+    Global = All,
+    Preset = Base,
+    Runtime = 0x10,
+    App = 0x20,
+    MachineLevel = 0x40
   }
 
   public enum ProjectType
@@ -55,7 +63,16 @@ namespace Sylenix.Dental
     None = 0,
     Milling = 1,
     Hybrid = 2,
-    LaserSintering = 3
+    LaserSintering = 3,
+    unknown = None,
+    milling = Milling,
+    hybrid = Hybrid,
+    laserSintering = LaserSintering,
+    Dental = 4,
+    Model = 5,
+    SEGMENTED = 6,
+    single_Article = 7,
+    PT_INDIRECT_CONTOUR_CORRECTION = 8
   }
   
   public enum ProjectSubType
@@ -71,7 +88,9 @@ namespace Sylenix.Dental
   {
     Undefined = 0,
     Global = 1,
-    Local = 2
+    Local = 2,
+    Default = Undefined,
+    NONE = Undefined
   }
 
   /// <summary>
@@ -87,7 +106,10 @@ namespace Sylenix.Dental
     ColoredFacetVisibility = 32,
     AdditionalBoundaries = 64,
     PrepLines = 128,
-    AutomaticUDAs = 256
+    AutomaticUDAs = 256,
+    PDM_ColoredEngagings = ColoredFacetVisibility,
+    PDM_UDAs = AutomaticUDAs,
+    PDM_ColoredUDAs = 512
   }
 
   public enum Answer
@@ -113,7 +135,10 @@ namespace Sylenix.Dental
   {
     PartSpecific = 1,
     NestingSpecific = 2,
-    Undercut = 4
+    Undercut = 4,
+    Normal = PartSpecific,
+    NestingArea = NestingSpecific,
+    Generated = Undercut
   }
 
   /// <summary>
@@ -124,7 +149,8 @@ namespace Sylenix.Dental
     None = -1,
     FromCursor = 0,
     Boundaries = 1,
-    Cylinder = 2
+    Cylinder = 2,
+    Boundary = Boundaries
   }
   
   public enum SC_Components
@@ -132,7 +158,10 @@ namespace Sylenix.Dental
     None = -1,
     OccBoundary = 0,
     CavBoundary = 1,
-    Cylinder = 2
+    Cylinder = 2,
+    Invalid = None,
+    Spot = OccBoundary,
+    Line = CavBoundary
   }
 
   public enum CategoryMappingType
@@ -142,7 +171,23 @@ namespace Sylenix.Dental
     UdaPartSpecific = 2,
     UdaNestingSpecific = 3,
     ImplantInterface = 4,
-    Planes = 5
+    Planes = 5,
+    None = Undefined,
+    Part = UdaPartSpecific,
+    Nesting = UdaNestingSpecific,
+    PrepLine = Coping,
+    UserDeffinedArea = UdaPartSpecific,
+    NestingArea = UdaNestingSpecific,
+    ScrewChannelFeature = ImplantInterface,
+    ScrewChannelPlanes = Planes,
+    UserDefined = UdaPartSpecific,
+    Physical = 6,
+    Detailed = 7,
+    BridgeBlock = 8,
+    Containment = 9,
+    Margin = 10,
+    SurgicalGuideScrewChannel = 11,
+    SurgicalGuidePlaneRegion = 12
   }
 
   /// <summary>
@@ -177,20 +222,34 @@ namespace Sylenix.Dental
     Geometry = 64,
     BlankType = 128,
     InterfacePrefab = 256,
-    Fixture = 512
+    Fixture = 512,
+    AutoSelection = 1024,
+    AllowExternalFilling = 2048,
+    MachineTool = 4096,
+    HardwareConfiguration = 8192
   }
 
   public enum BarProfileType
   {
     Circle = 1,
-    Elliptic = 2
+    Elliptic = 2,
+    CIRCLE = Circle,
+    ELLIPTICAL = Elliptic,
+    Ellipse = Elliptic,
+    OMEGA = 3
   }
 
   public enum BarEndsType
   {
     Flat = 1,
     Sphere = 2,
-    Cone = 3
+    Cone = 3,
+    FLAT = Flat,
+    ROUND = Sphere,
+    CONICAL = Cone,
+    Both = 4,
+    TUBE = 5,
+    INTERSECTION_SCREW_CHANNEL = 6
   }
 
   /// <summary>
@@ -254,7 +313,19 @@ namespace Sylenix.Dental
     Locked = 0,
     Ready = 1,
     ReadyWithWarnings = 2,
-    NotReady = 3
+    NotReady = 3,
+    NULL = -1,
+    Initialized = 4,
+    NotCalculated = 5,
+    Computing = 6,
+    Calculated = 7,
+    CalculationFailed = 8,
+    Finished = 9,
+    Processed = 10,
+    Unprocessed = 11,
+    Unprocessable = 12,
+    Sculpting = 13,
+    Invisible = 14
   }
 
   public enum BlankGeometryType
@@ -304,26 +375,44 @@ namespace Sylenix.Dental
   {
     Curve = 1,
     StraightLine = 2,
-    Freehand =3
+    Freehand =3,
+    ROUND = Curve,
+    Smooth = Curve,
+    SHARP = StraightLine,
+    Line = StraightLine,
+    FREEHAND = Freehand
   }
 
   public enum SurfaceInitMode
   {
     SpanItYourself = 1,
     SelectFromUndercutArea = 2,
-    AutomaticFromUndercuts = 3
+    AutomaticFromUndercuts = 3,
+    AUTO_UDA__FROM_UNDERCUTS = AutomaticFromUndercuts,
+    AutoNew = AutomaticFromUndercuts,
+    FREE_HAND = SelectFromUndercutArea,
+    PickNew = SelectFromUndercutArea,
+    Off = 0,
+    Brush = 4,
+    Scratch = 5,
+    RECTANGLE = 6,
+    PickExist = 7
   }
 
   public enum ScrewChannelType
   {
     ImplantInterface = 0,
-    AnyHole = 1
+    AnyHole = 1,
+    Hole = AnyHole,
+    Cavity = 2
   }
 
   public enum ThreadDirection
   {
     clockwise = 0,
-    counterClockwise = 1
+    counterClockwise = 1,
+    ThreadDirection_right = clockwise,
+    ThreadDirection_left = counterClockwise
   }
 
   /// <summary>
@@ -336,14 +425,26 @@ namespace Sylenix.Dental
     Abutmentbase = 4,
     Emergence = 8,
     UserDefArea = 16,
-    Toothpocket = 32
+    Toothpocket = 32,
+    Margin = Coping,
+    MarginLine = Coping,
+    Finish = Coping,
+    AbutmentBase = Abutmentbase,
+    ControlArea = UserDefArea,
+    UNDERCUT_AREA = UserDefArea,
+    UserDefined = 64,
+    Exit = 128,
+    RestoSpacer = 256
   }
 
   public enum AxisId
   {
     Both = 0,
     XOnly = 1,
-    YOnly = 2
+    YOnly = 2,
+    None = Both,
+    X = XOnly,
+    Y = YOnly
   }
 
   public enum ConstructionType
@@ -356,13 +457,17 @@ namespace Sylenix.Dental
   {
     OrderNumber = 1,
     PartName = 2,
-    Placeholder = 3
+    Placeholder = 3,
+    ORDER_NUMBER = OrderNumber,
+    PART_NAME = PartName
   }
 
   public enum TagContentPattern
   {
     Prefix = 1,
-    Suffix = 2
+    Suffix = 2,
+    PREFIX = Prefix,
+    SUFFIX = Suffix
   }
 
   /// <summary>
@@ -371,7 +476,10 @@ namespace Sylenix.Dental
   public enum FeatureCurveType
   {
     Alveolarridge = 1,
-    ArchCurve = 3
+    ArchCurve = 3,
+    Archcurve = ArchCurve,
+    PresentCurve = 4,
+    MarginLine = 5
   }
 
   public interface IPartType

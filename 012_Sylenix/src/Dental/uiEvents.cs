@@ -28,14 +28,21 @@ namespace Sylenix.Dental
   {
     Started = 0,
     Failure = 1,
-    Ended = 2
+    Ended = 2,
+    Running = Started,
+    Error = Failure,
+    Successful = Ended,
+    Initial = 3,
+    Nested = 4,
+    Unsuccessful = 5
   }
 
   public enum SinterFrameSide
   {
     NotSpecified = 0, 
     Left = 1, 
-    Right = 2
+    Right = 2,
+    None = NotSpecified
   }
 
 

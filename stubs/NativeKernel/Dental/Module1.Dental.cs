@@ -944,7 +944,7 @@ internal unsafe partial class Module1
 	internal static void slmSupportStructureProfile_pinDiameter_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "PinDiameter", p1);
 	internal static double slmSupportStructureProfile_pinSegmentAngle_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<double>(p0, "PinSegmentAngle");
 	internal static void slmSupportStructureProfile_pinSegmentAngle_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "PinSegmentAngle", p1);
-	internal static void slmSupportStructureProfile_removeAllSLMSupportStructureGenerationProfiles(global::veltezo.slmSupportStructureProfile* p0) { }
+	internal static void slmSupportStructureProfile_removeAllSLMSupportStructureGenerationProfiles(global::veltezo.slmSupportStructureProfile* p0) => NativeKernel.List(p0, "generationProfiles").Clear();
 	internal static double slmSupportStructureProfile_safetyOffset_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<double>(p0, "SafetyOffset");
 	internal static void slmSupportStructureProfile_safetyOffset_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "SafetyOffset", p1);
 	internal static void suggestConnectors_destruct(global::fmdental.suggestConnectors* p0) { }

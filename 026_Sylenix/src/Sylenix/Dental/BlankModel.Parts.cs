@@ -30,6 +30,7 @@ namespace Sylenix.Dental
 			if (part == null || model() == null)
 				return null;
 			NestedPart np = new NestedPart(part);
+			NativeKernel.Set(np.Unmanaged(), "BlankModel", this);
 			DentalKernel.Add(model(), "parts", np);
 			return np;
 		}

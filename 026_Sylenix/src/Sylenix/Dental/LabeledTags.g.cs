@@ -4,7 +4,7 @@ namespace Sylenix.Dental
 	/// DentalModelGenerator.
 	/// Hier können verschiedene Auszeichnungsteile generiert werden.
 	/// </summary>
-	public sealed class LabeledTags
+	public sealed partial class LabeledTags
 	{
 		public LabeledTags()
 		{

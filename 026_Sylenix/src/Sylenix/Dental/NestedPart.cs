@@ -18,7 +18,7 @@ namespace Sylenix.Dental
         /// <summary>
         /// The status of this part in the workflow.
         /// </summary>
-        public unsafe PartProcessStatus ProcessStatus
+        public unsafe ProcessStatusValue ProcessStatus
         {
             get{veltezo.processStatus ReturnX = Module1.adhg(nestedPart()); GC.KeepAlive(this); return (PartProcessStatus)ReturnX;}
         }
@@ -30,8 +30,7 @@ namespace Sylenix.Dental
         /// </summary>
         public unsafe bool UpdateDependents
         {
-            // This property is write-only. The current value cannot be read back through this
-            // wrapper.
+            get{return DentalKernel.Get<bool>(nestedPart(), "UpdateDependents");}
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]                       set{Module1.agqp(nestedPart(), value);GC.KeepAlive(this);}
         }
         

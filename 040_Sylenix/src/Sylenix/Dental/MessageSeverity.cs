@@ -7,6 +7,9 @@ namespace Sylenix.Dental
 		/// </summary>
 		Info,
 		Warning,
-		Error
+		Error,
+		kMessageOK = Info,
+		kMessageWarning = Warning,
+		kMessageError = Error
 	}
 }

@@ -1,0 +1,1574 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Sylenix.Geo;
+using Sylenix.Utils;
+
+namespace Sylenix.Dental
+{
+	// Members the main program (020/029/044) and fmInterfaceBase (030) call on the dental
+	// wrappers. Values and lists live with the native objects (NativeKernel), so what is created
+	// here is found again through the wrappers' getters and lists; what only the kernel computes
+	// (geometry, nesting, suggestions, file formats) answers with the kernel's failure return.
+
+	public partial class DomainObject
+	{
+		/// <summary>
+		/// A new wrapper of type T over a new native object of the given kind.
+		/// </summary>
+		internal static unsafe T CreateNative<T>(string kind) where T : DomainObject, new()
+		{
+			T obj = new T();
+			obj.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New(kind));
+			return obj;
+		}
+	}
+
+	public partial class Properties
+	{
+		/// <summary>
+		/// Keeps the values as they are now, so that RollbackTransaction can restore them.
+		/// </summary>
+		public unsafe void StartTransaction()
+		{
+			if (this.Unmanaged() == null)
+				return;
+			Dictionary<string, object> saved = new Dictionary<string, object>();
+			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
+			{
+				if (key != "transaction")
+					saved[key] = NativeKernel.Get<object>(this.Unmanaged(), key);
+			}
+			NativeKernel.Set(this.Unmanaged(), "transaction", saved);
+		}
+
+		public unsafe void CommitTransaction()
+		{
+			if (this.Unmanaged() != null)
+				NativeKernel.Remove(this.Unmanaged(), "transaction");
+		}
+
+		/// <summary>
+		/// Restores the values kept by StartTransaction; each restored value is reported as changed.
+		/// </summary>
+		public unsafe void RollbackTransaction()
+		{
+			Dictionary<string, object> saved = this.Unmanaged() == null ? null : NativeKernel.Get<Dictionary<string, object>>(this.Unmanaged(), "transaction", null);
+			if (saved == null)
+				return;
+			NativeKernel.Remove(this.Unmanaged(), "transaction");
+			foreach (string key in new List<string>(NativeKernel.Keys(this.Unmanaged())))
+			{
+				if (!saved.ContainsKey(key))
+					NativeKernel.Remove(this.Unmanaged(), key);
+			}
+			foreach (KeyValuePair<string, object> entry in saved)
+			{
+				if (!Equals(NativeKernel.Get<object>(this.Unmanaged(), entry.Key), entry.Value))
+					DentalKernel.Set(this.Unmanaged(), entry.Key, entry.Value);
+			}
+		}
+
+		/// <summary>
+		/// Sets the disabled flag of the property's info.
+		/// </summary>
+		public unsafe void SetPropertyDisabled(string n, [MarshalAs(UnmanagedType.U1)] bool disabled)
+		{
+			IntPtr info = this.Unmanaged() == null ? IntPtr.Zero : NativeKernel.Get(this.Unmanaged(), "info:" + n, IntPtr.Zero);
+			if (info != IntPtr.Zero)
+				NativeKernel.Set((void*)info, "isDisabled", disabled);
+		}
+	}
+
+	public sealed partial class PropertyInfo
+	{
+		public string BaseRestriction => this.get<string>("baseRestriction", null);
+
+		public string OverwriteEnabledRestriction => this.get<string>("overwriteEnabledRestriction", null);
+
+		/// <summary>
+		/// A value is valid when it is one of the enum items of an enum property and lies within
+		/// the info's "min"/"max" where these are kept.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool IsAValidValue(object value)
+		{
+			if (value == null)
+				return false;
+			if (this.IsEnum && Array.Find(this.EnumItems, e => Equals(e.Value, value) || Equals(Convert.ToString(e.Value), Convert.ToString(value))) == null)
+				return false;
+			object min = this.get<object>("min", null);
+			object max = this.get<object>("max", null);
+			if (min == null && max == null)
+				return true;
+			try
+			{
+				double v = Convert.ToDouble(value);
+				return (min == null || v >= Convert.ToDouble(min)) && (max == null || v <= Convert.ToDouble(max));
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+	}
+
+	public partial class ModelScene
+	{
+		/// <summary>
+		/// The presentation of a domain object in this scene: made when first asked for, untransformed,
+		/// of the kind the object is drawn with, and kept with the scene.
+		/// </summary>
+		public unsafe Presentation GetPresentation(object obj)
+		{
+			DomainObject dObj = obj as DomainObject;
+			if (dObj == null || dObj.Unmanaged() == null || this.Unmanaged() == null)
+				return null;
+			string key = "presentation:" + ((IntPtr)dObj.Unmanaged()).ToInt64();
+			Presentation presentation = NativeKernel.Get<Presentation>(this.Unmanaged(), key, null);
+			if (presentation == null)
+			{
+				if (obj is NestedPart)
+					presentation = new NestedPartPresentation();
+				else if (obj is BlankModel)
+					presentation = new BlankPresentation();
+				else if (obj is ScrewChannel)
+					presentation = new ScrewChannelPresentation();
+				else
+					presentation = new Presentation();
+				presentation.bind(DentalKernel.New("presentation"));
+				NativeKernel.Set(presentation.Unmanaged(), "Object", obj);
+				NativeKernel.Set(presentation.Unmanaged(), "ObjectToWorldTransformation", new Matrix3d());
+				NativeKernel.Set(presentation.Unmanaged(), "WorldToObjectTransformation", new Matrix3d());
+				NativeKernel.Set(this.Unmanaged(), key, presentation);
+			}
+			return presentation;
+		}
+	}
+
+	public partial class Presentation
+	{
+		internal unsafe void bind(void* p)
+		{
+			SetUnmanaged((valmebex.iRefObj*)p);
+		}
+	}
+
+	public partial class DomainModel
+	{
+		/// <summary>
+		/// Adds the part file to the first blank model; null without a blank model.
+		/// </summary>
+		public unsafe NestedPart LoadPart(string fileName, string partName, int slotPosition)
+		{
+			BlankModel blankModel = CountBlankmodels() > 0 ? GetBlankmodelAt(0) : null;
+			if (blankModel == null || string.IsNullOrEmpty(fileName))
+				return null;
+			Part part = new Part(fileName);
+			part.Name = partName;
+			NestedPart nestedPart = blankModel.AddPart(part);
+			if (nestedPart != null)
+				NativeKernel.Set(nestedPart.Unmanaged(), "SlotPosition", slotPosition);
+			return nestedPart;
+		}
+	}
+
+	public sealed partial class ScaleCodeManager
+	{
+		// A scale code is the scale factor in percent: factor 1.2345 is code 123.45.
+
+		public static double ScaleCodeMin()
+		{
+			return 100.0;
+		}
+
+		public static double ScaleCodeMax()
+		{
+			return 150.0;
+		}
+
+		public static double ScaleCodeStep()
+		{
+			return 0.01;
+		}
+
+		public static int ScaleCodeDecimalPlaces()
+		{
+			return 2;
+		}
+
+		public static double ScaleFactorToScaleCode(double factor)
+		{
+			return Math.Round(factor * 100.0, ScaleCodeDecimalPlaces());
+		}
+
+		public static double ScaleCodeToScaleFactor(double code)
+		{
+			return code / 100.0;
+		}
+	}
+
+	public partial class FixtureType
+	{
+		/// <summary>
+		/// The fixture type's settings (e.g. viewRotationAxisPreference), kept with it.
+		/// </summary>
+		public unsafe Properties Properties
+		{
+			get
+			{
+				if (this.Unmanaged() == null)
+					return null;
+				Properties props = NativeKernel.Get<Properties>(this.Unmanaged(), "Properties", null);
+				if (props == null)
+					NativeKernel.Set(this.Unmanaged(), "Properties", props = CreateNative<Properties>("fixtureTypeProperties"));
+				return props;
+			}
+		}
+
+		public unsafe FixtureSlotInfo GetFixtureSlotInfo(int index)
+		{
+			return DentalKernel.Item<FixtureSlotInfo>(this.Unmanaged(), "slotInfos", index);
+		}
+
+		public unsafe string SlotThumbnailFile(int slot)
+		{
+			return DentalKernel.Get<string>(this.Unmanaged(), "SlotThumbnailFile" + slot) ?? string.Empty;
+		}
+
+		/// <summary>
+		/// The blank's displacement in the slot's frame turned into the fixture's frame.
+		/// </summary>
+		public unsafe Vector3d CalculateFixtureDisplacementFromBlankDisplacement(int slot, Vector3d blankDisplacement)
+		{
+			Matrix3d slotToFixture = DentalKernel.Get<Matrix3d>(this.Unmanaged(), "SlotToFixture" + slot);
+			if (blankDisplacement == null)
+				return null;
+			return slotToFixture == null ? new Vector3d(blankDisplacement.X, blankDisplacement.Y, blankDisplacement.Z) : slotToFixture * blankDisplacement;
+		}
+	}
+
+	public partial class FixtureTypeSet
+	{
+		/// <summary>
+		/// Fills slotAdjustments with the user's corrections of the fixture type and gives its
+		/// overall offset; the warning is empty when all was read.
+		/// </summary>
+		public static unsafe void LoadUserAdjustments(FixtureType fixtureType, Dictionary<int, SlotAdjust> slotAdjustments, out FixtureAdjust fixtureAdjust, out string warningText)
+		{
+			fixtureAdjust = null;
+			warningText = string.Empty;
+			if (fixtureType == null || fixtureType.Unmanaged() == null)
+				return;
+			Dictionary<int, SlotAdjust> saved = NativeKernel.Get<Dictionary<int, SlotAdjust>>(fixtureType.Unmanaged(), "SlotAdjustments", null);
+			if (saved != null && slotAdjustments != null)
+			{
+				foreach (KeyValuePair<int, SlotAdjust> entry in saved)
+					slotAdjustments[entry.Key] = entry.Value;
+			}
+			fixtureAdjust = NativeKernel.Get<FixtureAdjust>(fixtureType.Unmanaged(), "FixtureAdjust", null);
+		}
+
+		public static unsafe void SaveUserAdjustments(FixtureType fixtureType, Dictionary<int, SlotAdjust> slotAdjustments, FixtureAdjust fixtureAdjust)
+		{
+			if (fixtureType == null || fixtureType.Unmanaged() == null)
+				return;
+			DentalKernel.Set(fixtureType.Unmanaged(), "SlotAdjustments", slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
+			DentalKernel.Set(fixtureType.Unmanaged(), "FixtureAdjust", fixtureAdjust);
+		}
+	}
+
+	public partial class MachinetoolSet
+	{
+		public static unsafe Machinetool[] GetMachinetools()
+		{
+			return NativeKernel.List(DentalKernel.Singleton("machinetoolSet"), "items").ConvertAll(o => (Machinetool)o).ToArray();
+		}
+	}
+
+	public partial class LSMachineTypeSet
+	{
+		public static unsafe LSMachineType[] GetAll()
+		{
+			return NativeKernel.List(DentalKernel.Singleton("lsMachineTypeSet"), "items").ConvertAll(o => (LSMachineType)o).ToArray();
+		}
+	}
+
+	public sealed partial class MaterialSet
+	{
+		/// <summary>
+		/// The materials offered for selection: those not marked hidden.
+		/// </summary>
+		public unsafe Material[] GetAllValidForSelection()
+		{
+			return Array.FindAll(GetAll(), m => !DentalKernel.Get<bool>(m.Unmanaged(), "Hidden"));
+		}
+
+		/// <summary>
+		/// Whether a material carries the external (blank code) code.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsExternalCodeValid(string code)
+		{
+			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => DentalKernel.Get<string>(m.Unmanaged(), "ExternalCode") == code);
+		}
+	}
+
+	public partial class BlankTypeSet
+	{
+		// Decoding a case code is the kernel's: no code is resolved.
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetExternalTypeCodeFromCaseCode(string caseCode, ref string typeCode)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool GetExternalIdCodeFromCaseCode(string caseCode, ref string idCode)
+		{
+			return false;
+		}
+	}
+
+	public partial class Blank
+	{
+		public unsafe void AddAdditionalData(string key, string value)
+		{
+			DentalKernel.Set(this.Unmanaged(), "additionalData:" + key, value);
+		}
+
+		/// <summary>
+		/// Whether the name must be checked against the blank code rules; the rules are the
+		/// kernel's, so no name asks for it.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool NameValidationRequired(string blankName)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// A blank name is saved as a file name: it must not be empty or hold characters a file
+		/// name cannot.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsBlankNameValid(string blankName)
+		{
+			return !string.IsNullOrWhiteSpace(blankName) && blankName.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0;
+		}
+
+		// The scale factors coded into the blank codes are decoded by the kernel.
+
+		public static double ScaleFactorXFromBlankCodes(string code, string name)
+		{
+			return NativeKernel.Fail;
+		}
+
+		public static double ScaleFactorYFromBlankCodes(string code, string name)
+		{
+			return NativeKernel.Fail;
+		}
+
+		public static double ScaleFactorZFromBlankCodes(string code, string name)
+		{
+			return NativeKernel.Fail;
+		}
+	}
+
+	public partial class BlankGeometry
+	{
+		public unsafe bool IsPrefabAbutmentBlank
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsPrefabAbutmentBlank"); }
+		}
+	}
+
+	public partial class CategoryMappingSet
+	{
+		public unsafe CategoryMapping CreateNew(string name, int number, CategoryMappingType type)
+		{
+			CategoryMapping mapping = DomainObject.CreateNative<CategoryMapping>("categoryMapping");
+			mapping.Name = name;
+			mapping.Number = number;
+			mapping.Type = type;
+			DentalKernel.Add(set(), "items", mapping);
+			return mapping;
+		}
+	}
+
+	public partial class SinterFrameProfileSet
+	{
+		public unsafe SinterFrameProfile CreateNewSinterFrameProfile(string name, [MarshalAs(UnmanagedType.U1)] bool wallReducedHeight, double wallHeight, [MarshalAs(UnmanagedType.U1)] bool wallTopAlignPart, double wallTopOffset, double wallCenterOffset, double wallThickness, double baseThickness, double baseExtendedWidth, double supportPlateThickness, [MarshalAs(UnmanagedType.U1)] bool addBaseConnectors, Material material)
+		{
+			SinterFrameProfile profile = DomainObject.CreateNative<SinterFrameProfile>("sinterFrameProfile");
+			profile.Name = name;
+			profile.WallReducedHeight = wallReducedHeight;
+			profile.WallHeight = wallHeight;
+			profile.WallTopAlignPart = wallTopAlignPart;
+			profile.WallTopOffset = wallTopOffset;
+			profile.WallCenterOffset = wallCenterOffset;
+			profile.WallThickness = wallThickness;
+			profile.BaseThickness = baseThickness;
+			profile.BaseExtendedWidth = baseExtendedWidth;
+			profile.SupportPlateThickness = supportPlateThickness;
+			profile.AddBaseConnectors = addBaseConnectors;
+			profile.Mat = material;
+			DentalKernel.Set(profile.Unmanaged(), "Material", material);
+			DentalKernel.Add(set(), "items", profile);
+			return profile;
+		}
+	}
+
+	public partial class BarProfileSet
+	{
+		public unsafe BarProfile[] GetAll(Material material)
+		{
+			return items().FindAll(p => p.Mat == material).ToArray();
+		}
+
+		public unsafe BarProfile CreateNewBarProfile(string name, BarProfileType profileType, double diameter, double width, double height, double angle, BarEndsType endsType, double intrusionDistance, double coneHeight, Material material)
+		{
+			BarProfile profile = DomainObject.CreateNative<BarProfile>("barProfile");
+			profile.Name = name;
+			profile.ProfileType = profileType;
+			profile.Diameter = diameter;
+			profile.Width = width;
+			profile.Height = height;
+			profile.Angle = angle;
+			profile.EndsType = endsType;
+			profile.IntrusionDistance = intrusionDistance;
+			profile.ConeHeight = coneHeight;
+			profile.Mat = material;
+			DentalKernel.Add(set(), "items", profile);
+			return profile;
+		}
+	}
+
+	public partial class LabeledTagProfileSet
+	{
+		public unsafe LabeledTagProfile CreateNewLabeledTagProfile(string name, TagContentType contentType, TagContentPattern contentPattern, int contentMaxChars, string fontType, [MarshalAs(UnmanagedType.U1)] bool outlineClosed, double textHeight, double textDepth, double partDistance, double planeThickness, double planeSlope, uint connectorCount, double connectorRadius, double connectorSlope, double maxAngle, double safetyOffset, double distToPrep, [MarshalAs(UnmanagedType.U1)] bool isActive, Material material)
+		{
+			LabeledTagProfile profile = DomainObject.CreateNative<LabeledTagProfile>("labeledTagProfile");
+			profile.Name = name;
+			profile.ContentType = contentType;
+			profile.ContentPattern = contentPattern;
+			profile.ContentMaxChars = contentMaxChars;
+			profile.FontType = fontType;
+			profile.OutlineClosed = outlineClosed;
+			profile.TextHeight = textHeight;
+			profile.TextDepth = textDepth;
+			profile.PartDistance = partDistance;
+			profile.PlaneThickness = planeThickness;
+			profile.PlaneSlope = planeSlope;
+			profile.ConnectorCount = connectorCount;
+			profile.ConnectorRadius = connectorRadius;
+			profile.ConnectorSlope = connectorSlope;
+			profile.MaxAngle = maxAngle;
+			profile.SafetyOffset = safetyOffset;
+			profile.DistToPrep = distToPrep;
+			profile.IsActive = isActive;
+			profile.Mat = material;
+			DentalKernel.Add(set(), "items", profile);
+			return profile;
+		}
+	}
+
+	public partial class SLMSupportStructureProfileSet
+	{
+		public unsafe SLMSupportStructureProfile CreateNewSLMSupportStructureProfile(string name, [MarshalAs(UnmanagedType.U1)] bool isActive, Material material, SLMSupportStructureParams parameters)
+		{
+			SLMSupportStructureProfile profile = DomainObject.CreateNative<SLMSupportStructureProfile>("slmSupportStructureProfile");
+			profile.Name = name;
+			profile.IsActive = isActive;
+			profile.Mat = material;
+			if (parameters != null)
+			{
+				profile.MaximumAngle = parameters.MaximumAngle;
+				profile.AlgoType = (int)parameters.AlgoType;
+				profile.PinDiameter = parameters.PinDiameter;
+				profile.ConDiameter = parameters.ConDiameter;
+				profile.ConHighness = parameters.ConHighness;
+				profile.ConGoInside = parameters.ConGoInside;
+				profile.BarDiameter = parameters.BarDiameter;
+				profile.BarDistance = parameters.BarDistance;
+				profile.BarZOffset = parameters.BarZOffset;
+				profile.BorderLength = parameters.BorderLength;
+				profile.SafetyOffset = parameters.SafetyOffset;
+				profile.MinimalDistance = parameters.MinimalDistance;
+				profile.DistToPrep = parameters.DistToPrep;
+				profile.PinSegmentAngle = parameters.PinSegmentAngle;
+			}
+			DentalKernel.Add(set(), "items", profile);
+			return profile;
+		}
+	}
+
+	public partial class BlankColorSchemeSet
+	{
+		public unsafe BlankColorScheme CreateNew(string name)
+		{
+			BlankColorScheme scheme = DomainObject.CreateNative<BlankColorScheme>("blankColorScheme");
+			scheme.Name = name;
+			DentalKernel.Add(set(), "items", scheme);
+			return scheme;
+		}
+	}
+
+	public sealed partial class BlankColorScheme
+	{
+		/// <summary>
+		/// A new layer, not yet in the scheme (AddLayer/InsertLayer put it there).
+		/// </summary>
+		public BlankColorSchemeLayer CreateNewLayer(RgbColor topColor, RgbColor bottomColor, double height)
+		{
+			BlankColorSchemeLayer layer = DomainObject.CreateNative<BlankColorSchemeLayer>("blankColorSchemeLayer");
+			layer.TopColor = topColor;
+			layer.BottomColor = bottomColor;
+			layer.Height = height;
+			return layer;
+		}
+
+		public unsafe void InsertLayer(BlankColorSchemeLayer layer, int index)
+		{
+			List<object> layers = NativeKernel.List(blankColorScheme(), "layers");
+			if (layer == null || index < 0 || index > layers.Count)
+				return;
+			layers.Insert(index, layer);
+			DentalKernel.Raise(blankColorScheme(), "raise_ObjectAdded", layer);
+		}
+	}
+
+	public sealed partial class ConnectorProfile
+	{
+		public unsafe ConnectorGenerationProfile[] GetAllConnectorGenerationProfiles()
+		{
+			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (ConnectorGenerationProfile)o).ToArray();
+		}
+	}
+
+	public sealed partial class SLMSupportStructureProfile
+	{
+		public unsafe SLMSupportStructureGenerationProfile[] GetAllSLMSupportStructureGenerationProfiles()
+		{
+			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
+		}
+	}
+
+	public sealed partial class SLMSupportStructures
+	{
+		/// <summary>
+		/// The parameters new support structures are made with; the set ones once set.
+		/// </summary>
+		public static unsafe SLMSupportStructureParams GetDefaultParams()
+		{
+			return DentalKernel.Get<SLMSupportStructureParams>(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams") ?? new SLMSupportStructureParams();
+		}
+
+		public static unsafe void SetDefaultParams(SLMSupportStructureParams parameters)
+		{
+			DentalKernel.Set(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams", parameters);
+		}
+	}
+
+	public sealed partial class LabeledTags
+	{
+		public static unsafe LabeledTagParams GetDefaultParams()
+		{
+			return DentalKernel.Get<LabeledTagParams>(DentalKernel.Singleton("labeledTags"), "DefaultParams") ?? new LabeledTagParams();
+		}
+
+		public static unsafe void SetDefaultParams(LabeledTagParams parameters)
+		{
+			DentalKernel.Set(DentalKernel.Singleton("labeledTags"), "DefaultParams", parameters);
+		}
+	}
+
+	public sealed partial class ToolMagazine
+	{
+		public static unsafe ToolMagazine Create(string name, List<MagazineEntry> entries)
+		{
+			ToolMagazine magazine = new ToolMagazine();
+			magazine.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("toolMagazine"));
+			magazine.Name = name;
+			if (entries != null)
+				NativeKernel.List(magazine.Unmanaged(), "entries").AddRange(entries);
+			return magazine;
+		}
+	}
+
+	public sealed partial class MillStrategyProfileSet
+	{
+		private static unsafe void* profiles()
+		{
+			return DentalKernel.Singleton("millStrategyProfileSet");
+		}
+
+		public unsafe void Add(MillStrategyProfile profile)
+		{
+			if (profile != null && !NativeKernel.List(profiles(), "items").Contains(profile))
+				DentalKernel.Add(profiles(), "items", profile);
+		}
+
+		public unsafe void Remove(MillStrategyProfile profile)
+		{
+			NativeKernel.List(profiles(), "defaults").RemoveAll(d => ((object[])d)[4] == (object)profile);
+			DentalKernel.Remove(profiles(), "items", profile);
+		}
+
+		/// <summary>
+		/// The profiles are kept for the running program; the database is written by the kernel.
+		/// </summary>
+		public void SaveChanges(ProfileLevel level)
+		{
+		}
+
+		public void SaveUserDefaultChanges(ProfileLevel level)
+		{
+		}
+
+		/// <summary>
+		/// A default is kept as { level, template type, material, machine tool, profile }.
+		/// </summary>
+		private static bool isDefault(object entry, DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
+		{
+			object[] d = (object[])entry;
+			return (DefaultLevel)d[0] == level && Equals(d[1], templateType) && d[2] == (object)material && d[3] == (object)machinetool && (profile == null || d[4] == (object)profile);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsADefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
+		{
+			return profile != null && NativeKernel.List(profiles(), "defaults").Exists(d => isDefault(d, level, templateType, material, machinetool, profile));
+		}
+
+		/// <summary>
+		/// Makes the profile the one default for the level, template type, material and machine tool.
+		/// </summary>
+		public unsafe void SetAsDefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
+		{
+			if (profile == null)
+				return;
+			List<object> defaults = NativeKernel.List(profiles(), "defaults");
+			defaults.RemoveAll(d => isDefault(d, level, templateType, material, machinetool, null));
+			defaults.Add(new object[] { level, templateType, material, machinetool, profile });
+		}
+
+		public unsafe void RemoveAsDefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
+		{
+			NativeKernel.List(profiles(), "defaults").RemoveAll(d => isDefault(d, level, templateType, material, machinetool, profile));
+		}
+
+		/// <summary>
+		/// Removes the profile as a default of the level for every template type, material and
+		/// machine tool.
+		/// </summary>
+		public unsafe void RemoveAsDefault(DefaultLevel level, MillStrategyProfile profile)
+		{
+			NativeKernel.List(profiles(), "defaults").RemoveAll(d => (DefaultLevel)((object[])d)[0] == level && ((object[])d)[4] == (object)profile);
+		}
+	}
+
+	public sealed partial class MillStrategyProfile
+	{
+		public MillStrategyProfile()
+		{
+		}
+
+		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level)
+		{
+			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("millStrategyProfile"));
+			if (baseProfile != null && baseProfile.Unmanaged() != null)
+				NativeKernel.Copy(this.Unmanaged(), baseProfile.Unmanaged());
+			NativeKernel.Set(this.Unmanaged(), "ID", Guid.NewGuid().ToString());
+			NativeKernel.Set(this.Unmanaged(), "BaseProfile", baseProfile);
+			NativeKernel.Set(this.Unmanaged(), "Level", level);
+			Name = name;
+		}
+
+		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level, MillStrategy strategy) : this(name, baseProfile, level)
+		{
+			NativeKernel.Set(this.Unmanaged(), "MillingStrategyForAssign", strategy);
+			AssignOverridden(strategy, false);
+		}
+
+		/// <summary>
+		/// A copy with the same values and a new ID, not in any set.
+		/// </summary>
+		public unsafe MillStrategyProfile Clone(MillStrategy strategy)
+		{
+			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, DentalKernel.Get<ProfileLevel>(this.Unmanaged(), "Level"));
+			string id = copy.ID;
+			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
+			NativeKernel.Set(copy.Unmanaged(), "ID", id);
+			if (strategy != null)
+				copy.AssignOverridden(strategy, false);
+			return copy;
+		}
+
+		/// <summary>
+		/// Takes over the values of the other profile, keeping this one's ID.
+		/// </summary>
+		public unsafe void Assign(MillStrategyProfile other, MillStrategy strategy)
+		{
+			if (other == null || other.Unmanaged() == null || this.Unmanaged() == null)
+				return;
+			string id = ID;
+			NativeKernel.Copy(this.Unmanaged(), other.Unmanaged());
+			NativeKernel.Set(this.Unmanaged(), "ID", id);
+			if (strategy != null)
+				AssignOverridden(strategy, false);
+		}
+
+		public unsafe void RemoveAllTypeFilters()
+		{
+			NativeKernel.List(this.Unmanaged(), "typeFilters").Clear();
+		}
+
+		public unsafe void RemoveTypeFilter(MillTemplateType templateType)
+		{
+			NativeKernel.List(this.Unmanaged(), "typeFilters").RemoveAll(t => Equals(t, templateType));
+		}
+	}
+
+	public sealed partial class MillStrategy
+	{
+		/// <summary>
+		/// A strategy without type filters is valid for every template type.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsValidFor(MillTemplateType templateType)
+		{
+			List<object> filters = NativeKernel.List(millStrategy(), "typeFilters");
+			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool HasParameters()
+		{
+			return GetProperties().Length > 0;
+		}
+	}
+
+	public partial class MillTemplateJob
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsValidFor(MillTemplateType templateType)
+		{
+			List<object> filters = NativeKernel.List(this.Unmanaged(), "typeFilters");
+			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
+		}
+	}
+
+	public sealed partial class UserPartTypeSet
+	{
+		public unsafe UserPartType[] GetAll()
+		{
+			return NativeKernel.List(DentalKernel.Singleton("userPartTypeSet"), "items").ConvertAll(o => (UserPartType)o).ToArray();
+		}
+
+		/// <summary>
+		/// The predefined and the user's part types, sorted by their display text.
+		/// </summary>
+		public IPartType[] GetAllTypesSorted()
+		{
+			List<IPartType> types = new List<IPartType>(PartTypeSet.AllPartTypes(false));
+			types.AddRange(GetAll());
+			types.Sort((a, b) => string.Compare(a.DisplayString, b.DisplayString, StringComparison.CurrentCulture));
+			return types.ToArray();
+		}
+	}
+
+	public sealed partial class UserPartType
+	{
+		/// <summary>
+		/// The predefined or user part type with the identifier; null when there is none.
+		/// </summary>
+		public static IPartType FromPartTypeString(string identifier)
+		{
+			IPartType type = Array.Find(PartTypeSet.AllPartTypes(false), t => t.IdentifierString == identifier);
+			return type ?? Array.Find(new UserPartTypeSet().GetAll(), t => t.IdentifierString == identifier);
+		}
+	}
+
+	public sealed partial class PartInformationSet
+	{
+		public unsafe PartInformation[] GetAll()
+		{
+			return NativeKernel.List(DentalKernel.Singleton("partInformationSet"), "items").ConvertAll(o => (PartInformation)o).ToArray();
+		}
+
+		/// <summary>
+		/// A new property object for the part information of one part.
+		/// </summary>
+		public Properties CreateDefaultPropertyObject()
+		{
+			return DomainObject.CreateNative<Properties>("partInformation");
+		}
+
+		/// <summary>
+		/// A property object for showing a part's information; the grid shows it read-only.
+		/// </summary>
+		public Properties CreateDefaultReadonlyProperties()
+		{
+			return CreateDefaultPropertyObject();
+		}
+	}
+
+	public sealed partial class HDDBExport
+	{
+		/// <summary>
+		/// The export file is written by the kernel: nothing is exported.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ExportObject(Properties obj)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class ModelDatabaseManager
+	{
+		/// <summary>
+		/// Whether the project database holds any item; the filters narrow the kernel's query,
+		/// which finds nothing in an empty database.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool ContainsAnything(bool useMaterial, object material, bool useColor, bool useGeometry, object geometry, bool useHeight, double minHeight, double maxHeight, bool useFixture, object fixture, bool useName, string name, bool b12, bool b13, bool b14, bool b15, bool b16)
+		{
+			return NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items").Count > 0;
+		}
+
+		/// <summary>
+		/// The next generation of the blank model's project is made by the kernel.
+		/// </summary>
+		public ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
+		{
+			return null;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool UpdateModelDatabase(string filename)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class ModelDatabase
+	{
+		/// <summary>
+		/// The info file is written by the kernel.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool WriteInfoFile(BlankModel blankModel, string saveName, string originalFile)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class ModelDatabaseInfo
+	{
+		public unsafe ModelDatabaseInfo(string databaseFile)
+		{
+			mpInfo = (veltezo.modelDatabaseInfo*)DentalKernel.New("modelDatabaseInfo");
+			NativeKernel.Set(mpInfo, "DatabaseFile", databaseFile);
+		}
+
+		/// <summary>
+		/// The thumbnail is read from the project file by the kernel.
+		/// </summary>
+		public System.Drawing.Bitmap ExtractThumbnail()
+		{
+			return null;
+		}
+	}
+
+	public partial class PartExporter
+	{
+		public unsafe PartExporter(BlankModel model, NestedPart part, string exportScript, string exportFolder)
+		{
+			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("partExporter"));
+			NativeKernel.Set(this.Unmanaged(), "Model", model);
+			NativeKernel.Set(this.Unmanaged(), "Part", part);
+			NativeKernel.Set(this.Unmanaged(), "ExportScript", exportScript);
+			NativeKernel.Set(this.Unmanaged(), "ExportFolder", exportFolder);
+		}
+	}
+
+	public sealed partial class PartSaver
+	{
+		private Part mpPart;
+
+		public PartSaver(Part part) : base(true)
+		{
+			mpPart = part;
+		}
+
+		/// <summary>
+		/// Writes the part's geometry; the file format is the kernel's.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool DoSave(string filePath)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class PartStatusManager
+	{
+		/// <summary>
+		/// Drops the entries whose part file no longer exists.
+		/// </summary>
+		public unsafe void RemoveAllInvalidReferences()
+		{
+			if (this.Unmanaged() != null)
+				NativeKernel.List(this.Unmanaged(), "items").RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((WrappedUnmanaged)i).Unmanaged(), "FileName")));
+		}
+	}
+
+	public sealed partial class AutoUDAs
+	{
+		/// <summary>
+		/// The areas are found by the kernel's mesh analysis.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Calculate(NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class AutonestingModule
+	{
+		/// <summary>
+		/// Nesting is the kernel's: it reports the failure to the observers and to the caller.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool NestParts(NestedPart[] parts, NestingLocation location, [MarshalAs(UnmanagedType.U1)] bool resetPlacement, [MarshalAs(UnmanagedType.U1)] bool onlyNewParts)
+		{
+			raise_NestingStatusChanged(this, NestingStatus.Failure);
+			return false;
+		}
+
+		internal unsafe void bind(void* p)
+		{
+			SetUnmanaged((valmebex.iRefObj*)p);
+		}
+	}
+
+	public sealed partial class BlankModel
+	{
+		/// <summary>
+		/// Takes a part of another blank model over into this one.
+		/// </summary>
+		public unsafe NestedPart AddNestedPart(NestedPart nestedPart)
+		{
+			if (nestedPart == null || model() == null)
+				return null;
+			if (!NativeKernel.List(model(), "parts").Contains(nestedPart))
+				DentalKernel.Add(model(), "parts", nestedPart);
+			NativeKernel.Set(nestedPart.Unmanaged(), "BlankModel", this);
+			return nestedPart;
+		}
+
+		/// <summary>
+		/// Takes the part out of this blank model without deleting it.
+		/// </summary>
+		public unsafe void UnlinkNestedPart(NestedPart nestedPart)
+		{
+			if (nestedPart != null && DentalKernel.Remove(model(), "parts", nestedPart) && DentalKernel.Get<BlankModel>(nestedPart.Unmanaged(), "BlankModel") == this)
+				NativeKernel.Remove(nestedPart.Unmanaged(), "BlankModel");
+		}
+
+		/// <summary>
+		/// The blank model's nesting module, made when first asked for.
+		/// </summary>
+		public unsafe AutonestingModule GetAutonestingModule()
+		{
+			if (model() == null)
+				return null;
+			AutonestingModule module = DentalKernel.Get<AutonestingModule>(model(), "AutonestingModule");
+			if (module == null)
+			{
+				module = new AutonestingModule();
+				module.bind(DentalKernel.New("autonestingModule"));
+				NativeKernel.Set(module.Unmanaged(), "BlankModel", this);
+				NativeKernel.Set(model(), "AutonestingModule", module);
+			}
+			return module;
+		}
+
+		/// <summary>
+		/// The blank's turn about Z in whole degrees.
+		/// </summary>
+		public unsafe int GetBlankZRotation()
+		{
+			return DentalKernel.Get<int>(model(), "BlankZRotation");
+		}
+
+		// The remaining blank geometry is the kernel's mesh work.
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool CanCreateRemainigGeo()
+		{
+			return false;
+		}
+
+		public BlankModel CreateRemainGeoModel(string generationName)
+		{
+			return null;
+		}
+	}
+
+	public sealed partial class Part
+	{
+		public unsafe string CodeId()
+		{
+			return DentalKernel.Get<string>(part(), "CodeId") ?? string.Empty;
+		}
+
+		/// <summary>
+		/// The part's screw channels that are implant interfaces.
+		/// </summary>
+		public ScrewChannel[] GetImplantInterfaces()
+		{
+			return Array.FindAll(GetAllScrewChannels(), c => c.Type == ScrewChannelType.ImplantInterface);
+		}
+
+		public unsafe FeatureCurve[] GetFeatureCurves()
+		{
+			return NativeKernel.List(part(), "featurecurves").ConvertAll(o => (FeatureCurve)o).ToArray();
+		}
+
+		public unsafe FeatureCurve CreateFeatureCurve(Vector3d up, Polyline3d polyline, FeatureCurveType type)
+		{
+			FeatureCurve curve = DomainObject.CreateNative<FeatureCurve>("featureCurve");
+			NativeKernel.Set(curve.Unmanaged(), "Up", up);
+			NativeKernel.Set(curve.Unmanaged(), "Polyline", polyline);
+			NativeKernel.Set(curve.Unmanaged(), "Type", type);
+			NativeKernel.Set(curve.Unmanaged(), "Part", this);
+			DentalKernel.Add(part(), "featurecurves", curve);
+			return curve;
+		}
+	}
+
+	public sealed partial class NestedPart
+	{
+		/// <summary>
+		/// The processing stages the program compares a part's ProcessStatus with.
+		/// </summary>
+		public enum ProcessState
+		{
+			NotStarted = PartProcessStatus.PRE_PRODUCTION
+		}
+
+		public unsafe Blank Blank
+		{
+			get
+			{
+				BlankModel blankModel = DentalKernel.Get<BlankModel>(nestedPart(), "BlankModel");
+				return blankModel == null ? null : blankModel.GetBlank();
+			}
+		}
+
+		public unsafe Vector3d GetScaleCorrection()
+		{
+			return DentalKernel.Get<Vector3d>(nestedPart(), "ScaleCorrection");
+		}
+
+		public unsafe void SetScaleCorrection(double x, double y, double z)
+		{
+			DentalKernel.Set(nestedPart(), "ScaleCorrection", new Vector3d(x, y, z));
+		}
+
+		public unsafe void SetToolPathsExist([MarshalAs(UnmanagedType.U1)] bool exist)
+		{
+			DentalKernel.Set(nestedPart(), "ToolPathsExist", exist);
+		}
+
+		public unsafe void DeleteBuccalDir()
+		{
+			if (NativeKernel.Has(nestedPart(), "BuccalDir"))
+				DentalKernel.Set(nestedPart(), "BuccalDir", null);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool IsScrewChannelManipulated(ScrewChannel screwChannel)
+		{
+			return screwChannel != null && DentalKernel.Get<bool>(screwChannel.Unmanaged(), "Manipulated");
+		}
+
+		public unsafe Connector CreateSingleConnector(BlankModel blankModel, Point3d anchorPos, Point3d endPos, [MarshalAs(UnmanagedType.U1)] bool userDefined, double diameter, double angle, double width, double millingCutPercentage, double millingCutObjectDist, [MarshalAs(UnmanagedType.U1)] bool blankDependent)
+		{
+			Connector connector = DomainObject.CreateNative<Connector>("connector");
+			void* c = connector.Unmanaged();
+			NativeKernel.Set(c, "NestedPart", this);
+			NativeKernel.Set(c, "BlankModel", blankModel);
+			NativeKernel.Set(c, "AnchorPos", anchorPos);
+			NativeKernel.Set(c, "EndPos", endPos);
+			NativeKernel.Set(c, "UserDefined", userDefined);
+			NativeKernel.Set(c, "Diameter", diameter);
+			NativeKernel.Set(c, "Angle", angle);
+			NativeKernel.Set(c, "Width", width);
+			NativeKernel.Set(c, "MillingCutPercentage", millingCutPercentage);
+			NativeKernel.Set(c, "MillingCutObjectDist", millingCutObjectDist);
+			NativeKernel.Set(c, "BlankDependent", blankDependent);
+			DentalKernel.Add(nestedPart(), "connectors", connector);
+			return connector;
+		}
+
+		public unsafe SinterPin CreateSinterPin(Point3d position, double diameter, double angle)
+		{
+			SinterPin pin = DomainObject.CreateNative<SinterPin>("sinterPin");
+			NativeKernel.Set(pin.Unmanaged(), "NestedPart", this);
+			NativeKernel.Set(pin.Unmanaged(), "Position", position);
+			NativeKernel.Set(pin.Unmanaged(), "Diameter", diameter);
+			NativeKernel.Set(pin.Unmanaged(), "Angle", angle);
+			DentalKernel.Add(nestedPart(), "sinterpins", pin);
+			return pin;
+		}
+
+		/// <summary>
+		/// The part's sinter frame with these values; its outline is built by the kernel.
+		/// </summary>
+		public unsafe SinterFrame CreateSinterFrame(SinterFrameSide side, double wallHeight, [MarshalAs(UnmanagedType.U1)] bool wallTopAlignPart, double wallTopOffset, double wallCenterOffset, double wallThickness, double baseThickness, double baseExtendedWidth, double supportPlateThickness, [MarshalAs(UnmanagedType.U1)] bool addBaseConnectors, ref int debugSegmentationIndex)
+		{
+			SinterFrame frame = DomainObject.CreateNative<SinterFrame>("sinterFrame");
+			void* f = frame.Unmanaged();
+			NativeKernel.Set(f, "NestedPart", this);
+			NativeKernel.Set(f, "Side", side);
+			NativeKernel.Set(f, "WallHeight", wallHeight);
+			NativeKernel.Set(f, "WallTopAlignPart", wallTopAlignPart);
+			NativeKernel.Set(f, "WallTopOffset", wallTopOffset);
+			NativeKernel.Set(f, "WallCenterOffset", wallCenterOffset);
+			NativeKernel.Set(f, "WallThickness", wallThickness);
+			NativeKernel.Set(f, "BaseThickness", baseThickness);
+			NativeKernel.Set(f, "BaseExtendedWidth", baseExtendedWidth);
+			NativeKernel.Set(f, "SupportPlateThickness", supportPlateThickness);
+			NativeKernel.Set(f, "AddBaseConnectors", addBaseConnectors);
+			DentalKernel.Set(nestedPart(), "SFrame", frame);
+			DentalKernel.Raise(nestedPart(), "raise_ObjectAdded", frame);
+			return frame;
+		}
+
+		/// <summary>
+		/// A screw channel for the prep lines, added to the part; its axis is found by the kernel.
+		/// </summary>
+		public unsafe ScrewChannel CreateDummyScrewChannel(List<PrepLine> prepLines)
+		{
+			if (Part == null || prepLines == null || prepLines.Count == 0)
+				return null;
+			ScrewChannel channel = DomainObject.CreateNative<ScrewChannel>("screwChannel");
+			NativeKernel.Set(channel.Unmanaged(), "NestedPart", this);
+			NativeKernel.Set(channel.Unmanaged(), "PrepLines", prepLines.ToArray());
+			DentalKernel.Add(Part.Unmanaged(), "screwchannels", channel);
+			return channel;
+		}
+
+		// The kernel's geometry: projections onto the mesh, inclination and screw channel
+		// optimisation, slicing. Each answers with the kernel's failure.
+
+		public PrepLine CreateProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLineType type, [MarshalAs(UnmanagedType.U1)] bool closed, [MarshalAs(UnmanagedType.U1)] bool freeHand)
+		{
+			return null;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ModifyProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLine prepLine)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ModifyFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ModifyProjectedFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool OptimizeInclinationsFor(Vector3d axis)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool MinimizeAnglesWithRotationZ(double angleLimit)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ResetScrewChannel(ScrewChannel screwChannel)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool StraightScrewChannel(ScrewChannel screwChannel)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool MaxDeflectionAngle(ScrewChannel screwChannel)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ScrewChannelByDeflectionParams(ScrewChannel screwChannel)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool MergeScrewChannels(List<ScrewChannel> screwChannels)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool InvertScrewChannelDirection(List<ScrewChannel> screwChannels)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool SeparateScrewChannel(List<ScrewChannel> screwChannels)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool CalcInitialDeflectionParams(ScrewChannel screwChannel)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool SliceMesh()
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class ScrewChannel
+	{
+		/// <summary>
+		/// The channel types by the names the feature detection panel uses.
+		/// </summary>
+		public static class ChannelType
+		{
+			public const ScrewChannelType Normal = ScrewChannelType.ImplantInterface;
+		}
+
+		public unsafe ScrewChannelThread Thread
+		{
+			get { return DentalKernel.Get<ScrewChannelThread>(screwChannel(), "Thread"); }
+			set { DentalKernel.Set(screwChannel(), "Thread", value); }
+		}
+
+		public unsafe MillBoundary[] GetAllPlaneBoundaries()
+		{
+			return NativeKernel.List(screwChannel(), "planes").ConvertAll(o => (MillBoundary)o).ToArray();
+		}
+
+		public unsafe ImplantInterfaceCorner[] GetAllCorners()
+		{
+			return NativeKernel.List(screwChannel(), "corners").ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
+		}
+
+		/// <summary>
+		/// Moving the external geometry along or about the channel axis is the kernel's mesh work.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool MoveExternalGeometry(MoveMode mode, double amount)
+		{
+			return false;
+		}
+	}
+
+	public partial class MillStrategyJob
+	{
+		public unsafe MillTemplateJob Template
+		{
+			get { return DentalKernel.Get<MillTemplateJob>(this.Unmanaged(), "Template"); }
+		}
+	}
+
+	public partial class Connector
+	{
+		/// <summary>
+		/// A connector may be changed while its part may be.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool CanEdit()
+		{
+			NestedPart part = NestedPart;
+			return !IsDeleted() && (part == null || part.CanEdit());
+		}
+	}
+
+	public partial class ScrewChannelThread
+	{
+		public unsafe ScrewChannelThread(string name, double nominalDiameter, double coreDiameter, double pitch)
+		{
+			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("screwChannelThread"));
+			NativeKernel.Set(this.Unmanaged(), "Name", name);
+			NativeKernel.Set(this.Unmanaged(), "NominalDiameter", nominalDiameter);
+			NativeKernel.Set(this.Unmanaged(), "CoreDiameter", coreDiameter);
+			NativeKernel.Set(this.Unmanaged(), "Pitch", pitch);
+		}
+	}
+
+	public sealed partial class ScrewChannelDataUIAccess
+	{
+		/// <summary>
+		/// A length of the channel measured in world units: scaled by the length the transformation
+		/// gives the channel's unit axis.
+		/// </summary>
+		private unsafe double scaled(string key, Matrix3d toWorld)
+		{
+			double value = DentalKernel.Get<double>(mScrewChannel.screwChannel(), key);
+			Vector3d axis = DentalKernel.Get<Vector3d>(mScrewChannel.screwChannel(), "Direction") ?? new Vector3d(0, 0, 1);
+			if (toWorld == null || axis.Length == 0)
+				return value;
+			return value * (toWorld * axis.Normalized()).Length;
+		}
+
+		public double GetScaledMaxDiameter(Matrix3d toWorld) => scaled("MaxDiameter", toWorld);
+
+		public double GetScaledMinDiameter(Matrix3d toWorld) => scaled("MinDiameter", toWorld);
+
+		public double GetScaledOccMaxDiameter(Matrix3d toWorld) => scaled("OccMaxDiameter", toWorld);
+
+		public double GetScaledOccLength(Matrix3d toWorld) => scaled("OccLength", toWorld);
+
+		public double GetScaledCavMaxDiameter(Matrix3d toWorld) => scaled("CavMaxDiameter", toWorld);
+
+		public double GetScaledCavLength(Matrix3d toWorld) => scaled("CavLength", toWorld);
+
+		public double GetScaledScrewHoleDiameter(Matrix3d toWorld) => scaled("ScrewHoleDiameter", toWorld);
+
+		public double GetScaledScrewHoleLength(Matrix3d toWorld) => scaled("ScrewHoleLength", toWorld);
+	}
+
+	public partial class WorkingSurface
+	{
+		public static WorkingSurface Create()
+		{
+			return DomainObject.CreateNative<WorkingSurface>("workingSurface");
+		}
+
+		/// <summary>
+		/// The surface's outline as a polyline: sampled by the kernel.
+		/// </summary>
+		public Polyline3d ToPolyline([MarshalAs(UnmanagedType.U1)] bool openCurve, double tolerance)
+		{
+			return null;
+		}
+	}
+
+	public sealed partial class SuggestBlankType
+	{
+		public unsafe void SetAvailableBlankTypes(BlankType[] blankTypes)
+		{
+			NativeKernel.Set(mpSuggestBlankType, "AvailableBlankTypes", blankTypes);
+		}
+
+		public unsafe void SetSelectedParts(Part[] parts)
+		{
+			NativeKernel.Set(mpSuggestBlankType, "SelectedParts", parts);
+		}
+
+		public unsafe void SetSelectedMachinetool(Machinetool machinetool)
+		{
+			NativeKernel.Set(mpSuggestBlankType, "SelectedMachinetool", machinetool);
+		}
+
+		public unsafe void SetSelectedFixture(Fixture fixture, int slot)
+		{
+			NativeKernel.Set(mpSuggestBlankType, "SelectedFixture", fixture);
+			NativeKernel.Set(mpSuggestBlankType, "SelectedSlot", slot);
+		}
+
+		// Which blank types fit the parts is the kernel's suggestion.
+
+		public BlankType[] GetPossibleBlankTypes()
+		{
+			return null;
+		}
+
+		public BlankType GetSuggestedBlankType()
+		{
+			return null;
+		}
+	}
+
+	public sealed partial class SuggestPartPositions
+	{
+		public unsafe void SetSelectedBlankType(BlankType blankType)
+		{
+			NativeKernel.Set(mpSuggestPartPositions, "SelectedBlankType", blankType);
+		}
+
+		public unsafe void SetSelectedScaleInfo(double x, double y, double z)
+		{
+			NativeKernel.Set(mpSuggestPartPositions, "SelectedScaleInfo", new Vector3d(x, y, z));
+		}
+
+		public unsafe void SetSelectedParts(NestedPart[] parts)
+		{
+			NativeKernel.Set(mpSuggestPartPositions, "SelectedParts", parts);
+		}
+
+		// The positions are the kernel's suggestion.
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ApplyMoveToBlankCenter(Matrix3d view)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool ApplyZPosSuggestion()
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class SuggestConnectors
+	{
+		/// <summary>
+		/// Deletes every connector of the parts.
+		/// </summary>
+		public unsafe void DelAllConnectors(BlankModel blank, NestedPart[] parts)
+		{
+			if (parts == null)
+				return;
+			foreach (NestedPart part in parts)
+			{
+				if (part == null)
+					continue;
+				foreach (Connector connector in part.GetConnectors())
+					DentalKernel.Remove(part.Unmanaged(), "connectors", connector);
+			}
+		}
+
+		/// <summary>
+		/// Placing connectors is the kernel's.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool SetAllConnectors(BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles)
+		{
+			return false;
+		}
+	}
+
+	public sealed partial class SuggestSupportStructure
+	{
+		/// <summary>
+		/// Placing support structures is the kernel's.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool SetSupportStructures(BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles)
+		{
+			return false;
+		}
+	}
+
+	// The interaction controls: each keeps the objects it works on with its native control.
+
+	public sealed partial class ScrewChannelEditControl
+	{
+		public unsafe ScrewChannelEditControl(NestedPart part, ScrewChannel screwChannel, Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (veltezo.screwChannelEditControl*)DentalKernel.New("screwChannelEditControl");
+			NativeKernel.Set(mpControl, "NestedPart", part);
+			NativeKernel.Set(mpControl, "ScrewChannel", screwChannel);
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+	}
+
+	public sealed partial class WorkingSurfaceEditControl
+	{
+		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part)
+		{
+			mpControl = (veltezo.workingSurfaceEditControl*)DentalKernel.New("workingSurfaceEditControl");
+			NativeKernel.Set(mpControl, "Surface", surface);
+			NativeKernel.Set(mpControl, "Scene", scene);
+			NativeKernel.Set(mpControl, "NestedPart", part);
+		}
+
+		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part, DomainObject curve) : this(surface, scene, part)
+		{
+			NativeKernel.Set(mpControl, "Curve", curve);
+		}
+	}
+
+	public sealed partial class PreplineEditControl
+	{
+		public unsafe PreplineEditControl(NestedPart part, PrepLine prepLine, Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (veltezo.preplineEditControl*)DentalKernel.New("preplineEditControl");
+			NativeKernel.Set(mpControl, "NestedPart", part);
+			NativeKernel.Set(mpControl, "PrepLine", prepLine);
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+	}
+
+	public sealed partial class BarSetControl
+	{
+		public unsafe BarSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (veltezo.barSetControl*)DentalKernel.New("barSetControl");
+			NativeKernel.Set(mpControl, "NestedPart", part);
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+	}
+
+	public sealed partial class BuccalDirSetControl
+	{
+		public unsafe BuccalDirSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (veltezo.buccalDirSetControl*)DentalKernel.New("buccalDirSetControl");
+			NativeKernel.Set(mpControl, "NestedPart", part);
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+	}
+
+	public sealed partial class ConnectorMoveControl
+	{
+		public unsafe ConnectorMoveControl(Connector connector, Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (fmdental.connectorMoveControl*)DentalKernel.New("connectorMoveControl");
+			NativeKernel.Set(mpControl, "Connector", connector);
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+	}
+
+	public sealed partial class ConnectorSetManualControl
+	{
+		public unsafe ConnectorSetManualControl(Sylenix.Graphics.Scene scene)
+		{
+			mpControl = (fmdental.connectorSetManualControl*)DentalKernel.New("connectorSetManualControl");
+			NativeKernel.Set(mpControl, "Scene", scene);
+		}
+
+		/// <summary>
+		/// Picking the connector's ends on the mesh under the cursor is the kernel's.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool SetConnectorManual(uint x, uint y, uint selSize)
+		{
+			return false;
+		}
+	}
+}
