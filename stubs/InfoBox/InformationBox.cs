@@ -1,7 +1,8 @@
 // Stand-in for the InfoBox library (InformationBox), which no package registry serves.
-// Only the members the project calls: InformationBox.Show/ShowInTaskbar with the library's
-// loosely typed parameter list, its enums, and a plain WinForms dialog that shows the text,
-// the icon, the buttons and the optional check box and returns the button clicked.
+// Only the members the project calls: InformationBox.Show/ShowInTaskbar and
+// CustomMessageBox.ShowMessageBox with the library's loosely typed parameter list, its enums,
+// and a plain WinForms dialog that shows the text, the icon, the buttons and the optional check
+// box and returns the button clicked.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -31,6 +32,58 @@ namespace InfoBox
     public enum InformationBoxPosition
     {
         CenterOnParent, CenterOnScreen
+    }
+
+    /// <summary>
+    /// How a button of the box looks: as the action (highlighted) or not.
+    /// </summary>
+    public class InformationBoxDecisionStyle
+    {
+        public InformationBoxResult Decision { get; set; }
+        public bool IsAction { get; set; }
+    }
+
+    /// <summary>
+    /// The message box of the programs: InformationBox with a hidden mode (no box is shown, the
+    /// answer is None) and an event before each box.
+    /// </summary>
+    public static class CustomMessageBox
+    {
+        public static bool HiddenMode { get; set; }
+
+        public static event Action MessageBoxShown;
+
+        public static InformationBoxResult ShowMessageBox(string text, params object[] parameters)
+        {
+            if (HiddenMode)
+                return InformationBoxResult.None;
+            MessageBoxShown?.Invoke();
+            return InformationBox.Show(text, parameters);
+        }
+
+        public static InformationBoxResult ShowMessageBox(out CheckState checkBoxState, string text, params object[] parameters)
+        {
+            checkBoxState = CheckState.Unchecked;
+            if (HiddenMode)
+                return InformationBoxResult.None;
+            MessageBoxShown?.Invoke();
+            return InformationBox.Show(text, out checkBoxState, parameters);
+        }
+
+        public static InformationBoxResult ShowMessageBoxInTaskbar(string text, params object[] parameters)
+        {
+            if (HiddenMode)
+                return InformationBoxResult.None;
+            MessageBoxShown?.Invoke();
+            return InformationBox.ShowInTaskbar(text, parameters);
+        }
+
+        /// <summary>
+        /// Boxes are always shown modally here, so there is no non-modal window to release.
+        /// </summary>
+        public static void ReleaseNonModalWnd(object window)
+        {
+        }
     }
 
     public static class InformationBox
@@ -73,10 +126,12 @@ namespace InfoBox
         /// </summary>
         public static Icon DefaultIcon { get; set; }
 
+        public delegate void HandleButtonEventHandler(Form infoBoxForm, string buttonName);
+
         /// <summary>
-        /// Raised with the result when a button of any box is clicked.
+        /// Raised with the button's name (the result's name, e.g. "User1") when a button of any box is clicked.
         /// </summary>
-        public static event EventHandler<InformationBoxResult> HandleButtonEvent;
+        public static event HandleButtonEventHandler HandleButtonEvent;
 
         private readonly CheckBox mCheckBox;
         private InformationBoxResult mResult = InformationBoxResult.None;
@@ -154,7 +209,7 @@ namespace InfoBox
         public void Close(InformationBoxResult result)
         {
             mResult = result;
-            HandleButtonEvent?.Invoke(this, result);
+            HandleButtonEvent?.Invoke(this, result.ToString());
             Close();
         }
 

@@ -3,9 +3,10 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
+using StringConverter = Sylenix.Utils.StringConverter;
 
 #nullable disable
-namespace valneVex
+namespace fmInterfaceBase
 {
     /// <summary>
     /// Parses typed decimal text for a property grid; on bad input it shows one localized error box

@@ -2,9 +2,10 @@ using Sylenix.Utils;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using StringConverter = Sylenix.Utils.StringConverter;
 
 #nullable disable
-namespace valneVex
+namespace fmInterfaceBase
 {
     /// <summary>
     /// Parses typed whole-number text; on bad input it shows one localized error box and keeps the

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Globalization;
 
 #nullable disable
-namespace valneVex
+namespace fmInterfaceBase
 {
     /// <summary>
     /// Shows a list property as a fixed placeholder instead of listing its items.

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 
 #nullable disable
-namespace valneVex
+namespace fmInterfaceBase
 {
     /// <summary>
     /// Passes path strings through unchanged in both directions.

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 
 #nullable disable
-namespace valneVex
+namespace fmInterfaceBase
 {
     /// <summary>
     /// Turns a Point3d into text and back for the property grid.

@@ -104,7 +104,7 @@ namespace fmInterfaceBase.AppLogic
                         // The pick result may be null or of a type with no box;
                         // GetBoundingBoxFromObject returns null for both and the view centre is
                         // used.
-                        object o = scene.PickSelect((uint)mpx, (uint)mpy, width: 4u);
+                        object o = scene.PickSelect((uint)mpx, (uint)mpy, 4u);
                         BoundingBox3d bb = GetBoundingBoxFromObject(cc, o);
                         if (bb != null)
                         {

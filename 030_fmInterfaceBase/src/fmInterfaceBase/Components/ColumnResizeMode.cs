@@ -7,5 +7,6 @@ public enum ColumnResizeMode
 {
     NoResize,
     FillFreeSpaceToLastNonfixedColumn,
-    FillFreeSpaceUniformToAllNonfixedColumns
+    FillFreeSpaceUniformToAllNonfixedColumns,
+    AllVisibleColumnsNotSetByUser
 }

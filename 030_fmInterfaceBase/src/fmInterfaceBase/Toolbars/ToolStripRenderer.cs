@@ -7,6 +7,7 @@ using Sylenix.Utils;
 
 using Sylenix.Dental;
 using fmInterfaceBase.AppLogic;
+using Color = System.Drawing.Color;
 
 #endregion
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Sylenix.Utils;
 
 
-namespace valneVex.AppLogic
+namespace fmInterfaceBase.AppLogic
 {
     /// <summary>
     /// Deferred message-box content built during startup checks and shown later. Every property is

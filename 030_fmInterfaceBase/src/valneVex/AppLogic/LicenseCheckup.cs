@@ -7,7 +7,7 @@ using CodeMeterTools;
 using Sylenix.Utils;
 using landaRex;
 
-namespace valneVex.AppLogic
+namespace fmInterfaceBase.AppLogic
 {
     /// <summary>
     /// Startup license check: picks the product context for a product class from the license center
@@ -389,7 +389,7 @@ namespace valneVex.AppLogic
 
                         List<UserLicenseInformation> userLicInfos;
 
-                        msg = CMTools_ExternAPI.ReadLicenseInfosFromDongle(serial, Globals.FM_FirmCode, out userLicInfos);
+                        msg = CMTools_ExternAPI.ReadLicenseInfosFromDongle(serial, CodeMeterTools.Globals.FM_FirmCode, out userLicInfos);
 
                         if (userLicInfos != null)
                         {
@@ -431,7 +431,7 @@ namespace valneVex.AppLogic
                         
                         // LAN server entries are read through the overload that takes a network
                         // flag and the configured server name.
-                        msg = CMTools_ExternAPI.ReadLicenseInfosFromDongle(serial, Globals.FM_FirmCode, true, lanServer, out userLicInfos);
+                        msg = CMTools_ExternAPI.ReadLicenseInfosFromDongle(serial, CodeMeterTools.Globals.FM_FirmCode, true, lanServer, out userLicInfos);
 
                         if (userLicInfos != null)
                         {
@@ -540,13 +540,13 @@ namespace valneVex.AppLogic
                 Dictionary<string, string> messageParameters = new Dictionary<string, string> { { "Dir", licCenterAppUserDataPath } };
                 messageCollection.Add(new InitMessage(lsError, messageText, messageParameters, MessageBoxButtons.OK, MessageBoxIcon.Error));
             }
-            else if (!licCenterAppUserDataPath.HasFolderReadPermission())  // für aktuellen User leseberechtigt?
+            else if (!PathUtil.HasFolderReadPermission(licCenterAppUserDataPath))  // für aktuellen User leseberechtigt?
             {
                 LocString messageText1 = new LocString("Msg_EDirNotReadable", String.Format("Directory [Dir] not readable!", licCenterAppUserDataPath));
                 Dictionary<string, string> messageParameters1 = new Dictionary<string, string> { { "Dir", licCenterAppUserDataPath } };
                 messageCollection.Add(new InitMessage(lsError, messageText1, messageParameters1, MessageBoxButtons.OK, MessageBoxIcon.Error));
             }
-            else if (!licCenterAppUserDataPath.HasFolderWritePermission())  // für aktuellen User schreibberechtigt?
+            else if (!PathUtil.HasFolderWritePermission(licCenterAppUserDataPath))  // für aktuellen User schreibberechtigt?
             {
                 LocString messageText2 = new LocString("Msg_EDirNotWriteable", String.Format("Directory [Dir] not writeable!", licCenterAppUserDataPath));
                 Dictionary<string, string> messageParameters2 = new Dictionary<string, string> { { "Dir", licCenterAppUserDataPath } };

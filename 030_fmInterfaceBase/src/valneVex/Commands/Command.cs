@@ -1,13 +1,13 @@
 using InfoBox;
 using Sylenix.Database;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 using System.Windows.Forms;
 using Sylenix.FmGeo;
 using Sylenix.Utils;
 using Sylenix.Graphics;
 using Sylenix.Dental;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
     /// <summary>
     /// Command result of a cancelled command.

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using Sylenix.Dental;
 using Sylenix.Graphics;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 using Sylenix.Utils;
 using System.Windows.Forms;
 using InfoBox;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
     public class Delete : Command
     {
@@ -1281,7 +1281,7 @@ namespace valneVex.Commands
             Form? f = Globals.GetApplicationForm();
             if (f != null)
             {
-                if (f is valneVexForm mainWin)
+                if (f is fmInterfaceBaseForm mainWin)
                 {
                     // Zooming is skipped while the main window is minimized, but the command still
                     // ends normally and returns true.

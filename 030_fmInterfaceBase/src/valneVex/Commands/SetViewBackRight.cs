@@ -1,13 +1,13 @@
 using Sylenix.Graphics;
 using System.Windows.Forms;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 using InfoBox;
-using valneVex.Windows;
+using fmInterfaceBase.Windows;
 using Sylenix.Utils;
 using Sylenix.Database;
 using Sylenix.Dental;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {						
     /// <summary>
     /// Turns the scene to the back right view. Execute never returns false and always fires the
@@ -21,7 +21,7 @@ namespace valneVex.Commands
         {
             // The view type is Bottom here, the same as in the other corner views, and not a back
             // right value.
-            mViewType = SetView.ViewType.Bottom;
+            mViewType = ViewType.Bottom;
         }
 
         /// <summary>

@@ -1,13 +1,13 @@
 using Sylenix.Graphics;
 using System.Windows.Forms;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 using InfoBox;
-using valneVex.Windows;
+using fmInterfaceBase.Windows;
 using Sylenix.Utils;
 using Sylenix.Database;
 using Sylenix.Dental;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
     /// <summary>
     /// Turns the scene to the front left view. Execute always returns true and always fires the
@@ -20,7 +20,7 @@ namespace valneVex.Commands
         public SetViewFrontLeft()
         {
             // The view type is Bottom, as in the other corner views, and not a front left value.
-            mViewType = SetView.ViewType.Bottom;
+            mViewType = ViewType.Bottom;
         }
 
         /// <summary>

@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
 using InfoBox;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 using Sylenix.Utils;
 using System.Text;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
 	///////////////////////////////////////////////////////////////////////
 	/// <summary>

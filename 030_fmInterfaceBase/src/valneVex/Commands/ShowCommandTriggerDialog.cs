@@ -4,7 +4,7 @@ using InfoBox;
 using Sylenix.Utils;
 
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
     /// <summary>
     /// Shows the command trigger dialog.

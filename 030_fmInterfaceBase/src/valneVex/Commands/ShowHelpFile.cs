@@ -5,7 +5,7 @@ using Sylenix.Utils;
 using System.Diagnostics;
 using Sylenix.Dental;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
 	///////////////////////////////////////////////////////////////////////
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using InfoBox;
 using Sylenix.Utils;
 
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
 	///////////////////////////////////////////////////////////////////////
 	/// <summary>
@@ -72,18 +72,18 @@ namespace valneVex.Commands
                     {
                         // The stored position and size are restored before showing, with the
                         // designer values as defaults.
-                        valneVex.Windows.Dialogs.DialogUtil.InitDialogPositionAndSize("logSettingsDialog", dlg, dlg.Top, dlg.Left, dlg.Width, dlg.Height);
+                        fmInterfaceBase.Windows.Dialogs.DialogUtil.InitDialogPositionAndSize("logSettingsDialog", dlg, dlg.Top, dlg.Left, dlg.Width, dlg.Height);
 
                         // Settings are saved only when the user confirms with OK, so Cancel
                         // discards the changes.
-                        if (valneVex.Windows.Dialogs.DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm()) == DialogResult.OK)
+                        if (fmInterfaceBase.Windows.Dialogs.DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm()) == DialogResult.OK)
                         {
                             dlg.SaveSettings();
                         }
 
                         // Position and size are saved whatever the result, so the layout is kept
                         // even after Cancel.
-                        valneVex.Windows.Dialogs.DialogUtil.SaveDialogPositionAndSize("logSettingsDialog", dlg);
+                        fmInterfaceBase.Windows.Dialogs.DialogUtil.SaveDialogPositionAndSize("logSettingsDialog", dlg);
                     }
                 }
 			}

@@ -3,10 +3,10 @@ using Sylenix.Dental;
 using Sylenix.Geo;
 using Sylenix.Graphics;
 using Sylenix.Utils;
-using valneVex.AppLogic;
+using fmInterfaceBase.AppLogic;
 
 // ReSharper disable once CheckNamespace
-namespace valneVex.Commands
+namespace fmInterfaceBase.Commands
 {
     /// <summary>
     /// The zoom-to-selection command

@@ -3,7 +3,7 @@ using System.Drawing.Drawing2D;
 
 using InterfaceListView;
 
-namespace valneVex.Components
+namespace fmInterfaceBase.Components
 {
     /// <summary>
     /// Base for rounded highlights drawn over a row or a cell; subclasses override Draw and use

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace valneVex.Components
+namespace fmInterfaceBase.Components
 {
     /// <summary>
     /// Profile list with no header that reports selected rows by index or by display name.

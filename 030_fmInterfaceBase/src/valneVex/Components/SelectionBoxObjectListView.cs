@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace valneVex.Components
+namespace fmInterfaceBase.Components
 {
     /// <summary>
     /// Header-less list used to pick entries; cells cannot be edited.

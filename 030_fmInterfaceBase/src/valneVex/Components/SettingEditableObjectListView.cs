@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 using InterfaceListView;
 
-namespace valneVex.Components
+namespace fmInterfaceBase.Components
 {
     /// <summary>
     /// List preset for editing setting values: cells open their editor on double click, with a

@@ -10,5 +10,6 @@ namespace fmInterfaceBase.Interaction.Base
         Rotate, RotateZ, RotateFree,
         Zoom,
         PointOut,
+        Default, SelCur, PointerArrow, CrossHair, Cross,
     }
 }

@@ -6,5 +6,7 @@ namespace fmInterfaceBase.Interaction.Base;
 public enum MouseButtonStates
 {
     Released,
-    Pressed
+    Pressed,
+    Up = Released,
+    Down = Pressed
 }

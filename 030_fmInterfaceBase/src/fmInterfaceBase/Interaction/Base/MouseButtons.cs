@@ -27,4 +27,6 @@ public enum MouseButtons
     // Summary:
     //     The second XButton.
     XButton2 = 16777216,
+
+    Touch = 33554432,
 }

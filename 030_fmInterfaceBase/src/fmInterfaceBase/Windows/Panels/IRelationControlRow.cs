@@ -1,4 +1,3 @@
-using fmInterfaceBase.Properties;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using InfoBox;
 using System;
 
-namespace valneVex.Windows.Dialogs
+namespace fmInterfaceBase.Windows.Dialogs
 {
     public static class CustomMessageBox
     {

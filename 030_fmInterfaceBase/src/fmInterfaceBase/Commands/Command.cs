@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using fmInterfaceBase.Interaction.Base;
+using fmInterfaceBase.Interaction.Events;
+
+namespace fmInterfaceBase.Commands
+{
+    /// <summary>
+    /// Base of every command. The CommandHandler runs PreExecute, then Execute; a command ends by
+    /// calling FireCommandEnded (at once for an instant command, later for an interactive one that
+    /// works through the mouse and key handlers), and the handler then runs PostExecute.
+    /// </summary>
+    public class Command : IDisposable
+    {
+        public delegate void CommandEndedHandler(Command which);
+
+        /// <summary>
+        /// Raised once, when the command ends.
+        /// </summary>
+        public event CommandEndedHandler CommandEnded;
+
+        /// <summary>
+        /// The command may run while another command runs, without ending it (view commands).
+        /// </summary>
+        protected bool mCanInterrupt = false;
+
+        /// <summary>
+        /// The command runs at once and leaves menus and tools enabled.
+        /// </summary>
+        protected bool mDirectExec = false;
+
+        /// <summary>
+        /// Another command may be started while this one runs.
+        /// </summary>
+        protected bool mCanBeInterrupted = true;
+
+        /// <summary>
+        /// When another command is started, this one is ended first.
+        /// </summary>
+        protected bool mCancelOnInterrupt = true;
+
+        protected bool mHasBeenDisposed = false;
+
+        protected CommandMessage commandMessage = new CommandMessage();
+
+        private bool mEnded = false;
+
+        public bool DirectExec => mDirectExec;
+        public bool CanInterrupt => mCanInterrupt;
+        public bool CanBeInterrupted => mCanBeInterrupted;
+        public bool CancelOnInterrupt => mCancelOnInterrupt;
+        public bool IsEnded => mEnded;
+
+        public CommandMessage GetCommandMessage()
+        {
+            return commandMessage;
+        }
+
+        public virtual bool PreExecute(CommandContext cc)
+        {
+            return true;
+        }
+
+        public virtual bool Execute(CommandContext cc)
+        {
+            return true;
+        }
+
+        public virtual void PostExecute(CommandContext cc)
+        {
+        }
+
+        /// <summary>
+        /// Ends the command; only the first call raises CommandEnded.
+        /// </summary>
+        public void FireCommandEnded()
+        {
+            if (mEnded)
+                return;
+            mEnded = true;
+            CommandEnded?.Invoke(this);
+        }
+
+        /// <summary>
+        /// The name the command is found by (see CommandEntryBuilder.FindCommandEntry).
+        /// </summary>
+        public virtual string GetCommandIdentifier()
+        {
+            return GetType().Name;
+        }
+
+        /// <summary>
+        /// Commands that may run while this one runs.
+        /// </summary>
+        public virtual List<Type> GetValidCommandsInContext(CommandContext cc)
+        {
+            return new List<Type>();
+        }
+
+        /// <summary>
+        /// Commands that may not run while this one runs.
+        /// </summary>
+        public virtual List<Type> GetInvalidCommandsInContext(CommandContext cc)
+        {
+            return new List<Type>();
+        }
+
+        /// <summary>
+        /// Entries the command adds to the context menu while it runs; null for none.
+        /// </summary>
+        public virtual List<CommandMenuItem> GetContextMenuEntries()
+        {
+            return null;
+        }
+
+        #region keys and mouse
+
+        /// <summary>
+        /// Escape ends the command. Returns true when the key was used.
+        /// </summary>
+        public virtual bool KeyStroke(Keys key, ModifierKeys modifiers)
+        {
+            if (key == Keys.Escape)
+            {
+                FireCommandEnded();
+                return true;
+            }
+            return false;
+        }
+
+        public virtual void KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e != null && KeyStroke(e.Key, e.Modifiers))
+                e.Handled = true;
+        }
+
+        public virtual void KeyUp(object sender, KeyEventArgs e)
+        {
+        }
+
+        public virtual void MouseMove(object sender, MouseEventArgs e)
+        {
+        }
+
+        public virtual void MouseDown(object sender, MouseButtonEventArgs e)
+        {
+        }
+
+        public virtual void MouseUp(object sender, MouseButtonEventArgs e)
+        {
+        }
+
+        public virtual void LMouseDown(object sender, MouseButtonEventArgs e)
+        {
+        }
+
+        public virtual void LMouseUp(object sender, MouseButtonEventArgs e)
+        {
+        }
+
+        #endregion
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            mHasBeenDisposed = true;
+        }
+    }
+}

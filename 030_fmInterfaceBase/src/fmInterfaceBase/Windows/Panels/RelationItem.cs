@@ -1,0 +1,49 @@
+using System.Drawing;
+
+namespace fmInterfaceBase.Windows.Panels
+{
+    /// <summary>
+    /// An object in a relation list (machine, material, part type...) with its validation state
+    /// ([-] invalid, [?] indeterminate, [v] valid), its string id (Tag) and an optional icon.
+    /// </summary>
+    public class RelationItem
+    {
+        public object RelationObject { get; }
+        public ValidState ValidationState { get; set; }
+        public string Tag { get; }
+        public Image Icon { get; }
+
+        public RelationItem(object relationObject, ValidState validationState, string stringID)
+            : this(relationObject, validationState, stringID, null)
+        {
+        }
+
+        public RelationItem(object relationObject, bool isValid, string stringID)
+            : this(relationObject, isValid ? ValidState.Valid : ValidState.Invalid, stringID, null)
+        {
+        }
+
+        public RelationItem(object relationObject, bool isValid, string stringID, Image icon)
+            : this(relationObject, isValid ? ValidState.Valid : ValidState.Invalid, stringID, icon)
+        {
+        }
+
+        public RelationItem(object relationObject, ValidState validationState, string stringID, Image icon)
+        {
+            RelationObject = relationObject;
+            ValidationState = validationState;
+            Tag = stringID;
+            Icon = icon;
+        }
+
+        /// <summary>
+        /// Whether the item may be chosen as a default.
+        /// </summary>
+        public virtual bool CanBeADefault => true;
+
+        public override string ToString()
+        {
+            return RelationObject?.ToString() ?? string.Empty;
+        }
+    }
+}

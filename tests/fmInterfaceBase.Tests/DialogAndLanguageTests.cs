@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using fmInterfaceBase.AppLogic;
+using fmInterfaceBase.Windows.Dialogs;
+using InfoBox;
+using Xunit;
+
+namespace fmInterfaceBase.Tests
+{
+    public class DialogAndLanguageTests
+    {
+        [Fact]
+        public void ShowCenteredReturnsTheClickedButton()
+        {
+            var owner = new Form { ShowInTaskbar = false };
+            owner.Show();
+            try
+            {
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<InformationBoxForm>().FirstOrDefault();
+                    if (box == null)
+                        return;
+                    timer.Stop();
+                    Button no = FindButton(box, "No");
+                    no.PerformClick();
+                };
+                timer.Start();
+
+                InformationBoxResult result = Windows.Dialogs.CustomMessageBox.ShowCentered("Delete?", "Test", InformationBoxButtons.YesNo, InformationBoxIcon.Question);
+                timer.Dispose();
+                Assert.Equal(InformationBoxResult.No, result);
+            }
+            finally
+            {
+                owner.Close();
+            }
+        }
+
+        private static Button FindButton(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button b && b.Text == text)
+                    return b;
+                Button inner = FindButton(c, text);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void SetLanguageSwitchesTheTexts()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ifb-lang-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "test.loc"), new[]
+            {
+                "[english]", "Test_Greeting=Hello", "[german]", "Test_Greeting=Hallo",
+            });
+            var label = new Label { Tag = "Test_Greeting", Text = "Hi" };
+            var panel = new Panel();
+            panel.Controls.Add(label);
+            try
+            {
+                MultiLanguageUtil.SetLanguage(dir, "test.loc", "german");
+                Assert.Equal("Hallo", MultiLanguageUtil.TranslateStringID("Test_Greeting", "Hi"));
+                MultiLanguageUtil.TranslateCtrl(panel);
+                Assert.Equal("Hallo", label.Text);
+
+                MultiLanguageUtil.SetLanguage(dir, "test.loc", "english");
+                Assert.Equal("Hello", MultiLanguageUtil.TranslateStringID("Test_Greeting", "Hi"));
+                Assert.Equal("Missing", MultiLanguageUtil.TranslateStringID("Test_Missing", "Missing"));
+            }
+            finally
+            {
+                MultiLanguageUtil.SetLanguage(Path.Combine(Path.GetDirectoryName(typeof(Globals).Assembly.Location), "..", "config", "Language"), "language.loc", "english");
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
