@@ -11,7 +11,7 @@ using zennoVik.PipeServer;
 
 using Sylenix.Utils;
 
-namespace qualaRen.API {
+namespace fmHyperDent.API {
 	public enum MsgLevel {
 		InstanceName = 0,
 		UserMessage = 1

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 
 
-namespace qualaRen.API
+namespace fmHyperDent.API
 {
 
     /// <summary>

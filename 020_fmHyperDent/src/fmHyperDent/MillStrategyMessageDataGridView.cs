@@ -162,7 +162,7 @@ namespace fmHyperDent
                                 continue;
 
                             messageItems.Add(new MessageItem(message.Severity, message.Message.GetString(),
-                                profile.Name, Color.Black));
+                                profile.Name, System.Drawing.Color.Black));
                         }
                     }
 

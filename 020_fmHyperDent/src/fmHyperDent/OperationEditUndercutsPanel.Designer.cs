@@ -6,6 +6,7 @@ using landaRex;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Color = System.Drawing.Color;
 
 namespace fmHyperDent
 {

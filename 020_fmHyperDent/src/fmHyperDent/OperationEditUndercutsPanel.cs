@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
+using Size = System.Drawing.Size;
 
 namespace fmHyperDent
 {

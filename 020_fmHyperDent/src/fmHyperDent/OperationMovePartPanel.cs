@@ -18,6 +18,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
+using Color = System.Drawing.Color;
 
 namespace fmHyperDent
 {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using InterfaceListView = BrightIdeasSoftware;
 using Sylenix.Dental;
 using fmInterfaceBase;
 using fmInterfaceBase.Components;
@@ -65,7 +64,7 @@ namespace fmHyperDent
         /// read-only fallback object never gets the handler, so it must not be detached from it.
         /// </summary>
         private bool mCurrentPropsFieldChangedRegistered = false;
-        private Properties mCurrentProps = null;
+        private Sylenix.Dental.Properties mCurrentProps = null;
 
         private IContainer components = null;
 
@@ -236,7 +235,7 @@ namespace fmHyperDent
                         pi = data.GetAll();
                     }
 
-                    Properties ours =
+                    Sylenix.Dental.Properties ours =
                         mSelectedPart.Part.UserProperties;
 
                     // If the part has no user properties or no definitions exist, the blank
@@ -349,7 +348,7 @@ namespace fmHyperDent
 
             // Copies the edited value under the same key into the part's UserProperties. A null
             // value is never written.
-            Properties source = p1 as Properties;
+            Sylenix.Dental.Properties source = p1 as Sylenix.Dental.Properties;
 
             if (source == null)
                 return;
@@ -395,7 +394,7 @@ namespace fmHyperDent
 
                 if (mSelectedPart != null && mSelectedPart.Part != null)
                 {
-                    Properties ours =
+                    Sylenix.Dental.Properties ours =
                         mSelectedPart.Part.UserProperties;
 
                     if (ours != null)

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 
-using InterfaceListView = BrightIdeasSoftware;
 using System.Drawing;
+using Color = System.Drawing.Color;
 
 
 namespace fmHyperDent

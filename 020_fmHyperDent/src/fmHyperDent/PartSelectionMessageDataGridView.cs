@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 
-using InterfaceListView = BrightIdeasSoftware;
 
 
 namespace fmHyperDent

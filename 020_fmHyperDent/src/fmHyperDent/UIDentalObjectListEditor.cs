@@ -19,10 +19,10 @@ namespace fmHyperDent
         /// </summary>
         protected override PropertyList EditObjectList(PropertyList propList, string _dialogTitle)
         {
-            List<Properties> _propertyList = new List<Properties>();
+            List<Sylenix.Dental.Properties> _propertyList = new List<Sylenix.Dental.Properties>();
             if (propList != null && propList.PropList != null)
             {
-                foreach (Properties prop in propList.PropList)
+                foreach (Sylenix.Dental.Properties prop in propList.PropList)
                 {
                     if (prop != null)
                     {
@@ -60,7 +60,7 @@ namespace fmHyperDent
                                     // Cleared and refilled in place, so everyone holding this list
                                     // sees the edits.
                                     propList.PropList.Clear();
-                                    foreach (Properties prop in editPropList.PropList)
+                                    foreach (Sylenix.Dental.Properties prop in editPropList.PropList)
                                     {
                                         if (prop != null)
                                         {

@@ -9,9 +9,10 @@ using Sylenix.Dental;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
 
-using qualaRen.AppLogic;
+using fmHyperDent.AppLogic;
+using Color = System.Drawing.Color;
 
-namespace qualaRen
+namespace fmHyperDent
 {
   /// <summary>
   /// Shows the messages of the chosen jobs and, when the general settings are selected, the general

@@ -6,14 +6,14 @@ using System.Windows.Forms;
 
 using Sylenix.Dental;
 
-using qualaRen.AppLogic;
+using fmHyperDent.AppLogic;
 
 using InterfaceListView;
 
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
 
-namespace qualaRen
+namespace fmHyperDent
 {
   /// <summary>
   /// Lists the part types that every job given to SetJobs accepts, each shown with an icon and a

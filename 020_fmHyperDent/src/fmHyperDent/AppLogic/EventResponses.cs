@@ -111,7 +111,7 @@ namespace fmHyperDent.AppLogic
 		public static void HandleProjectTypeView( Sylenix.Dental.ProjectType projectType, bool newModel )
 		{
 			// Every project type other than laser sintering maps to the dental view.
-			ProjectTypeView		projView = projectType == Sylenix.Dental.ProjectType.LaserSintering ? ProjectTypeView.LaserSintering : ProjectTypeView.Dental;
+			ProjectTypeView		projView = projectType == Sylenix.Dental.ProjectType.LaserSintering ? ProjectTypeView.LaserSintering : ProjectTypeView.Milling;
 
 			// on open asume dental
 			if( newModel == true )

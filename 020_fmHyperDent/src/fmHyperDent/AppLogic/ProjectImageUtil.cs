@@ -50,7 +50,7 @@ namespace fmHyperDent.AppLogic
             }
             Bitmap projectImage = item.ExtractThumbnail();
             if( projectImage!=null)
-                projectImage.MakeTransparent(Color.Magenta);
+                projectImage.MakeTransparent(System.Drawing.Color.Magenta);
             return projectImage;
         }
 

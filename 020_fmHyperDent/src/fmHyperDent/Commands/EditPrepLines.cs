@@ -8,7 +8,6 @@ using fmInterfaceBase.CadUI;
 using fmInterfaceBase.Commands;
 using fmInterfaceBase.Interaction.Base;
 using fmInterfaceBase.Interaction.Events;
-using DialogMode = fmInterfaceBase.CadUI.DialogMode;
 
 namespace fmHyperDent.Commands
 {

@@ -13,7 +13,6 @@ using fmInterfaceBase.Commands;
 using fmInterfaceBase.Improvements;
 using fmInterfaceBase.Interaction;
 using fmInterfaceBase.Interaction.Events;
-using CommandSourceType = fmInterfaceBase.Commands.CommandSourceType;
 
 namespace fmHyperDent.Commands {
     /// <summary>

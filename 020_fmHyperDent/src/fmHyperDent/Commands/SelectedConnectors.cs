@@ -9,7 +9,6 @@ using Sylenix.Draw;
 using Sylenix.Geometry;
 using Sylenix.Graphics;
 using Sylenix.IPC;
-using IESelectionFilters = Sylenix.Dental.IESelectionFilters;
 
 using fmInterfaceBase.Commands;
 

@@ -8,7 +8,6 @@ using Sylenix.Database;
 using Sylenix.Draw;
 using Sylenix.Geometry;
 using Sylenix.Graphics;
-using IESelectionFilters = Sylenix.Dental.IESelectionFilters;
 
 using fmInterfaceBase.Commands;
 using Sylenix.IPC;

@@ -4,7 +4,6 @@ using Sylenix.Dental;
 using Sylenix.Utils;
 using fmInterfaceBase;
 using fmInterfaceBase.Commands;
-using InfoBox = fmInterfaceBase.Windows.Dialogs.InfoBox;
 
 namespace fmHyperDent.Commands
 {

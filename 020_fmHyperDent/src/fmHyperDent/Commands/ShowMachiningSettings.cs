@@ -14,7 +14,6 @@ using fmCompute;
 using fmInterfaceBase;
 using fmInterfaceBase.Commands;
 using fmInterfaceBase.Components;
-using fmInterfaceBase.Globals;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Tools;
 using fmInterfaceBase.Tools.Viewer;

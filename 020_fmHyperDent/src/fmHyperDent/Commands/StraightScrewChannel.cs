@@ -5,7 +5,6 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using fmInterfaceBase;
 using fmInterfaceBase.Commands;
-using InfoBox = fmInterfaceBase.Windows.Dialogs.InfoBox;
 
 namespace fmHyperDent.Commands
 {

@@ -6,7 +6,6 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using fmInterfaceBase;
 using fmInterfaceBase.Commands;
-using InfoBox = fmInterfaceBase.Windows.Dialogs.InfoBox;
 
 namespace fmHyperDent.Commands
 {

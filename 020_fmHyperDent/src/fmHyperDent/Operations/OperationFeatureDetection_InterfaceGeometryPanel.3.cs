@@ -21,7 +21,6 @@ using Sylenix.Dental;
 using Sylenix.DentalAPI;
 using Sylenix.Geo;
 using fmGraphics.Settings;
-using LM = fmInterfaceBase.AppLogic.LicensingManager;
 using fmDental_net.Instrumentation;
 
 using fmHyperDent.Commands;

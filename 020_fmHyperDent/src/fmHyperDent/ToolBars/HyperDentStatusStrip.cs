@@ -103,7 +103,7 @@ namespace fmHyperDent.ToolBars
 
 			mToolStripButtonAppSaveAndClose.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			mToolStripButtonAppSaveAndClose.Image = fmInterfaceBase.Globals.GetImageWithBackground( fmHyperDent.Globals.imageButtonAppSaveAndClose, iconRes );
-			mToolStripButtonAppSaveAndClose.ImageTransparentColor = Color.Magenta;
+			mToolStripButtonAppSaveAndClose.ImageTransparentColor = System.Drawing.Color.Magenta;
 			mToolStripButtonAppSaveAndClose.Text = "Save and close hyperDENT";
 			mToolStripButtonAppSaveAndClose.Tag = "Form_HyperDent_SaveAndClose";
 			mToolStripButtonAppSaveAndClose.Click += new System.EventHandler( mToolStripButtonAppSaveAndClose_Click );
@@ -114,7 +114,7 @@ namespace fmHyperDent.ToolBars
 
 			mToolStripButtonAppCloseWithoutSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			mToolStripButtonAppCloseWithoutSave.Image = fmInterfaceBase.Globals.GetImageWithBackground( fmHyperDent.Globals.imageButtonAppCloseWithoutSave, iconRes );
-			mToolStripButtonAppCloseWithoutSave.ImageTransparentColor = Color.Magenta;
+			mToolStripButtonAppCloseWithoutSave.ImageTransparentColor = System.Drawing.Color.Magenta;
 			mToolStripButtonAppCloseWithoutSave.Text = "Close hyperDENT without saving";
 			mToolStripButtonAppCloseWithoutSave.Tag = "Form_HyperDent_CloseWithoutSave";
 			mToolStripButtonAppCloseWithoutSave.Click += new System.EventHandler( mToolStripButtonAppCloseWithoutSave_Click );
@@ -274,6 +274,14 @@ namespace fmHyperDent.ToolBars
 		#endregion	
 
 		#region Public methods
+		/// <summary>
+		/// Shows the view direction text in the view vector field.
+		/// </summary>
+		public void SetViewVectorText( string text )
+		{
+			mToolStripViewVector.Text = text;
+		}
+
 		/// <summary>
 		/// Enabling re-applies SetRestrictions, so this cannot re-enable saving while a part is
 		/// locked or no blanks exist.

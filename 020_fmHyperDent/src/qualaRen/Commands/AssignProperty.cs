@@ -11,7 +11,7 @@ using Sylenix.Logging;
 using Sylenix.Geometry;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Writes every key/value pair collected through AddProperty into the UserProperties of each
@@ -96,7 +96,7 @@ namespace qualaRen.Commands
                         continue;
                     }
 
-                    Properties properties = actualPart.UserProperties;
+                    Sylenix.Dental.Properties properties = actualPart.UserProperties;
 
                     if (null == properties)
                     {

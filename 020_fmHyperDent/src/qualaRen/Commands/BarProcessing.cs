@@ -11,9 +11,8 @@ using gfx = Sylenix.Graphics;
 using Sylenix.Scene;
 using fmGraphics;
 
-using ViewpointEnum = Sylenix.Graphics.Viewpoint.ActivationMode;
 
-namespace qualaRen.Commands {
+namespace fmHyperDent.Commands {
 
     /// <summary>
     /// Mouse and keyboard handling for placing and editing bars on one NestedPart. onPreExecute

@@ -4,7 +4,7 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using fmInterfaceBase.Commands;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Command that moves every selected free nested part to the centre of the selected blank,

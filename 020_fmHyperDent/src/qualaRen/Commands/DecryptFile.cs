@@ -8,7 +8,7 @@ using Sylenix.Components;
 using Sylenix.Dental;
 using Sylenix.Utils;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
 	/// <summary>
 	/// Command that lets the user pick one or more files and decrypts them one after another.

@@ -4,7 +4,7 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using fmInterfaceBase.Commands;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Command that removes the buccal direction of exactly one selected free nested part.

@@ -13,7 +13,7 @@ using Sylenix.Graphics;
 using Sylenix.UI;
 using Sylenix.Utils;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Interactive command for selecting bars in the scene and changing or deleting them; it stays

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using Sylenix.Utils;
 
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
 	public sealed class EditMillBoundProps : Command
 	{

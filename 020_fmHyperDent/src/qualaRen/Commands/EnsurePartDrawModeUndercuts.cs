@@ -7,7 +7,7 @@ using fmInterfaceBase;
 using Sylenix.Utils;
 using Sylenix.Graphics;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Forces undercut display on rather than toggling it, so running it twice leaves the same

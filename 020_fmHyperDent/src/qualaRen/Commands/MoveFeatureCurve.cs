@@ -14,7 +14,7 @@ using Sylenix.Graphics;
 using Sylenix.Utils;
 using Sylenix.Geo;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {   
     /// <summary>
     /// Move command for moving feature curve.

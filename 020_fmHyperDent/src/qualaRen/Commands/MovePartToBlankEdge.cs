@@ -3,7 +3,7 @@ using Sylenix.Components;
 using Sylenix.Dental;
 using Sylenix.Geo;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
 
 
@@ -12,7 +12,7 @@ namespace qualaRen.Commands
 	/// </summary>
 	public sealed class MovePartToBlankTop : MovePartToBlankEdge
 	{
-		protected override BlankSide Side => BlankSide.Upper;
+		protected override BlankSide Side => BlankSide.Top;
 
 		public MovePartToBlankTop(double offset) : base(offset)
 		{
@@ -24,7 +24,7 @@ namespace qualaRen.Commands
 	/// </summary>
 	public sealed class MovePartToBlankBottom : MovePartToBlankEdge
 	{
-		protected override BlankSide Side => BlankSide.Lower;
+		protected override BlankSide Side => BlankSide.Bottom;
 
 		public MovePartToBlankBottom(double offset) : base(offset)
 		{

@@ -16,7 +16,7 @@ using Sylenix.Scene;
 
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Surface-picking variant of AdjustExtGeoToInterface. It selects

@@ -16,7 +16,7 @@ using Sylenix.Scene;
 
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Point-picking variant of AdjustExtGeoToInterface. The base class does the picking and the

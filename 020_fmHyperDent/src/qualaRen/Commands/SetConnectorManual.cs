@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using fmInterfaceBase;
 using fmInterfaceBase.Commands;
-using qualaRenAppBase;
+using fmHyperDentAppBase;
 using fmInterfaceBase.Dialogs;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Interaction.Events;
@@ -15,7 +15,7 @@ using Sylenix.Utils;
 using Sylenix.Geo;
 using Sylenix.Graphics;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// This is the class to perform the set connector command

@@ -8,7 +8,7 @@ using Sylenix.Utils;
 using Sylenix.Graphics;
 using InfoBox;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Toggles undercut display on every nested part under the mouse or in the selection; a second

@@ -9,7 +9,7 @@ using Sylenix.Utils;
 using Sylenix.Graphics;
 using InfoBox;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Toggles undercut display on eligible nested parts, drawn plain or colored according to the

@@ -4,13 +4,13 @@ using Sylenix.Dental;
 using Sylenix.Geo;
 using Sylenix.Graphics;
 using Sylenix.Utils;
-using qualaRen;
+using fmHyperDent;
 using fmInterfaceBase;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
 using InfoBox;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     public class SetViewToPartSide : Command
     {

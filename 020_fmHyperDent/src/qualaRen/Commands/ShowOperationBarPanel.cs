@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the bar panel for exactly one visible, non-deleted part.

@@ -4,7 +4,7 @@ using System.Drawing;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the connector panel and shows a per-part connector status icon.

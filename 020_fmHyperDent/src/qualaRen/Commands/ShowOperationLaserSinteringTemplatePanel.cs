@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 using Sylenix.Dental;
 using fmInterfaceBase.Commands;
-using qualaRen.Operations.LaserSintering;
+using fmHyperDent.Operations.LaserSintering;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Template chooser for laser sintering; it shares its label key with the milling template

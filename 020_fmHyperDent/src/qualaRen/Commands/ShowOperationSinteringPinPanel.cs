@@ -4,7 +4,7 @@ using System.Drawing;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the sintering pin panel for a single selected part.

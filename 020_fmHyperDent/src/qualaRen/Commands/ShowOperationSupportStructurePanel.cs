@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 using Sylenix.Dental;
 using fmInterfaceBase.Commands;
-using qualaRen.Operations.LaserSintering;
+using fmHyperDent.Operations.LaserSintering;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the support-structure panel when the blank has at least one visible part.

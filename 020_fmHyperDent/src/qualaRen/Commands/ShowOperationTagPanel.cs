@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 using Sylenix.Dental;
 using fmInterfaceBase.Commands;
-using qualaRen.Operations;
+using fmHyperDent.Operations;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the tag panel for a blank holding at least one part.

@@ -4,7 +4,7 @@ using System.Drawing;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the template panel and supplies a status icon telling whether templates are complete.

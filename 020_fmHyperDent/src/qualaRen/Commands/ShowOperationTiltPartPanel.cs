@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the tilt panel, or returns to an existing one when built with a panel.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sylenix.Dental;
 using fmInterfaceBase.Commands;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Opens the surface editor as a nested command so user-defined areas can be drawn on the

@@ -1,7 +1,7 @@
 using Sylenix.Dental;
 using fmInterfaceBase.Commands;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Launches the external toolpath viewer for a single part.

@@ -9,7 +9,7 @@ using fmInterfaceBase;
 
 using landaRex;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
     /// <summary>
     /// Base for settings dialog commands; by itself it always runs and does nothing.

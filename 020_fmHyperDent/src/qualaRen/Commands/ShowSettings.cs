@@ -20,7 +20,7 @@ using Microsoft.Win32;
 
 using Sylenix.AppBase;
 
-namespace qualaRen.Commands
+namespace fmHyperDent.Commands
 {
   public class ShowImportSettingsDialog : ShowSettingDialog
   {

@@ -1,8 +1,8 @@
 using velteZo;
 using fmGeo3d;
-using qualaRen.Commands;
-using qualaRen.Components;
-using qualaRen.Forms;
+using fmHyperDent.Commands;
+using fmHyperDent.Components;
+using fmHyperDent.Forms;
 using fmInterfaceBase.Commands;
 using fmInterfaceBase.Components;
 using fmInterfaceBase.External.Components;
@@ -12,9 +12,9 @@ using Sylenix.Geo;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-namespace qualaRen.Operations
+namespace fmHyperDent.Operations
 {
-    public partial class OperationFeatureDetection_InterfaceGeometryPanel : Panel
+    public partial class OperationFeatureDetection_InterfaceGeometryPanel
     {
         /// <summary>
         /// Rebuilds the deflection controls from the current selection. The single-channel block

@@ -12,7 +12,6 @@ using fmInterfaceBase.ImageHandling;
 
 namespace fmHyperDent.Operations.LaserSintering
 {
-    using StandardForm = fmInterfaceBase.StandardForm;
 
     public partial class OperationSupportStructurePanel : OperationBasePanel
     {

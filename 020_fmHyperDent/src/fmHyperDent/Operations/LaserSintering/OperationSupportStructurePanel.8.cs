@@ -25,8 +25,6 @@ using InfoBox;
 
 using fmHyperDentAPI;
 
-using ATIGRC = fmGraphics.GdiRenderingContext;
-using WTPGRC = fmGraphics.RenderingContext;
 using fmComputingInfo;
 
 

@@ -19,6 +19,7 @@ using fmUtils;
 using Sylenix;
 using Sylenix.Dental;
 using Sylenix.Geo;
+using Color = System.Drawing.Color;
 
 namespace fmHyperDent.Settings.Panels
 {

@@ -37,6 +37,7 @@ namespace fmHyperDent.Settings.Panels
     private Sylenix.Dental.MillStrategyProfile[] mMillStartProfiles = null;
 
     private MillStrategyMessageDataGridView mMillStrategyMessageView;
+    private BuildModeUtil mBuildModeUtil = new BuildModeUtil();
 
     /// <summary>
     /// Current backup of the part types with their validity (used for reset)

@@ -9,7 +9,7 @@ using fmCalculationInfo;
 using fmInterfaceBase.Xml;
 using fmGraphics;
 using fmInterfaceBase.AppLogic;
-using landaRex.PrintUtil;
+using static landaRex.fmPrintUtil;
 using Sylenix.Dental;
 
 
@@ -49,8 +49,8 @@ namespace fmHyperDent.Settings.Print
 				// The setting is stored as a boxed double, so it must be unboxed as a double
 				// before it is narrowed to float. If the setting is missing, the RichTextBox
 				// default font size is kept.
-				if (((Properties)AppGlobals.Instance()).GetValue("printDefaultFontSize") != null)
-					lsize = (float)(double)((Properties)AppGlobals.Instance()).GetValue("printDefaultFontSize");
+				if (((Sylenix.Dental.Properties)AppGlobals.Instance()).GetValue("printDefaultFontSize") != null)
+					lsize = (float)(double)((Sylenix.Dental.Properties)AppGlobals.Instance()).GetValue("printDefaultFontSize");
 				
 				mFontDocText = ObjectCache.GetFont(mTabHelper.Font.FontFamily, lsize, mTabHelper.Font.Style);
 				mFontImText = ObjectCache.GetFont(mFontDocText.FontFamily, 14, FontStyle.Bold);
@@ -138,7 +138,7 @@ namespace fmHyperDent.Settings.Print
 			if (mCurrentPageNr == 1 && mUseDrawingMaxSize && mGraphicalGroups.ContainsDrawing())
 				ScaleAllDrawings(fontHeightDoc, marginBounds.Width, marginBounds.Height * 0.3f);
 
-			using (SolidBrush brush = new SolidBrush(Color.Black))
+			using (SolidBrush brush = new SolidBrush(System.Drawing.Color.Black))
 			{
 				// draw header
 				DrawHeader(e, brush, marginBounds, ref verticalPos);

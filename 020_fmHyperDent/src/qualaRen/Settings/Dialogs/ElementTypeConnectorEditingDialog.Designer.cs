@@ -6,7 +6,7 @@ using fmInterfaceBase.Components;
 
 using landaRex;
 
-namespace qualaRen.Settings.Dialogs
+namespace fmHyperDent.Settings.Dialogs
 {
 
     public partial class ElementTypeConnectorEditingDialog : Form

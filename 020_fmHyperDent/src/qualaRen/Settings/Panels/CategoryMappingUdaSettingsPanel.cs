@@ -12,7 +12,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace qualaRen.Settings.Panels
+namespace fmHyperDent.Settings.Panels
 {
     public class CategoryMappingUdaSettingsPanel : SettingsBasePanel
     {

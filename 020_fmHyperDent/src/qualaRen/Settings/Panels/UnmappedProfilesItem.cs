@@ -1,9 +1,9 @@
-using valneVex.AppLogic;
-using valneVex.Settings.Panels;
+using fmInterfaceBase.AppLogic;
+using fmInterfaceBase.Settings.Panels;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace qualaRen.Settings.Panels {
+namespace fmHyperDent.Settings.Panels {
     /// <summary>
     /// Tree item grouping profile variants whose base template is missing.
     /// </summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using fmHyperDentAPI;
 using fmCompute;
 using fmHyperDent.Appsett.View;
-using fmHyperDent.Blank;
 using fmHyperDent.Dialogs.FreeForm;
 using fmHyperDent.Development.Dialogs;
 using fmHyperDent.Diagnostics;
@@ -21,7 +20,6 @@ using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Design;
 using fmInterfaceBase.Dialog;
 using Sylenix.Dental;
-using Filter = Sylenix.Dental.Filter;
 
 namespace fmHyperDent.Dialogs.Blank.NewBlankDialog 
 {
