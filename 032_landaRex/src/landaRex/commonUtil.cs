@@ -31,6 +31,13 @@ namespace landaRex
       public string Name { get; }
     }
 
+    //===============================================================================================
+    /// <summary> The string value of a property marked with this is stored in lower case. </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class MakeValueLowerCaseAttribute : Attribute
+    {
+    }
+
     //-----------------------------------------------------------------------------------------------
     public CommandLineOptionsBase()
     {// http://www.codeproject.com/Articles/4908/C-Command-Line-Arguments-Parser
@@ -69,6 +76,7 @@ namespace landaRex
 
           if(t==typeof(string))
           {// присваиваем строковый ключ
+            if(value != null && m.IsDefined(typeof(MakeValueLowerCaseAttribute), false)) value = value.ToLower();
             // Without ':' the property is set to null, not left unchanged.
             m.SetValue(this, value, null);break;
           }
