@@ -17,6 +17,7 @@ namespace InterfaceListView
     public delegate object ImageGetterDelegate(object rowObject);
     public delegate bool CanExpandGetterDelegate(object model);
     public delegate IEnumerable ChildrenGetterDelegate(object model);
+    public delegate object GroupKeyGetterDelegate(object rowObject);
     public delegate void CellEditEventHandler(object sender, CellEditEventArgs e);
 
     public interface IModelFilter
@@ -69,6 +70,28 @@ namespace InterfaceListView
         public IRenderer Renderer { get; set; }
         public bool IsEditable { get; set; } = true;
         public bool FillsFreeSpace { get; set; }
+        public bool FillsFreeLastColumnSpace { get; set; }
+
+        /// <summary>
+        /// Limits of the width the user can give the column (-1: none); the list keeps them.
+        /// </summary>
+        public int MinimumWidth { get; set; } = -1;
+        public int MaximumWidth { get; set; } = -1;
+
+        public HorizontalAlignment HeaderTextAlign { get; set; } = HorizontalAlignment.Left;
+        public bool ShowTextInHeader { get; set; } = true;
+        public bool IsTileViewColumn { get; set; }
+        public Type DataType { get; set; }
+
+        /// <summary>
+        /// Format of the cell text ("{0:0.0}"), used when there is no converter.
+        /// </summary>
+        public string AspectToStringFormat { get; set; }
+
+        /// <summary>
+        /// The group a row belongs to when the list is grouped by this column.
+        /// </summary>
+        public GroupKeyGetterDelegate GroupKeyGetter { get; set; }
         public bool Sortable { get; set; } = true;
         public bool Groupable { get; set; } = true;
         public bool IsVisible { get; set; } = true;
@@ -117,6 +140,8 @@ namespace InterfaceListView
             object value = GetValue(rowObject);
             if (AspectToStringConverter != null)
                 return AspectToStringConverter(value);
+            if (!string.IsNullOrEmpty(AspectToStringFormat) && value != null)
+                return string.Format(AspectToStringFormat, value);
             return value?.ToString() ?? string.Empty;
         }
     }
@@ -366,6 +391,16 @@ namespace InterfaceListView
         {
             View = View.Details;
             FullRowSelect = true;
+            ColumnWidthChanged += (s, e) =>
+            {
+                if (Columns[e.ColumnIndex] is OLVColumn column)
+                {
+                    if (column.MinimumWidth >= 0 && column.Width < column.MinimumWidth)
+                        column.Width = column.MinimumWidth;
+                    else if (column.MaximumWidth >= 0 && column.Width > column.MaximumWidth)
+                        column.Width = column.MaximumWidth;
+                }
+            };
         }
 
         /// <summary>
@@ -628,6 +663,94 @@ namespace InterfaceListView
             return item != null && item.Checked;
         }
 
+        public void CheckObjects(IEnumerable models)
+        {
+            foreach (object model in models)
+                CheckObject(model);
+        }
+
+        public void UncheckObjects(IEnumerable models)
+        {
+            var list = new ArrayList();
+            foreach (object model in models)
+                list.Add(model);
+            foreach (object model in list)
+                UncheckObject(model);
+        }
+
+        public void ToggleCheckObject(object model)
+        {
+            OLVListItem item = ModelToItem(model);
+            if (item != null)
+                item.Checked = !item.Checked;
+        }
+
+        /// <summary>
+        /// The first selected row.
+        /// </summary>
+        public OLVListItem SelectedItem => SelectedItems.Count > 0 ? SelectedItems[0] as OLVListItem : null;
+
+        public void RefreshSelectedObjects()
+        {
+            foreach (object model in SelectedObjects)
+                RefreshObject(model);
+        }
+
+        public void RefreshItem(OLVListItem item)
+        {
+            if (item != null)
+                RefreshObject(item.RowObject);
+        }
+
+        /// <summary>
+        /// Moves the models to the index (in their order), keeping them selected.
+        /// </summary>
+        public void MoveObjects(int index, ICollection models)
+        {
+            var moved = new List<object>();
+            foreach (object model in models)
+                moved.Add(model);
+            foreach (object model in moved)
+            {
+                int at = mObjects.IndexOf(model);
+                if (at < 0)
+                    continue;
+                mObjects.RemoveAt(at);
+                if (at < index)
+                    index--;
+            }
+            index = Math.Max(0, Math.Min(index, mObjects.Count));
+            mObjects.InsertRange(index, moved);
+            BuildList();
+            SelectObjects(moved);
+        }
+
+        /// <summary>
+        /// Scroll position of the list: the index of the top row (Y).
+        /// </summary>
+        public Point LowLevelScrollPosition => new Point(0, TopItem?.Index ?? 0);
+
+        /// <summary>
+        /// Scrolls by dy pixels (whole rows).
+        /// </summary>
+        public void LowLevelScroll(int dx, int dy)
+        {
+            if (Items.Count == 0)
+                return;
+            int rowHeight = Math.Max(1, Items[0].Bounds.Height);
+            int top = Math.Max(0, Math.Min(Items.Count - 1, (TopItem?.Index ?? 0) + dy / rowHeight));
+            Items[top].EnsureVisible();
+            if (View == View.Details)
+                TopItem = Items[top];
+        }
+
+        public bool AllowSelection { get; set; } = true;
+        public Font EmptyListMsgFont { get; set; }
+        public bool SelectColumnsOnRightClick { get; set; } = true;
+        public bool ShowFilterMenuOnRightClick { get; set; } = true;
+        public bool UseCustomSelectionColors { get; set; }
+        public bool HasCollapsibleGroups { get; set; } = true;
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
@@ -858,6 +981,11 @@ namespace InterfaceListView
         {
             get { return Objects; }
             set { SetObjects(value); }
+        }
+
+        public bool IsExpanded(object model)
+        {
+            return mExpanded.Contains(model);
         }
 
         public void Expand(object model)

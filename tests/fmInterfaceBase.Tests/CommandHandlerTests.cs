@@ -112,5 +112,26 @@ namespace fmInterfaceBase.Tests
             Assert.True(running.KeyStroke(Keys.Escape, ModifierKeys.None));
             Assert.Null(handler.CurrentCommand);
         }
+
+        private sealed class KeepOnReturnCommand : RecordingCommand
+        {
+            public KeepOnReturnCommand() { Interactive = true; mCommandEndOnReturn = false; }
+        }
+
+        [Fact]
+        public void ReturnEndsACommandUnlessItKeepsRunningOnReturn()
+        {
+            var handler = CommandHandler.GetInstance();
+            var keeping = new KeepOnReturnCommand();
+            handler.CommandExe(keeping);
+            Assert.False(keeping.KeyStroke(Keys.Return, ModifierKeys.None));
+            Assert.Same(keeping, handler.CurrentCommand);
+            handler.EndAllCommands();
+
+            var ending = new RecordingCommand { Interactive = true };
+            handler.CommandExe(ending);
+            Assert.True(ending.KeyStroke(Keys.Return, ModifierKeys.None));
+            Assert.Null(handler.CurrentCommand);
+        }
     }
 }

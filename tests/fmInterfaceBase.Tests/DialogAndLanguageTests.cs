@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,6 +13,50 @@ namespace fmInterfaceBase.Tests
 {
     public class DialogAndLanguageTests
     {
+        [Fact]
+        public void FilterChoiceReportsItsValueAndTheCountOfTheList()
+        {
+            var panel = new PropertyGridPanelFiltering(false);
+            int updates = 0;
+            panel.FilterValuesUpdatedEvent += () => ++updates * 10;
+            panel.AddFilter(new ArrayList
+            {
+                new PropertyGridPanelFiltering.enumItem("-", "", true),
+                new PropertyGridPanelFiltering.enumItem("Zirconia", "Z1", true),
+                new PropertyGridPanelFiltering.enumItem("PMMA", "P1", false),
+            }, "Material", "-", false);
+            PropertyDescriptor row = TypeDescriptor.GetProperties(panel.PropertyGrid.SelectedObject)["Material"];
+
+            bool selected = true;
+            Assert.Equal("", panel.GetSelectedIDFromEnum("Material", ref selected));
+            row.SetValue(panel.PropertyGrid.SelectedObject, "Zirconia");
+            Assert.Equal("Z1", panel.GetSelectedIDFromEnum("Material", ref selected));
+            Assert.Equal(1, updates);
+
+            // An item that may not be chosen leaves the choice as it is.
+            row.SetValue(panel.PropertyGrid.SelectedObject, "PMMA");
+            Assert.Equal("Z1", panel.GetSelectedIDFromEnum("Material", ref selected));
+            Assert.Equal(1, updates);
+
+            Assert.Equal("", panel.GetSelectedIDFromEnum("Machine", ref selected));
+            Assert.False(selected);
+        }
+
+        [Fact]
+        public void ProfileNameIsNewOnlyWhenNoProfileHasIt()
+        {
+            using (var dialog = new ParameterProfileDialog("Standard", new[] { "Standard", "Fine" }, 300, 100, 0))
+            {
+                var name = (ComboBox)dialog.DataPanel.ControlWithInitFocus;
+                Assert.False(dialog.NewName);
+                name.Text = "Fine";
+                Assert.False(dialog.NewName);
+                name.Text = "  Coarse ";
+                Assert.True(dialog.NewName);
+                Assert.Equal("Coarse", dialog.ProfileName);
+            }
+        }
+
         [Fact]
         public void ShowCenteredReturnsTheClickedButton()
         {

@@ -48,6 +48,17 @@ namespace fmInterfaceBase
         }
 
         /// <summary>
+        /// A floating window takes the size of its panel (and the pane's caption).
+        /// </summary>
+        public void RefreshPanelSize()
+        {
+            OperationBasePanel panel = CurrentPanel;
+            if (panel == null || !IsFloat || FloatPane?.FloatWindow == null)
+                return;
+            FloatPane.FloatWindow.ClientSize = new System.Drawing.Size(panel.Width, panel.Height + SystemInformation.ToolWindowCaptionHeight);
+        }
+
+        /// <summary>
         /// Closes down and removes the current panel.
         /// </summary>
         public void RemovePanel()

@@ -13,8 +13,11 @@ namespace fmInterfaceBase
     /// </summary>
     public class PropertyGridPanelFMDentalProp : PropertyGridBasePanel
     {
-        private readonly IProperties mProperties;
-        private readonly bool mReadOnly;
+        private IProperties mProperties;
+        private bool mReadOnly;
+        private List<string> mCategories;
+        private CategoryFilter mCategoryFilter;
+        private Dictionary<string, string> mCategoryMap;
         private readonly Dictionary<PropertySpec, string> mNames = new Dictionary<PropertySpec, string>();
 
         public PropertyGridPanelFMDentalProp(IProperties properties, bool readOnly, bool categorized)
@@ -28,12 +31,57 @@ namespace fmInterfaceBase
         public IProperties Properties => mProperties;
 
         /// <summary>
+        /// Shows another property set, with the categories chosen last.
+        /// </summary>
+        public void SetProperties(IProperties properties)
+        {
+            mProperties = properties;
+            SetCategories(mCategories, mCategoryFilter, mCategoryMap);
+        }
+
+        /// <summary>
+        /// Makes every row read-only (or editable where the property allows it).
+        /// </summary>
+        public void SetReadOnly(bool readOnly)
+        {
+            if (mReadOnly == readOnly)
+                return;
+            mReadOnly = readOnly;
+            SetCategories(mCategories, mCategoryFilter, mCategoryMap);
+        }
+
+        /// <summary>
+        /// Height of a grid row; all rows are as high as the grid's font needs.
+        /// </summary>
+        public int GetRowHeight(int row)
+        {
+            return mPropertyGrid.Font.Height + 3;
+        }
+
+        /// <summary>
+        /// Widens the label column to the longest label (as far as half the grid).
+        /// </summary>
+        public void SetColumnWidth()
+        {
+            int width = 0;
+            foreach (PropertySpec spec in mNames.Keys)
+                width = Math.Max(width, TextRenderer.MeasureText(spec.Name ?? string.Empty, mPropertyGrid.Font).Width);
+            width = Math.Min(width + 4 * Globals.StandardControlMarginSize + 16, mPropertyGrid.Width / 2);
+            object gridView = typeof(PropertyGrid).GetField("gridView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(mPropertyGrid);
+            gridView?.GetType().GetMethod("MoveSplitterTo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.Invoke(gridView, new object[] { width });
+        }
+
+        /// <summary>
         /// Rebuilds the rows: a property's category is the one the map gives it (as
         /// "stringId|text"), else its own; with OnlySelection only properties of the given
         /// categories are shown.
         /// </summary>
         public void SetCategories(List<string> categories, CategoryFilter categoryFilter, Dictionary<string, string> categoryMap)
         {
+            mCategories = categories;
+            mCategoryFilter = categoryFilter;
+            mCategoryMap = categoryMap;
+            var categoryItems = new List<CategoryItem>();
             var shown = new HashSet<string>();
             if (categories != null)
             {
@@ -58,6 +106,8 @@ namespace fmInterfaceBase
                     category = info?.Category?.GetString() ?? string.Empty;
                 if (categoryFilter == CategoryFilter.OnlySelection && !shown.Contains(category))
                     continue;
+                if (categoryFilter != CategoryFilter.None && category.Length > 0 && !categoryItems.Exists(c => c.ItemName == category))
+                    categoryItems.Add(new CategoryItem(category, category));
 
                 object value = mProperties.GetValue(name);
                 var spec = new PropertySpec(info?.Label?.GetString() ?? name, value?.GetType() ?? typeof(string),
@@ -83,6 +133,7 @@ namespace fmInterfaceBase
             mPropertyGrid.PropertySort = categoryFilter == CategoryFilter.ShowAll || categoryFilter == CategoryFilter.OnlySelection
                 ? PropertySort.Categorized : PropertySort.Alphabetical;
             mPropertyGrid.SelectedObject = bag;
+            SetCategoryItems(categoryItems, false);
         }
 
         private void OnGetValue(object sender, PropertySpecEventArgs e)

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace landaRex
 {
-    public class ControlUtil
+    public static class ControlUtil
     {
         #region Properties 
 
@@ -366,7 +366,7 @@ namespace landaRex
             }
         }
 
-        public static void SetTableRowVisibility(TableLayoutPanel table, int row, float defHeight, bool visible)
+        public static void SetTableRowVisibility(this TableLayoutPanel table, int row, float defHeight, bool visible)
         {
             if (table == null) return;
             if (table.RowCount <= row) return;
@@ -724,7 +724,7 @@ namespace landaRex
         /// Only Absolute rows are counted; Percent and AutoSize rows add 0. RowStyles must have an
         /// entry for every row.
         /// </summary>
-        public static float GetTableAbsoluteHeight(TableLayoutPanel table)
+        public static float GetTableAbsoluteHeight(this TableLayoutPanel table)
         {
             float height = 0;
             if (table != null)

@@ -43,7 +43,70 @@ namespace fmInterfaceBase.Commands
 
         protected CommandMessage commandMessage = new CommandMessage();
 
+        /// <summary>
+        /// The context the command runs in, kept by the commands that work through handlers.
+        /// </summary>
+        protected CommandContext mCc = null;
+
+        /// <summary>
+        /// The selection may change while the command runs without ending it.
+        /// </summary>
+        protected bool mCanSelectionBeChanged = false;
+
+        /// <summary>
+        /// Return ends the command as Escape does.
+        /// </summary>
+        protected bool mCommandEndOnReturn = true;
+
+        /// <summary>
+        /// While the command runs, the view shows the information of the object under the mouse.
+        /// </summary>
+        protected bool mShowObjectToolTipInformation = false;
+
         private bool mEnded = false;
+
+        /// <summary>
+        /// The command's information of the type; null when it has none (a command that carries
+        /// one overrides this).
+        /// </summary>
+        public virtual CommandInfo FindInfo(CommandInfoType type)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Breaks the command off: it ends, and the command it interrupted is the current one again.
+        /// </summary>
+        public virtual void CancelCommand()
+        {
+            FireCommandEnded();
+        }
+
+        /// <summary>
+        /// Shows the cursor in the model view of the command's context.
+        /// </summary>
+        protected void SetCursor(Cursors cursor)
+        {
+            (mCc ?? Globals.GetCommandContext())?.ModelView?.SetCursor(cursor);
+        }
+
+        protected void SetCursor(Cursors cursor, MouseEventArgs e)
+        {
+            SetCursor(cursor);
+        }
+
+        /// <summary>
+        /// Shows the command's information text in the status line.
+        /// </summary>
+        protected void InsertInformation(string infoText)
+        {
+            CommandContext.CommandInfoText.InsertInformation_NoStack(infoText);
+        }
+
+        public static void InsertInformationStatic(CommandContext cc, string infoText)
+        {
+            CommandContext.CommandInfoText.InsertInformation_NoStack(infoText);
+        }
 
         public bool DirectExec => mDirectExec;
         public bool CanInterrupt => mCanInterrupt;
@@ -120,7 +183,7 @@ namespace fmInterfaceBase.Commands
         /// </summary>
         public virtual bool KeyStroke(Keys key, ModifierKeys modifiers)
         {
-            if (key == Keys.Escape)
+            if (key == Keys.Escape || (mCommandEndOnReturn && key == Keys.Return))
             {
                 FireCommandEnded();
                 return true;

@@ -64,10 +64,34 @@ namespace fmInterfaceBase.Commands
             return result;
         }
 
+        private readonly List<object> mAddedFocusedObjects = new List<object>();
+
+        /// <summary>
+        /// The objects the running operation works on (and those a command added), else the selection.
+        /// </summary>
         private List<object> FocusedObjects()
         {
-            var focused = Globals.OperationInfo?.FocusedObjectsInOperation;
-            return focused != null && focused.Count > 0 ? new List<object>(focused) : SelectedObjects();
+            var focused = new List<object>(Globals.OperationInfo?.FocusedObjectsInOperation ?? new List<object>());
+            foreach (object obj in mAddedFocusedObjects)
+            {
+                if (!focused.Contains(obj))
+                    focused.Add(obj);
+            }
+            return focused.Count > 0 ? focused : SelectedObjects();
+        }
+
+        /// <summary>
+        /// A command works on the object besides the operation's objects, until it removes it.
+        /// </summary>
+        public void AddFocusedObject(object obj)
+        {
+            if (obj != null && !mAddedFocusedObjects.Contains(obj))
+                mAddedFocusedObjects.Add(obj);
+        }
+
+        public void RemoveFocusedObject(object obj)
+        {
+            mAddedFocusedObjects.Remove(obj);
         }
 
         /// <summary>
@@ -211,9 +235,18 @@ namespace fmInterfaceBase.Commands
         /// </summary>
         public BlankModel GetBlankModelFromContext()
         {
+            return GetBlankModelFromContext(true);
+        }
+
+        /// <summary>
+        /// The context's blank model, else (fromSelection) the first selected one, else the only
+        /// one of the model.
+        /// </summary>
+        public BlankModel GetBlankModelFromContext(bool fromSelection)
+        {
             if (BlankModel != null)
                 return BlankModel;
-            BlankModel selected = GetFirstSelectedBlankModel();
+            BlankModel selected = fromSelection ? GetFirstSelectedBlankModel() : null;
             if (selected != null)
                 return selected;
             List<BlankModel> all = GetAllBlanks();

@@ -8,12 +8,13 @@ namespace fmInterfaceBase.Commands
         public enum MessageTypeEnum
         {
             None, NONE = None, Nothing = None, Empty = None, Default = None, Normal = None, DoNotOutput, NoAutomaticMessage,
-            Success, SUCCESS = Success, Finish = Success, CommandFinished = Success, AllPartsProcessed = Success, UpdateAndFinish = Success, Updated = Success, AfterExecution = Success, LastMessage = Success, SuccessEndToolTip = Success,
-            Support, Info = Support, Information = Support, MSG = Support, TEXT = Support, Header = Support, Milestone = Support, Recommendation = Support, NonGeneralUserInformation = Support, ToolTip = Support, RunningCommandToolTip = Support, PopUp = Support, Continue = Support, INIT = Support, LOCATE = Support,
+            Success, SUCCESS = Success, Finish = Success, CommandFinished = Success, AllPartsProcessed = Success, UpdateAndFinish = Success, Updated = Success, AfterExecution = Success, LastMessage = Success, SuccessEndToolTip = Success, MSG_TYPE_OK = Success,
+            Support, Info = Support, Information = Support, MSG = Support, TEXT = Support, Header = Support, Milestone = Support, Recommendation = Support, NonGeneralUserInformation = Support, ToolTip = Support, RunningCommandToolTip = Support, PopUp = Support, Continue = Support, INIT = Support, LOCATE = Support, TEXT_MESSAGE = Support, LOCATE_MESSAGE = Support,
             UserInteractionMessage, Interaction = UserInteractionMessage, SingleMouseClick = UserInteractionMessage, UserChoiceRequest = UserInteractionMessage,
             Lock, LOCKED = Lock, NotAvailable = Lock, NO = Lock,
-            Error, ERROR = Error, FAILURE = Error, CommandFailed = Error, FailCancel = Error, Exception = Error, ProcessingError = Error, Critical = Error, ErrorEndToolTip = Error,
+            Error, ERROR = Error, FAILURE = Error, CommandFailed = Error, FailCancel = Error, Exception = Error, ProcessingError = Error, Critical = Error, ErrorEndToolTip = Error, MSG_TYPE_ERROR = Error,
             Warning, WARNING = Warning, LevelWarning = Warning,
+            MSG_TYPE_IGNORE = DoNotOutput, NO_MESSAGE = None,
         }
 
         public MessageTypeEnum MessageType { get; set; } = MessageTypeEnum.None;

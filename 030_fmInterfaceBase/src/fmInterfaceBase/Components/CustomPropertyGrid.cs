@@ -7,10 +7,16 @@ namespace fmInterfaceBase.Components
     /// </summary>
     public class CustomPropertyGrid : PropertyGrid
     {
+        /// <summary>
+        /// Background colour of the grids' rows.
+        /// </summary>
+        public static System.Drawing.Color PropertyGridBackgroundColor => System.Drawing.SystemColors.Window;
+
         public CustomPropertyGrid()
         {
             PropertySort = PropertySort.Categorized;
             ToolbarVisible = false;
+            ViewBackColor = PropertyGridBackgroundColor;
         }
     }
 }

@@ -46,7 +46,20 @@ namespace fmInterfaceBase.Components
     {
         public CustomObjectListView ObjectListView { get; }
 
+        private readonly Label mSummary;
+        private int mErrors;
+        private int mWarnings;
+
         public MessageDataGridView()
+            : this("Object", "General_Object", false)
+        {
+        }
+
+        /// <summary>
+        /// The object column is titled by the header (its string id and text); with the summary
+        /// the numbers of errors and warnings are shown under the list.
+        /// </summary>
+        public MessageDataGridView(string objectHeader, string objectHeaderStringID, bool showSummary)
         {
             ObjectListView = new CustomObjectListView
             {
@@ -57,19 +70,36 @@ namespace fmInterfaceBase.Components
                 HeaderStyle = ColumnHeaderStyle.Nonclickable,
             };
             ObjectListView.Columns.Add(new OLVColumn(MultiLanguageUtil.TranslateStringID("General_Severity", "Severity"), nameof(MessageItem.SeverityText)) { Width = 80 });
-            ObjectListView.Columns.Add(new OLVColumn(MultiLanguageUtil.TranslateStringID("General_Object", "Object"), nameof(MessageItem.ObjectName)) { Width = 120 });
+            ObjectListView.Columns.Add(new OLVColumn(MultiLanguageUtil.TranslateStringID(objectHeaderStringID, objectHeader), nameof(MessageItem.ObjectName)) { Width = 120 });
             ObjectListView.Columns.Add(new OLVColumn(MultiLanguageUtil.TranslateStringID("General_Message", "Message"), nameof(MessageItem.Message)) { Width = 300 });
             Controls.Add(ObjectListView);
+            mSummary = new Label { Dock = DockStyle.Bottom, AutoSize = true, Visible = showSummary };
+            Controls.Add(mSummary);
+            UpdateSummary();
         }
 
         public void ClearRows()
         {
             ObjectListView.ClearObjects();
+            mErrors = 0;
+            mWarnings = 0;
+            UpdateSummary();
         }
 
         public void InsertMessage(MessageSeverity severity, string message, string objectName)
         {
             ObjectListView.AddObjects(new[] { new MessageItem(severity, message, objectName, Color.Black) });
+            if (severity == MessageSeverity.Error)
+                mErrors++;
+            else if (severity == MessageSeverity.Warning)
+                mWarnings++;
+            UpdateSummary();
+        }
+
+        private void UpdateSummary()
+        {
+            mSummary.Text = MultiLanguageUtil.TranslateStringID("General_Errors", "Errors") + ": " + mErrors + "   "
+                + MultiLanguageUtil.TranslateStringID("General_Warnings", "Warnings") + ": " + mWarnings;
         }
     }
 }

@@ -11,5 +11,11 @@ namespace fmInterfaceBase.Interaction.Base
         Zoom,
         PointOut,
         Default, SelCur, PointerArrow, CrossHair, Cross,
+        Hand,
+        DEFAULT = Default, Standard = Default, Arrow = PointerArrow,
+        Select = SelCur, Pick = SelCur, SCREW = PointOut, OpenHand = Hand,
+        SizeAll = Move, Translate = Move, TranslateX = MoveXY, TranslateY = MoveXY, TranslateZ = MoveZ,
+        SizeWE = MoveXY, SizeNS = MoveZ,
+        RotateX = Rotate, RotateY = Rotate,
     }
 }

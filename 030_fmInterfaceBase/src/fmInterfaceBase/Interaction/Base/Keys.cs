@@ -11,7 +11,7 @@ namespace fmInterfaceBase.Interaction.Base
         Tab,
         Enter, Return = Enter,
         Escape,
-        Delete,
+        Delete, KEY_DEL = Delete,
         ShiftKey,
         LShiftKey,
         RShiftKey,
@@ -19,7 +19,7 @@ namespace fmInterfaceBase.Interaction.Base
         LControlKey, LControl = LControlKey, LEFT_CONTROL = LControlKey,
         RControlKey,
         Shift,
-        Control, CONTROL = Control,
+        Control, CONTROL = Control, KEY_CTRL = Control,
         Alt,
     }
 }

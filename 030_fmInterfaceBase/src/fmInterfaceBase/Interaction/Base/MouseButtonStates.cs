@@ -8,5 +8,7 @@ public enum MouseButtonStates
     Released,
     Pressed,
     Up = Released,
-    Down = Pressed
+    Down = Pressed,
+    None = Released, NONE = Released, ButtonNone = Released,
+    MOUSE_PRESSED = Pressed,
 }

@@ -29,4 +29,6 @@ public enum MouseButtons
     XButton2 = 16777216,
 
     Touch = 33554432,
+    MOUSE_BUTTON_1 = Left, LeftButton = Left, LEFT = Left,
+    MiddleButton = Middle,
 }

@@ -24,6 +24,28 @@ namespace fmInterfaceBase.Interaction.Navigation
         }
 
         /// <summary>
+        /// The view may be rotated with the mouse (a command can turn it off while it runs).
+        /// </summary>
+        public bool RotateEnabled { get; set; } = true;
+
+        /// <summary>
+        /// The mouse event rotates the view: rotating is enabled and the rotate binding's
+        /// buttons and keys are pressed.
+        /// </summary>
+        public bool Rotating(MouseEventArgs e)
+        {
+            return RotateEnabled && mRotateMouseKeyBinding != null && mRotateMouseKeyBinding.CheckMouseKey(e);
+        }
+
+        /// <summary>
+        /// The mouse event pans the view: the pan binding's buttons and keys are pressed.
+        /// </summary>
+        public bool Panning(MouseEventArgs e)
+        {
+            return mPanMouseKeyBinding != null && mPanMouseKeyBinding.CheckMouseKey(e);
+        }
+
+        /// <summary>
         /// The mouse position in the model view and the button states at this moment.
         /// </summary>
         public abstract MouseEventArgs GetMouseMoveEventArgs(CommandContext cc);

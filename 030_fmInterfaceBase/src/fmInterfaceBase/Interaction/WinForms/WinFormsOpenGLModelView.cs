@@ -320,7 +320,8 @@ namespace fmInterfaceBase.Interaction.WinForms
             {
                 if (!mNavigating || Scene == null)
                     return;
-                if (mView.RotateMouseKeyBinding != null && mView.RotateMouseKeyBinding.CheckMouseKey(e))
+                if (mView.RotateMouseKeyBinding != null && mView.RotateMouseKeyBinding.CheckMouseKey(e)
+                    && (Globals.GetCommandContext()?.NavigationBinding?.RotateEnabled ?? true))
                     Scene.RotateCamera(e.Position.X, e.Position.Y, mLast.X, mLast.Y, Scene.CurrentViewCentre());
                 else
                     return;

@@ -96,7 +96,16 @@ namespace fmInterfaceBase.Settings.Panels
         protected object mEditedObjectBackup = null;
         protected List<Image> mImagesToRelease = new List<Image>();
 
-        private readonly TableLayoutPanel mLayout;
+        /// <summary>
+        /// The panel's table: the list column and the data column.
+        /// </summary>
+        protected CustomTableLayoutPanel CustomTableLayoutPanelBase;
+
+        /// <summary>
+        /// The list column: a row for a filter (empty at first) above the list.
+        /// </summary>
+        protected CustomTableLayoutPanel CustomTableLayoutPanelList;
+
         private Control mDataControl;
 
         /// <summary>
@@ -139,18 +148,22 @@ namespace fmInterfaceBase.Settings.Panels
             panelContent = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
             mToolBar = new SettingsToolBar { Dock = DockStyle.Bottom };
 
-            var left = new Panel { Dock = DockStyle.Fill };
-            left.Controls.Add(list);
+            CustomTableLayoutPanelList = new CustomTableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 2, Margin = new Padding(0) };
+            CustomTableLayoutPanelList.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            CustomTableLayoutPanelList.RowStyles.Add(new RowStyle(SizeType.Absolute, 0));
+            CustomTableLayoutPanelList.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            CustomTableLayoutPanelList.Controls.Add(list, 0, 1);
             var right = new Panel { Dock = DockStyle.Fill };
             right.Controls.Add(panelContent);
             right.Controls.Add(textBoxNewSettingName);
 
-            mLayout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
-            mLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 35));
-            mLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 65));
-            mLayout.Controls.Add(left, 0, 0);
-            mLayout.Controls.Add(right, 1, 0);
-            Controls.Add(mLayout);
+            CustomTableLayoutPanelBase = new CustomTableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
+            CustomTableLayoutPanelBase.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 35));
+            CustomTableLayoutPanelBase.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 65));
+            CustomTableLayoutPanelBase.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            CustomTableLayoutPanelBase.Controls.Add(CustomTableLayoutPanelList, 0, 0);
+            CustomTableLayoutPanelBase.Controls.Add(right, 1, 0);
+            Controls.Add(CustomTableLayoutPanelBase);
             Controls.Add(mToolBar);
 
             mToolBar.ButtonNew.Click += (s, e) => buttonNew_Click(s, e);
@@ -161,6 +174,50 @@ namespace fmInterfaceBase.Settings.Panels
             mToolBar.ButtonPrint.Click += (s, e) => buttonPrint_Click(s, e);
             mToolBar.ButtonApply.Click += (s, e) => buttonApply_Click(s, e);
             mToolBar.ButtonCancel.Click += (s, e) => buttonCancel_Click(s, e);
+        }
+
+        /// <summary>
+        /// Size the panel needs (its dialog is sized from it).
+        /// </summary>
+        public Size BasisPanelSize => mBasisSize;
+
+        /// <summary>
+        /// Keys the dialog passes on: while editing, Enter applies and Escape cancels the edit;
+        /// otherwise Escape asks the dialog to close. True when the key was handled.
+        /// </summary>
+        public override bool ProcessCmdKeyExtern(ref Message msg, Keys keyData)
+        {
+            if (mInEditMode || mInNewMode)
+            {
+                if (keyData == Keys.Enter)
+                {
+                    buttonApply_Click(this, EventArgs.Empty);
+                    return true;
+                }
+                if (keyData == Keys.Escape)
+                {
+                    buttonCancel_Click(this, EventArgs.Empty);
+                    return true;
+                }
+                return false;
+            }
+            return base.ProcessCmdKeyExtern(ref msg, keyData);
+        }
+
+        /// <summary>
+        /// Selects the first row whose text is the name.
+        /// </summary>
+        protected void SelectFirstItemWithName(string name)
+        {
+            foreach (object o in ProfileList.Objects)
+            {
+                if (o is ProfileItem item && item.ToString() == name)
+                {
+                    ProfileList.SelectedObject = item;
+                    ProfileList.EnsureModelVisible(item);
+                    return;
+                }
+            }
         }
 
         /// <summary>
@@ -183,7 +240,7 @@ namespace fmInterfaceBase.Settings.Panels
                     }
                     using (var font = new Font(Font, item.Style))
                         TextRenderer.DrawText(g, item.ToString(), font, new Rectangle(x, r.Y, r.Right - x, r.Height),
-                            IsItemSelected ? SystemColors.HighlightText : item.Color, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                            IsItemSelected ? SystemColors.HighlightText : item.Status == ItemStatus.Errors ? Color.Red : item.Color, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 }
             }
         }
@@ -207,6 +264,36 @@ namespace fmInterfaceBase.Settings.Panels
                 panelContent.Controls.Add(filterControl);
             }
             SetEditLayout(false);
+        }
+
+        /// <summary>
+        /// The profiles can be looked at, exported and printed, but not created, edited, copied,
+        /// deleted, imported or reset.
+        /// </summary>
+        protected void SetNoEdit()
+        {
+            foreach (Button button in new[] { mToolBar.ButtonNew, mToolBar.ButtonEdit, mToolBar.ButtonCopy, mToolBar.ButtonDelete, mToolBar.ButtonImport, mToolBar.ButtonReset })
+                mToolBar.Hide(button);
+        }
+
+        /// <summary>
+        /// A numeric input in cell (0,0) of the table (when one is given), stretched across it,
+        /// with the standard limits (0 to 9999999999, step 1, two decimals) that the caller
+        /// overrides; the identifier is kept in Tag.
+        /// </summary>
+        protected CustomNumericUpDownControl CreateNumericUpDown(CustomTableLayoutPanel tableLayoutPanel, string identifier)
+        {
+            var upDown = new CustomNumericUpDownControl();
+            upDown.Size = new Size(100, upDown.Size.Height + 1);
+            tableLayoutPanel?.Controls.Add(upDown, 0, 0);
+            upDown.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            upDown.Minimum = 0.00M;
+            upDown.Maximum = 9999999999.00M;
+            upDown.Increment = 1.00M;
+            upDown.DecimalPlaces = 2;
+            upDown.ValMode = CustomNumericUpDownControl.ValidationMode.Float;
+            upDown.Tag = identifier;
+            return upDown;
         }
 
         protected void HideResetButton() => mToolBar.Hide(mToolBar.ButtonReset);

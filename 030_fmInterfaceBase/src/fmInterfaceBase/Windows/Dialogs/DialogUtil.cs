@@ -26,6 +26,17 @@ namespace fmInterfaceBase.Windows.Dialogs
             return owner != null && owner != dialog ? dialog.ShowDialog(owner) : dialog.ShowDialog();
         }
 
+        /// <summary>
+        /// Shows a common dialog (file, print) modally over the owner.
+        /// </summary>
+        public static DialogResult ShowModalDialog(CommonDialog dialog, IWin32Window owner)
+        {
+            if (dialog == null)
+                return DialogResult.None;
+            owner = owner ?? Globals.GetApplicationWindow();
+            return owner != null ? dialog.ShowDialog(owner) : dialog.ShowDialog();
+        }
+
         public static void ShowNonModalDialog(Form dialog, IWin32Window owner)
         {
             if (dialog == null)

@@ -13,6 +13,8 @@ namespace fmInterfaceBase.Windows.Dialogs
     {
         public GenericDataPanel DataPanel { get; }
 
+        private readonly Button mOkButton;
+
         public GenericDataDialog(string title, bool resizeForm, bool showVertScroll)
             : this(title, Globals.StandardDataPanelWidth, Globals.StandardDataPanelLabelColumnWidth, 0, resizeForm, showVertScroll)
         {
@@ -33,6 +35,7 @@ namespace fmInterfaceBase.Windows.Dialogs
             DataPanel = new GenericDataPanel(labelColumnWidth, unitColumnWidth) { Dock = DockStyle.Fill, AutoScroll = showVertScroll };
             var ok = new Button { Text = "OK", Tag = "General_OK", DialogResult = DialogResult.OK, AutoSize = true };
             ok.Click += (s, e) => buttonOK_Click(s, e);
+            mOkButton = ok;
             var cancel = new Button { Text = "Cancel", Tag = "General_Cancel", DialogResult = DialogResult.Cancel, AutoSize = true };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
             buttons.Controls.Add(cancel);
@@ -42,6 +45,11 @@ namespace fmInterfaceBase.Windows.Dialogs
             AcceptButton = ok;
             CancelButton = cancel;
             Shown += (s, e) => DataPanel.ControlWithInitFocus?.Focus();
+        }
+
+        public void EnableOKButton(bool enable)
+        {
+            mOkButton.Enabled = enable;
         }
 
         /// <summary>
@@ -74,16 +82,16 @@ namespace fmInterfaceBase.Windows.Dialogs
 
         /// <summary>
         /// Adds a row with a new control of the type, showing the value (a list fills list and
-        /// combo boxes); returns the control.
+        /// combo boxes), filling its cell when fillRow; returns the control. The caller makes it
+        /// read-only or disables it where it shows data only.
         /// </summary>
-        public Control CreateDataRow(string label, string unit, Type controlType, object value, int rowHeight, bool readOnly = false, bool spanLabel = false)
+        public Control CreateDataRow(string label, string unit, Type controlType, object value, int rowHeight, bool fillRow = true, bool spanLabel = false)
         {
             var control = (Control)Activator.CreateInstance(controlType);
             switch (control)
             {
                 case TextBox textBox:
                     textBox.Text = value?.ToString() ?? string.Empty;
-                    textBox.ReadOnly = readOnly;
                     break;
                 case ComboBox comboBox:
                     comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -92,25 +100,21 @@ namespace fmInterfaceBase.Windows.Dialogs
                             comboBox.Items.Add(item);
                     if (comboBox.Items.Count > 0)
                         comboBox.SelectedIndex = 0;
-                    comboBox.Enabled = !readOnly;
                     break;
                 case ListBox listBox:
                     if (value is IEnumerable listItems && !(value is string))
                         foreach (object item in listItems)
                             listBox.Items.Add(item);
-                    listBox.Enabled = !readOnly;
                     break;
                 case CheckBox checkBox:
                     checkBox.Checked = value is bool b && b;
-                    checkBox.Enabled = !readOnly;
                     break;
                 case NumericUpDown numeric:
                     if (value != null)
                         numeric.Value = Convert.ToDecimal(value);
-                    numeric.ReadOnly = readOnly;
                     break;
             }
-            AddDataRow(label, unit, control, value, rowHeight, true, spanLabel);
+            AddDataRow(label, unit, control, value, rowHeight, fillRow, spanLabel);
             return control;
         }
 

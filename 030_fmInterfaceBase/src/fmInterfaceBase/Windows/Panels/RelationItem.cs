@@ -28,6 +28,12 @@ namespace fmInterfaceBase.Windows.Panels
         {
         }
 
+        /// <param name="iconName">Name of the icon image (Globals.GetImage).</param>
+        public RelationItem(object relationObject, bool isValid, string stringID, string iconName)
+            : this(relationObject, isValid, stringID, Globals.GetImage(iconName))
+        {
+        }
+
         public RelationItem(object relationObject, ValidState validationState, string stringID, Image icon)
         {
             RelationObject = relationObject;
@@ -35,6 +41,11 @@ namespace fmInterfaceBase.Windows.Panels
             Tag = stringID;
             Icon = icon;
         }
+
+        /// <summary>
+        /// The item is valid ([v]); invalid and indeterminate items are not.
+        /// </summary>
+        public bool IsValid => ValidationState == ValidState.Valid;
 
         /// <summary>
         /// Whether the item may be chosen as a default.

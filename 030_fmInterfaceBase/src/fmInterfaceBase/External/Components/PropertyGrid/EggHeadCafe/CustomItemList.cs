@@ -18,6 +18,18 @@ namespace fmInterfaceBase.External.Components.PropertyGrid.EggHeadCafe
             Selected = selected;
         }
 
+        /// <summary>
+        /// An entry numbered by its caller (IntegerID, also its Tag), described by its text.
+        /// </summary>
+        public CustomItem(int integerID, string text, bool selected)
+            : this((object)integerID, text, selected)
+        {
+        }
+
+        public int IntegerID => Tag is int id ? id : -1;
+
+        public string Description => Text ?? string.Empty;
+
         public override string ToString()
         {
             return Text ?? string.Empty;
