@@ -216,15 +216,66 @@ namespace InterfaceListView
         public object NewValue { get; set; }
         public Control Control { get; set; }
         public bool Cancel { get; set; }
+        public Rectangle CellBounds { get; }
 
         public CellEditEventArgs(OLVColumn column, OLVListItem item, Control control, object value)
+            : this(column, item, control, value, control?.Bounds ?? Rectangle.Empty)
         {
+        }
+
+        public CellEditEventArgs(OLVColumn column, OLVListItem item, Control control, object value, Rectangle cellBounds)
+        {
+            CellBounds = cellBounds;
             Column = column;
             ListViewItem = item;
             RowObject = item?.RowObject;
             Control = control;
             Value = value;
             NewValue = value;
+        }
+    }
+
+    /// <summary>
+    /// An item of a cell editor's combo box: the value (Key) and the text shown (Description).
+    /// </summary>
+    public class ComboBoxItem
+    {
+        public object Key { get; }
+        public string Description { get; }
+
+        public ComboBoxItem(object key, string description)
+        {
+            Key = key;
+            Description = description;
+        }
+
+        public override string ToString()
+        {
+            return Description;
+        }
+    }
+
+    /// <summary>
+    /// Creates the editors of cells.
+    /// </summary>
+    public static class EditorRegistry
+    {
+        /// <summary>
+        /// A drop-down list of the items (as ComboBoxItems) with the value selected.
+        /// </summary>
+        public static Control CreateCollectionEditor(IEnumerable items, object value)
+        {
+            var comboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+            if (items != null)
+            {
+                foreach (object item in items)
+                {
+                    int index = comboBox.Items.Add(new ComboBoxItem(item, item?.ToString() ?? string.Empty));
+                    if (Equals(item, value))
+                        comboBox.SelectedIndex = index;
+                }
+            }
+            return comboBox;
         }
     }
 
@@ -688,7 +739,16 @@ namespace InterfaceListView
         /// <summary>
         /// The first selected row.
         /// </summary>
-        public OLVListItem SelectedItem => SelectedItems.Count > 0 ? SelectedItems[0] as OLVListItem : null;
+        public OLVListItem SelectedItem
+        {
+            get { return SelectedItems.Count > 0 ? SelectedItems[0] as OLVListItem : null; }
+            set
+            {
+                SelectedItems.Clear();
+                if (value != null)
+                    value.Selected = true;
+            }
+        }
 
         public void RefreshSelectedObjects()
         {
@@ -825,7 +885,7 @@ namespace InterfaceListView
             var column = (OLVColumn)Columns[index];
             Rectangle bounds = item.SubItems[Math.Min(index, item.SubItems.Count - 1)].Bounds;
             var box = new TextBox { Bounds = bounds, Text = column.GetStringValue(item.RowObject) };
-            var args = new CellEditEventArgs(column, item, box, column.GetValue(item.RowObject));
+            var args = new CellEditEventArgs(column, item, box, column.GetValue(item.RowObject), bounds);
             CellEditStarting?.Invoke(this, args);
             if (args.Cancel)
                 return;

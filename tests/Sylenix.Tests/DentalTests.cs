@@ -114,6 +114,20 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
+		public void ACloneIsEditedWithoutTouchingTheOriginal()
+		{
+			ConnectorProfileSet set = new ConnectorProfileSet();
+			ConnectorProfile profile = newProfile(set, "clone");
+			Properties copy = profile.Clone();
+
+			Assert.Equal(1.5, (double)copy.GetValue("Width"));
+			Assert.True(copy.SetValue("Width", 3.0));
+			Assert.Equal(3.0, (double)copy.GetValue("Width"));
+			Assert.Equal(1.5, profile.Width);
+			set.RemoveConnectorProfile(profile);
+		}
+
+		[Fact]
 		public void UndoAndRedoOfAPropertyChange()
 		{
 			ConnectorProfileSet set = new ConnectorProfileSet();

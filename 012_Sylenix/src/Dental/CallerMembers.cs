@@ -27,6 +27,16 @@ namespace Sylenix.Dental
 	public partial class Properties
 	{
 		/// <summary>
+		/// A new property object of the same kind holding the same values.
+		/// </summary>
+		public unsafe Properties Clone()
+		{
+			Properties copy = DomainObject.CreateNative<Properties>(NativeKernel.Get<string>(this.Unmanaged(), "kind", "properties"));
+			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
+			return copy;
+		}
+
+		/// <summary>
 		/// Keeps the values as they are now, so that RollbackTransaction can restore them.
 		/// </summary>
 		public unsafe void StartTransaction()
@@ -226,9 +236,9 @@ namespace Sylenix.Dental
 			}
 		}
 
-		public unsafe FixtureSlotInfo GetFixtureSlotInfo(int index)
+		public unsafe FixtureSlotInfo GetFixtureSlotInfo(uint index)
 		{
-			return DentalKernel.Item<FixtureSlotInfo>(this.Unmanaged(), "slotInfos", index);
+			return DentalKernel.Item<FixtureSlotInfo>(this.Unmanaged(), "slotInfos", (int)index);
 		}
 
 		public unsafe string SlotThumbnailFile(int slot)
@@ -239,7 +249,7 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The blank's displacement in the slot's frame turned into the fixture's frame.
 		/// </summary>
-		public unsafe Vector3d CalculateFixtureDisplacementFromBlankDisplacement(int slot, Vector3d blankDisplacement)
+		public unsafe Vector3d CalculateFixtureDisplacementFromBlankDisplacement(uint slot, Vector3d blankDisplacement)
 		{
 			Matrix3d slotToFixture = DentalKernel.Get<Matrix3d>(this.Unmanaged(), "SlotToFixture" + slot);
 			if (blankDisplacement == null)
@@ -477,7 +487,7 @@ namespace Sylenix.Dental
 
 	public partial class SLMSupportStructureProfileSet
 	{
-		public unsafe SLMSupportStructureProfile CreateNewSLMSupportStructureProfile(string name, [MarshalAs(UnmanagedType.U1)] bool isActive, Material material, SLMSupportStructureParams parameters)
+		public unsafe SLMSupportStructureProfile CreateNewSLMSupportStructureProfile(string name, [MarshalAs(UnmanagedType.U1)] bool isActive, Material material, SLMSupportStructureProfileParams parameters)
 		{
 			SLMSupportStructureProfile profile = DomainObject.CreateNative<SLMSupportStructureProfile>("slmSupportStructureProfile");
 			profile.Name = name;
@@ -486,7 +496,7 @@ namespace Sylenix.Dental
 			if (parameters != null)
 			{
 				profile.MaximumAngle = parameters.MaximumAngle;
-				profile.AlgoType = (int)parameters.AlgoType;
+				profile.AlgoType = parameters.AlgoType;
 				profile.PinDiameter = parameters.PinDiameter;
 				profile.ConDiameter = parameters.ConDiameter;
 				profile.ConHighness = parameters.ConHighness;
@@ -496,6 +506,7 @@ namespace Sylenix.Dental
 				profile.BarZOffset = parameters.BarZOffset;
 				profile.BorderLength = parameters.BorderLength;
 				profile.SafetyOffset = parameters.SafetyOffset;
+				profile.InnerDistance = parameters.InnerDistance;
 				profile.MinimalDistance = parameters.MinimalDistance;
 				profile.DistToPrep = parameters.DistToPrep;
 				profile.PinSegmentAngle = parameters.PinSegmentAngle;
@@ -726,6 +737,14 @@ namespace Sylenix.Dental
 			NativeKernel.List(this.Unmanaged(), "typeFilters").Clear();
 		}
 
+		/// <summary>
+		/// The machine tools the profile is restricted to; none when it is valid for every machine.
+		/// </summary>
+		public unsafe Machinetool[] GetAllMachinetoolFilters()
+		{
+			return NativeKernel.List(this.Unmanaged(), "machinetoolFilters").ConvertAll(o => (Machinetool)o).ToArray();
+		}
+
 		public unsafe void RemoveTypeFilter(MillTemplateType templateType)
 		{
 			NativeKernel.List(this.Unmanaged(), "typeFilters").RemoveAll(t => Equals(t, templateType));
@@ -822,7 +841,7 @@ namespace Sylenix.Dental
 		/// The export file is written by the kernel: nothing is exported.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ExportObject(Properties obj)
+		public bool ExportObject(WrappedUnmanaged obj)
 		{
 			return false;
 		}

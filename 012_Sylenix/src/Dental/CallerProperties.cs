@@ -362,9 +362,10 @@ namespace Sylenix.Dental
 
 	public partial class MillBoundary
 	{
-		public unsafe object BoundaryType
+		public unsafe string BoundaryType
 		{
-			get { return DentalKernel.Get<object>(this.Unmanaged(), "BoundaryType"); }
+			get { return DentalKernel.Get<string>(this.Unmanaged(), "BoundaryType"); }
+			set { DentalKernel.Set(this.Unmanaged(), "BoundaryType", value); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox

@@ -43,7 +43,7 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The profiles of the level, for the part type, material and machine tool where given.
 		/// </summary>
-		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, IPartType partType, Material material, bool inherited, bool machineSpecific, Machinetool machinetool)
+		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, IPartType partType, Material material, bool inherited, bool machineSpecific, Machinetool machinetool = null)
 		{
 			List<object> profiles = NativeKernel.List(DentalKernel.Singleton("millStrategyProfileSet"), "items");
 			return profiles.ConvertAll(o => (MillStrategyProfile)o).FindAll(p =>

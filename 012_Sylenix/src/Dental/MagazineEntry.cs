@@ -31,6 +31,12 @@ namespace Sylenix.Dental
       return magazineEntry;
     }
     // ---------------------------------------------------------------------------
+    public static MagazineEntry Create(string name, int position, int id, int type, double radius, double length)
+    {
+      // An entry without tool life data.
+      return Create(name, position, id, type, radius, length, TimeSpan.Zero, TimeSpan.Zero, 0U, 0U);
+    }
+    // ---------------------------------------------------------------------------
     public virtual bool IsEmpty
     {
       [return: MarshalAs(UnmanagedType.U1)]

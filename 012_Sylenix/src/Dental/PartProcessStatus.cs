@@ -10,6 +10,15 @@ namespace Sylenix.Dental
 	}
 
 	/// <summary>
+	/// Whether a process status has been given to a nested part at all; NotSet is the kernel's
+	/// "no status" number (ProcessStatus.NULL).
+	/// </summary>
+	public enum ProcessActionType
+	{
+		NotSet = -1
+	}
+
+	/// <summary>
 	/// A nested part's ProcessStatus: the kernel's one processStatus number, which the program
 	/// compares with values of PartProcessStatus, ProcessStatus and NestedPart.ProcessState.
 	/// </summary>
@@ -28,11 +37,17 @@ namespace Sylenix.Dental
 
 		public static implicit operator ProcessStatusValue(NestedPart.ProcessState state) => new ProcessStatusValue((int)state);
 
+		public static implicit operator ProcessStatusValue(ProcessActionType type) => new ProcessStatusValue((int)type);
+
 		public static explicit operator PartProcessStatus(ProcessStatusValue status) => (PartProcessStatus)status.mValue;
 
 		public static bool operator ==(ProcessStatusValue a, ProcessStatusValue b) => a.mValue == b.mValue;
 
 		public static bool operator !=(ProcessStatusValue a, ProcessStatusValue b) => a.mValue != b.mValue;
+
+		public static bool operator ==(ProcessStatusValue a, int b) => a.mValue == b;
+
+		public static bool operator !=(ProcessStatusValue a, int b) => a.mValue != b;
 
 		public bool Equals(ProcessStatusValue other) => mValue == other.mValue;
 

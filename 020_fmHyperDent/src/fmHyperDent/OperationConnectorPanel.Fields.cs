@@ -39,6 +39,7 @@ namespace fmHyperDent
         {
             Font = System.Drawing.SystemFonts.MessageBoxFont;
             InitializeComponent();
+            InitializeNumericUpDownConnector();
             GetShapeTypes();
             InitializeSinterFrameParameter();
         }
@@ -183,5 +184,53 @@ namespace fmHyperDent
         private Sylenix.Dental.ConnectorProfile[] mConnectorProfiles;
         private Sylenix.Dental.SinterFrameProfile[] mSinterFrameProfiles;
         private Sylenix.Dental.SinterFrameProfile mDefaultSinterFrameProfile;
+        private Sylenix.Dental.ConnectorProfile mDefaultConnectorProfile;
+
+        /// <summary>
+        /// Creates the connector number fields and the cut depth track bar in the value column of
+        /// their tables; the limits are set before the handlers are attached.
+        /// </summary>
+        private void InitializeNumericUpDownConnector()
+        {
+            mCustomUpDownAngle = NewNumericUpDown(CustomTableLayoutPanelAngle, 0, 360, 1, 0);
+            mCustomUpDownSupportPinSize = NewNumericUpDown(CustomTableLayoutPanelSize, 0.01M, 100, 0.01M, 2);
+            mCustomUpDownSupportPinWidth = NewNumericUpDown(CustomTableLayoutPanelWidth, 0.01M, 100, 0.01M, 2);
+            mCustomUpDownDistToPrep = NewNumericUpDown(CustomTableLayoutPanelDistToPrep, 0, 100, 0.01M, 2);
+            mCustomUpDownGroupSize = NewNumericUpDown(CustomTableLayoutPanelGroupSize, 1, 100, 1, 0);
+            mCustomUpDownMillCut = NewNumericUpDown(CustomTableLayoutPanelCutDepth, 0, 100, 1, 0);
+            mCustomUpDownCutDist = NewNumericUpDown(CustomTableLayoutPanelCutSafetyDist, 0, 100, 0.01M, 2);
+            mTrackBarCutDepth = new fmInterfaceBase.Components.CustomTrackBar();
+            mTrackBarCutDepth.Dock = System.Windows.Forms.DockStyle.Fill;
+            mTrackBarCutDepth.TrackBar.Minimum = 0;
+            mTrackBarCutDepth.TrackBar.Maximum = 100;
+            CustomTableLayoutPanelMillingCut.Controls.Add(mTrackBarCutDepth, 1, 0);
+
+            mCustomUpDownAngle.ValueChangedEvent += mCustomUpDownAngle_ValueChanged;
+            mCustomUpDownSupportPinSize.ValueChangedEvent += mCustomUpDownSupportPinSize_ValueChanged;
+            mCustomUpDownSupportPinWidth.ValueChangedEvent += mCustomUpDownSupportPinWidth_ValueChanged;
+            mCustomUpDownDistToPrep.ValueChangedEvent += mCustomUpDownDistToPrep_ValueChanged;
+            mCustomUpDownGroupSize.ValueChangedEvent += mCustomUpDownGroupSize_ValueChanged;
+            mCustomUpDownMillCut.ValueChangedEvent += mCustomUpDownMillCut_ValueChanged;
+            mCustomUpDownCutDist.ValueChangedEvent += mCustomUpDownCutDist_ValueChanged;
+            mTrackBarCutDepth.TrackBar.ValueChanged += mTrackBarCutDepth_ValueChanged;
+        }
+
+        private fmInterfaceBase.Components.CustomNumericUpDownControl NewNumericUpDown(
+            fmInterfaceBase.Components.CustomTableLayoutPanel table, decimal minimum, decimal maximum, decimal increment, int decimalPlaces)
+        {
+            var control = new fmInterfaceBase.Components.CustomNumericUpDownControl();
+            control.Size = new System.Drawing.Size(100, control.Size.Height + 1);
+            control.Margin = new System.Windows.Forms.Padding(fmInterfaceBase.Globals.StandardControlMarginSize);
+            control.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            control.Minimum = minimum;
+            control.Maximum = maximum;
+            control.Increment = increment;
+            control.DecimalPlaces = decimalPlaces;
+            control.ValMode = decimalPlaces == 0
+                ? fmInterfaceBase.Components.CustomNumericUpDownControl.ValidationMode.Integers
+                : fmInterfaceBase.Components.CustomNumericUpDownControl.ValidationMode.Decimals;
+            table.Controls.Add(control, 0, 0);
+            return control;
+        }
     }
 }

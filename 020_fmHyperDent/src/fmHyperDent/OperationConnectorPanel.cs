@@ -18,6 +18,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using WeifenLuo.WinFormsUI.Docking;
 using Sylenix.Appl;
+using SuggestConnectors = fmHyperDent.Commands.SuggestConnectors;
 
 namespace fmHyperDent
 {
@@ -70,7 +71,7 @@ namespace fmHyperDent
                 int result = tabControlConnector.GetTabControlHeight();
                 // The two tabs share one area, so it is sized for the taller of the connector and
                 // sinter frame tables. Switching tabs then never needs a resize.
-                result += Math.Max(CustomTableLayoutPanelConnectorParam.GetTableAbsoluteHeight(), CustomTableLayoutPanelSinterFrameParam.GetTableAbsoluteHeight());
+                result += (int)Math.Max(CustomTableLayoutPanelConnectorParam.GetTableAbsoluteHeight(), CustomTableLayoutPanelSinterFrameParam.GetTableAbsoluteHeight());
                 CustomTableLayoutPanelMillingCut.RowStyles[0] = new RowStyle(SizeType.Absolute, this.mTrackBarCutDepth.ControlHeight);
                 return result;
             }

@@ -86,6 +86,20 @@ namespace fmHyperDent
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Ctor for the part whose undercuts are edited
+        /// </summary>
+        public OperationEditUndercutsPanel(NestedPart part)
+            : this()
+        {
+            CurrentBaseObject = part;
+        }
+
+        /// <summary>
+        /// The object the panel works on
+        /// </summary>
+        public object CurrentBaseObject { get; private set; }
+
         #endregion Constructor + Auto Generated Code
 
         /// <summary>

@@ -19,6 +19,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Color = System.Drawing.Color;
+using ApplicationCommand = fmInterfaceBase.Commands;
 
 namespace fmHyperDent
 {

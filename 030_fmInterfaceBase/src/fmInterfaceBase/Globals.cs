@@ -198,7 +198,7 @@ namespace fmInterfaceBase
 
         #region images
 
-        private static readonly Dictionary<string, Image> mImages = new Dictionary<string, Image>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, Bitmap> mImages = new Dictionary<string, Bitmap>(StringComparer.OrdinalIgnoreCase);
         private static readonly string[] mImageExtensions = { "", ".png", ".bmp", ".ico", ".gif", ".jpg" };
 
         private static List<string> ImageFolders()
@@ -234,13 +234,13 @@ namespace fmInterfaceBase
         /// The named image from the image folders (external folders first); a blank placeholder
         /// of the list icon size when no folder holds it.
         /// </summary>
-        public static Image GetImage(string name)
+        public static Bitmap GetImage(string name)
         {
             if (string.IsNullOrEmpty(name))
                 return null;
             lock (mImages)
             {
-                Image image;
+                Bitmap image;
                 if (mImages.TryGetValue(name, out image))
                     return image;
                 string file = FindImageFile(ImageFolders(), name);
@@ -301,6 +301,11 @@ namespace fmInterfaceBase
         /// <summary>
         /// The image drawn centred on the background image at the given size.
         /// </summary>
+        public static Image GetImageWithBackground(string name, int size)
+        {
+            return GetImageWithBackground(GetImage(name), size);
+        }
+
         public static Image GetImageWithBackground(Image image, int size)
         {
             var bmp = new Bitmap(size, size);
@@ -318,7 +323,7 @@ namespace fmInterfaceBase
         /// <summary>
         /// The tab icon of a filter page, at the list icon size.
         /// </summary>
-        public static Image GetPreFilteredTabIcon(string name)
+        public static Bitmap GetPreFilteredTabIcon(string name)
         {
             return new Bitmap(GetImage(name), StandardListIconSize, StandardListIconSize);
         }

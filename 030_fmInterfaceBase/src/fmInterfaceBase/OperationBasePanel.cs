@@ -23,6 +23,32 @@ namespace fmInterfaceBase
         protected ObjectSelection mSelection = null;
         protected DockPanel mDockPanel = null;
         protected bool mSaveRestoreView = false;
+        protected Sylenix.Graphics.Scene mModelScene = null;
+
+        /// <summary>
+        /// The part the operation works on, and the material whose profiles the panel offers.
+        /// </summary>
+        protected NestedPart SelectedPart { get; set; }
+        protected Material mSelectedMaterial = null;
+
+        /// <summary>
+        /// Controls of the profile parameter dialog the panel opens: its material choice, the
+        /// chosen material's name and its "set as default" box.
+        /// </summary>
+        protected ComboBox mComboboxMaterials = null;
+        protected TextBox mTextBoxSelectedMaterial = null;
+        protected CheckBox mCheckBoxDefault = null;
+
+        /// <summary>
+        /// Panels that act on Accept set this; the Accept button is shown only then.
+        /// </summary>
+        protected bool showAcceptButton = false;
+
+        /// <summary>
+        /// Untranslated title of the operation window while the panel is shown (its Tag is the
+        /// string id); null keeps the window's title.
+        /// </summary>
+        protected internal string windowText = null;
 
         protected Button buttonAccept;
         protected Button buttonReset;
@@ -173,6 +199,12 @@ namespace fmInterfaceBase
         }
 
         public IModelView ModelView => mModelView;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            buttonAccept.Visible = showAcceptButton;
+            base.OnLoad(e);
+        }
 
         /// <summary>
         /// Binds the panel to the view and selection; false when there is no view.

@@ -40,6 +40,8 @@ namespace fmInterfaceBase
             panel.Dock = DockStyle.Fill;
             panel.PanelClosed += OnPanelClosed;
             CurrentPanel = panel;
+            if (panel.windowText != null)
+                Text = AppLogic.MultiLanguageUtil.TranslateStringID(panel.Tag as string ?? string.Empty, panel.windowText);
             Controls.Add(panel);
             AppLogic.MultiLanguageUtil.TranslateCtrl(panel);
             if (DockPanel != null)

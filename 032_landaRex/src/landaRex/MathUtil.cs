@@ -14,6 +14,20 @@ namespace landaRex
             return result;
         }
 
+        /// <summary>The value rounded down to the given count of decimal digits: Floor(44.0129, 3) is 44.012.</summary>
+        public static double Floor(double value, int decimalDigits)
+        {
+            double factor = Math.Pow(10, decimalDigits);
+            return Math.Floor(value * factor) / factor;
+        }
+
+        /// <summary>The value rounded up to the given count of decimal digits: Ceiling(44.01, 1) is 44.1.</summary>
+        public static double Ceiling(double value, int decimalDigits)
+        {
+            double factor = Math.Pow(10, decimalDigits);
+            return Math.Ceiling(value * factor) / factor;
+        }
+
         /// <summary>List of numbers that also gives their maximum.</summary>
         public class SummableListU<T> : System.Collections.Generic.List<T> where T : IComparable<T>
         {

@@ -25,6 +25,13 @@ namespace landaRex
             return string.IsNullOrEmpty(str) ? null : str.Split(separator);
         }
 
+        /// <summary>The number rounded to at most nrOfDigits decimals, without trailing zeros, in the current culture: 20.00 gives "20", 18.5 gives "18.5".</summary>
+        public static string GetFormattedMinText(decimal value, int nrOfDigits)
+        {
+            int digits = Math.Max(0, nrOfDigits);
+            return Math.Round(value, digits).ToString(digits == 0 ? "0" : "0." + new string('#', digits), System.Globalization.CultureInfo.CurrentCulture);
+        }
+
         /// <summary>Splits at the first separator only: "a.b.c" gives "a" and "b.c". Null gives null.</summary>
         public static string[] SplitStringAfterChar(this string str, char separator)
         {

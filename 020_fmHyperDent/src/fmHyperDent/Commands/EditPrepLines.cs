@@ -265,7 +265,7 @@ namespace fmHyperDent.Commands
         public void LMouseDown(object sender, MouseButtonEventArgs e)
         {
             // The mouse event on which we have to act is the left button.
-            if (e.ChangedButton != Sylenix.Graphics.MouseKey.LButton)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 // Non-left buttons go to the controller unchanged, so rotation, panning and
                 // similar actions still work while this command is active.
@@ -334,7 +334,7 @@ namespace fmHyperDent.Commands
 
         public void MouseDblClick(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton == Sylenix.Graphics.MouseKey.LButton)
+            if (e.ChangedButton == MouseButtons.Left)
             {
                 // Pop mouse action
                 if (mCc != null && mCc.NavigationStack != null)

@@ -422,7 +422,7 @@ namespace fmHyperDent.Commands
             switch (mInitMode)
             {
                 default:
-                    if ((e.ChangedButton == MouseButtonStates.Right) && (mWorkingSurfaceEditControl != null))
+                    if ((e.ChangedButton == MouseButtons.Right) && (mWorkingSurfaceEditControl != null))
                     {
                         // A right click in drawing mode first tries to erase a contour point
                         // inside its own transaction; if nothing was erased, the empty transaction
@@ -446,7 +446,7 @@ namespace fmHyperDent.Commands
                             break;
                         }
                     }
-                    if (e.ChangedButton == MouseButtonStates.Left)
+                    if (e.ChangedButton == MouseButtons.Left)
                     {
                         if (mMouseLMouseUpHandler != null)
                         {
@@ -514,7 +514,7 @@ namespace fmHyperDent.Commands
                     else mCc?.Controller?.MouseDown(sender, e);
                     break;
                 case SurfaceInitMode.AUTO_UDA__FROM_UNDERCUTS:
-                    if (e.ChangedButton == MouseButtonStates.Left)
+                    if (e.ChangedButton == MouseButtons.Left)
                     {
                         if (mMouseLMouseUpHandler != null)
                         {
@@ -532,7 +532,7 @@ namespace fmHyperDent.Commands
             switch (mInitMode)
             {
                 default:
-                    if (e.ChangedButton == MouseButtonStates.Left)
+                    if (e.ChangedButton == MouseButtons.Left)
                     {
                         if (mMouseLMouseUpHandler != null) mCc.NavigationStack.PopMouseUpHandler();
                         mMouseLMouseUpHandler = null;
@@ -571,7 +571,7 @@ namespace fmHyperDent.Commands
                     }
                     break;
                 case SurfaceInitMode.AUTO_UDA__FROM_UNDERCUTS:
-                    if (e.ChangedButton == MouseButtonStates.Left)
+                    if (e.ChangedButton == MouseButtons.Left)
                     {
                         if (mMouseLMouseUpHandler != null) mCc.NavigationStack.PopMouseUpHandler();
                         mMouseLMouseUpHandler = null;

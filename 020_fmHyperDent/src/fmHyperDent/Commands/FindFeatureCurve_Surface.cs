@@ -41,7 +41,7 @@ namespace fmHyperDent.Commands {
         /// </summary>
         public override List<System.Type> GetValidCommandsInContext(CommandContext cc) {
             List<System.Type> validTypesInContext= base.GetValidCommandsInContext(cc);
-            validTypesInContext.Add(typeof(EditFeatureCurve));
+            validTypesInContext.Add(typeof(MoveFeatureCurve));
             return validTypesInContext;
         }
         

@@ -137,6 +137,63 @@ namespace fmHyperDent.Commands
 	    }
     }
 
+    /// <summary>
+    /// Pushes the mouse and key handlers of the command and ends it when the selection changes;
+    /// PopHandlers takes them down again.
+    /// </summary>
+    protected void PushHandlers(CommandContext cc)
+    {
+      mCc = cc;
+      mMouseMoveHandler = new MouseEventHandler(MouseMove);
+      cc.NavigationStack.PushMouseMoveHandler(mMouseMoveHandler);
+      mMouseLMouseDownHandler = new MouseButtonEventHandler(LMouseDown);
+      cc.NavigationStack.PushMouseDownHandler(mMouseLMouseDownHandler);
+      mKeyDownHandler = new KeyEventHandler(KeyDown);
+      cc.NavigationStack.PushKeyDownHandler(mKeyDownHandler);
+      mKeyUpHandler = new KeyEventHandler(KeyUp);
+      cc.NavigationStack.PushKeyUpHandler(mKeyUpHandler);
+      cc.Selection.Changed += new Sylenix.Dental.ChangedHandler(OnSelectionChanged);
+    }
+
+    protected void PopHandlers(CommandContext cc)
+    {
+      cc.Selection.Changed -= new Sylenix.Dental.ChangedHandler(OnSelectionChanged);
+      if (mMouseMoveHandler != null) cc.NavigationStack.PopMouseMoveHandler();
+      mMouseMoveHandler = null;
+      if (mMouseLMouseDownHandler != null) cc.NavigationStack.PopMouseDownHandler();
+      mMouseLMouseDownHandler = null;
+      if (mMouseLMouseUpHandler != null) cc.NavigationStack.PopMouseUpHandler();
+      mMouseLMouseUpHandler = null;
+      if (mKeyDownHandler != null) cc.NavigationStack.PopKeyDownHandler();
+      mKeyDownHandler = null;
+      if (mKeyUpHandler != null) cc.NavigationStack.PopKeyUpHandler();
+      mKeyUpHandler = null;
+    }
+
+    /// <summary>
+    /// A drag runs in one undo transaction: StartDrag opens it and pushes the mouse-up handler,
+    /// EndDrag commits it (or rolls it back) and pops the handler.
+    /// </summary>
+    protected void StartDrag()
+    {
+      mCc.Model?.GetUndoManager()?.StartTransaction();
+      if (mMouseLMouseUpHandler == null)
+      {
+        mMouseLMouseUpHandler = new MouseButtonEventHandler(LMouseUp);
+        mCc.NavigationStack.PushMouseUpHandler(mMouseLMouseUpHandler);
+      }
+    }
+
+    protected void EndDrag(bool commit)
+    {
+      if (mMouseLMouseUpHandler != null) mCc.NavigationStack.PopMouseUpHandler();
+      mMouseLMouseUpHandler = null;
+      if (commit)
+        mCc.Model?.GetUndoManager()?.CommitTransaction();
+      else
+        mCc.Model?.GetUndoManager()?.RollbackTransaction();
+    }
+
     protected void FireMoveBaseEnded()
     {
 	    MoveBaseEnded?.Invoke(this);

@@ -107,6 +107,78 @@ namespace fmHyperDent.Commands
             }
         }
 
+        public delegate void MovePartModificationHandler(Command moveCmd);
+
+        /// <summary>
+        /// Raised when the parts update their dependents (connectors and the like) again.
+        /// </summary>
+        public event MovePartModificationHandler MovePartModificationUpdateDependents;
+
+        /// <summary>
+        /// Raised when a modification of the parts is applied.
+        /// </summary>
+        public event MovePartModificationHandler MovePartModificationApplied;
+
+        public bool IsViewMainPlane => mMoveRotControl?.IsViewMainPlane ?? false;
+        public bool IsViewXYPlane => mMoveRotControl?.IsViewXYPlane ?? false;
+        public bool IsViewXZPlane => mMoveRotControl?.IsViewXZPlane ?? false;
+        public bool IsViewYZPlane => mMoveRotControl?.IsViewYZPlane ?? false;
+
+        /// <summary>
+        /// Switches the dependent updates of the parts; switched on, the dependents follow the
+        /// parts at once.
+        /// </summary>
+        public void SetUpdateDependents(bool update)
+        {
+            if (Parts != null)
+            {
+                foreach (NestedPart part in Parts)
+                    part.UpdateDependents = update;
+            }
+            if (update)
+                MovePartModificationUpdateDependents?.Invoke(this);
+        }
+
+        public void TriggerModificationApplied()
+        {
+            MovePartModificationApplied?.Invoke(this);
+        }
+
+        /// <summary>
+        /// One step of the control by value (mm for moves, degrees for turns) in the view's
+        /// direction, in one undo transaction.
+        /// </summary>
+        private void PerformModify(MoveRotationControl.HotOperationType op, MoveRotationControl.OperationDirection dir, double value)
+        {
+            if (mMoveRotControl == null)
+                return;
+            mCc?.Model?.GetUndoManager()?.StartTransaction();
+            try
+            {
+                mMoveRotControl.PerformModify(op, dir, value);
+                mCc?.Model?.GetUndoManager()?.CommitTransaction();
+            }
+            catch
+            {
+                mCc?.Model?.GetUndoManager()?.RollbackTransaction();
+            }
+        }
+
+        public void TranslateUp(double offset) { PerformModify(MoveRotationControl.HotOperationType.XYMove, MoveRotationControl.OperationDirection.Up, offset); }
+        public void TranslateDown(double offset) { PerformModify(MoveRotationControl.HotOperationType.XYMove, MoveRotationControl.OperationDirection.Down, offset); }
+        public void TranslateLeft(double offset) { PerformModify(MoveRotationControl.HotOperationType.XYMove, MoveRotationControl.OperationDirection.Left, offset); }
+        public void TranslateRight(double offset) { PerformModify(MoveRotationControl.HotOperationType.XYMove, MoveRotationControl.OperationDirection.Right, offset); }
+        public void Rotate_CW(double angle) { PerformModify(MoveRotationControl.HotOperationType.ZRot, MoveRotationControl.OperationDirection.Right, angle); }
+        public void Rotate_CCW(double angle) { PerformModify(MoveRotationControl.HotOperationType.ZRot, MoveRotationControl.OperationDirection.Left, angle); }
+        public void TiltUp(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.Up, angle); }
+        public void TiltDown(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.Down, angle); }
+        public void TiltLeft(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.Left, angle); }
+        public void TiltRight(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.Right, angle); }
+        public void TiltUpLeft(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.UpLeft, angle); }
+        public void TiltUpRight(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.UpRight, angle); }
+        public void TiltDownLeft(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.DownLeft, angle); }
+        public void TiltDownRight(double angle) { PerformModify(MoveRotationControl.HotOperationType.XYRot, MoveRotationControl.OperationDirection.DownRight, angle); }
+
         /// <summary>
         /// Another command starting ends this move.
         /// </summary>

@@ -181,7 +181,7 @@ namespace fmHyperDent.Commands
 
     public override void LMouseDown(object sender, MouseButtonEventArgs e)
     {
-      if(e.ChangedButton == MouseButton.Middle && mPrepEditControl != null)
+      if(e.ChangedButton == MouseButtons.Middle && mPrepEditControl != null)
       {
         // A middle click deletes the nearest point inside its own transaction; if there is no
         // point to delete, the transaction is rolled back and the click is used for panning or
@@ -212,7 +212,7 @@ namespace fmHyperDent.Commands
         }
       }
 
-      if(e.ChangedButton != MouseButton.Left)
+      if(e.ChangedButton != MouseButtons.Left)
       {
         mCc?.Controller.MouseDown(sender, e);
         return;
@@ -265,7 +265,7 @@ namespace fmHyperDent.Commands
 
     public override void LMouseUp(object sender, MouseButtonEventArgs e)
     {
-      if(e.ChangedButton != MouseButton.Left)
+      if(e.ChangedButton != MouseButtons.Left)
       {
         mCc?.Controller.MouseUp(sender, e);
         return;

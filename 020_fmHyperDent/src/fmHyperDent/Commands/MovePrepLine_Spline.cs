@@ -468,7 +468,7 @@ namespace fmHyperDent.Commands
 
             // The middle-button branch falls through to the non-left branch only when the click is
             // a navigation gesture.
-            if (e.ChangedButton == System.Windows.Forms.MouseButtons.Middle && WorkingSurfaceEditControl != null)
+            if (e.ChangedButton == MouseButtons.Middle && WorkingSurfaceEditControl != null)
             {
                 mCc.Model?.GetUndoManager()?.StartTransaction();
 
@@ -485,7 +485,7 @@ namespace fmHyperDent.Commands
                 }
             }
 
-            if (e.ChangedButton != System.Windows.Forms.MouseButtons.Left)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 mCc?.Controller?.MouseDown(sender, e);
             }
@@ -536,7 +536,7 @@ namespace fmHyperDent.Commands
         /// </summary>
         public override void LMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != System.Windows.Forms.MouseButtons.Left)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 mCc?.Controller?.MouseUp(sender, e);
             }

@@ -291,7 +291,7 @@ namespace fmHyperDent.Commands
 			// A middle click inside the 4-pixel tolerance deletes one point as its own undo
 			// transaction; a miss rolls back and returns unless the click is a pan or rotate
 			// gesture.
-			if (e.ChangedButton == System.Windows.Forms.MouseButtons.Middle && mScrewChannelEditControl != null)
+			if (e.ChangedButton == MouseButtons.Middle && mScrewChannelEditControl != null)
 			{
 				// Remove a point of an outline
 				mCc.Model?.GetUndoManager()?.StartTransaction();
@@ -317,7 +317,7 @@ namespace fmHyperDent.Commands
 				}
 			}
 
-			if (e.ChangedButton != System.Windows.Forms.MouseButtons.Left)
+			if (e.ChangedButton != MouseButtons.Left)
 			{
 				// No interception. Allow default treatment.
 				mCc.Controller?.MouseDown(sender, e);
@@ -374,7 +374,7 @@ namespace fmHyperDent.Commands
 		/// </summary>
 		public override void LMouseUp(object sender, MouseButtonEventArgs e)
 		{
-			if (e.ChangedButton != System.Windows.Forms.MouseButtons.Left)
+			if (e.ChangedButton != MouseButtons.Left)
 			{
 				// No interception. Allow default treatment.
 				mCc.Controller?.MouseUp(sender, e);

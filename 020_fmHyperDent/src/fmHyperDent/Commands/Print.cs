@@ -10,6 +10,7 @@ using fmInterfaceBase.Windows.Dialogs;
 using fmInterfaceBase.Windows.PropertyGrid;
 using fmInterfaceBase.AppLogic;
 using Sylenix.Utils;
+using fmHyperDent.Windows.PropertyGrid;
 
 namespace fmHyperDent.Commands 
 {

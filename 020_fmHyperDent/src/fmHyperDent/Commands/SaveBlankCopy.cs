@@ -185,7 +185,7 @@ namespace fmHyperDent.Commands
 						List<BlankModel> listBlankModels = new List<BlankModel>();
 						listBlankModels.Add(blankModel);
 
-						BlankImageData imageData = CalcInfoConverter.GetBlankImageDataFromModel(model, listBlankModels, false);
+						List<BlankImageData> imageData = CalcInfoConverter.GetBlankImageDataFromModel(model, listBlankModels, false);
 						using (BlankImageCreator dlg = new BlankImageCreator(data, imageData, blankModel, null))
 						{
 							// The 0.3f argument is passed through to the sketch creator along with
@@ -221,7 +221,7 @@ namespace fmHyperDent.Commands
 							List<BlankModel> listBlankModels = new List<BlankModel>();
 							listBlankModels.Add(blankModel);
 
-							BlankImageData imageData = CalcInfoConverter.GetBlankImageDataFromModel(model, listBlankModels, false);
+							List<BlankImageData> imageData = CalcInfoConverter.GetBlankImageDataFromModel(model, listBlankModels, false);
 							using (BlankImageCreator dlg = new BlankImageCreator(data, imageData, blankModel, null))
 							{
 								using (Bitmap image2 = dlg.GetRealImage(blankModel))

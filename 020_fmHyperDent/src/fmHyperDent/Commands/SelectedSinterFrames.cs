@@ -239,7 +239,7 @@ namespace fmHyperDent.Commands
     public void LMouseDown(object sender, MouseButtonEventArgs e)
     {
       // Non-left buttons are passed on to the controller so view navigation keeps working.
-      if (e.ChangedButton != MouseButton.Left)
+      if (e.ChangedButton != MouseButtons.Left)
       {
         if (mCc.Controller != null)
         {
@@ -311,7 +311,7 @@ namespace fmHyperDent.Commands
     /// <param name="e">Contains object and position information of the mouse event.</param>
     public void LMouseUp(object sender, MouseButtonEventArgs e)
     {
-      if (e.ChangedButton != MouseButton.Left)
+      if (e.ChangedButton != MouseButtons.Left)
       {
         if (mCc.Controller != null)
         {
@@ -336,7 +336,7 @@ namespace fmHyperDent.Commands
     /// <param name="e">Contains control and position information of the mouse event.</param>
     public void MouseDblClick(object sender, MouseButtonEventArgs e)
     {
-      if (e.ChangedButton != MouseButton.Left)
+      if (e.ChangedButton != MouseButtons.Left)
         return;
 
       if (mCc != null && mCc.NavigationStack != null)

@@ -238,7 +238,7 @@ namespace fmHyperDent.Commands
 
         public void LMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if(e.ChangedButton != MouseButtonStates.LeftButton)
+            if(e.ChangedButton != MouseButtons.LeftButton)
             {
                 // A non-left click cancels a half-set direction (start already placed); otherwise
                 // the click goes to the controller, for example for camera navigation.
@@ -280,7 +280,7 @@ namespace fmHyperDent.Commands
 
         public void LMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if(e.ChangedButton != MouseButtonStates.LeftButton)
+            if(e.ChangedButton != MouseButtons.LeftButton)
             {
                 if(mCc.Controller is not null)
                 {
@@ -343,7 +343,7 @@ namespace fmHyperDent.Commands
         /// </summary>
         public void LMouseUpDummy(object sender, MouseButtonEventArgs e)
         {
-            if(e.ChangedButton != MouseButtonStates.LeftButton)
+            if(e.ChangedButton != MouseButtons.LeftButton)
             {
                 if(mCc.Controller is not null)
                 {
@@ -362,7 +362,7 @@ namespace fmHyperDent.Commands
 
         public void MouseDblClick(object sender, MouseButtonEventArgs e)
         {
-            if(e.ChangedButton == MouseButtonStates.LeftButton)
+            if(e.ChangedButton == MouseButtons.LeftButton)
             {
                 // disable current mouse up handling..
                 if(mCc is not null && mCc.NavigationStack is not null)

@@ -888,7 +888,7 @@ namespace fmHyperDent.Commands
             // The base post-processing runs first. After that the application form rebuilds its UI
             // once this command has run.
             base.PostExecute(cc);
-            ApplicationForm af = Globals.GetApplicationForm();
+            fmHyperDentForm af = Globals.GetApplicationForm();
             af.UpdateUIBuilder();
         }
     }

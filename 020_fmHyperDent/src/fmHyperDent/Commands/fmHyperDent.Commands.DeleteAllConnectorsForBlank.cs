@@ -110,7 +110,7 @@ namespace fmHyperDent.Commands
                 {
                     var blank = cc?.GetBlankModelFromContext(true);
                     var parts = blank?.GetParts();
-                    var connectors = new SuggestConnectors();
+                    var connectors = new Sylenix.Dental.SuggestConnectors();
                     connectors.DelAllConnectors(blank, parts);
                 }
             }

@@ -72,7 +72,7 @@ namespace fmHyperDent.Commands
             {
                 var dental_blank = cc?.GetBlankModelFromContext(true);
                 var parts = dental_blank?.GetParts();
-                var connectors = new SuggestConnectors();
+                var connectors = new Sylenix.Dental.SuggestConnectors();
                 connectors.SetAllConnectors(dental_blank, parts, Params, ConnectorGenerationProfiles);
             }
             catch (Exception e)

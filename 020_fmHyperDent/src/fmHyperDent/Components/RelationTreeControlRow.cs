@@ -72,7 +72,7 @@ namespace fmHyperDent.Components
             // after the change.
             listViewRelation.ObjectListView.ItemCheck += new ItemCheckEventHandler(checkedListBoxRelation_ItemCheck);
             listViewRelation.ObjectListView.ItemChecked += new ItemCheckedEventHandler(checkedListBoxRelation_ItemChecked);
-           listViewRelation.ObjectListView.CellEditActivation = ObjectListView.CellEditActivateMode.DoubleClick;
+           listViewRelation.ObjectListView.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.DoubleClick;
            listViewRelation.ObjectListView.CellEditStarting += OnCellEditStarting;
            listViewRelation.ObjectListView.Expanded += OnExpanded;
 

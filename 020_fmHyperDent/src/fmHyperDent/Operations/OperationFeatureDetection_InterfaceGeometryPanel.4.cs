@@ -611,7 +611,7 @@ namespace fmHyperDent.Operations
         {
             if(mSelectedScrewChannel != null || (mSelectedScrewChannels != null && mSelectedScrewChannels.Count > 0))
             {
-                using (fmInterfaceBase.Windows.Dialogs.OpenFileDialogGeometry openFileDialog1 = new fmInterfaceBase.Windows.Dialogs.OpenFileDialogGeometry())
+                using (OpenFileDialogGeometry openFileDialog1 = new OpenFileDialogGeometry())
                 {
                     using (fmInterfaceBase.Globals.SetFormIcon(openFileDialog1, "interfacegeometry"))
                     {
@@ -621,7 +621,7 @@ namespace fmHyperDent.Operations
                         openFileDialog1.OpenDialog.Multiselect = false;
                         openFileDialog1.OpenDialog.RestoreDirectory = true;
                         openFileDialog1.OpenDialog.AddExtension = true;
-                        openFileDialog1.OpenDialog.Filter = fmInterfaceBase.Globals.InterfaceGeoFileFilter();
+                        openFileDialog1.OpenDialog.Filter = Globals.InterfaceGeoFileFilter();
                         // The filter index stored from the last load is restored. A missing value
                         // falls back to the first filter, which is 1 because FilterIndex counts
                         // from 1.

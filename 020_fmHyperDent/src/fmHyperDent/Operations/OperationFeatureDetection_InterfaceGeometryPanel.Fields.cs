@@ -179,5 +179,17 @@ namespace fmHyperDent.Operations
         private bool mAllowPlaneDetectFunctionality;
         private bool isActive;
         private bool isInBuildMode;
+        // set while the panel fills these controls from the model, so their handlers write nothing back
+        private bool mDisableXYOffset_ValueChanged;
+        private bool mDisablePlaneCategory_ValueChanged;
+        private bool mComboBoxBoundaryType_ValueChanged;
+
+        /// <summary>
+        /// Creates the tool tip of the panel's buttons.
+        /// </summary>
+        private void InitializeAdditionalButtons()
+        {
+            mToolTip = CustomToolTip.CreateCommonToolTip();
+        }
     }
 }

@@ -296,7 +296,7 @@ namespace fmHyperDent.Commands
         public void LMouseDown(object sender, MouseButtonEventArgs e)
         {
             // Buttons other than the left one go to the controller for navigation.
-            if (e.ChangedButton != MouseButtonStates.Left)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 // Structure images don't have a Controller (at least not for these operations)
                 if (mCc.Controller != null)
@@ -368,7 +368,7 @@ namespace fmHyperDent.Commands
         public void MouseDblClick(object sender, MouseButtonEventArgs e)
         {
             // left mouse button is double clicked
-            if (e.ChangedButton == MouseButtonStates.Left)
+            if (e.ChangedButton == MouseButtons.Left)
             {
                 if (mCc != null && mCc.NavigationStack != null)
                 {

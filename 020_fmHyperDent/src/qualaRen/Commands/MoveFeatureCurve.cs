@@ -526,7 +526,7 @@ namespace fmHyperDent.Commands
                 return;
             }
 
-            if (e.ChangedButton == fmInterfaceBase.Interaction.Base.MouseButtonEventArgs.MouseButtons.Middle && WorkingSurfaceEditControl != null)
+            if (e.ChangedButton == fmInterfaceBase.Interaction.Base.MouseButtons.Middle && WorkingSurfaceEditControl != null)
             {
                 // start transaction and delete point...
                 mCc.Model?.GetUndoManager()?.StartTransaction();
@@ -553,7 +553,7 @@ namespace fmHyperDent.Commands
 
             // Buttons other than left, including a middle click that fell through to pan or
             // rotate, are passed to the normal scene controller.
-            if (e.ChangedButton != fmInterfaceBase.Interaction.Base.MouseButtonEventArgs.MouseButtons.Left)
+            if (e.ChangedButton != fmInterfaceBase.Interaction.Base.MouseButtons.Left)
             {
                 mCc?.Controller?.MouseDown(sender, e);
 
@@ -602,7 +602,7 @@ namespace fmHyperDent.Commands
 
         public override void LMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != fmInterfaceBase.Interaction.Base.MouseButtonEventArgs.MouseButtons.Left)
+            if (e.ChangedButton != fmInterfaceBase.Interaction.Base.MouseButtons.Left)
             {
                 mCc?.Controller?.MouseUp(sender, e);
             }

@@ -456,7 +456,7 @@ namespace fmHyperDent.Commands
 
         public void LMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButtonStates.ButtonLeft)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 if (mCc.Controller != null)
                     mCc.Controller.MouseDown(sender, e);
@@ -532,7 +532,7 @@ namespace fmHyperDent.Commands
 
         public void LMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButtonStates.ButtonLeft)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 if (mCc.Controller != null)
                 {
@@ -587,7 +587,7 @@ namespace fmHyperDent.Commands
         /// </summary>
         public void LMouseUpDummy(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButtonStates.ButtonLeft)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 if (mCc.Controller != null)
                 {
@@ -607,7 +607,7 @@ namespace fmHyperDent.Commands
 
         public void MouseDblClick(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButtonStates.ButtonLeft)
+            if (e.ChangedButton != MouseButtons.Left)
             {
                 return;
             }

@@ -164,7 +164,7 @@ namespace fmHyperDent.Commands
                 // second time on exit.
                 wc.Dispose();
 
-                Windows.Dialogs.DialogUtil.InitDialogPositionAndSize("settingsDialog", dlg, -1, -1, Globals.StandardBigDialogWidth, Globals.StandardBigDialogHeight);
+                fmInterfaceBase.Windows.Dialogs.DialogUtil.InitDialogPositionAndSize("settingsDialog", dlg, -1, -1, Globals.StandardBigDialogWidth, Globals.StandardBigDialogHeight);
                 InitCategoryIcons(dlg);
 
                 // Edits made in the dialog go into an open transaction; OK commits them and any
@@ -172,7 +172,7 @@ namespace fmHyperDent.Commands
                 appSettings.StartTransaction();
                 try
                 {
-                  if (Windows.Dialogs.DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm()) == DialogResult.OK)
+                  if (fmInterfaceBase.Windows.Dialogs.DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm()) == DialogResult.OK)
                   {
                     appSettings.CommitTransaction();
 
@@ -191,7 +191,7 @@ namespace fmHyperDent.Commands
                   // dialog throws.
                   appSettings.RollbackTransaction();
                 }
-                Windows.Dialogs.DialogUtil.SaveDialogPositionAndSize("settingsDialog", dlg);
+                fmInterfaceBase.Windows.Dialogs.DialogUtil.SaveDialogPositionAndSize("settingsDialog", dlg);
                 // The value is checked for null before the bool cast, because unboxing a null
                 // would throw and end up in the error box instead of the warning.
                 if (appSettings.GetValue("restartrequired") != null)

@@ -28,6 +28,12 @@ namespace fmInterfaceBase.AppLogic
         /// <summary>
         /// The text of the id in the current language, the default text where the language has none.
         /// </summary>
+        public static string TranslateStringID(string stringId)
+        {
+            using (var locString = new LocString(stringId))
+                return locString.GetString();
+        }
+
         public static string TranslateStringID(string stringId, string defaultText)
         {
             using (var locString = new LocString(stringId, defaultText))

@@ -63,6 +63,11 @@ namespace fmInterfaceBase.Commands
         /// </summary>
         protected bool mShowObjectToolTipInformation = false;
 
+        /// <summary>
+        /// The worker of a command that computes in the background; null while none runs.
+        /// </summary>
+        protected CommandWorker Worker { get; set; }
+
         private bool mEnded = false;
 
         /// <summary>

@@ -3,21 +3,37 @@ using System.Windows.Forms;
 namespace fmInterfaceBase.Toolbars
 {
     /// <summary>
-    /// Status strip at the bottom of a main window; it shows the running command's information line.
+    /// Status bar at the bottom of a main window: a control holding the status strip with a
+    /// progress bar, an empty spring, the running command's information line and the view
+    /// direction. Derived strips choose which of these items the strip shows.
     /// </summary>
-    public class InterfaceBaseStatusStrip : StatusStrip
+    public class InterfaceBaseStatusStrip : UserControl
     {
-        private readonly ToolStripStatusLabel mInfoLabel = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+        protected StatusStrip mStatusStrip;
+        protected ToolStripProgressBar mToolStripProgressBar;
+        protected ToolStripStatusLabel mLabelEmptySpace;
+        protected ToolStripStatusLabel mToolStripInformation;
+        protected ToolStripStatusLabel mToolStripViewVector;
+        protected bool mHasBeenDisposed = false;
 
         public InterfaceBaseStatusStrip()
         {
-            Items.Add(mInfoLabel);
+            mStatusStrip = new StatusStrip { Dock = DockStyle.Fill, SizingGrip = false };
+            mToolStripProgressBar = new ToolStripProgressBar { Visible = false };
+            mLabelEmptySpace = new ToolStripStatusLabel { Spring = true };
+            mToolStripInformation = new ToolStripStatusLabel { TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+            mToolStripViewVector = new ToolStripStatusLabel();
+            mStatusStrip.Items.Add(mToolStripProgressBar);
+            mStatusStrip.Items.Add(mLabelEmptySpace);
+            mStatusStrip.Items.Add(mToolStripInformation);
+            Controls.Add(mStatusStrip);
+            Height = mStatusStrip.Height;
             Commands.CommandContext.CommandInfoText.UpdateText += OnUpdateText;
         }
 
         private void OnUpdateText(string infoText)
         {
-            mInfoLabel.Text = infoText;
+            mToolStripInformation.Text = infoText;
         }
 
         protected override void Dispose(bool disposing)

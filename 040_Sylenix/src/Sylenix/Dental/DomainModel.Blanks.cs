@@ -105,12 +105,17 @@ namespace Sylenix.Dental
 			return DentalKernel.Get<Machinetool>(model(), "Machinetool");
 		}
 
-		public unsafe LSMachineType GetLSMachine()
+		public unsafe void SetMachinetool(Machinetool machine)
 		{
-			return DentalKernel.Get<LSMachineType>(model(), "LSMachine");
+			DentalKernel.Set(model(), "Machinetool", machine);
 		}
 
-		public unsafe void SetLSMachine(LSMachineType machine)
+		public unsafe LSMachine GetLSMachine()
+		{
+			return DentalKernel.Get<LSMachine>(model(), "LSMachine");
+		}
+
+		public unsafe void SetLSMachine(LSMachine machine)
 		{
 			DentalKernel.Set(model(), "LSMachine", machine);
 		}

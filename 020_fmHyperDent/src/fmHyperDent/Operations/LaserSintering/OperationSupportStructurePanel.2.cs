@@ -26,6 +26,8 @@ using InfoBoxNS;
 using ClippedGCode;
 using fmInterfaceBase.Interaction;
 using Console = System.Console;
+using Size = System.Drawing.Size;
+using ControlUtil = landaRex.ControlUtil;
 using fmInterfaceBase.Interaction.Operation;
 using fmHyperDent.Operations.Foundation;
 using Sylenix.Dental;

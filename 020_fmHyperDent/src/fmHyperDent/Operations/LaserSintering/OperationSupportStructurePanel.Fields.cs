@@ -44,6 +44,8 @@ namespace fmHyperDent.Operations.LaserSintering
         {
             Font = System.Drawing.SystemFonts.MessageBoxFont;
             InitializeComponent();
+            comboBoxTextContent.Items.AddRange(new object[] { textContent_OrderNumber, textContent_PartName });
+            comboBoxTextContentPattern.Items.AddRange(new object[] { textPattern_Prefix, textPattern_Suffix });
             LoadSettings();
             InitializeNumericUpDownSupportStructure();
             InitializeNumericUpDownLabeledTag();
@@ -51,6 +53,26 @@ namespace fmHyperDent.Operations.LaserSintering
         }
 
         private System.ComponentModel.IContainer components = null;
+
+        // state of the panel: parameters, profiles and the part the labeled tag is made for
+        private SLMSupportStructureParams mSupportParameters = null;
+        private LabeledTagParams mTagParameters = null;
+        private SLMSupportStructureProfile[] mSupportStructureProfiles = null;
+        private SLMSupportStructureProfile mSupportStructureDefaultProfile = null;
+        private SLMSupportStructureProfile mSupportStructureSelectedProfile = null;
+        private List<SLMSupportStructureGenerationProfile> mSupportStructureGenerationProfiles = null;
+        private LabeledTagProfile[] mLabeledTagProfiles = null;
+        private LabeledTagProfile mLabeledTagDefaultProfile = null;
+        private LabeledTagProfile mLabeledTagSelectedProfile = null;
+        private NestedPart mSelectedPart = null;
+        private string mFontType = null;
+        private bool mOutlineClosed = false;
+
+        // entries of the text content and pattern combo boxes
+        private readonly string textContent_OrderNumber = new Sylenix.Utils.LocString("Form_Operation_LabeledTag_OrderNumber", "Order number").GetString();
+        private readonly string textContent_PartName = new Sylenix.Utils.LocString("Form_Operation_LabeledTag_PartName", "Part name").GetString();
+        private readonly string textPattern_Prefix = new Sylenix.Utils.LocString("Form_Operation_LabeledTag_Prefix", "Prefix").GetString();
+        private readonly string textPattern_Suffix = new Sylenix.Utils.LocString("Form_Operation_LabeledTag_Suffix", "Suffix").GetString();
 
         private CustomTabControl tabControl;
         private TabPage tabPageSupportStructure;

@@ -383,7 +383,7 @@ namespace fmHyperDent.Settings.Panels
                     if (sinterFrame == null)
                         continue;
 
-                    profileOLV.AddObject(new ProfileItem(sinterFrame, sinterFrame.Name, Color.Black, FontStyle.Regular, null));
+                    profileOLV.AddObject(new ProfileItem(sinterFrame, sinterFrame.Name, System.Drawing.Color.Black, FontStyle.Regular, null));
                 }
 
                 // After each reload the first profile is selected, which triggers a data refresh.
@@ -1106,7 +1106,8 @@ namespace fmHyperDent.Settings.Panels
         {
             // A delete only removes the profile from the in-memory set. DeleteSaveToDatabase
             // writes the change, and DeleteAddToDatabase puts a profile back.
-            bool bUseable = (obj is SinterFrameProfile frame) && (frameProfileSet != null);
+            SinterFrameProfile frame = obj as SinterFrameProfile;
+            bool bUseable = (frame != null) && (frameProfileSet != null);
             if (bUseable)
             {
                 frameProfileSet.RemoveSinterFrameProfile(frame);
@@ -1131,7 +1132,8 @@ namespace fmHyperDent.Settings.Panels
         // Adds a sinter frame item to the profile set
         protected override void DeleteAddToDatabase(object obj)
         {
-            bool bUseable = (obj is SinterFrameProfile frame) && (frameProfileSet != null);
+            SinterFrameProfile frame = obj as SinterFrameProfile;
+            bool bUseable = (frame != null) && (frameProfileSet != null);
             if (bUseable)
             {
                 frameProfileSet.AddSinterFrameProfile(frame);

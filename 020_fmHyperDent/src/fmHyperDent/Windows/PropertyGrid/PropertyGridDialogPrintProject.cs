@@ -6,12 +6,16 @@ using fmCompute.Host._3ds.Collections;
 
 namespace fmHyperDent.Windows.PropertyGrid
 {
-    internal class PropertyGridDialogPrintProject
+    internal class PropertyGridDialogPrintProject : PropertyGridDialog
     {
         /// <summary>
-        /// The class has no state; constructing it sets nothing up.
+        /// The property dialog of the print page settings; it adds no state of its own.
         /// </summary>
-        public PropertyGridDialogPrintProject()
+        public PropertyGridDialogPrintProject(Sylenix.Dental.IProperties properties, string titleStringId, string titleText,
+            bool okCancel, bool readOnly, bool helpRow, bool topMost, bool fixedSize,
+            System.Collections.Generic.List<string> categories, fmInterfaceBase.PropertyGridBasePanel.CategoryFilter categoryFilter,
+            System.Collections.Generic.Dictionary<string, string> categoryMap)
+            : base(properties, titleStringId, titleText, okCancel, readOnly, helpRow, topMost, fixedSize, categories, categoryFilter, categoryMap)
         {
         }
     }

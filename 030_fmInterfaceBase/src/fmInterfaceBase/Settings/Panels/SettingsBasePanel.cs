@@ -113,6 +113,37 @@ namespace fmInterfaceBase.Settings.Panels
         /// </summary>
         public bool CopyMultipleAllowed { get; set; }
 
+        /// <summary>
+        /// Several selected profiles are deleted together by one DeleteMultipleObjects call;
+        /// otherwise each goes through DeleteSingleObject.
+        /// </summary>
+        public bool GetMultiDeleteObjectsBundled { get; set; }
+
+        /// <summary>
+        /// The panel has been loaded (its Load event has run).
+        /// </summary>
+        public bool IsLoaded { get; private set; }
+
+        /// <summary>
+        /// The profile rows show an icon (GetProfileIcon) of the given size.
+        /// </summary>
+        public bool ProfileOLV_HasIcons { get; set; }
+        public Size ProfileOLV_IconSize { get; set; } = new Size(Globals.StandardListIconSize, Globals.StandardListIconSize);
+
+        /// <summary>
+        /// Factor of the panel's scaling to the screen font (1 at the designed size).
+        /// </summary>
+        protected SizeF CurrentScalingFactor
+        {
+            get { return AutoScaleDimensions.IsEmpty || CurrentAutoScaleDimensions.IsEmpty ? new SizeF(1f, 1f) : AutoScaleFactor; }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            IsLoaded = true;
+        }
+
         public bool AllowMultiSelect
         {
             get { return ProfileList.MultiSelect; }
@@ -141,7 +172,7 @@ namespace fmInterfaceBase.Settings.Panels
             list.HeaderStyle = ColumnHeaderStyle.None;
             list.Columns.Add(mOlvProfileName);
             list.OwnerDraw = true;
-            mOlvProfileName.Renderer = new ProfileRenderer();
+            mOlvProfileName.Renderer = new ProfileRenderer(this);
             list.SelectionChanged += (s, e) => { if (!mInEditMode && !mInNewMode) SetSelectedObjectData(); };
 
             textBoxNewSettingName = new TextBox { Dock = DockStyle.Top, Visible = false };
@@ -227,13 +258,28 @@ namespace fmInterfaceBase.Settings.Panels
 
         private sealed class ProfileRenderer : BaseRenderer
         {
+            private readonly SettingsBasePanel mPanel;
+
+            public ProfileRenderer(SettingsBasePanel panel)
+            {
+                mPanel = panel;
+            }
+
             public override void Render(Graphics g, Rectangle r)
             {
                 DrawBackground(g, r);
                 if (RowObject is ProfileItem item)
                 {
                     int x = r.X + 2;
-                    if (item.Icon != null)
+                    if (mPanel.ProfileOLV_HasIcons)
+                    {
+                        Size size = mPanel.ProfileOLV_IconSize;
+                        Image icon = mPanel.GetProfileIcon(item);
+                        if (icon != null)
+                            g.DrawImage(icon, x, r.Y + (r.Height - size.Height) / 2, size.Width, size.Height);
+                        x += size.Width + 2;
+                    }
+                    else if (item.Icon != null)
                     {
                         g.DrawImage(item.Icon, x, r.Y + (r.Height - item.Icon.Height) / 2);
                         x += item.Icon.Width + 2;
@@ -294,6 +340,16 @@ namespace fmInterfaceBase.Settings.Panels
             upDown.ValMode = CustomNumericUpDownControl.ValidationMode.Float;
             upDown.Tag = identifier;
             return upDown;
+        }
+
+        /// <summary>
+        /// Profiles can be edited but not created, copied or deleted.
+        /// </summary>
+        protected void SetNoCreateDelete()
+        {
+            mToolBar.Hide(mToolBar.ButtonNew);
+            mToolBar.Hide(mToolBar.ButtonCopy);
+            mToolBar.Hide(mToolBar.ButtonDelete);
         }
 
         protected void HideResetButton() => mToolBar.Hide(mToolBar.ButtonReset);
@@ -360,6 +416,15 @@ namespace fmInterfaceBase.Settings.Panels
         protected virtual void SelectAllObjects()
         {
             ProfileList.SelectObjects(new ArrayList((ICollection)ProfileList.Objects));
+        }
+
+        /// <summary>
+        /// Exactly one profile is selected and it has no errors.
+        /// </summary>
+        protected bool IsExactlyOneValidItemSelected()
+        {
+            List<ProfileItem> selected = SelectedItems();
+            return ProfileList.SelectedObjects.Count == 1 && selected.Count == 1 && selected[0].Status != ItemStatus.Errors;
         }
 
         private List<ProfileItem> SelectedItems()
@@ -644,7 +709,17 @@ namespace fmInterfaceBase.Settings.Panels
             var objects = new List<object>();
             foreach (ProfileItem item in selected)
                 objects.Add(item.ItemObject);
-            bool deleted = objects.Count == 1 ? DeleteSingleObject(objects[0]) : DeleteMultipleObjects(objects);
+            bool deleted;
+            if (objects.Count > 1 && GetMultiDeleteObjectsBundled)
+            {
+                deleted = DeleteMultipleObjects(objects);
+            }
+            else
+            {
+                deleted = true;
+                foreach (object obj in objects)
+                    deleted &= DeleteSingleObject(obj);
+            }
             if (deleted)
             {
                 try

@@ -53,6 +53,23 @@ namespace fmInterfaceBase.Windows.Dialogs
         }
 
         /// <summary>
+        /// The dialog's height follows its rows (on by default for a dialog that is not resizable).
+        /// </summary>
+        public bool SetAutoDialogHeight
+        {
+            get { return AutoSize; }
+            set { AutoSize = value; }
+        }
+
+        /// <summary>
+        /// Acts as a click on OK (e.g. on a double click in the dialog's list).
+        /// </summary>
+        protected void TriggerOKButton()
+        {
+            mOkButton.PerformClick();
+        }
+
+        /// <summary>
         /// OK closes the dialog with DialogResult.OK; a subclass may check its data first.
         /// </summary>
         protected virtual void buttonOK_Click(object sender, EventArgs e)
@@ -82,10 +99,10 @@ namespace fmInterfaceBase.Windows.Dialogs
 
         /// <summary>
         /// Adds a row with a new control of the type, showing the value (a list fills list and
-        /// combo boxes), filling its cell when fillRow; returns the control. The caller makes it
+        /// combo boxes), filling its cell when start (fillRow of AddDataRow); returns the control. The caller makes it
         /// read-only or disables it where it shows data only.
         /// </summary>
-        public Control CreateDataRow(string label, string unit, Type controlType, object value, int rowHeight, bool fillRow = true, bool spanLabel = false)
+        public Control CreateDataRow(string label, string unit, Type controlType, object value, float rowHeight, bool start = true, bool spanLabel = false)
         {
             var control = (Control)Activator.CreateInstance(controlType);
             switch (control)
@@ -114,7 +131,7 @@ namespace fmInterfaceBase.Windows.Dialogs
                         numeric.Value = Convert.ToDecimal(value);
                     break;
             }
-            AddDataRow(label, unit, control, value, rowHeight, fillRow, spanLabel);
+            AddDataRow(label, unit, control, value, rowHeight, start, spanLabel);
             return control;
         }
 
@@ -122,7 +139,7 @@ namespace fmInterfaceBase.Windows.Dialogs
         /// Adds a row holding the control (over the label column too when spanLabel); returns
         /// the row's index.
         /// </summary>
-        public int AddDataRow(string label, string unit, Control control, object value, int rowHeight, bool fillRow, bool spanLabel)
+        public int AddDataRow(string label, string unit, Control control, object value, float rowHeight, bool fillRow, bool spanLabel)
         {
             int row = RowCount;
             RowCount = row + 1;

@@ -43,9 +43,14 @@ namespace fmInterfaceBase.Windows.Panels
         }
 
         /// <summary>
-        /// The item is valid ([v]); invalid and indeterminate items are not.
+        /// The item is valid ([v]); invalid and indeterminate items are not. Setting it makes the
+        /// item valid or invalid.
         /// </summary>
-        public bool IsValid => ValidationState == ValidState.Valid;
+        public bool IsValid
+        {
+            get { return ValidationState == ValidState.Valid; }
+            set { ValidationState = value ? ValidState.Valid : ValidState.Invalid; }
+        }
 
         /// <summary>
         /// Whether the item may be chosen as a default.
