@@ -1026,6 +1026,11 @@ namespace Sylenix.Dental
 			return DentalKernel.Get<int>(model(), "BlankZRotation");
 		}
 
+		public unsafe void SetBlankZRotation(int degrees)
+		{
+			DentalKernel.Set(model(), "BlankZRotation", degrees);
+		}
+
 		// The remaining blank geometry is the kernel's mesh work.
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -1045,6 +1050,11 @@ namespace Sylenix.Dental
 		public unsafe string CodeId()
 		{
 			return DentalKernel.Get<string>(part(), "CodeId") ?? string.Empty;
+		}
+
+		public unsafe void SetCodeId(string codeId)
+		{
+			DentalKernel.Set(part(), "CodeId", codeId);
 		}
 
 		/// <summary>

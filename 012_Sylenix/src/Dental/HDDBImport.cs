@@ -11,6 +11,23 @@ namespace Sylenix.Dental
     {
         private unsafe fmdental.hddbImporter* mpImporter;
 
+        private readonly string mFileName;
+
+        public HDDBImport(string fileName)
+        {
+            mFileName = fileName;
+        }
+
+        /// <summary>
+        /// Reading the objects of a hyperDENT database file is the kernel's work: it answers with
+        /// its failure return and nothing is imported.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool ImportObjects(bool overwriteExisting, bool keepLocal)
+        {
+            return false;
+        }
+
         private void ReleaseManaged()
         {
         }

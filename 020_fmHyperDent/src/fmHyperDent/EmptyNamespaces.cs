@@ -26,7 +26,6 @@ namespace Sylenix.FI { }
 namespace Sylenix.FI.Logging { }
 namespace Sylenix.Files { }
 namespace Sylenix.FmDentalNet { }
-namespace Sylenix.Functors { }
 namespace Sylenix.GL { }
 namespace Sylenix.Geo.Topology { }
 namespace Sylenix.Geo2d { }

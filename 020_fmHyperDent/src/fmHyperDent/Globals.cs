@@ -118,9 +118,9 @@ namespace fmHyperDent
         public static bool LockWindowUpdate(IntPtr hWndLock) => fmInterfaceBase.Globals.LockWindowUpdate(hWndLock);
         public static void SetLabelFont(Control ctrl) => fmInterfaceBase.Globals.SetLabelFont(ctrl);
         public static Icon SetFormIcon(Form form, string imageName) => fmInterfaceBase.Globals.SetFormIcon(form, imageName);
-        public static Image GetImage(string name) => fmInterfaceBase.Globals.GetImage(name);
+        public static Bitmap GetImage(string name) => fmInterfaceBase.Globals.GetImage(name);
         public static Bitmap GetOverlayBitmap(string name, bool transparent) => fmInterfaceBase.Globals.GetOverlayBitmap(name, transparent);
-        public static Image GetPreFilteredTabIcon(string name) => fmInterfaceBase.Globals.GetPreFilteredTabIcon(name);
+        public static Bitmap GetPreFilteredTabIcon(string name) => fmInterfaceBase.Globals.GetPreFilteredTabIcon(name);
         public static string TranslatedAppName => fmInterfaceBase.Globals.TranslatedAppName;
         public static IOperationInfo OperationInfo => fmInterfaceBase.Globals.OperationInfo;
 

@@ -52,10 +52,10 @@ namespace fmInterfaceBase
         public static int CustomTableLayoutPanelRowHeightInfoLine = 40;
         public static int OperationPanelLabelColumnWidth = 140;
         public static int OperationPanelUnitColumnWidth = 36;
-        public static int OperationPanelMinWidth = 280;
-        public static int OperationEditPanelMinWidth = 320;
-        public static int OperationSmallPanelMinWidth = 220;
-        public static int StandardDataPanelLabelColumnWidth = 180;
+        public static float OperationPanelMinWidth = 280;
+        public static float OperationEditPanelMinWidth = 320;
+        public static float OperationSmallPanelMinWidth = 220;
+        public static float StandardDataPanelLabelColumnWidth = 180;
         public static int StandardDataPanelWidth = 420;
         public static int StandardDialogButtonAndMarginSize = 35;
         public static int StandardDialogBigButtonSize = 48;

@@ -40,8 +40,9 @@ namespace fmInterfaceBase
             panel.Dock = DockStyle.Fill;
             panel.PanelClosed += OnPanelClosed;
             CurrentPanel = panel;
-            if (panel.windowText != null)
-                Text = AppLogic.MultiLanguageUtil.TranslateStringID(panel.Tag as string ?? string.Empty, panel.windowText);
+            Text = panel.windowText != null
+                ? AppLogic.MultiLanguageUtil.TranslateStringID(panel.Tag as string ?? string.Empty, panel.windowText)
+                : AppLogic.MultiLanguageUtil.TranslateStringID("Form_Operation_Title", "Operation");
             Controls.Add(panel);
             AppLogic.MultiLanguageUtil.TranslateCtrl(panel);
             if (DockPanel != null)

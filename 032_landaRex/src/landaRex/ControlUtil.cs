@@ -551,7 +551,7 @@ namespace landaRex
         /// Same measurement as GetGroupBoxHeight, but for horizontal chrome. A null argument
         /// measures a fresh GroupBox, so the default chrome width is returned.
         /// </summary>
-        public static int GetGroupBoxWidth(GroupBox groupBox) 
+        public static int GetGroupBoxWidth(GroupBox groupBox = null) 
         {
             if (groupBox == null) groupBox = new GroupBox(); //custom init
 

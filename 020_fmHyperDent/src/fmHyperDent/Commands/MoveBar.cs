@@ -29,10 +29,16 @@ namespace fmHyperDent.Commands
          Dispose(true);
          GC.SuppressFinalize(this);
       }
+      /// <summary>
+      /// The bar processing works on the part of the bar to edit and ends the move when a release
+      /// changes nothing.
+      /// </summary>
+      public MoveBar()
+      {
+         barProcessing_ = new BarProcessing(new FireCommandEndedHandler(this.FireCommandEnded), new GetNestedPartHandler(NestedPartHandlerGetter), true, true);
+      }
       protected override void Dispose(bool disposing)
       {
-         // barProcessing_ is never assigned in this class. Dispose, PreExecute, KeyStroke and
-         // PostExecute all dereference it.
          barProcessing_.doDispose(disposing);
          base.Dispose(disposing);
       }

@@ -152,7 +152,7 @@ namespace fmHyperDent.Commands
 					mModel?.GetUndoManager()?.StartTransaction();
 					using (var dlg = new fmInterfaceBase.Windows.Dialogs.GenericDataDialog(
 						fmInterfaceBase.AppLogic.MultiLanguageUtil.TranslateStringID("Dental_UserDefArea", "User-defined area"),
-						(int)Math.Round(fmInterfaceBase.Globals.StandardDataPanelWidth),
+						(int)Math.Round((double)fmInterfaceBase.Globals.StandardDataPanelWidth),
 						(int)(fmInterfaceBase.Globals.StandardDataPanelLabelColumnWidth / 2f),
 						0, false, true))
 					{

@@ -180,7 +180,7 @@ namespace fmHyperDent.Components
                     RelationItem curRelationItem;
                     if (relationMap.TryGetValue(obj, out curRelationItem))
                     {
-                        curRelationItem.ValidationState = e.NewValue;
+                        curRelationItem.ValidationState = (ValidState)e.NewValue;
                     }
                     else
                     {
@@ -259,7 +259,7 @@ namespace fmHyperDent.Components
                     if (relCheckInfo.CheckHasEnded)
                     {
                         // Determine whether we want to follow the other selected list items
-                        ValidState sourceState = e.NewValue;
+                        ValidState sourceState = (ValidState)e.NewValue;
                         List<object> checkObjList = new List<object>();
                         if (c.SelectedObjects != null)
                         {

@@ -44,9 +44,10 @@ namespace fmInterfaceBase.External.Components
         }
 
         /// <summary>
-        /// Makes the mode with the identifier current; unknown identifiers are ignored.
+        /// Makes the mode with the identifier current; false (nothing changed) for an unknown
+        /// identifier.
         /// </summary>
-        public void SetModeFromIdentifier(string identifier)
+        public bool SetModeFromIdentifier(string identifier)
         {
             foreach (ToolStripMenuItem item in mMenu.Items)
             {
@@ -55,8 +56,9 @@ namespace fmInterfaceBase.External.Components
                 mCurrent = identifier;
                 Text = item.Text;
                 Image = item.Image;
-                return;
+                return true;
             }
+            return false;
         }
 
         private Rectangle SplitRectangle => new Rectangle(Width - 16, 0, 16, Height);

@@ -40,7 +40,7 @@ namespace fmInterfaceBase.Settings.Panels
             {
             }
 
-            public ProfileItem(object itemObject, string itemName, string displayText, Color color, FontStyle style, Image icon)
+            public ProfileItem(object itemObject, string itemName, string displayText, Color color, FontStyle style, Image icon = null)
             {
                 ItemObject = itemObject;
                 ItemName = itemName;
