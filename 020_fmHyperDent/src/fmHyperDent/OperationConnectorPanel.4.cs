@@ -132,7 +132,7 @@ namespace fmHyperDent
 
                     using (ParameterProfileDialog paramDialog = new ParameterProfileDialog(
                                     selectedProfile.Name, userDefinedProfileNames,
-                                    (int)Math.Round(fmInterfaceBase.Globals.StandardDataPanelWidth),
+                                    (int)Math.Round(Globals.StandardDataPanelWidth),
                                     (int)Math.Round(fmInterfaceBase.Globals.StandardDataPanelLabelColumnWidth),
                                     0))
                     {
@@ -547,7 +547,7 @@ namespace fmHyperDent
 
                     using (ParameterProfileDialog paramDialog = new ParameterProfileDialog(
                                     selectedProfile.Name, userDefinedProfileNames,
-                                    (int)Math.Round(fmInterfaceBase.Globals.StandardDataPanelWidth),
+                                    (int)Math.Round(Globals.StandardDataPanelWidth),
                                     (int)Math.Round(fmInterfaceBase.Globals.StandardDataPanelLabelColumnWidth),
                                     0))
                     {

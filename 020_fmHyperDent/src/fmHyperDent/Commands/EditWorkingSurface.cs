@@ -190,6 +190,7 @@ namespace fmHyperDent.Commands {
                 InsertInformation(commandMessage.ErrorMessage);
                 return false;
             }
+            prepLine.IsNestingArea = IsNestingArea;
             commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
             if(Integration == IntegrationMode.OperationPanel) {
                 ReleaseSurface();

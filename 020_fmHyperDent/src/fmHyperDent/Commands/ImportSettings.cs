@@ -35,14 +35,20 @@ namespace fmHyperDent.Commands
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
+                    LocString caption = new LocString("Msg_Title_Error", "Error");
                     try
                     {
-                        var import = new HDDBImport(dialog.FileName);
-                        import.ImportObjects(true, false);
+                        using (var import = new HDDBImport(dialog.FileName))
+                        {
+                            if (!import.ImportObjects(true, false))
+                            {
+                                LocString message = new LocString("Msg_ImportSettings_Failed", "The settings could not be imported.");
+                                Globals.ShowMessageBox(message.GetString(), caption.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
+                            }
+                        }
                     }
                     catch (Exception ex)
                     {
-                        LocString caption = new LocString("Msg_Title_Error", "Error");
                         Globals.ShowMessageBox(ex.Message, caption.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
                     }
                 }

@@ -5,12 +5,13 @@ using fmHyperDent.Settings.Panels;
 namespace fmHyperDent.Settings.Dialogs
 {
     /// <summary>
-    /// Settings dialog of the blank types.
+    /// Settings dialog of the blank types and their colour schemes.
     /// </summary>
     public class BlankTypeSettingsDialog : ObjectListSettingsDialog
     {
         public BlankTypeSettingsDialog()
-            : base("Form_Settings_BlankTypes", "Blank types", new ObjectListSettingsPanel("Menu_Settings_BlankTypes", "blank types", () => new BlankTypeSet().GetAll()))
+            : base("Form_Settings_BlankTypes", "Blank types", new ObjectListSettingsPanel("Menu_Settings_BlankTypes", "Blank types", () => new BlankTypeSet().GetAll()),
+                   new ColorSchemeSettingsPanel())
         {
         }
     }

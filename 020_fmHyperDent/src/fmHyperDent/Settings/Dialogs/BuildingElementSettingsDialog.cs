@@ -5,12 +5,13 @@ using fmHyperDent.Settings.Panels;
 namespace fmHyperDent.Settings.Dialogs
 {
     /// <summary>
-    /// Settings dialog of the building element (connector) profiles.
+    /// Settings dialog of the building elements: connector profiles and bar profiles.
     /// </summary>
     public class BuildingElementSettingsDialog : ObjectListSettingsDialog
     {
         public BuildingElementSettingsDialog()
-            : base("Form_Settings_BuildingElements", "Building elements", new ObjectListSettingsPanel("Menu_Settings_BuildingElements", "building element (connector) profiles", () => new ConnectorProfileSet().GetAll()))
+            : base("Form_Settings_BuildingElements", "Building elements", new ObjectListSettingsPanel("Form_Settings_Connector_Profiles", "Connector profiles", () => new ConnectorProfileSet().GetAll()),
+                   new BarSettingsPanel())
         {
         }
     }

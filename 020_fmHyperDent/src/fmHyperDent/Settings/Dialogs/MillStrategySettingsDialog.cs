@@ -10,7 +10,7 @@ namespace fmHyperDent.Settings.Dialogs
     public class MillStrategySettingsDialog : ObjectListSettingsDialog
     {
         public MillStrategySettingsDialog()
-            : base("Form_Settings_MillStrategies", "Milling strategies", new ObjectListSettingsPanel("Menu_Settings_MillStrategies", "milling strategies", () => new MillStrategyProfileSet().GetAll(ProfileLevel.MachineLevel, null)))
+            : base("Form_Settings_MillStrategies", "Milling strategies", new ObjectListSettingsPanel("Menu_Settings_MillStrategies", "Milling strategies", () => new MillStrategyProfileSet().GetAll(ProfileLevel.MachineLevel, null)))
         {
         }
     }

@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
 using fmInterfaceBase;
 using fmInterfaceBase.AppLogic;
+using fmInterfaceBase.Components;
+using fmInterfaceBase.Settings.Panels;
 using fmHyperDent.Settings.Panels;
 
 namespace fmHyperDent.Settings.Dialogs
@@ -14,8 +17,11 @@ namespace fmHyperDent.Settings.Dialogs
     public class ObjectListSettingsDialog : Form
     {
         private ObjectListSettingsPanel mPanel;
+        private SettingsBasePanel[] mMorePanels;
 
-        public ObjectListSettingsDialog(string tag, string text, ObjectListSettingsPanel panel)
+        /// <param name="morePanels">Further settings panels of the dialog: with them, each panel
+        /// is shown on its own tab page, titled with the panel's label.</param>
+        public ObjectListSettingsDialog(string tag, string text, ObjectListSettingsPanel panel, params SettingsBasePanel[] morePanels)
         {
             Font = SystemFonts.MessageBoxFont;
             Name = GetType().Name;
@@ -28,13 +34,44 @@ namespace fmHyperDent.Settings.Dialogs
 
             mPanel = panel;
             mPanel.Dock = DockStyle.Fill;
-            Controls.Add(mPanel);
+            mMorePanels = morePanels ?? new SettingsBasePanel[0];
+            if (mMorePanels.Length == 0)
+                Controls.Add(mPanel);
+            else
+            {
+                var tabControl = new CustomTabControl { Dock = DockStyle.Fill };
+                foreach (SettingsBasePanel settingsPanel in new SettingsBasePanel[] { mPanel }.Concat(mMorePanels))
+                {
+                    var page = new TabPage(settingsPanel.GetPanelLabel());
+                    settingsPanel.Dock = DockStyle.Fill;
+                    page.Controls.Add(settingsPanel);
+                    tabControl.TabPages.Add(page);
+                }
+                Controls.Add(tabControl);
+            }
             mPanel.InitializeData();
+            FormClosing += OnFormClosing;
 
             MultiLanguageUtil.TranslateCtrl(this);
         }
 
         protected ObjectListSettingsPanel SettingsPanel => mPanel;
+
+        /// <summary>
+        /// Each panel is asked in turn; the first refusal keeps the dialog open.
+        /// </summary>
+        private void OnFormClosing(object sender, FormClosingEventArgs e)
+        {
+            foreach (SettingsBasePanel settingsPanel in new SettingsBasePanel[] { mPanel }.Concat(mMorePanels))
+            {
+                if (!settingsPanel.CloseDown())
+                {
+                    e.Cancel = true;
+                    Activate();
+                    return;
+                }
+            }
+        }
 
         protected override bool ProcessDialogKey(Keys keyData)
         {

@@ -10,7 +10,7 @@ namespace fmHyperDent.Settings.Dialogs
     public class PartIdentificationSettingsDialog : ObjectListSettingsDialog
     {
         public PartIdentificationSettingsDialog()
-            : base("Form_Settings_PartIdentification", "Part identification", new ObjectListSettingsPanel("Menu_Settings_PartIdentification", "part identification (labeled tag) profiles", () => new LabeledTagProfileSet().GetAll()))
+            : base("Form_Settings_PartIdentification", "Part identification", new ObjectListSettingsPanel("Menu_Settings_PartIdentification", "Labeled tag profiles", () => new LabeledTagProfileSet().GetAll()))
         {
         }
     }

@@ -10,7 +10,7 @@ namespace fmHyperDent.Settings.Dialogs
     public class PartSettingsDialog : ObjectListSettingsDialog
     {
         public PartSettingsDialog(DomainModel model)
-            : base("Form_Settings_Parts", "Part settings", new ObjectListSettingsPanel("Menu_Settings_Parts", "part information of the project", () => new PartInformationSet().GetAll()))
+            : base("Form_Settings_Parts", "Part settings", new ObjectListSettingsPanel("Menu_Settings_Parts", "Part information", () => new PartInformationSet().GetAll()))
         {
         }
     }

@@ -10,7 +10,7 @@ namespace fmHyperDent.Settings.Dialogs
     public class ToolSettingsDialog : ObjectListSettingsDialog
     {
         public ToolSettingsDialog()
-            : base("Form_Settings_Tools", "Tools", new ObjectListSettingsPanel("Menu_Settings_Tools", "tools", () => new ToolSet().GetAll(fmHyperDent.Globals.GetCommandContext()?.Model)))
+            : base("Form_Settings_Tools", "Tools", new ObjectListSettingsPanel("Menu_Settings_Tools", "Tools", () => new ToolSet().GetAll(fmHyperDent.Globals.GetCommandContext()?.Model)))
         {
         }
 

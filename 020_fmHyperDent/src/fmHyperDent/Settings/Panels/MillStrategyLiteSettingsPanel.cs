@@ -520,7 +520,7 @@ namespace fmHyperDent.Settings.Panels {
                             MillStrategy strategy = this.mMillStrategyObjBuffer.GetMillingStrategyForAssign(profile);
                             bool locals = strategy.ContainsLocalOnlyData();
 
-                            Color color = System.Drawing.Color.Black;
+                            System.Drawing.Color color = System.Drawing.Color.Black;
                             if (locals)
                                 color = System.Drawing.Color.Blue;
 

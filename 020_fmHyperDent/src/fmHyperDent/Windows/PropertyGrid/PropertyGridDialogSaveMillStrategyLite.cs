@@ -193,7 +193,7 @@ namespace fmHyperDent.Windows.PropertyGrid
                     // shows the new item.
                     if (mProfile.Name != millStrategy.Name)
                     {
-                        if (Commands.ShowMillStrategy.PasswordControl(millStrategy, true, this))
+                        if (Commands.ShowMillStrategy.PasswordControl(millStrategy.MillingStrategyForAssign, true, this))
                         {
                             mProfile = millStrategy;
                             mMillStrategyDataLitePanel.Profile = mProfile;

@@ -9,6 +9,7 @@ using fmInterfaceBase;
 using fmInterfaceBase.Commands;
 using fmHyperDent;
 using fmHyperDent.Commands;
+using fmAppBase.Commands;
 
 namespace fmHyperDent.Windows.PropertyGrid
 {

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -10,7 +9,7 @@ using Xunit;
 
 namespace fmInterfaceBase.Tests
 {
-    public class RelationRowTests
+    public class SettingsPanelTests
     {
         [Fact]
         public void UserChecksMakeItemsValidOrInvalidOnlyWhileUserCheckIsOn()
@@ -42,7 +41,7 @@ namespace fmInterfaceBase.Tests
                 Assert.Equal(new[] { bridge }, row.GetCheckedItems());
             }
         }
-    
+
         private sealed class DeletePanel : SettingsBasePanel
         {
             public readonly List<string> Calls = new List<string>();
@@ -112,5 +111,5 @@ namespace fmInterfaceBase.Tests
             }
             return null;
         }
-}
+    }
 }

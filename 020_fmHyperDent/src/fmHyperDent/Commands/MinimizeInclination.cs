@@ -1,0 +1,62 @@
+using System;
+using InfoBox;
+using Sylenix.Geo;
+using Sylenix.Utils;
+using fmInterfaceBase.AppLogic;
+using fmInterfaceBase.Commands;
+using fmInterfaceBase.Components;
+
+namespace fmHyperDent.Commands
+{
+    /// <summary>
+    /// Tilts the selected part so that its inclinations towards the tool axis (Z) are as small as
+    /// the kernel's inclination optimisation makes them.
+    /// </summary>
+    public sealed class MinimizeInclination : PartTrafo
+    {
+        private static LocString mLabel;
+
+        public MinimizeInclination() : base()
+        {
+            commandMessage.UpdateImmediately = false;
+            commandMessage.LockMessage = MultiLanguageUtil.TranslateStringID("Command_General_Locked", "Part is locked - please unlock.");
+            commandMessage.ErrorMessage = MultiLanguageUtil.TranslateStringID("Command_MinimizeInclination_ErrorMessage", "Part inclination could not be minimized.");
+            commandMessage.SuccessMessage = MultiLanguageUtil.TranslateStringID("Command_MinimizeInclination_MainMessage", "Part inclination minimized.");
+        }
+
+        public static LocString GetLabel(CommandContext cc)
+        {
+            if (mLabel == null)
+            {
+                mLabel = new LocString("Form_Operation_TiltPart_MinimizeInclination", "Minimize inclination");
+            }
+            return mLabel;
+        }
+
+        public override bool Execute(CommandContext cc)
+        {
+            try
+            {
+                bool done;
+                using (WaitCursor.Show())
+                {
+                    cc.Model.GetUndoManager().StartTransaction();
+                    done = mPart.OptimizeInclinationsFor(new Vector3d(0, 0, 1));
+                    if (done)
+                        cc.Model.GetUndoManager().CommitTransaction();
+                    else
+                        cc.Model.GetUndoManager().RollbackTransaction();
+                }
+                commandMessage.MessageType = done ? CommandMessage.MessageTypeEnum.SUCCESS : CommandMessage.MessageTypeEnum.FAILURE;
+            }
+            catch (Exception ex)
+            {
+                LocString strTitle = new LocString("Msg_Title_Error", "Error");
+                fmInterfaceBase.Globals.ShowMessageBox(ex.Message, strTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
+                commandMessage.MessageType = CommandMessage.MessageTypeEnum.FAILURE;
+            }
+            FireCommandEnded();
+            return true;
+        }
+    }
+}
