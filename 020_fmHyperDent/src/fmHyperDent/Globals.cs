@@ -136,8 +136,8 @@ namespace fmHyperDent
         public static int CustomTableLayoutPanelRowHeightInfoLine => fmInterfaceBase.Globals.CustomTableLayoutPanelRowHeightInfoLine;
         public static int OperationPanelLabelColumnWidth => fmInterfaceBase.Globals.OperationPanelLabelColumnWidth;
         public static int OperationPanelUnitColumnWidth => fmInterfaceBase.Globals.OperationPanelUnitColumnWidth;
-        public static double OperationPanelMinWidth => fmInterfaceBase.Globals.OperationPanelMinWidth;
-        public static double StandardDataPanelLabelColumnWidth => fmInterfaceBase.Globals.StandardDataPanelLabelColumnWidth;
+        public static float OperationPanelMinWidth => fmInterfaceBase.Globals.OperationPanelMinWidth;
+        public static float StandardDataPanelLabelColumnWidth => fmInterfaceBase.Globals.StandardDataPanelLabelColumnWidth;
         public static double StandardDataPanelWidth => fmInterfaceBase.Globals.StandardDataPanelWidth;
         public static int StandardListIconSize => fmInterfaceBase.Globals.StandardListIconSize;
         public static int StandardBigDialogWidth => fmInterfaceBase.Globals.StandardBigDialogWidth;
@@ -146,10 +146,8 @@ namespace fmHyperDent
         /// <summary>
         /// The dialog buttons are square.
         /// </summary>
-        public static Size StandardDialogButtonAndMarginSize
-            => new Size(fmInterfaceBase.Globals.StandardDialogButtonAndMarginSize, fmInterfaceBase.Globals.StandardDialogButtonAndMarginSize);
-        public static Size StandardDialogBigButtonSize
-            => new Size(fmInterfaceBase.Globals.StandardDialogBigButtonSize, fmInterfaceBase.Globals.StandardDialogBigButtonSize);
+        public static Size StandardDialogButtonAndMarginSize => fmInterfaceBase.Globals.StandardDialogButtonAndMarginSize;
+        public static Size StandardDialogBigButtonSize => fmInterfaceBase.Globals.StandardDialogBigButtonSize;
 
         #endregion
 

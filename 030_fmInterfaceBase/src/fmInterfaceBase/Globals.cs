@@ -57,8 +57,8 @@ namespace fmInterfaceBase
         public static float OperationSmallPanelMinWidth = 220;
         public static float StandardDataPanelLabelColumnWidth = 180;
         public static int StandardDataPanelWidth = 420;
-        public static int StandardDialogButtonAndMarginSize = 35;
-        public static int StandardDialogBigButtonSize = 48;
+        public static Size StandardDialogButtonAndMarginSize = new Size(35, 35);
+        public static Size StandardDialogBigButtonSize = new Size(48, 48);
         public static int StandardListIconSize = 24;
         public static int StandardBigDialogWidth = 1000;
         public static int StandardBigDialogHeight = 700;

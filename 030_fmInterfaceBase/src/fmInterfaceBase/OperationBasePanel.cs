@@ -195,7 +195,7 @@ namespace fmInterfaceBase
         /// </summary>
         protected virtual int BasisHeight
         {
-            get { return Globals.StandardDialogButtonAndMarginSize + 2 * Globals.StandardControlMarginSize; }
+            get { return Globals.StandardDialogButtonAndMarginSize.Height + 2 * Globals.StandardControlMarginSize; }
         }
 
         public IModelView ModelView => mModelView;
