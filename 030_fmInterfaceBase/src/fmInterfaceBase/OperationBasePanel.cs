@@ -57,6 +57,8 @@ namespace fmInterfaceBase
         protected CheckBox checkBoxProfile;
         protected Button buttonSaveProfile;
         protected Panel panelDerivedEditable;
+        /// <summary>The table holding the profile row above the derived panel's content.</summary>
+        protected Components.CustomTableLayoutPanel CustomTableLayoutPanelContent;
         private readonly FlowLayoutPanel mButtonRow;
         private readonly TableLayoutPanel mProfileRow;
 
@@ -95,8 +97,12 @@ namespace fmInterfaceBase
             mProfileRow.SetColumnSpan(checkBoxProfile, 3);
 
             panelDerivedEditable = new Panel { Name = "panelDerivedEditable", Dock = DockStyle.Fill };
-            Controls.Add(panelDerivedEditable);
-            Controls.Add(mProfileRow);
+            CustomTableLayoutPanelContent = new Components.CustomTableLayoutPanel { Name = "CustomTableLayoutPanelContent", Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 2 };
+            CustomTableLayoutPanelContent.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            CustomTableLayoutPanelContent.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            CustomTableLayoutPanelContent.Controls.Add(mProfileRow, 0, 0);
+            CustomTableLayoutPanelContent.Controls.Add(panelDerivedEditable, 0, 1);
+            Controls.Add(CustomTableLayoutPanelContent);
             Controls.Add(mButtonRow);
         }
 
@@ -200,6 +206,9 @@ namespace fmInterfaceBase
 
         public IModelView ModelView => mModelView;
 
+        /// <summary>True once CloseDown has run, until the panel is bound again.</summary>
+        public bool IsCloseDown { get; private set; }
+
         protected override void OnLoad(EventArgs e)
         {
             buttonAccept.Visible = showAcceptButton;
@@ -211,6 +220,7 @@ namespace fmInterfaceBase
         /// </summary>
         public virtual bool InitializePartControl(DockPanel dockPanel, IModelView modelView, ObjectSelection selection, bool saveRestoreView)
         {
+            IsCloseDown = false;
             mDockPanel = dockPanel;
             mModelView = modelView;
             mSelection = selection;
@@ -223,6 +233,7 @@ namespace fmInterfaceBase
         /// </summary>
         public virtual void CloseDown()
         {
+            IsCloseDown = true;
             mModelView = null;
             mSelection = null;
             PanelClosed?.Invoke(this, EventArgs.Empty);

@@ -35,6 +35,9 @@ namespace fmHyperDent.Operations
 
         private System.ComponentModel.IContainer components = null;
 
+        /// <summary>The operation panel hosting this one; its state gates the commands started here.</summary>
+        private OperationBasePanel mPanelParent;
+
         private fmInterfaceBase.Components.CustomTableLayoutPanel CustomTableLayoutPanelOperationImage;
         private System.Windows.Forms.PictureBox pictureBoxScrewChannelImage;
         private fmInterfaceBase.Components.CustomTableLayoutPanel CustomTableLayoutPanelScrewChannelContent;
