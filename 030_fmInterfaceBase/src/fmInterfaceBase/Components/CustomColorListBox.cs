@@ -33,12 +33,12 @@ namespace fmInterfaceBase.Components
             Items.Add(entry);
         }
 
-        public void AddColorScheme(object tag, string name, BlankColorSchemeLayer[] layers)
+        public void AddColorScheme(object tag, string name, List<ColorLayer> layers)
         {
             var entry = new Entry { Tag = tag, Name = name };
             if (layers != null)
             {
-                foreach (BlankColorSchemeLayer layer in layers)
+                foreach (ColorLayer layer in layers)
                 {
                     Sylenix.Utils.RgbColor c = layer?.TopColor;
                     if (c != null)
