@@ -1,11 +1,7 @@
-using System;
-
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 using Sylenix.Geo;
-using Sylenix.Graphics;
 using Sylenix.Utils;
-using InfoBox;
 
 namespace fmHyperDent.Commands
 {
@@ -13,10 +9,8 @@ namespace fmHyperDent.Commands
     /// Sets the base transformation of the one selected part so that the current view direction becomes its standard occlusal direction -Z.
     /// With mDoAutoSave the part is saved afterwards.
     /// </summary>
-    public class AdjustBaseTransformation : Command
+    public class AdjustBaseTransformation : ApplyViewDirection<NestedPart>
     {
-        protected bool mDoAutoSave = true;
-
         static LocString mLabel;
         public static LocString GetLabel(CommandContext cc)
         {
@@ -32,53 +26,11 @@ namespace fmHyperDent.Commands
             return "AdjustBaseTransformation";
         }
 
-        public static bool CanBeExecuted(CommandContext cc)
+        protected override void SetDirection(NestedPart selected, NestedPart np, Vector3d partDir)
         {
-            return cc != null && cc.ExactlyOneFreeObjectSelected<NestedPart>() != null;
-        }
-
-        public override bool PreExecute(CommandContext cc)
-        {
-            return CanBeExecuted(cc);
-        }
-
-        public override bool Execute(CommandContext cc)
-        {
-            try
-            {
-                NestedPart selected = cc.ExactlyOneFreeObjectSelected<NestedPart>();
-                NestedPart np = selected;
-                if (np == null || np.Part == null || cc.Scene == null)
-                {
-                    commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
-                    FireCommandEnded();
-                    return false;
-                }
-
-                ((Scene)cc.Scene).GetViewRayAt(0, 0, out Point3d eye, out Vector3d lookDir);
-                Vector3d partDir = np.PartToWorldTransformation.Inverse() * lookDir;
-
-                cc.Model.GetUndoManager()?.StartTransaction();
-                // The frame whose z axis is the reverse view direction, inverted, maps the view
-                // direction onto -Z.
-                np.Part.BaseTransformation = Matrix3d.CreateFromVectorAndPoint(partDir * -1.0, new Point3d(0, 0, 0)).Inverse();
-                cc.Model.GetUndoManager()?.CommitTransaction();
-
-                if (mDoAutoSave)
-                    new PartSaver(np).DoAutosave();
-            }
-            catch (Exception ex)
-            {
-                cc.Model?.GetUndoManager()?.RollbackTransaction();
-                LocString errorLS = new LocString("Msg_Title_Error", "Error");
-                Globals.ShowMessageBox(ex.Message, errorLS.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
-                commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
-                FireCommandEnded();
-                return false;
-            }
-
-            FireCommandEnded();
-            return true;
+            // The frame whose z axis is the reverse view direction, inverted, maps the view
+            // direction onto -Z.
+            np.Part.BaseTransformation = Matrix3d.CreateFromVectorAndPoint(partDir * -1.0, new Point3d(0, 0, 0)).Inverse();
         }
     }
 }

@@ -1,9 +1,6 @@
-using System;
-using InfoBox;
 using Sylenix.Utils;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
-using fmInterfaceBase.Components;
 
 namespace fmHyperDent.Commands
 {
@@ -11,7 +8,7 @@ namespace fmHyperDent.Commands
     /// Tilts the selected part so that the height it needs in the blank is as small as the
     /// kernel's height optimisation makes it.
     /// </summary>
-    public sealed class MinimizeHeight : PartTrafo
+    public sealed class MinimizeHeight : MinimizePartTrafo
     {
         private static LocString mLabel;
 
@@ -32,30 +29,9 @@ namespace fmHyperDent.Commands
             return mLabel;
         }
 
-        public override bool Execute(CommandContext cc)
+        protected override bool Minimize()
         {
-            try
-            {
-                bool done;
-                using (WaitCursor.Show())
-                {
-                    cc.Model.GetUndoManager().StartTransaction();
-                    done = mPart.MinimizeRequiredHeight();
-                    if (done)
-                        cc.Model.GetUndoManager().CommitTransaction();
-                    else
-                        cc.Model.GetUndoManager().RollbackTransaction();
-                }
-                commandMessage.MessageType = done ? CommandMessage.MessageTypeEnum.SUCCESS : CommandMessage.MessageTypeEnum.FAILURE;
-            }
-            catch (Exception ex)
-            {
-                LocString strTitle = new LocString("Msg_Title_Error", "Error");
-                fmInterfaceBase.Globals.ShowMessageBox(ex.Message, strTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
-                commandMessage.MessageType = CommandMessage.MessageTypeEnum.FAILURE;
-            }
-            FireCommandEnded();
-            return true;
+            return mPart.MinimizeRequiredHeight();
         }
     }
 }

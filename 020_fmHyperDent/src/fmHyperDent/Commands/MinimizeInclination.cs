@@ -1,10 +1,7 @@
-using System;
-using InfoBox;
 using Sylenix.Geo;
 using Sylenix.Utils;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
-using fmInterfaceBase.Components;
 
 namespace fmHyperDent.Commands
 {
@@ -12,7 +9,7 @@ namespace fmHyperDent.Commands
     /// Tilts the selected part so that its inclinations towards the tool axis (Z) are as small as
     /// the kernel's inclination optimisation makes them.
     /// </summary>
-    public sealed class MinimizeInclination : PartTrafo
+    public sealed class MinimizeInclination : MinimizePartTrafo
     {
         private static LocString mLabel;
 
@@ -33,30 +30,9 @@ namespace fmHyperDent.Commands
             return mLabel;
         }
 
-        public override bool Execute(CommandContext cc)
+        protected override bool Minimize()
         {
-            try
-            {
-                bool done;
-                using (WaitCursor.Show())
-                {
-                    cc.Model.GetUndoManager().StartTransaction();
-                    done = mPart.OptimizeInclinationsFor(new Vector3d(0, 0, 1));
-                    if (done)
-                        cc.Model.GetUndoManager().CommitTransaction();
-                    else
-                        cc.Model.GetUndoManager().RollbackTransaction();
-                }
-                commandMessage.MessageType = done ? CommandMessage.MessageTypeEnum.SUCCESS : CommandMessage.MessageTypeEnum.FAILURE;
-            }
-            catch (Exception ex)
-            {
-                LocString strTitle = new LocString("Msg_Title_Error", "Error");
-                fmInterfaceBase.Globals.ShowMessageBox(ex.Message, strTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
-                commandMessage.MessageType = CommandMessage.MessageTypeEnum.FAILURE;
-            }
-            FireCommandEnded();
-            return true;
+            return mPart.OptimizeInclinationsFor(new Vector3d(0, 0, 1));
         }
     }
 }

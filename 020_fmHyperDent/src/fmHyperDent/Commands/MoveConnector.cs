@@ -10,7 +10,7 @@ namespace fmHyperDent.Commands
     /// Moves the selected connector with a scene control: a left drag on one of its handles moves
     /// it, in one undo transaction per drag; Ctrl switches to extrusion movement.
     /// </summary>
-    public sealed class MoveConnector : MoveBase
+    public sealed class MoveConnector : MoveControlBase
     {
         private static LocString mLabel;
         private ConnectorMoveControl mControl;
@@ -46,52 +46,17 @@ namespace fmHyperDent.Commands
             return true;
         }
 
-        public override void PostExecute(CommandContext cc)
-        {
-            PopHandlers(cc);
-            if (mControl != null)
-            {
-                mControl.DetachFromScene();
-                mControl.Dispose();
-                mControl = null;
-            }
-        }
+        protected override bool HasControl => mControl != null;
+        protected override void HoverControl(uint x, uint y) => mControl.Hover(x, y, 4u);
+        protected override void ModifyControl(uint x, uint y) => mControl.Modify(x, y);
+        protected override bool StartModifyControl(uint x, uint y) => mControl.StartModify(x, y, 4u);
+        protected override void EndModifyControl(uint x, uint y) => mControl.EndModify(x, y);
 
-        public override void MouseMove(object sender, MouseEventArgs e)
+        protected override void RemoveControl()
         {
-            if (mControl == null)
-                return;
-            if (mMouseLMouseUpHandler == null)
-                mControl.Hover((uint)e.Position.X, (uint)e.Position.Y, 4u);
-            else
-                mControl.Modify((uint)e.Position.X, (uint)e.Position.Y);
-        }
-
-        public override void LMouseDown(object sender, MouseButtonEventArgs e)
-        {
-            if (e.ChangedButton != MouseButtons.Left || mControl == null)
-            {
-                mCc.Controller?.MouseDown(sender, e);
-                return;
-            }
-            StartDrag();
-            if (!mControl.StartModify((uint)e.Position.X, (uint)e.Position.Y, 4u))
-            {
-                // A click beside the connector's handles ends the move.
-                EndDrag(false);
-                FireCommandEnded();
-            }
-        }
-
-        public override void LMouseUp(object sender, MouseButtonEventArgs e)
-        {
-            if (e.ChangedButton != MouseButtons.Left)
-            {
-                mCc.Controller?.MouseUp(sender, e);
-                return;
-            }
-            mControl?.EndModify((uint)e.Position.X, (uint)e.Position.Y);
-            EndDrag(true);
+            mControl?.DetachFromScene();
+            mControl?.Dispose();
+            mControl = null;
         }
 
         public override void KeyDown(object sender, KeyEventArgs e)
@@ -101,8 +66,7 @@ namespace fmHyperDent.Commands
                 mControl.EnableExtrusionMovement(true);
                 mControl.SwitchSurface();
             }
-            if (!KeyStroke(e.Key, e.Modifiers))
-                base.KeyDown(sender, e);
+            base.KeyDown(sender, e);
         }
 
         public override void KeyUp(object sender, KeyEventArgs e)

@@ -13,7 +13,7 @@ namespace fmHyperDent.Commands
     /// moved the control, the pin is set anew at the control's origin (same diameter and angle)
     /// and the old pin is deleted, in one undo transaction.
     /// </summary>
-    public sealed class MoveSinterPin : MoveBase
+    public sealed class MoveSinterPin : MoveControlBase
     {
         private static LocString mLabel;
         private MoveRotationControl mControl;
@@ -52,44 +52,23 @@ namespace fmHyperDent.Commands
             return true;
         }
 
-        public override void PostExecute(CommandContext cc)
+        protected override bool HasControl => mControl != null;
+
+        protected override void HoverControl(uint x, uint y)
         {
-            PopHandlers(cc);
-            if (mControl != null)
-            {
-                mControl.DetachFromScene();
-                mControl.Dispose();
-                mControl = null;
-            }
+            mControl.Hover(x, y, 4u);
+            SetCursor(GetCursor(mControl.HotOperation));
         }
 
-        public override void MouseMove(object sender, MouseEventArgs e)
-        {
-            if (mControl == null)
-                return;
-            if (mMouseLMouseUpHandler == null)
-            {
-                mControl.Hover((uint)e.Position.X, (uint)e.Position.Y, 4u);
-                SetCursor(GetCursor(mControl.HotOperation));
-            }
-            else
-                mControl.Modify((uint)e.Position.X, (uint)e.Position.Y);
-        }
+        protected override void ModifyControl(uint x, uint y) => mControl.Modify(x, y);
+        protected override bool StartModifyControl(uint x, uint y) => mControl.StartModify(x, y, 4u);
+        protected override void EndModifyControl(uint x, uint y) => mControl.EndModify(x, y);
 
-        public override void LMouseDown(object sender, MouseButtonEventArgs e)
+        protected override void RemoveControl()
         {
-            if (e.ChangedButton != MouseButtons.Left || mControl == null)
-            {
-                mCc.Controller?.MouseDown(sender, e);
-                return;
-            }
-            StartDrag();
-            if (!mControl.StartModify((uint)e.Position.X, (uint)e.Position.Y, 4u))
-            {
-                // A click beside the control ends the move.
-                EndDrag(false);
-                FireCommandEnded();
-            }
+            mControl?.DetachFromScene();
+            mControl?.Dispose();
+            mControl = null;
         }
 
         public override void LMouseUp(object sender, MouseButtonEventArgs e)
@@ -99,7 +78,7 @@ namespace fmHyperDent.Commands
                 mCc.Controller?.MouseUp(sender, e);
                 return;
             }
-            mControl.EndModify((uint)e.Position.X, (uint)e.Position.Y);
+            EndModifyControl((uint)e.Position.X, (uint)e.Position.Y);
             Point3d position = mControl.BaseSystem * new Point3d(0, 0, 0);
             NestedPart part = mPin.NestedPart;
             if ((position - mPin.Position).Length > 1e-6 && part != null)
@@ -111,12 +90,6 @@ namespace fmHyperDent.Commands
             }
             else
                 EndDrag(false);
-        }
-
-        public override void KeyDown(object sender, KeyEventArgs e)
-        {
-            if (!KeyStroke(e.Key, e.Modifiers))
-                base.KeyDown(sender, e);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace fmHyperDent.Commands
     /// Moves and rotates the selected tag with the tag edit control; each drag on one of its
     /// handles is one undo transaction.
     /// </summary>
-    public class MoveTag : MoveBase
+    public class MoveTag : MoveControlBase
     {
         private static LocString mLabel;
         protected TagEditControl mControl;
@@ -50,58 +50,17 @@ namespace fmHyperDent.Commands
             control.ZRotationEnabled = true;
         }
 
-        public override void PostExecute(CommandContext cc)
-        {
-            PopHandlers(cc);
-            if (mControl != null)
-            {
-                mControl.DetachFromScene();
-                mControl.Dispose();
-                mControl = null;
-            }
-        }
+        protected override bool HasControl => mControl != null;
+        protected override void HoverControl(uint x, uint y) => mControl.Hover(x, y, 4u);
+        protected override void ModifyControl(uint x, uint y) => mControl.Modify(x, y);
+        protected override bool StartModifyControl(uint x, uint y) => mControl.StartModify(x, y, 4u);
+        protected override void EndModifyControl(uint x, uint y) => mControl.EndModify(x, y);
 
-        public override void MouseMove(object sender, MouseEventArgs e)
+        protected override void RemoveControl()
         {
-            if (mControl == null)
-                return;
-            if (mMouseLMouseUpHandler == null)
-                mControl.Hover((uint)e.Position.X, (uint)e.Position.Y, 4u);
-            else
-                mControl.Modify((uint)e.Position.X, (uint)e.Position.Y);
-        }
-
-        public override void LMouseDown(object sender, MouseButtonEventArgs e)
-        {
-            if (e.ChangedButton != MouseButtons.Left || mControl == null)
-            {
-                mCc.Controller?.MouseDown(sender, e);
-                return;
-            }
-            StartDrag();
-            if (!mControl.StartModify((uint)e.Position.X, (uint)e.Position.Y, 4u))
-            {
-                // A click beside the handles ends the command.
-                EndDrag(false);
-                FireCommandEnded();
-            }
-        }
-
-        public override void LMouseUp(object sender, MouseButtonEventArgs e)
-        {
-            if (e.ChangedButton != MouseButtons.Left)
-            {
-                mCc.Controller?.MouseUp(sender, e);
-                return;
-            }
-            mControl?.EndModify((uint)e.Position.X, (uint)e.Position.Y);
-            EndDrag(true);
-        }
-
-        public override void KeyDown(object sender, KeyEventArgs e)
-        {
-            if (!KeyStroke(e.Key, e.Modifiers))
-                base.KeyDown(sender, e);
+            mControl?.DetachFromScene();
+            mControl?.Dispose();
+            mControl = null;
         }
     }
 }

@@ -1,6 +1,5 @@
 using Sylenix.Dental;
 using Sylenix.Utils;
-using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
 using fmInterfaceBase.Interaction.Base;
 using fmInterfaceBase.Interaction.Events;
@@ -12,33 +11,15 @@ namespace fmHyperDent.Commands
     /// give at the spot under the cursor, and a click keeps it (one undo transaction per click).
     /// The values may be changed while the command runs.
     /// </summary>
-    public sealed class SetConnector : MoveBase
+    public sealed class SetConnector : SetConnectorBase
     {
         private static LocString mLabel;
         private ConnectorSetControl mControl;
-        private readonly bool mEndOnReturn;
-        private int mShapeType;
-        private double mWidth;
-        private double mDiameter;
-        private double mAngle;
-        private double mDistToPrep;
-        private double mMillingCutPercentage;
-        private double mMillingCutObjectDist;
 
         public SetConnector(bool commandEndOnReturn, int shapeType, double width, double diameter, double angle, double distToPrep, double millingCutPercentage, double millingCutObjectDist)
+            : base(commandEndOnReturn, shapeType, width, diameter, angle, distToPrep, millingCutPercentage, millingCutObjectDist, "Command_SetConnector_MainMessage",
+                "Click on parts to create connector at this position. Double click on connector to activate moving mode.")
         {
-            mEndOnReturn = commandEndOnReturn;
-            mShapeType = shapeType;
-            mWidth = width;
-            mDiameter = diameter;
-            mAngle = angle;
-            mDistToPrep = distToPrep;
-            mMillingCutPercentage = millingCutPercentage;
-            mMillingCutObjectDist = millingCutObjectDist;
-            mCanSelectionBeChanged = true;
-            commandMessage.UpdateImmediately = true;
-            commandMessage.UserInteractionMessage = MultiLanguageUtil.TranslateStringID("Command_SetConnector_MainMessage",
-                "Click on parts to create connector at this position. Double click on connector to activate moving mode.");
         }
 
         public static LocString GetLabel(CommandContext cc)
@@ -50,11 +31,6 @@ namespace fmHyperDent.Commands
             return mLabel;
         }
 
-        public static new bool CanBeExecuted(CommandContext cc)
-        {
-            return cc != null;
-        }
-
         public int ShapeType { set { mShapeType = value; if (mControl != null) mControl.ShapeType = value; } }
         public double Width { set { mWidth = value; if (mControl != null) mControl.Width = value; } }
         public double Diameter { set { mDiameter = value; if (mControl != null) mControl.Diameter = value; } }
@@ -62,15 +38,8 @@ namespace fmHyperDent.Commands
         public double MillingCutPercentage { set { mMillingCutPercentage = value; if (mControl != null) mControl.MillingCutPercentage = value; } }
         public double MillingCutObjectDist { set { mMillingCutObjectDist = value; if (mControl != null) mControl.MillingCutObjectDist = value; } }
 
-        /// <summary>
-        /// The control has no angle of its own; the angle is kept for the connectors set next.
-        /// </summary>
-        public double Angle { set { mAngle = value; } }
-
-        public override bool PreExecute(CommandContext cc)
+        protected override void CreateControl()
         {
-            if (cc?.Scene == null)
-                return false;
             mControl = new ConnectorSetControl();
             mControl.ShapeType = mShapeType;
             mControl.Width = mWidth;
@@ -79,21 +48,13 @@ namespace fmHyperDent.Commands
             mControl.MillingCutPercentage = mMillingCutPercentage;
             mControl.MillingCutObjectDist = mMillingCutObjectDist;
             mControl.AttachToScene();
-            PushHandlers(cc);
-            cc.Selection.Changed -= new ChangedHandler(OnSelectionChanged);
-            return true;
         }
 
-        public override void PostExecute(CommandContext cc)
+        protected override void RemoveControl()
         {
-            cc.Selection.Changed += new ChangedHandler(OnSelectionChanged);
-            PopHandlers(cc);
-            if (mControl != null)
-            {
-                mControl.DetachFromScene();
-                mControl.Dispose();
-                mControl = null;
-            }
+            mControl?.DetachFromScene();
+            mControl?.Dispose();
+            mControl = null;
         }
 
         public override void MouseMove(object sender, MouseEventArgs e)
@@ -122,19 +83,6 @@ namespace fmHyperDent.Commands
                 mCc.Model?.GetUndoManager()?.CommitTransaction();
             else
                 mCc.Model?.GetUndoManager()?.RollbackTransaction();
-        }
-
-        public override bool KeyStroke(Keys key, ModifierKeys modifiers)
-        {
-            if (key == Keys.Enter && !mEndOnReturn)
-                return true;
-            return base.KeyStroke(key, modifiers);
-        }
-
-        public override void KeyDown(object sender, KeyEventArgs e)
-        {
-            if (!KeyStroke(e.Key, e.Modifiers))
-                base.KeyDown(sender, e);
         }
     }
 }

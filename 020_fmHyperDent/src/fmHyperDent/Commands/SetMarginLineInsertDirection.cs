@@ -1,11 +1,7 @@
-using System;
-
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 using Sylenix.Geo;
-using Sylenix.Graphics;
 using Sylenix.Utils;
-using InfoBox;
 
 namespace fmHyperDent.Commands
 {
@@ -13,10 +9,8 @@ namespace fmHyperDent.Commands
     /// Sets the insertion direction of the one selected prep line to the current view: the view then looks against it, as SetViewToMarginLineInsertDirection turns it.
     /// With mDoAutoSave the part is saved afterwards.
     /// </summary>
-    public class SetMarginLineInsertDirection : Command
+    public class SetMarginLineInsertDirection : ApplyViewDirection<PrepLine>
     {
-        protected bool mDoAutoSave = true;
-
         static LocString mLabel;
         public static LocString GetLabel(CommandContext cc)
         {
@@ -32,52 +26,15 @@ namespace fmHyperDent.Commands
             return "SetMarginLineInsertDirection";
         }
 
-        public static bool CanBeExecuted(CommandContext cc)
+        protected override NestedPart FindPart(CommandContext cc, PrepLine selected)
         {
-            return cc != null && cc.ExactlyOneFreeObjectSelected<PrepLine>() != null;
+            return selected != null ? cc.Model?.FindPartOf(selected) : null;
         }
 
-        public override bool PreExecute(CommandContext cc)
+        protected override void SetDirection(PrepLine selected, NestedPart np, Vector3d partDir)
         {
-            return CanBeExecuted(cc);
-        }
-
-        public override bool Execute(CommandContext cc)
-        {
-            try
-            {
-                PrepLine selected = cc.ExactlyOneFreeObjectSelected<PrepLine>();
-                NestedPart np = selected != null ? cc.Model?.FindPartOf(selected) : null;
-                if (np == null || np.Part == null || cc.Scene == null)
-                {
-                    commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
-                    FireCommandEnded();
-                    return false;
-                }
-
-                ((Scene)cc.Scene).GetViewRayAt(0, 0, out Point3d eye, out Vector3d lookDir);
-                Vector3d partDir = np.PartToWorldTransformation.Inverse() * lookDir;
-
-                cc.Model.GetUndoManager()?.StartTransaction();
-                // The view looks against the insertion direction.
-                selected.InsertionDirection = partDir * -1.0;
-                cc.Model.GetUndoManager()?.CommitTransaction();
-
-                if (mDoAutoSave)
-                    new PartSaver(np).DoAutosave();
-            }
-            catch (Exception ex)
-            {
-                cc.Model?.GetUndoManager()?.RollbackTransaction();
-                LocString errorLS = new LocString("Msg_Title_Error", "Error");
-                Globals.ShowMessageBox(ex.Message, errorLS.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
-                commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
-                FireCommandEnded();
-                return false;
-            }
-
-            FireCommandEnded();
-            return true;
+            // The view looks against the insertion direction.
+            selected.InsertionDirection = partDir * -1.0;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace fmHyperDent.Commands
     /// Edits the top plane of the selected sinter pins with the top plane control; each drag on
     /// the plane is one undo transaction.
     /// </summary>
-    public sealed class SetSinterPinTopPlane : MoveBase
+    public sealed class SetSinterPinTopPlane : MoveControlBase
     {
         private static LocString mLabel;
         private SinterPinTopPlaneControl mControl;
@@ -39,61 +39,23 @@ namespace fmHyperDent.Commands
             return true;
         }
 
-        public override void PostExecute(CommandContext cc)
+        protected override bool HasControl => mControl != null;
+
+        protected override void HoverControl(uint x, uint y)
         {
-            PopHandlers(cc);
-            if (mControl != null)
-            {
-                mControl.DetachFromScene();
-                mControl.Dispose();
-                mControl = null;
-            }
+            mControl.Hover(x, y, 4u);
+            SetCursor(GetCursor(mControl.HotOperation));
         }
 
-        public override void MouseMove(object sender, MouseEventArgs e)
-        {
-            if (mControl == null)
-                return;
-            if (mMouseLMouseUpHandler == null)
-            {
-                mControl.Hover((uint)e.Position.X, (uint)e.Position.Y, 4u);
-                SetCursor(GetCursor(mControl.HotOperation));
-            }
-            else
-                mControl.Modify((uint)e.Position.X, (uint)e.Position.Y);
-        }
+        protected override void ModifyControl(uint x, uint y) => mControl.Modify(x, y);
+        protected override bool StartModifyControl(uint x, uint y) => mControl.StartModify(x, y, 4u);
+        protected override void EndModifyControl(uint x, uint y) => mControl.EndModify(x, y);
 
-        public override void LMouseDown(object sender, MouseButtonEventArgs e)
+        protected override void RemoveControl()
         {
-            if (e.ChangedButton != MouseButtons.Left || mControl == null)
-            {
-                mCc.Controller?.MouseDown(sender, e);
-                return;
-            }
-            StartDrag();
-            if (!mControl.StartModify((uint)e.Position.X, (uint)e.Position.Y, 4u))
-            {
-                // A click beside the plane ends the command.
-                EndDrag(false);
-                FireCommandEnded();
-            }
-        }
-
-        public override void LMouseUp(object sender, MouseButtonEventArgs e)
-        {
-            if (e.ChangedButton != MouseButtons.Left)
-            {
-                mCc.Controller?.MouseUp(sender, e);
-                return;
-            }
-            mControl?.EndModify((uint)e.Position.X, (uint)e.Position.Y);
-            EndDrag(true);
-        }
-
-        public override void KeyDown(object sender, KeyEventArgs e)
-        {
-            if (!KeyStroke(e.Key, e.Modifiers))
-                base.KeyDown(sender, e);
+            mControl?.DetachFromScene();
+            mControl?.Dispose();
+            mControl = null;
         }
     }
 }
