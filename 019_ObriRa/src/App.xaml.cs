@@ -134,44 +134,7 @@ namespace ObriRa
                     if (null!=partItems && 0<partItems.Count)
                     {
                         // filter by -manInfo
-                        List<PartItem> filteredPartItems = new List<PartItem>();
-                        foreach(PartItem partItem in partItems)
-                        {
-                            if (null!=partItem)
-                            {
-                                // A part with no manufacturer ID is always dropped, even when no
-                                // -manInfo list was given.
-                                if (null!=partItem.ManufacturerID &&
-                                    false==partItem.ManufacturerID.Equals(string.Empty))
-                                {
-                                    bool validMan = false;
-                                    // check the passing of "-manInfo"
-                                    if (null!=hDmanufacturerIDs && 0<hDmanufacturerIDs.Count)
-                                    {
-                                        // One matching entry is enough to keep the part.
-                                        foreach(string hDmanId in hDmanufacturerIDs)
-                                        {
-                                            if (StringMatch.Matches(partItem.ManufacturerID, hDmanId))
-                                            {
-                                                validMan = true;
-                                                break;
-                                            }
-                                        }
-                                    }
-                                    else
-                                    {
-                                        // Without -manInfo, every part that has a manufacturer ID
-                                        // is kept.
-                                        validMan = true;
-                                    }
-                                    // check manufacturer
-                                    if (validMan)
-                                    {
-                                        filteredPartItems.Add(partItem);
-                                    }
-                                }
-                            }
-                        }
+                        List<PartItem> filteredPartItems = ManufacturerFilter.FilterPartItems(partItems, hDmanufacturerIDs);
                         if (0<filteredPartItems.Count)
                         {
                             // The filtered list is written before the dialog opens. If writing

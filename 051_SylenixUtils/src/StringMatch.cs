@@ -1,9 +1,9 @@
 namespace Sylenix.Utils
 {
     /// <summary>
-    /// Has no members; it exists only as a type name.
+    /// Matching of strings against patterns (StringMatch.ObriRa.cs).
     /// </summary>
-    public sealed class StringMatch
+    public sealed partial class StringMatch
     {
         
     }

@@ -11,7 +11,9 @@ namespace InfoBox
 {
     public enum InformationBoxButtons
     {
-        OK, Ok = OK, OKCancel, YesNo, YesNoCancel, RetryCancel, Close, OKCancelUser1, User1User2, Custom
+        OK, Ok = OK, OKCancel, YesNo, YesNoCancel, RetryCancel, Close, OKCancelUser1, User1User2, Custom,
+        /// <summary>Four named buttons: User1, Yes, No and Cancel.</summary>
+        ChansenCustomChoicesCIC
     }
 
     public enum InformationBoxIcon
@@ -241,6 +243,9 @@ namespace InfoBox
                     return new[] { ("OK", InformationBoxResult.OK), ("Cancel", InformationBoxResult.Cancel), (GetName(customButtons, 0, "User1"), InformationBoxResult.User1) };
                 case InformationBoxButtons.User1User2:
                     return new[] { (GetName(customButtons, 0, "User1"), InformationBoxResult.User1), (GetName(customButtons, 1, "User2"), InformationBoxResult.User2) };
+                case InformationBoxButtons.ChansenCustomChoicesCIC:
+                    return new[] { (GetName(customButtons, 0, "User1"), InformationBoxResult.User1), (GetName(customButtons, 1, "Yes"), InformationBoxResult.Yes),
+                        (GetName(customButtons, 2, "No"), InformationBoxResult.No), (GetName(customButtons, 3, "Cancel"), InformationBoxResult.Cancel) };
                 case InformationBoxButtons.Custom:
                     var result = new (string, InformationBoxResult)[customButtons?.Length ?? 0];
                     for (int i = 0; i < result.Length; i++)

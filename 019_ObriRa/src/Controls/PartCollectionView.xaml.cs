@@ -38,6 +38,12 @@ namespace ObriRa.Controls
             this.PartCollection.CollectionChanged += OnPartCollectionChanged;
         }
 
+        public PartCollectionView(List<PartItem> parts)
+            : this()
+        {
+            SetParts(parts);
+        }
+
         public void SetParts(List<PartItem> parts)
         {
             this.PartCollection.Clear();

@@ -68,7 +68,7 @@ namespace ObriRa.AppLogic
                     // not stack duplicate handlers.
                     InformationBoxForm.HandleButtonEvent += HandleInfoBoxButton;
 					InformationBoxResult result = CustomMessageBox.ShowMessageBox(sMsgBoxText,
-		                new object[3]
+		                new object[4]
 		                {
 							"hyperDENT",
 							new string[4]

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.ComponentModel;
 using ObriRa.AppLogic;
 using ObriRa.DataHandling;
+using zalviNor.About;
 
 namespace ObriRa.Controls
 {
