@@ -30,7 +30,8 @@ namespace Sylenix.Geo
         }
 
         /// <summary>
-        /// The mesh reduced to within eps and the feature angle; the reduction is the kernel's.
+        /// The mesh reduced to within eps (mm) and the feature angle (degrees); null for no valid
+        /// parameters.
         /// </summary>
         public Mesh3d GetReducedMesh(double eps, double angle)
         {

@@ -20,7 +20,7 @@ namespace fmInterfaceBase
     /// through the events. A program derives its own Globals from this class for its own images
     /// and settings.
     /// </summary>
-    public class Globals
+    public partial class Globals
     {
         protected Globals()
         {

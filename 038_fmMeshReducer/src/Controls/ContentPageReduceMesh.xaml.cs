@@ -433,16 +433,7 @@ namespace fmMeshReducer.Controls
 
             double tolerance = (double)ContentPageReduceMeshToleranceUpDown.Value.Value;
             uint angle = (uint)ContentPageReduceMeshAngleUpDown.Value.Value;
-            String dirPathFrom = !string.IsNullOrEmpty(mInputFilePath) ? Path.GetDirectoryName(mInputFilePath) : string.Empty;
-            // The name is built from input directory, base name, parameters and original
-            // extension. For example, C:\m\part.stl with tolerance 0.05 and angle 20 gives
-            // C:\m\part_tol_0.05_ang_20.stl. string.Format uses the current culture, so the
-            // tolerance may carry a comma.
-            string fileNewName = dirPathFrom + "\\" +
-                Path.GetFileNameWithoutExtension(mInputFilePath) +
-                string.Format("_tol_{0}_ang_{1}", tolerance, angle) +
-                Path.GetExtension(mInputFilePath);
-            OutPutFilePath = fileNewName;
+            OutPutFilePath = ReducedMeshFile.BuildPath(mInputFilePath, tolerance, angle);
         }
 
         /// <summary>
