@@ -141,7 +141,6 @@ namespace Sylenix.Geo
                         neighbours.Add(w);
                 }
             }
-            neighbours.Remove(v);
             return neighbours;
         }
 
@@ -299,7 +298,7 @@ namespace Sylenix.Geo
             double[] n = Cross(Sub(b, a), Sub(c, a));
             double length = Math.Sqrt(Dot(n, n));
             double scale = Math.Max(Dot(Sub(b, a), Sub(b, a)), Math.Max(Dot(Sub(c, a), Sub(c, a)), Dot(Sub(c, b), Sub(c, b))));
-            if (length <= 1e-12 * scale || length == 0)
+            if (length <= 1e-12 * scale)
                 return null;
             return new[] { n[0] / length, n[1] / length, n[2] / length };
         }
