@@ -89,7 +89,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void LaunchHyperVIEW(NestedPart nestedPart)
 		{
-			AppPrograms.LaunchViewer(nestedPart == null ? null : DentalKernel.Get<string>(nestedPart.Unmanaged(), "CalculationDirectory"));
+			AppPrograms.LaunchViewer(nestedPart == null ? null : veltezo.Module1.nestedPart_calculationDirectory(nestedPart.Unmanaged()));
 		}
 
 		/// <summary>
@@ -142,7 +142,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe string GetAutoProjectName(BlankModel blankModel)
 		{
-			return blankModel == null ? string.Empty : DentalKernel.Get<string>(blankModel.Unmanaged(), "AutoProjectName") ?? string.Empty;
+			return blankModel == null ? string.Empty : veltezo.Module1.blankModel_autoProjectName(blankModel.Unmanaged()) ?? string.Empty;
 		}
 
 		/// <summary>

@@ -31,7 +31,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Properties Clone()
 		{
-			Properties copy = DomainObject.CreateNative<Properties>(NativeKernel.Get<string>(this.Unmanaged(), "kind", "properties"));
+			Properties copy = DomainObject.CreateNative<Properties>(veltezo.Module1.properties_kind(this.Unmanaged()));
 			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
 			return copy;
 		}
@@ -49,13 +49,13 @@ namespace Sylenix.Dental
 				if (key != "transaction")
 					saved[key] = NativeKernel.Get<object>(this.Unmanaged(), key);
 			}
-			NativeKernel.Set(this.Unmanaged(), "transaction", saved);
+			veltezo.Module1.properties_setTransaction(this.Unmanaged(), saved);
 		}
 
 		public unsafe void CommitTransaction()
 		{
 			if (this.Unmanaged() != null)
-				NativeKernel.Remove(this.Unmanaged(), "transaction");
+				veltezo.Module1.properties_clearTransaction(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -63,10 +63,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void RollbackTransaction()
 		{
-			Dictionary<string, object> saved = this.Unmanaged() == null ? null : NativeKernel.Get<Dictionary<string, object>>(this.Unmanaged(), "transaction", null);
+			Dictionary<string, object> saved = this.Unmanaged() == null ? null : veltezo.Module1.properties_transaction(this.Unmanaged());
 			if (saved == null)
 				return;
-			NativeKernel.Remove(this.Unmanaged(), "transaction");
+			veltezo.Module1.properties_clearTransaction(this.Unmanaged());
 			foreach (string key in new List<string>(NativeKernel.Keys(this.Unmanaged())))
 			{
 				if (!saved.ContainsKey(key))
@@ -146,10 +146,10 @@ namespace Sylenix.Dental
 					presentation = new ScrewChannelPresentation();
 				else
 					presentation = new Presentation();
-				presentation.bind(DentalKernel.New("presentation"));
-				NativeKernel.Set(presentation.Unmanaged(), "Object", obj);
-				NativeKernel.Set(presentation.Unmanaged(), "ObjectToWorldTransformation", new Matrix3d());
-				NativeKernel.Set(presentation.Unmanaged(), "WorldToObjectTransformation", new Matrix3d());
+				presentation.bind(veltezo.Module1.presentation_create());
+				veltezo.Module1.presentation_setObject(presentation.Unmanaged(), obj);
+				veltezo.Module1.presentation_setObjectToWorldTransformation(presentation.Unmanaged(), new Matrix3d());
+				veltezo.Module1.presentation_setWorldToObjectTransformation(presentation.Unmanaged(), new Matrix3d());
 				NativeKernel.Set(this.Unmanaged(), key, presentation);
 			}
 			return presentation;
@@ -178,7 +178,7 @@ namespace Sylenix.Dental
 			part.Name = partName;
 			NestedPart nestedPart = blankModel.AddPart(part);
 			if (nestedPart != null)
-				NativeKernel.Set(nestedPart.Unmanaged(), "SlotPosition", slotPosition);
+				veltezo.Module1.nestedPart_setSlotPosition(nestedPart.Unmanaged(), slotPosition);
 			return nestedPart;
 		}
 	}
@@ -229,9 +229,9 @@ namespace Sylenix.Dental
 			{
 				if (this.Unmanaged() == null)
 					return null;
-				Properties props = NativeKernel.Get<Properties>(this.Unmanaged(), "Properties", null);
+				Properties props = veltezo.Module1.fixtureType_properties(this.Unmanaged());
 				if (props == null)
-					NativeKernel.Set(this.Unmanaged(), "Properties", props = CreateNative<Properties>("fixtureTypeProperties"));
+					veltezo.Module1.fixtureType_setProperties(this.Unmanaged(), props = CreateNative<Properties>("fixtureTypeProperties"));
 				return props;
 			}
 		}
@@ -270,13 +270,13 @@ namespace Sylenix.Dental
 			warningText = string.Empty;
 			if (fixtureType == null || fixtureType.Unmanaged() == null)
 				return;
-			Dictionary<int, SlotAdjust> saved = NativeKernel.Get<Dictionary<int, SlotAdjust>>(fixtureType.Unmanaged(), "SlotAdjustments", null);
+			Dictionary<int, SlotAdjust> saved = veltezo.Module1.fixtureType_slotAdjustments(fixtureType.Unmanaged());
 			if (saved != null && slotAdjustments != null)
 			{
 				foreach (KeyValuePair<int, SlotAdjust> entry in saved)
 					slotAdjustments[entry.Key] = entry.Value;
 			}
-			fixtureAdjust = NativeKernel.Get<FixtureAdjust>(fixtureType.Unmanaged(), "FixtureAdjust", null);
+			fixtureAdjust = veltezo.Module1.fixtureType_fixtureAdjust(fixtureType.Unmanaged());
 		}
 
 		public static unsafe void SaveUserAdjustments(FixtureType fixtureType, Dictionary<int, SlotAdjust> slotAdjustments, FixtureAdjust fixtureAdjust)
@@ -284,7 +284,7 @@ namespace Sylenix.Dental
 			if (fixtureType == null || fixtureType.Unmanaged() == null)
 				return;
 			DentalKernel.Set(fixtureType.Unmanaged(), "SlotAdjustments", slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
-			DentalKernel.Set(fixtureType.Unmanaged(), "FixtureAdjust", fixtureAdjust);
+			veltezo.Module1.fixtureType_setFixtureAdjust(fixtureType.Unmanaged(), fixtureAdjust);
 		}
 	}
 
@@ -292,7 +292,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe Machinetool[] GetMachinetools()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("machinetoolSet"), "items").ConvertAll(o => (Machinetool)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.machinetoolSet_instance(), "items").ConvertAll(o => (Machinetool)o).ToArray();
 		}
 	}
 
@@ -300,7 +300,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LSMachineType[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("lsMachineTypeSet"), "items").ConvertAll(o => (LSMachineType)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.lsMachineTypeSet_instance(), "items").ConvertAll(o => (LSMachineType)o).ToArray();
 		}
 	}
 
@@ -311,7 +311,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Material[] GetAllValidForSelection()
 		{
-			return Array.FindAll(GetAll(), m => !DentalKernel.Get<bool>(m.Unmanaged(), "Hidden"));
+			return Array.FindAll(GetAll(), m => !veltezo.Module1.m_hidden(m.Unmanaged()));
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsExternalCodeValid(string code)
 		{
-			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => DentalKernel.Get<string>(m.Unmanaged(), "ExternalCode") == code);
+			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => veltezo.Module1.m_externalCode(m.Unmanaged()) == code);
 		}
 	}
 
@@ -391,7 +391,7 @@ namespace Sylenix.Dental
 		public unsafe bool IsPrefabAbutmentBlank
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsPrefabAbutmentBlank"); }
+			get { return veltezo.Module1.blankGeometry_isPrefabAbutmentBlank(this.Unmanaged()); }
 		}
 	}
 
@@ -403,7 +403,7 @@ namespace Sylenix.Dental
 			mapping.Name = name;
 			mapping.Number = number;
 			mapping.Type = type;
-			DentalKernel.Add(set(), "items", mapping);
+			veltezo.Module1.categoryMappingSet_addItems(set(), mapping);
 			return mapping;
 		}
 	}
@@ -425,8 +425,8 @@ namespace Sylenix.Dental
 			profile.SupportPlateThickness = supportPlateThickness;
 			profile.AddBaseConnectors = addBaseConnectors;
 			profile.Mat = material;
-			DentalKernel.Set(profile.Unmanaged(), "Material", material);
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.profile_setMaterial(profile.Unmanaged(), material);
+			veltezo.Module1.sinterFrameProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -451,7 +451,7 @@ namespace Sylenix.Dental
 			profile.IntrusionDistance = intrusionDistance;
 			profile.ConeHeight = coneHeight;
 			profile.Mat = material;
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.barProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -480,7 +480,7 @@ namespace Sylenix.Dental
 			profile.DistToPrep = distToPrep;
 			profile.IsActive = isActive;
 			profile.Mat = material;
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.labeledTagProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -511,7 +511,7 @@ namespace Sylenix.Dental
 				profile.DistToPrep = parameters.DistToPrep;
 				profile.PinSegmentAngle = parameters.PinSegmentAngle;
 			}
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.sLMSupportStructureProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -522,7 +522,7 @@ namespace Sylenix.Dental
 		{
 			BlankColorScheme scheme = DomainObject.CreateNative<BlankColorScheme>("blankColorScheme");
 			scheme.Name = name;
-			DentalKernel.Add(set(), "items", scheme);
+			veltezo.Module1.blankColorSchemeSet_addItems(set(), scheme);
 			return scheme;
 		}
 	}
@@ -543,7 +543,7 @@ namespace Sylenix.Dental
 
 		public unsafe void InsertLayer(BlankColorSchemeLayer layer, int index)
 		{
-			List<object> layers = NativeKernel.List(blankColorScheme(), "layers");
+			List<object> layers = veltezo.Module1.blankColorScheme_layers(blankColorScheme());
 			if (layer == null || index < 0 || index > layers.Count)
 				return;
 			layers.Insert(index, layer);
@@ -555,7 +555,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorGenerationProfile[] GetAllConnectorGenerationProfiles()
 		{
-			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (ConnectorGenerationProfile)o).ToArray();
+			return veltezo.Module1.connectorProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (ConnectorGenerationProfile)o).ToArray();
 		}
 	}
 
@@ -563,7 +563,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe SLMSupportStructureGenerationProfile[] GetAllSLMSupportStructureGenerationProfiles()
 		{
-			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
+			return veltezo.Module1.sLMSupportStructureProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
 		}
 	}
 
@@ -574,12 +574,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe SLMSupportStructureParams GetDefaultParams()
 		{
-			return DentalKernel.Get<SLMSupportStructureParams>(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams") ?? new SLMSupportStructureParams();
+			return DentalKernel.Get<SLMSupportStructureParams>(veltezo.Module1.slmSupportStructures_instance(), "DefaultParams") ?? new SLMSupportStructureParams();
 		}
 
 		public static unsafe void SetDefaultParams(SLMSupportStructureParams parameters)
 		{
-			DentalKernel.Set(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams", parameters);
+			DentalKernel.Set(veltezo.Module1.slmSupportStructures_instance(), "DefaultParams", parameters);
 		}
 	}
 
@@ -587,12 +587,12 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LabeledTagParams GetDefaultParams()
 		{
-			return DentalKernel.Get<LabeledTagParams>(DentalKernel.Singleton("labeledTags"), "DefaultParams") ?? new LabeledTagParams();
+			return DentalKernel.Get<LabeledTagParams>(veltezo.Module1.labeledTags_instance(), "DefaultParams") ?? new LabeledTagParams();
 		}
 
 		public static unsafe void SetDefaultParams(LabeledTagParams parameters)
 		{
-			DentalKernel.Set(DentalKernel.Singleton("labeledTags"), "DefaultParams", parameters);
+			DentalKernel.Set(veltezo.Module1.labeledTags_instance(), "DefaultParams", parameters);
 		}
 	}
 
@@ -601,10 +601,10 @@ namespace Sylenix.Dental
 		public static unsafe ToolMagazine Create(string name, List<MagazineEntry> entries)
 		{
 			ToolMagazine magazine = new ToolMagazine();
-			magazine.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("toolMagazine"));
+			magazine.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.toolMagazine_create());
 			magazine.Name = name;
 			if (entries != null)
-				NativeKernel.List(magazine.Unmanaged(), "entries").AddRange(entries);
+				veltezo.Module1.magazine_entries(magazine.Unmanaged()).AddRange(entries);
 			return magazine;
 		}
 	}
@@ -613,19 +613,19 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* profiles()
 		{
-			return DentalKernel.Singleton("millStrategyProfileSet");
+			return veltezo.Module1.millStrategyProfileSet_instance();
 		}
 
 		public unsafe void Add(MillStrategyProfile profile)
 		{
-			if (profile != null && !NativeKernel.List(profiles(), "items").Contains(profile))
-				DentalKernel.Add(profiles(), "items", profile);
+			if (profile != null && !veltezo.Module1.millStrategyProfileSet_items(profiles()).Contains(profile))
+				veltezo.Module1.millStrategyProfileSet_addItems(profiles(), profile);
 		}
 
 		public unsafe void Remove(MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => ((object[])d)[4] == (object)profile);
-			DentalKernel.Remove(profiles(), "items", profile);
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => ((object[])d)[4] == (object)profile);
+			veltezo.Module1.millStrategyProfileSet_removeItems(profiles(), profile);
 		}
 
 		/// <summary>
@@ -651,7 +651,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsADefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
 		{
-			return profile != null && NativeKernel.List(profiles(), "defaults").Exists(d => isDefault(d, level, templateType, material, machinetool, profile));
+			return profile != null && veltezo.Module1.millStrategyProfileSet_defaults(profiles()).Exists(d => isDefault(d, level, templateType, material, machinetool, profile));
 		}
 
 		/// <summary>
@@ -661,14 +661,14 @@ namespace Sylenix.Dental
 		{
 			if (profile == null)
 				return;
-			List<object> defaults = NativeKernel.List(profiles(), "defaults");
+			List<object> defaults = veltezo.Module1.millStrategyProfileSet_defaults(profiles());
 			defaults.RemoveAll(d => isDefault(d, level, templateType, material, machinetool, null));
 			defaults.Add(new object[] { level, templateType, material, machinetool, profile });
 		}
 
 		public unsafe void RemoveAsDefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => isDefault(d, level, templateType, material, machinetool, profile));
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => isDefault(d, level, templateType, material, machinetool, profile));
 		}
 
 		/// <summary>
@@ -677,7 +677,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void RemoveAsDefault(DefaultLevel level, MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => (DefaultLevel)((object[])d)[0] == level && ((object[])d)[4] == (object)profile);
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => (DefaultLevel)((object[])d)[0] == level && ((object[])d)[4] == (object)profile);
 		}
 	}
 
@@ -689,18 +689,18 @@ namespace Sylenix.Dental
 
 		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("millStrategyProfile"));
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.millStrategyProfile_create());
 			if (baseProfile != null && baseProfile.Unmanaged() != null)
 				NativeKernel.Copy(this.Unmanaged(), baseProfile.Unmanaged());
-			NativeKernel.Set(this.Unmanaged(), "ID", Guid.NewGuid().ToString());
-			NativeKernel.Set(this.Unmanaged(), "BaseProfile", baseProfile);
-			NativeKernel.Set(this.Unmanaged(), "Level", level);
+			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), Guid.NewGuid().ToString());
+			veltezo.Module1.millStrategyProfile_setBaseProfile(this.Unmanaged(), baseProfile);
+			veltezo.Module1.millStrategyProfile_setLevel(this.Unmanaged(), level);
 			Name = name;
 		}
 
 		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level, MillStrategy strategy) : this(name, baseProfile, level)
 		{
-			NativeKernel.Set(this.Unmanaged(), "MillingStrategyForAssign", strategy);
+			veltezo.Module1.millStrategyProfile_setMillingStrategyForAssign(this.Unmanaged(), strategy);
 			AssignOverridden(strategy, false);
 		}
 
@@ -709,10 +709,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe MillStrategyProfile Clone(MillStrategy strategy)
 		{
-			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, DentalKernel.Get<ProfileLevel>(this.Unmanaged(), "Level"));
+			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, veltezo.Module1.millStrategyProfile_level(this.Unmanaged()));
 			string id = copy.ID;
 			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
-			NativeKernel.Set(copy.Unmanaged(), "ID", id);
+			veltezo.Module1.copy_setID(copy.Unmanaged(), id);
 			if (strategy != null)
 				copy.AssignOverridden(strategy, false);
 			return copy;
@@ -727,14 +727,14 @@ namespace Sylenix.Dental
 				return;
 			string id = ID;
 			NativeKernel.Copy(this.Unmanaged(), other.Unmanaged());
-			NativeKernel.Set(this.Unmanaged(), "ID", id);
+			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), id);
 			if (strategy != null)
 				AssignOverridden(strategy, false);
 		}
 
 		public unsafe void RemoveAllTypeFilters()
 		{
-			NativeKernel.List(this.Unmanaged(), "typeFilters").Clear();
+			veltezo.Module1.millStrategyProfile_typeFilters(this.Unmanaged()).Clear();
 		}
 
 		/// <summary>
@@ -742,12 +742,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Machinetool[] GetAllMachinetoolFilters()
 		{
-			return NativeKernel.List(this.Unmanaged(), "machinetoolFilters").ConvertAll(o => (Machinetool)o).ToArray();
+			return veltezo.Module1.millStrategyProfile_machinetoolFilters(this.Unmanaged()).ConvertAll(o => (Machinetool)o).ToArray();
 		}
 
 		public unsafe void RemoveTypeFilter(MillTemplateType templateType)
 		{
-			NativeKernel.List(this.Unmanaged(), "typeFilters").RemoveAll(t => Equals(t, templateType));
+			veltezo.Module1.millStrategyProfile_typeFilters(this.Unmanaged()).RemoveAll(t => Equals(t, templateType));
 		}
 	}
 
@@ -759,7 +759,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidFor(MillTemplateType templateType)
 		{
-			List<object> filters = NativeKernel.List(millStrategy(), "typeFilters");
+			List<object> filters = veltezo.Module1.millStrategy_typeFilters(millStrategy());
 			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
 		}
 
@@ -775,7 +775,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidFor(MillTemplateType templateType)
 		{
-			List<object> filters = NativeKernel.List(this.Unmanaged(), "typeFilters");
+			List<object> filters = veltezo.Module1.millTemplateJob_typeFilters(this.Unmanaged());
 			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
 		}
 	}
@@ -784,7 +784,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe UserPartType[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("userPartTypeSet"), "items").ConvertAll(o => (UserPartType)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.userPartTypeSet_instance(), "items").ConvertAll(o => (UserPartType)o).ToArray();
 		}
 
 		/// <summary>
@@ -815,7 +815,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe PartInformation[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("partInformationSet"), "items").ConvertAll(o => (PartInformation)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.partInformationSet_instance(), "items").ConvertAll(o => (PartInformation)o).ToArray();
 		}
 
 		/// <summary>
@@ -856,7 +856,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ContainsAnything(bool useMaterial, object material, bool useColor, bool useGeometry, object geometry, bool useHeight, double minHeight, double maxHeight, bool useFixture, object fixture, bool useName, string name, bool b12, bool b13, bool b14, bool b15, bool b16)
 		{
-			return NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items").Count > 0;
+			return NativeKernel.List(veltezo.Module1.modelDatabaseManager_instance(), "items").Count > 0;
 		}
 
 		/// <summary>
@@ -890,8 +890,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe ModelDatabaseInfo(string databaseFile)
 		{
-			mpInfo = (veltezo.modelDatabaseInfo*)DentalKernel.New("modelDatabaseInfo");
-			NativeKernel.Set(mpInfo, "DatabaseFile", databaseFile);
+			mpInfo = (veltezo.modelDatabaseInfo*)veltezo.Module1.modelDatabaseInfo_create();
+			veltezo.Module1.modelDatabaseInfo_setDatabaseFile(mpInfo, databaseFile);
 		}
 
 		/// <summary>
@@ -907,11 +907,11 @@ namespace Sylenix.Dental
 	{
 		public unsafe PartExporter(BlankModel model, NestedPart part, string exportScript, string exportFolder)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("partExporter"));
-			NativeKernel.Set(this.Unmanaged(), "Model", model);
-			NativeKernel.Set(this.Unmanaged(), "Part", part);
-			NativeKernel.Set(this.Unmanaged(), "ExportScript", exportScript);
-			NativeKernel.Set(this.Unmanaged(), "ExportFolder", exportFolder);
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.partExporter_create());
+			veltezo.Module1.partExporter_setModel(this.Unmanaged(), model);
+			veltezo.Module1.partExporter_setPart(this.Unmanaged(), part);
+			veltezo.Module1.partExporter_setExportScript(this.Unmanaged(), exportScript);
+			veltezo.Module1.partExporter_setExportFolder(this.Unmanaged(), exportFolder);
 		}
 	}
 
@@ -942,7 +942,7 @@ namespace Sylenix.Dental
 		public unsafe void RemoveAllInvalidReferences()
 		{
 			if (this.Unmanaged() != null)
-				NativeKernel.List(this.Unmanaged(), "items").RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((WrappedUnmanaged)i).Unmanaged(), "FileName")));
+				veltezo.Module1.partStatusManager_items(this.Unmanaged()).RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((WrappedUnmanaged)i).Unmanaged(), "FileName")));
 		}
 	}
 
@@ -985,9 +985,9 @@ namespace Sylenix.Dental
 		{
 			if (nestedPart == null || model() == null)
 				return null;
-			if (!NativeKernel.List(model(), "parts").Contains(nestedPart))
-				DentalKernel.Add(model(), "parts", nestedPart);
-			NativeKernel.Set(nestedPart.Unmanaged(), "BlankModel", this);
+			if (!veltezo.Module1.blankModel_parts(model()).Contains(nestedPart))
+				veltezo.Module1.blankModel_addParts(model(), nestedPart);
+			veltezo.Module1.nestedPart_setBlankModel(nestedPart.Unmanaged(), this);
 			return nestedPart;
 		}
 
@@ -996,8 +996,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void UnlinkNestedPart(NestedPart nestedPart)
 		{
-			if (nestedPart != null && DentalKernel.Remove(model(), "parts", nestedPart) && DentalKernel.Get<BlankModel>(nestedPart.Unmanaged(), "BlankModel") == this)
-				NativeKernel.Remove(nestedPart.Unmanaged(), "BlankModel");
+			if (nestedPart != null && veltezo.Module1.blankModel_removeParts(model(), nestedPart) && veltezo.Module1.nestedPart_blankModel(nestedPart.Unmanaged()) == this)
+				veltezo.Module1.nestedPart_clearBlankModel(nestedPart.Unmanaged());
 		}
 
 		/// <summary>
@@ -1007,13 +1007,13 @@ namespace Sylenix.Dental
 		{
 			if (model() == null)
 				return null;
-			AutonestingModule module = DentalKernel.Get<AutonestingModule>(model(), "AutonestingModule");
+			AutonestingModule module = veltezo.Module1.blankModel_autonestingModule(model());
 			if (module == null)
 			{
 				module = new AutonestingModule();
-				module.bind(DentalKernel.New("autonestingModule"));
-				NativeKernel.Set(module.Unmanaged(), "BlankModel", this);
-				NativeKernel.Set(model(), "AutonestingModule", module);
+				module.bind(veltezo.Module1.autonestingModule_create());
+				veltezo.Module1.module_setBlankModel(module.Unmanaged(), this);
+				veltezo.Module1.blankModel_setAutonestingModule(model(), module);
 			}
 			return module;
 		}
@@ -1023,12 +1023,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe int GetBlankZRotation()
 		{
-			return DentalKernel.Get<int>(model(), "BlankZRotation");
+			return veltezo.Module1.blankModel_blankZRotation(model());
 		}
 
 		public unsafe void SetBlankZRotation(int degrees)
 		{
-			DentalKernel.Set(model(), "BlankZRotation", degrees);
+			veltezo.Module1.blankModel_setBlankZRotation(model(), degrees);
 		}
 
 		// The remaining blank geometry is the kernel's mesh work.
@@ -1049,12 +1049,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string CodeId()
 		{
-			return DentalKernel.Get<string>(part(), "CodeId") ?? string.Empty;
+			return veltezo.Module1.part_codeId(part()) ?? string.Empty;
 		}
 
 		public unsafe void SetCodeId(string codeId)
 		{
-			DentalKernel.Set(part(), "CodeId", codeId);
+			veltezo.Module1.part_setCodeId(part(), codeId);
 		}
 
 		/// <summary>
@@ -1067,17 +1067,17 @@ namespace Sylenix.Dental
 
 		public unsafe FeatureCurve[] GetFeatureCurves()
 		{
-			return NativeKernel.List(part(), "featurecurves").ConvertAll(o => (FeatureCurve)o).ToArray();
+			return veltezo.Module1.part_featurecurves(part()).ConvertAll(o => (FeatureCurve)o).ToArray();
 		}
 
 		public unsafe FeatureCurve CreateFeatureCurve(Vector3d up, Polyline3d polyline, FeatureCurveType type)
 		{
 			FeatureCurve curve = DomainObject.CreateNative<FeatureCurve>("featureCurve");
-			NativeKernel.Set(curve.Unmanaged(), "Up", up);
-			NativeKernel.Set(curve.Unmanaged(), "Polyline", polyline);
-			NativeKernel.Set(curve.Unmanaged(), "Type", type);
-			NativeKernel.Set(curve.Unmanaged(), "Part", this);
-			DentalKernel.Add(part(), "featurecurves", curve);
+			veltezo.Module1.curve_setUp(curve.Unmanaged(), up);
+			veltezo.Module1.curve_setPolyline(curve.Unmanaged(), polyline);
+			veltezo.Module1.curve_setType(curve.Unmanaged(), type);
+			veltezo.Module1.curve_setPart(curve.Unmanaged(), this);
+			veltezo.Module1.part_addFeaturecurves(part(), curve);
 			return curve;
 		}
 	}
@@ -1096,36 +1096,36 @@ namespace Sylenix.Dental
 		{
 			get
 			{
-				BlankModel blankModel = DentalKernel.Get<BlankModel>(nestedPart(), "BlankModel");
+				BlankModel blankModel = veltezo.Module1.nestedPart_blankModel(nestedPart());
 				return blankModel == null ? null : blankModel.GetBlank();
 			}
 		}
 
 		public unsafe Vector3d GetScaleCorrection()
 		{
-			return DentalKernel.Get<Vector3d>(nestedPart(), "ScaleCorrection");
+			return veltezo.Module1.nestedPart_scaleCorrection(nestedPart());
 		}
 
 		public unsafe void SetScaleCorrection(double x, double y, double z)
 		{
-			DentalKernel.Set(nestedPart(), "ScaleCorrection", new Vector3d(x, y, z));
+			veltezo.Module1.nestedPart_setScaleCorrection(nestedPart(), new Vector3d(x, y, z));
 		}
 
 		public unsafe void SetToolPathsExist([MarshalAs(UnmanagedType.U1)] bool exist)
 		{
-			DentalKernel.Set(nestedPart(), "ToolPathsExist", exist);
+			veltezo.Module1.nestedPart_setToolPathsExist(nestedPart(), exist);
 		}
 
 		public unsafe void DeleteBuccalDir()
 		{
-			if (NativeKernel.Has(nestedPart(), "BuccalDir"))
-				DentalKernel.Set(nestedPart(), "BuccalDir", null);
+			if (veltezo.Module1.nestedPart_hasBuccalDir(nestedPart()))
+				veltezo.Module1.nestedPart_setBuccalDir(nestedPart(), null);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsScrewChannelManipulated(ScrewChannel screwChannel)
 		{
-			return screwChannel != null && DentalKernel.Get<bool>(screwChannel.Unmanaged(), "Manipulated");
+			return screwChannel != null && veltezo.Module1.screwChannel_manipulated(screwChannel.Unmanaged());
 		}
 
 		public unsafe Connector CreateSingleConnector(BlankModel blankModel, Point3d anchorPos, Point3d endPos, [MarshalAs(UnmanagedType.U1)] bool userDefined, double diameter, double angle, double width, double millingCutPercentage, double millingCutObjectDist, [MarshalAs(UnmanagedType.U1)] bool blankDependent)
@@ -1143,18 +1143,18 @@ namespace Sylenix.Dental
 			NativeKernel.Set(c, "MillingCutPercentage", millingCutPercentage);
 			NativeKernel.Set(c, "MillingCutObjectDist", millingCutObjectDist);
 			NativeKernel.Set(c, "BlankDependent", blankDependent);
-			DentalKernel.Add(nestedPart(), "connectors", connector);
+			veltezo.Module1.nestedPart_addConnectors(nestedPart(), connector);
 			return connector;
 		}
 
 		public unsafe SinterPin CreateSinterPin(Point3d position, double diameter, double angle)
 		{
 			SinterPin pin = DomainObject.CreateNative<SinterPin>("sinterPin");
-			NativeKernel.Set(pin.Unmanaged(), "NestedPart", this);
-			NativeKernel.Set(pin.Unmanaged(), "Position", position);
-			NativeKernel.Set(pin.Unmanaged(), "Diameter", diameter);
-			NativeKernel.Set(pin.Unmanaged(), "Angle", angle);
-			DentalKernel.Add(nestedPart(), "sinterpins", pin);
+			veltezo.Module1.pin_setNestedPart(pin.Unmanaged(), this);
+			veltezo.Module1.pin_setPosition(pin.Unmanaged(), position);
+			veltezo.Module1.pin_setDiameter(pin.Unmanaged(), diameter);
+			veltezo.Module1.pin_setAngle(pin.Unmanaged(), angle);
+			veltezo.Module1.nestedPart_addSinterpins(nestedPart(), pin);
 			return pin;
 		}
 
@@ -1177,7 +1177,7 @@ namespace Sylenix.Dental
 			NativeKernel.Set(t, "TextHeight", parameters.TextHeight);
 			NativeKernel.Set(t, "OutlineClosed", parameters.OutlineClosed);
 			NativeKernel.Set(t, "Occlusal", parameters.Occlusal);
-			DentalKernel.Add(nestedPart(), "tags", tag);
+			veltezo.Module1.nestedPart_addTags(nestedPart(), tag);
 			return tag;
 		}
 
@@ -1199,7 +1199,7 @@ namespace Sylenix.Dental
 			NativeKernel.Set(f, "BaseExtendedWidth", baseExtendedWidth);
 			NativeKernel.Set(f, "SupportPlateThickness", supportPlateThickness);
 			NativeKernel.Set(f, "AddBaseConnectors", addBaseConnectors);
-			DentalKernel.Set(nestedPart(), "SFrame", frame);
+			veltezo.Module1.nestedPart_setSFrame(nestedPart(), frame);
 			DentalKernel.Raise(nestedPart(), "raise_ObjectAdded", frame);
 			return frame;
 		}
@@ -1212,9 +1212,9 @@ namespace Sylenix.Dental
 			if (Part == null || prepLines == null || prepLines.Count == 0)
 				return null;
 			ScrewChannel channel = DomainObject.CreateNative<ScrewChannel>("screwChannel");
-			NativeKernel.Set(channel.Unmanaged(), "NestedPart", this);
-			NativeKernel.Set(channel.Unmanaged(), "PrepLines", prepLines.ToArray());
-			DentalKernel.Add(Part.Unmanaged(), "screwchannels", channel);
+			veltezo.Module1.channel_setNestedPart(channel.Unmanaged(), this);
+			veltezo.Module1.channel_setPrepLines(channel.Unmanaged(), prepLines.ToArray());
+			veltezo.Module1.part_addScrewchannels(Part.Unmanaged(), channel);
 			return channel;
 		}
 
@@ -1339,18 +1339,18 @@ namespace Sylenix.Dental
 
 		public unsafe ScrewChannelThread Thread
 		{
-			get { return DentalKernel.Get<ScrewChannelThread>(screwChannel(), "Thread"); }
-			set { DentalKernel.Set(screwChannel(), "Thread", value); }
+			get { return veltezo.Module1.channelType_thread(screwChannel()); }
+			set { veltezo.Module1.channelType_setThread(screwChannel(), value); }
 		}
 
 		public unsafe MillBoundary[] GetAllPlaneBoundaries()
 		{
-			return NativeKernel.List(screwChannel(), "planes").ConvertAll(o => (MillBoundary)o).ToArray();
+			return veltezo.Module1.channelType_planes(screwChannel()).ConvertAll(o => (MillBoundary)o).ToArray();
 		}
 
 		public unsafe ImplantInterfaceCorner[] GetAllCorners()
 		{
-			return NativeKernel.List(screwChannel(), "corners").ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
+			return veltezo.Module1.channelType_corners(screwChannel()).ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
 		}
 
 		/// <summary>
@@ -1367,7 +1367,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe MillTemplateJob Template
 		{
-			get { return DentalKernel.Get<MillTemplateJob>(this.Unmanaged(), "Template"); }
+			get { return veltezo.Module1.millStrategyJob_template(this.Unmanaged()); }
 		}
 	}
 
@@ -1388,11 +1388,11 @@ namespace Sylenix.Dental
 	{
 		public unsafe ScrewChannelThread(string name, double nominalDiameter, double coreDiameter, double pitch)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("screwChannelThread"));
-			NativeKernel.Set(this.Unmanaged(), "Name", name);
-			NativeKernel.Set(this.Unmanaged(), "NominalDiameter", nominalDiameter);
-			NativeKernel.Set(this.Unmanaged(), "CoreDiameter", coreDiameter);
-			NativeKernel.Set(this.Unmanaged(), "Pitch", pitch);
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.screwChannelThread_create());
+			veltezo.Module1.screwChannelThread_keepName(this.Unmanaged(), name);
+			veltezo.Module1.screwChannelThread_setNominalDiameter(this.Unmanaged(), nominalDiameter);
+			veltezo.Module1.screwChannelThread_setCoreDiameter(this.Unmanaged(), coreDiameter);
+			veltezo.Module1.screwChannelThread_setPitch(this.Unmanaged(), pitch);
 		}
 	}
 
@@ -1448,23 +1448,23 @@ namespace Sylenix.Dental
 	{
 		public unsafe void SetAvailableBlankTypes(BlankType[] blankTypes)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "AvailableBlankTypes", blankTypes);
+			veltezo.Module1.suggestBlankType_setAvailableBlankTypes(mpSuggestBlankType, blankTypes);
 		}
 
 		public unsafe void SetSelectedParts(Part[] parts)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedParts", parts);
+			veltezo.Module1.suggestBlankType_setSelectedParts(mpSuggestBlankType, parts);
 		}
 
 		public unsafe void SetSelectedMachinetool(Machinetool machinetool)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedMachinetool", machinetool);
+			veltezo.Module1.suggestBlankType_setSelectedMachinetool(mpSuggestBlankType, machinetool);
 		}
 
 		public unsafe void SetSelectedFixture(Fixture fixture, int slot)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedFixture", fixture);
-			NativeKernel.Set(mpSuggestBlankType, "SelectedSlot", slot);
+			veltezo.Module1.suggestBlankType_setSelectedFixture(mpSuggestBlankType, fixture);
+			veltezo.Module1.suggestBlankType_setSelectedSlot(mpSuggestBlankType, slot);
 		}
 
 		// Which blank types fit the parts is the kernel's suggestion.
@@ -1484,17 +1484,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe void SetSelectedBlankType(BlankType blankType)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedBlankType", blankType);
+			veltezo.Module1.suggestPartPositions_setSelectedBlankType(mpSuggestPartPositions, blankType);
 		}
 
 		public unsafe void SetSelectedScaleInfo(double x, double y, double z)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedScaleInfo", new Vector3d(x, y, z));
+			veltezo.Module1.suggestPartPositions_setSelectedScaleInfo(mpSuggestPartPositions, new Vector3d(x, y, z));
 		}
 
 		public unsafe void SetSelectedParts(NestedPart[] parts)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedParts", parts);
+			veltezo.Module1.suggestPartPositions_setSelectedParts(mpSuggestPartPositions, parts);
 		}
 
 		// The positions are the kernel's suggestion.
@@ -1526,7 +1526,7 @@ namespace Sylenix.Dental
 				if (part == null)
 					continue;
 				foreach (Connector connector in part.GetConnectors())
-					DentalKernel.Remove(part.Unmanaged(), "connectors", connector);
+					veltezo.Module1.part_removeConnectors(part.Unmanaged(), connector);
 			}
 		}
 
@@ -1558,10 +1558,10 @@ namespace Sylenix.Dental
 	{
 		public unsafe ScrewChannelEditControl(NestedPart part, ScrewChannel screwChannel, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.screwChannelEditControl*)DentalKernel.New("screwChannelEditControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "ScrewChannel", screwChannel);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.screwChannelEditControl*)veltezo.Module1.screwChannelEditControl_create();
+			veltezo.Module1.screwChannelEditControl_setNestedPart(mpControl, part);
+			veltezo.Module1.screwChannelEditControl_setScrewChannel(mpControl, screwChannel);
+			veltezo.Module1.screwChannelEditControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1569,15 +1569,15 @@ namespace Sylenix.Dental
 	{
 		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part)
 		{
-			mpControl = (veltezo.workingSurfaceEditControl*)DentalKernel.New("workingSurfaceEditControl");
-			NativeKernel.Set(mpControl, "Surface", surface);
-			NativeKernel.Set(mpControl, "Scene", scene);
-			NativeKernel.Set(mpControl, "NestedPart", part);
+			mpControl = (veltezo.workingSurfaceEditControl*)veltezo.Module1.workingSurfaceEditControl_create();
+			veltezo.Module1.workingSurfaceEditControl_setSurface(mpControl, surface);
+			veltezo.Module1.workingSurfaceEditControl_setScene(mpControl, scene);
+			veltezo.Module1.workingSurfaceEditControl_setNestedPart(mpControl, part);
 		}
 
 		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part, DomainObject curve) : this(surface, scene, part)
 		{
-			NativeKernel.Set(mpControl, "Curve", curve);
+			veltezo.Module1.workingSurfaceEditControl_setCurve(mpControl, curve);
 		}
 	}
 
@@ -1585,10 +1585,10 @@ namespace Sylenix.Dental
 	{
 		public unsafe PreplineEditControl(NestedPart part, PrepLine prepLine, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.preplineEditControl*)DentalKernel.New("preplineEditControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "PrepLine", prepLine);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.preplineEditControl*)veltezo.Module1.preplineEditControl_create();
+			veltezo.Module1.preplineEditControl_setNestedPart(mpControl, part);
+			veltezo.Module1.preplineEditControl_setPrepLine(mpControl, prepLine);
+			veltezo.Module1.preplineEditControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1596,9 +1596,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe BarSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.barSetControl*)DentalKernel.New("barSetControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.barSetControl*)veltezo.Module1.barSetControl_create();
+			veltezo.Module1.barSetControl_setNestedPart(mpControl, part);
+			veltezo.Module1.barSetControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1606,9 +1606,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe BuccalDirSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.buccalDirSetControl*)DentalKernel.New("buccalDirSetControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.buccalDirSetControl*)veltezo.Module1.buccalDirSetControl_create();
+			veltezo.Module1.buccalDirSetControl_setNestedPart(mpControl, part);
+			veltezo.Module1.buccalDirSetControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1616,9 +1616,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorMoveControl(Connector connector, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (fmdental.connectorMoveControl*)DentalKernel.New("connectorMoveControl");
-			NativeKernel.Set(mpControl, "Connector", connector);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (fmdental.connectorMoveControl*)veltezo.Module1.connectorMoveControl_create();
+			veltezo.Module1.connectorMoveControl_setConnector(mpControl, connector);
+			veltezo.Module1.connectorMoveControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1626,8 +1626,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorSetManualControl(Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (fmdental.connectorSetManualControl*)DentalKernel.New("connectorSetManualControl");
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (fmdental.connectorSetManualControl*)veltezo.Module1.connectorSetManualControl_create();
+			veltezo.Module1.connectorSetManualControl_setScene(mpControl, scene);
 		}
 
 		/// <summary>

@@ -6,13 +6,13 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Angle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Angle", value); }
+			get { return veltezo.Module1.bar_angle(this.Unmanaged()); }
+			set { veltezo.Module1.bar_setAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.bar_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -20,14 +20,14 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Angle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Angle", value); }
+			get { return veltezo.Module1.barProfile_angle(this.Unmanaged()); }
+			set { veltezo.Module1.barProfile_setAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Mat", value); }
+			get { return veltezo.Module1.barProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.barProfile_setMat(this.Unmanaged(), value); }
 		}
 	}
 
@@ -35,8 +35,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.mpControl, "Angle"); }
-			set { DentalKernel.Set(this.mpControl, "Angle", value); }
+			get { return veltezo.Module1.barSetControl_angle(this.mpControl); }
+			set { veltezo.Module1.barSetControl_setAngle(this.mpControl, value); }
 		}
 	}
 
@@ -44,32 +44,32 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.blank_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
+			get { return veltezo.Module1.blank_mat(this.Unmanaged()); }
 		}
 
 		public unsafe double ScalingX
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ScalingX"); }
+			get { return veltezo.Module1.blank_scalingX(this.Unmanaged()); }
 		}
 
 		public unsafe double ScalingY
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ScalingY"); }
+			get { return veltezo.Module1.blank_scalingY(this.Unmanaged()); }
 		}
 
 		public unsafe double ScalingZ
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ScalingZ"); }
+			get { return veltezo.Module1.blank_scalingZ(this.Unmanaged()); }
 		}
 
 		public unsafe BlankType Type
 		{
-			get { return DentalKernel.Get<BlankType>(this.Unmanaged(), "Type"); }
+			get { return veltezo.Module1.blank_type(this.Unmanaged()); }
 		}
 	}
 
@@ -77,7 +77,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe bool IsLocalOnly
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsLocalOnly"); }
+			get { return veltezo.Module1.blankColorScheme_isLocalOnly(this.Unmanaged()); }
 		}
 	}
 
@@ -85,14 +85,14 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Utils.RgbColor BottomColor
 		{
-			get { return DentalKernel.Get<Sylenix.Utils.RgbColor>(this.Unmanaged(), "BottomColor"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BottomColor", value); }
+			get { return veltezo.Module1.blankColorSchemeLayer_bottomColor(this.Unmanaged()); }
+			set { veltezo.Module1.blankColorSchemeLayer_setBottomColor(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Utils.RgbColor TopColor
 		{
-			get { return DentalKernel.Get<Sylenix.Utils.RgbColor>(this.Unmanaged(), "TopColor"); }
-			set { DentalKernel.Set(this.Unmanaged(), "TopColor", value); }
+			get { return veltezo.Module1.blankColorSchemeLayer_topColor(this.Unmanaged()); }
+			set { veltezo.Module1.blankColorSchemeLayer_setTopColor(this.Unmanaged(), value); }
 		}
 	}
 
@@ -100,12 +100,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.blankGeometry_iD(this.Unmanaged()); }
 		}
 
 		public unsafe bool IsSingleElementBlank
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsSingleElementBlank"); }
+			get { return veltezo.Module1.blankGeometry_isSingleElementBlank(this.Unmanaged()); }
 		}
 	}
 
@@ -113,7 +113,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "Name"); }
+			get { return veltezo.Module1.blankInfoType_name(this.mpInfo); }
 		}
 	}
 
@@ -121,22 +121,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe BlankColorScheme ColorScheme
 		{
-			get { return DentalKernel.Get<BlankColorScheme>(this.Unmanaged(), "ColorScheme"); }
+			get { return veltezo.Module1.blankType_colorScheme(this.Unmanaged()); }
 		}
 
 		public unsafe BlankGeometry Geom
 		{
-			get { return DentalKernel.Get<BlankGeometry>(this.Unmanaged(), "Geom"); }
+			get { return veltezo.Module1.blankType_geom(this.Unmanaged()); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.blankType_iD(this.Unmanaged()); }
 		}
 
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
+			get { return veltezo.Module1.blankType_mat(this.Unmanaged()); }
 		}
 	}
 
@@ -144,7 +144,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe bool IsLocalOnly
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsLocalOnly"); }
+			get { return veltezo.Module1.categoryMapping_isLocalOnly(this.Unmanaged()); }
 		}
 	}
 
@@ -152,7 +152,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe int ColorValue
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "ColorValue"); }
+			get { return veltezo.Module1.color_colorValue(this.Unmanaged()); }
 		}
 	}
 
@@ -160,34 +160,34 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.Point3d AnchorPos
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Point3d>(this.Unmanaged(), "AnchorPos"); }
+			get { return veltezo.Module1.connector_anchorPos(this.Unmanaged()); }
 		}
 
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Angle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Angle", value); }
+			get { return veltezo.Module1.connector_angle(this.Unmanaged()); }
+			set { veltezo.Module1.connector_setAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.connector_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Connector ConnectedWith
 		{
-			get { return DentalKernel.Get<Connector>(this.Unmanaged(), "ConnectedWith"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ConnectedWith", value); }
+			get { return veltezo.Module1.connector_connectedWith(this.Unmanaged()); }
+			set { veltezo.Module1.connector_setConnectedWith(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Point3d EndPos
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Point3d>(this.Unmanaged(), "EndPos"); }
+			get { return veltezo.Module1.connector_endPos(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.connector_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -195,7 +195,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe decimal Angle
 		{
-			get { return DentalKernel.Get<decimal>(this.Unmanaged(), "Angle"); }
+			get { return veltezo.Module1.connectorGenerationBridgePartProfile_angle(this.Unmanaged()); }
 		}
 	}
 
@@ -203,7 +203,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe decimal Angle
 		{
-			get { return DentalKernel.Get<decimal>(this.Unmanaged(), "Angle"); }
+			get { return veltezo.Module1.connectorGenerationLowerDentureProfile_angle(this.Unmanaged()); }
 		}
 	}
 
@@ -211,7 +211,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe decimal Angle
 		{
-			get { return DentalKernel.Get<decimal>(this.Unmanaged(), "Angle"); }
+			get { return veltezo.Module1.connectorGenerationSinglePartProfile_angle(this.Unmanaged()); }
 		}
 	}
 
@@ -219,7 +219,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe decimal Angle
 		{
-			get { return DentalKernel.Get<decimal>(this.Unmanaged(), "Angle"); }
+			get { return veltezo.Module1.connectorGenerationUpperDentureProfile_angle(this.Unmanaged()); }
 		}
 	}
 
@@ -227,8 +227,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Mat", value); }
+			get { return veltezo.Module1.connectorProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.connectorProfile_setMat(this.Unmanaged(), value); }
 		}
 	}
 
@@ -236,8 +236,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.mpControl, "Angle"); }
-			set { DentalKernel.Set(this.mpControl, "Angle", value); }
+			get { return veltezo.Module1.connectorSetManualControl_angle(this.mpControl); }
+			set { veltezo.Module1.connectorSetManualControl_setAngle(this.mpControl, value); }
 		}
 	}
 
@@ -245,17 +245,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.featureCurve_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Polyline3d Curve
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Polyline3d>(this.Unmanaged(), "Curve"); }
+			get { return veltezo.Module1.featureCurve_curve(this.Unmanaged()); }
 		}
 
 		public unsafe FeatureCurveType Type
 		{
-			get { return DentalKernel.Get<FeatureCurveType>(this.Unmanaged(), "Type"); }
+			get { return veltezo.Module1.featureCurve_type(this.Unmanaged()); }
 		}
 	}
 
@@ -263,7 +263,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe FixtureType Type
 		{
-			get { return DentalKernel.Get<FixtureType>(this.Unmanaged(), "Type"); }
+			get { return veltezo.Module1.fixture_type(this.Unmanaged()); }
 		}
 	}
 
@@ -271,7 +271,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe int SlotCount
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "SlotCount"); }
+			get { return veltezo.Module1.fixtureType_slotCount(this.Unmanaged()); }
 		}
 	}
 
@@ -279,12 +279,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.implantInterfaceCorner_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.implantInterfaceCorner_iD(this.Unmanaged()); }
 		}
 	}
 
@@ -292,12 +292,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.labeledTag_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.labeledTag_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -305,32 +305,32 @@ namespace Sylenix.Dental
 	{
 		public unsafe double ConnectorSlope
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ConnectorSlope"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ConnectorSlope", value); }
+			get { return veltezo.Module1.labeledTagProfile_connectorSlope(this.Unmanaged()); }
+			set { veltezo.Module1.labeledTagProfile_setConnectorSlope(this.Unmanaged(), value); }
 		}
 
 		public unsafe string FontType
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "FontType"); }
-			set { DentalKernel.Set(this.Unmanaged(), "FontType", value); }
+			get { return veltezo.Module1.labeledTagProfile_fontType(this.Unmanaged()); }
+			set { veltezo.Module1.labeledTagProfile_setFontType(this.Unmanaged(), value); }
 		}
 
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Mat", value); }
+			get { return veltezo.Module1.labeledTagProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.labeledTagProfile_setMat(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MaxAngle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "MaxAngle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MaxAngle", value); }
+			get { return veltezo.Module1.labeledTagProfile_maxAngle(this.Unmanaged()); }
+			set { veltezo.Module1.labeledTagProfile_setMaxAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe double PlaneSlope
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "PlaneSlope"); }
-			set { DentalKernel.Set(this.Unmanaged(), "PlaneSlope", value); }
+			get { return veltezo.Module1.labeledTagProfile_planeSlope(this.Unmanaged()); }
+			set { veltezo.Module1.labeledTagProfile_setPlaneSlope(this.Unmanaged(), value); }
 		}
 	}
 
@@ -338,12 +338,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.machinetool_iD(this.Unmanaged()); }
 		}
 
 		public unsafe Properties Properties
 		{
-			get { return DentalKernel.Get<Properties>(this.Unmanaged(), "Properties"); }
+			get { return veltezo.Module1.machinetool_properties(this.Unmanaged()); }
 		}
 	}
 
@@ -351,12 +351,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.material_iD(this.Unmanaged()); }
 		}
 
 		public unsafe bool IsAGroup
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsAGroup"); }
+			get { return veltezo.Module1.material_isAGroup(this.Unmanaged()); }
 		}
 	}
 
@@ -364,23 +364,23 @@ namespace Sylenix.Dental
 	{
 		public unsafe string BoundaryType
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "BoundaryType"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BoundaryType", value); }
+			get { return veltezo.Module1.millBoundary_boundaryType(this.Unmanaged()); }
+			set { veltezo.Module1.millBoundary_setBoundaryType(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.millBoundary_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Properties CommonProperties
 		{
-			get { return DentalKernel.Get<Properties>(this.Unmanaged(), "CommonProperties"); }
+			get { return veltezo.Module1.millBoundary_commonProperties(this.Unmanaged()); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.millBoundary_iD(this.Unmanaged()); }
 		}
 	}
 
@@ -388,12 +388,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string APIVersion
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "APIVersion"); }
+			get { return veltezo.Module1.millMachineAPI_aPIVersion(this.Unmanaged()); }
 		}
 
 		public unsafe int MachineCount
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "MachineCount"); }
+			get { return veltezo.Module1.millMachineAPI_machineCount(this.Unmanaged()); }
 		}
 	}
 
@@ -401,17 +401,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe string MachineName
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "MachineName"); }
+			get { return veltezo.Module1.millMachineConnect_machineName(this.Unmanaged()); }
 		}
 
 		public unsafe MillMachineProcess MachineProcess
 		{
-			get { return DentalKernel.Get<MillMachineProcess>(this.Unmanaged(), "MachineProcess"); }
+			get { return veltezo.Module1.millMachineConnect_machineProcess(this.Unmanaged()); }
 		}
 
 		public unsafe System.TimeSpan TimeJobsOverall
 		{
-			get { return DentalKernel.Get<System.TimeSpan>(this.Unmanaged(), "TimeJobsOverall"); }
+			get { return veltezo.Module1.millMachineConnect_timeJobsOverall(this.Unmanaged()); }
 		}
 	}
 
@@ -419,12 +419,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe MillStrategyProfile BaseProfile
 		{
-			get { return DentalKernel.Get<MillStrategyProfile>(this.Unmanaged(), "BaseProfile"); }
+			get { return veltezo.Module1.millStrategy_baseProfile(this.Unmanaged()); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.millStrategy_iD(this.Unmanaged()); }
 		}
 	}
 
@@ -432,7 +432,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.millStrategyJob_iD(this.Unmanaged()); }
 		}
 	}
 
@@ -440,22 +440,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe MillStrategyProfile BaseProfile
 		{
-			get { return DentalKernel.Get<MillStrategyProfile>(this.Unmanaged(), "BaseProfile"); }
+			get { return veltezo.Module1.millStrategyProfile_baseProfile(this.Unmanaged()); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.millStrategyProfile_iD(this.Unmanaged()); }
 		}
 
 		public unsafe Material MaterialFilter
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "MaterialFilter"); }
+			get { return veltezo.Module1.millStrategyProfile_materialFilter(this.Unmanaged()); }
 		}
 
 		public unsafe MillStrategy MillingStrategyForAssign
 		{
-			get { return DentalKernel.Get<MillStrategy>(this.Unmanaged(), "MillingStrategyForAssign"); }
+			get { return veltezo.Module1.millStrategyProfile_millingStrategyForAssign(this.Unmanaged()); }
 		}
 	}
 
@@ -463,7 +463,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe string DatabaseFile
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "DatabaseFile"); }
+			get { return veltezo.Module1.modelDatabaseManagerItem_databaseFile(this.mpInfo); }
 		}
 	}
 
@@ -471,22 +471,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe System.DateTime DateTime
 		{
-			get { return DentalKernel.Get<System.DateTime>(this.mpInfo, "DateTime"); }
+			get { return veltezo.Module1.ncDatabaseManagerItem_dateTime(this.mpInfo); }
 		}
 
 		public unsafe string EntryFile
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "EntryFile"); }
+			get { return veltezo.Module1.ncDatabaseManagerItem_entryFile(this.mpInfo); }
 		}
 
 		public unsafe string MachinetoolName
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "MachinetoolName"); }
+			get { return veltezo.Module1.ncDatabaseManagerItem_machinetoolName(this.mpInfo); }
 		}
 
 		public unsafe string NcInfoFile
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "NcInfoFile"); }
+			get { return veltezo.Module1.ncDatabaseManagerItem_ncInfoFile(this.mpInfo); }
 		}
 	}
 
@@ -494,99 +494,99 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.nestedPart_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Polyline2d ConnectorsOutline
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Polyline2d>(this.Unmanaged(), "ConnectorsOutline"); }
+			get { return veltezo.Module1.nestedPart_connectorsOutline(this.Unmanaged()); }
 		}
 
 		public unsafe bool DeleteAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "DeleteAllowed"); }
+			get { return veltezo.Module1.nestedPart_deleteAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe MillStrategy MillStrategy
 		{
-			get { return DentalKernel.Get<MillStrategy>(this.Unmanaged(), "MillStrategy"); }
+			get { return veltezo.Module1.nestedPart_millStrategy(this.Unmanaged()); }
 		}
 
 		public unsafe BlankModel Model
 		{
-			get { return DentalKernel.Get<BlankModel>(this.Unmanaged(), "Model"); }
+			get { return veltezo.Module1.nestedPart_model(this.Unmanaged()); }
 		}
 
 		public unsafe bool MoveAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "MoveAllowed"); }
+			get { return veltezo.Module1.nestedPart_moveAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d NestedPartToWorldTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "NestedPartToWorldTransformation"); }
+			get { return veltezo.Module1.nestedPart_nestedPartToWorldTransformation(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d NestingTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "NestingTransformation"); }
-			set { DentalKernel.Set(this.Unmanaged(), "NestingTransformation", value); }
+			get { return veltezo.Module1.nestedPart_nestingTransformation(this.Unmanaged()); }
+			set { veltezo.Module1.nestedPart_setNestingTransformation(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d PartToNestedPartTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "PartToNestedPartTransformation"); }
+			get { return veltezo.Module1.nestedPart_partToNestedPartTransformation(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d PartToWorldTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "PartToWorldTransformation"); }
+			get { return veltezo.Module1.nestedPart_partToWorldTransformation(this.Unmanaged()); }
 		}
 
 		public unsafe SinterFrame SFrame
 		{
-			get { return DentalKernel.Get<SinterFrame>(this.Unmanaged(), "SFrame"); }
+			get { return veltezo.Module1.nestedPart_sFrame(this.Unmanaged()); }
 		}
 
 		public unsafe bool SetConnectorsAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "SetConnectorsAllowed"); }
+			get { return veltezo.Module1.nestedPart_setConnectorsAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe bool SetMainDirAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "SetMainDirAllowed"); }
+			get { return veltezo.Module1.nestedPart_setMainDirAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe bool SetTemplateAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "SetTemplateAllowed"); }
+			get { return veltezo.Module1.nestedPart_setTemplateAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe bool ShowInBrowser
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "ShowInBrowser"); }
+			get { return veltezo.Module1.nestedPart_showInBrowser(this.Unmanaged()); }
 		}
 
 		public unsafe bool ShowOnReport
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "ShowOnReport"); }
+			get { return veltezo.Module1.nestedPart_showOnReport(this.Unmanaged()); }
 		}
 
 		public unsafe bool TiltAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "TiltAllowed"); }
+			get { return veltezo.Module1.nestedPart_tiltAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d TiltTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "TiltTransformation"); }
-			set { DentalKernel.Set(this.Unmanaged(), "TiltTransformation", value); }
+			get { return veltezo.Module1.nestedPart_tiltTransformation(this.Unmanaged()); }
+			set { veltezo.Module1.nestedPart_setTiltTransformation(this.Unmanaged(), value); }
 		}
 
 		public unsafe string ToolPathFolder
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ToolPathFolder"); }
+			get { return veltezo.Module1.nestedPart_toolPathFolder(this.Unmanaged()); }
 		}
 	}
 
@@ -594,12 +594,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.Matrix3d ObjectToWorldTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "ObjectToWorldTransformation"); }
+			get { return veltezo.Module1.nestedPartPresentation_objectToWorldTransformation(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d WorldToObjectTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "WorldToObjectTransformation"); }
+			get { return veltezo.Module1.nestedPartPresentation_worldToObjectTransformation(this.Unmanaged()); }
 		}
 	}
 
@@ -607,57 +607,57 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.Matrix3d BaseTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "BaseTransformation"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BaseTransformation", value); }
+			get { return veltezo.Module1.part_baseTransformation(this.Unmanaged()); }
+			set { veltezo.Module1.part_setBaseTransformation(this.Unmanaged(), value); }
 		}
 
 		public unsafe string IntendedColor
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "IntendedColor"); }
-			set { DentalKernel.Set(this.Unmanaged(), "IntendedColor", value); }
+			get { return veltezo.Module1.part_intendedColor(this.Unmanaged()); }
+			set { veltezo.Module1.part_setIntendedColor(this.Unmanaged(), value); }
 		}
 
 		public unsafe Material IntendedMaterial
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "IntendedMaterial"); }
-			set { DentalKernel.Set(this.Unmanaged(), "IntendedMaterial", value); }
+			get { return veltezo.Module1.part_intendedMaterial(this.Unmanaged()); }
+			set { veltezo.Module1.part_setIntendedMaterial(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Mesh3d Mesh
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Mesh3d>(this.Unmanaged(), "Mesh"); }
+			get { return veltezo.Module1.part_mesh(this.Unmanaged()); }
 		}
 
 		public unsafe ObjectMessages Messages
 		{
-			get { return DentalKernel.Get<ObjectMessages>(this.Unmanaged(), "Messages"); }
+			get { return veltezo.Module1.part_messages(this.Unmanaged()); }
 		}
 
 		public unsafe string ModelFilename
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ModelFilename"); }
+			get { return veltezo.Module1.part_modelFilename(this.Unmanaged()); }
 		}
 
 		public unsafe string ModelPath
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ModelPath"); }
+			get { return veltezo.Module1.part_modelPath(this.Unmanaged()); }
 		}
 
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.part_name(this.Unmanaged()); }
+			set { veltezo.Module1.part_setName(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Vector3d OcclusalInsertionDirection
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Vector3d>(this.Unmanaged(), "OcclusalInsertionDirection"); }
-			set { DentalKernel.Set(this.Unmanaged(), "OcclusalInsertionDirection", value); }
+			get { return veltezo.Module1.part_occlusalInsertionDirection(this.Unmanaged()); }
+			set { veltezo.Module1.part_setOcclusalInsertionDirection(this.Unmanaged(), value); }
 		}
 
 		public unsafe Properties UserProperties
 		{
-			get { return DentalKernel.Get<Properties>(this.Unmanaged(), "UserProperties"); }
+			get { return veltezo.Module1.part_userProperties(this.Unmanaged()); }
 		}
 	}
 
@@ -665,7 +665,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.partTag_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -673,7 +673,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.ponticPos_boundingBox(this.Unmanaged()); }
 		}
 	}
 
@@ -681,32 +681,32 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Area
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Area"); }
+			get { return veltezo.Module1.prepLine_area(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.prepLine_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Polyline3d Curve
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Polyline3d>(this.Unmanaged(), "Curve"); }
+			get { return veltezo.Module1.prepLine_curve(this.Unmanaged()); }
 		}
 
 		public unsafe bool HasArea
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "HasArea"); }
+			get { return veltezo.Module1.prepLine_hasArea(this.Unmanaged()); }
 		}
 
 		public unsafe bool HasMaxDepth
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "HasMaxDepth"); }
+			get { return veltezo.Module1.prepLine_hasMaxDepth(this.Unmanaged()); }
 		}
 
 		public unsafe double MaxDepth
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "MaxDepth"); }
+			get { return veltezo.Module1.prepLine_maxDepth(this.Unmanaged()); }
 		}
 	}
 
@@ -714,22 +714,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.presentation_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Graphics.Drawable[] Drawables
 		{
-			get { return DentalKernel.Get<Sylenix.Graphics.Drawable[]>(this.Unmanaged(), "Drawables"); }
+			get { return veltezo.Module1.presentation_drawables(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d ObjectToWorldTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "ObjectToWorldTransformation"); }
+			get { return veltezo.Module1.presentation_objectToWorldTransformation(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d WorldToObjectTransformation
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "WorldToObjectTransformation"); }
+			get { return veltezo.Module1.presentation_worldToObjectTransformation(this.Unmanaged()); }
 		}
 	}
 
@@ -737,12 +737,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.sLMSupportStructure_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.sLMSupportStructure_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -750,14 +750,14 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Mat", value); }
+			get { return veltezo.Module1.sLMSupportStructureProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureProfile_setMat(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MaximumAngle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "MaximumAngle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MaximumAngle", value); }
+			get { return veltezo.Module1.sLMSupportStructureProfile_maximumAngle(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureProfile_setMaximumAngle(this.Unmanaged(), value); }
 		}
 	}
 
@@ -765,38 +765,38 @@ namespace Sylenix.Dental
 	{
 		public unsafe string[] AdditionalNameHints
 		{
-			get { return DentalKernel.Get<string[]>(this.Unmanaged(), "AdditionalNameHints"); }
+			get { return veltezo.Module1.screwChannel_additionalNameHints(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.screwChannel_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe Part ExternalGeometry
 		{
-			get { return DentalKernel.Get<Part>(this.Unmanaged(), "ExternalGeometry"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ExternalGeometry", value); }
+			get { return veltezo.Module1.screwChannel_externalGeometry(this.Unmanaged()); }
+			set { veltezo.Module1.screwChannel_setExternalGeometry(this.Unmanaged(), value); }
 		}
 
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
+			get { return veltezo.Module1.screwChannel_iD(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Vector3d MainAxis
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Vector3d>(this.Unmanaged(), "MainAxis"); }
+			get { return veltezo.Module1.screwChannel_mainAxis(this.Unmanaged()); }
 		}
 
 		public unsafe string NameHint
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "NameHint"); }
+			get { return veltezo.Module1.screwChannel_nameHint(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Vector3d OccAxis
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Vector3d>(this.Unmanaged(), "OccAxis"); }
+			get { return veltezo.Module1.screwChannel_occAxis(this.Unmanaged()); }
 		}
 	}
 
@@ -841,7 +841,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angulation
 		{
-			get { return DentalKernel.Get<double>(this.mpControl, "Angulation"); }
+			get { return veltezo.Module1.screwChannelEditControl_angulation(this.mpControl); }
 		}
 	}
 
@@ -849,12 +849,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.sinterFrame_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.sinterFrame_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -862,8 +862,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material Mat
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Mat"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Mat", value); }
+			get { return veltezo.Module1.sinterFrameProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.sinterFrameProfile_setMat(this.Unmanaged(), value); }
 		}
 	}
 
@@ -871,28 +871,28 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Angle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Angle", value); }
+			get { return veltezo.Module1.sinterPin_angle(this.Unmanaged()); }
+			set { veltezo.Module1.sinterPin_setAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.BoundingBox3d>(this.Unmanaged(), "BoundingBox"); }
+			get { return veltezo.Module1.sinterPin_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.sinterPin_nestedPart(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Matrix3d PinToWorldTrafo
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Matrix3d>(this.Unmanaged(), "PinToWorldTrafo"); }
+			get { return veltezo.Module1.sinterPin_pinToWorldTrafo(this.Unmanaged()); }
 		}
 
 		public unsafe Sylenix.Geo.Point3d Position
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Point3d>(this.Unmanaged(), "Position"); }
+			get { return veltezo.Module1.sinterPin_position(this.Unmanaged()); }
 		}
 	}
 
@@ -900,7 +900,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe int ID
 		{
-			get { return DentalKernel.Get<int>(this.mpInfo, "ID"); }
+			get { return veltezo.Module1.toolInfoType_iD(this.mpInfo); }
 		}
 	}
 
@@ -908,7 +908,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe System.Collections.Generic.List<MagazineEntry> Entries
 		{
-			get { return DentalKernel.Get<System.Collections.Generic.List<MagazineEntry>>(this.Unmanaged(), "Entries"); }
+			get { return veltezo.Module1.toolMagazine_entries(this.Unmanaged()); }
 		}
 	}
 
@@ -916,20 +916,20 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.Vector3d PlaneNormal
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Vector3d>(this.Unmanaged(), "PlaneNormal"); }
-			set { DentalKernel.Set(this.Unmanaged(), "PlaneNormal", value); }
+			get { return veltezo.Module1.workingSurface_planeNormal(this.Unmanaged()); }
+			set { veltezo.Module1.workingSurface_setPlaneNormal(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Point3d PlanePoint
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Point3d>(this.Unmanaged(), "PlanePoint"); }
-			set { DentalKernel.Set(this.Unmanaged(), "PlanePoint", value); }
+			get { return veltezo.Module1.workingSurface_planePoint(this.Unmanaged()); }
+			set { veltezo.Module1.workingSurface_setPlanePoint(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Geo.Spline2d Spline
 		{
-			get { return DentalKernel.Get<Sylenix.Geo.Spline2d>(this.Unmanaged(), "Spline"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Spline", value); }
+			get { return veltezo.Module1.workingSurface_spline(this.Unmanaged()); }
+			set { veltezo.Module1.workingSurface_setSpline(this.Unmanaged(), value); }
 		}
 	}
 
@@ -937,7 +937,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe WorkingSurface Surface
 		{
-			get { return DentalKernel.Get<WorkingSurface>(this.mpControl, "Surface"); }
+			get { return veltezo.Module1.workingSurfaceEditControl_surface(this.mpControl); }
 		}
 	}
 }

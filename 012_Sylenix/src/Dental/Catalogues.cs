@@ -9,7 +9,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe BlankGeometry[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("blankGeometrySet"), "items").ConvertAll(o => (BlankGeometry)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.blankGeometrySet_instance(), "items").ConvertAll(o => (BlankGeometry)o).ToArray();
 		}
 	}
 
@@ -17,7 +17,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("materialSet"), "items").ConvertAll(o => (Material)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.materialSet_instance(), "items").ConvertAll(o => (Material)o).ToArray();
 		}
 	}
 
@@ -28,8 +28,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Tool[] GetAll(DomainModel model, int position)
 		{
-			List<object> tools = NativeKernel.List(DentalKernel.Singleton("toolSet"), "items");
-			return tools.ConvertAll(o => (Tool)o).FindAll(t => position < 0 || DentalKernel.Get<int>(t.Unmanaged(), "Position") == position).ToArray();
+			List<object> tools = NativeKernel.List(veltezo.Module1.toolSet_instance(), "items");
+			return tools.ConvertAll(o => (Tool)o).FindAll(t => position < 0 || veltezo.Module1.t_position(t.Unmanaged()) == position).ToArray();
 		}
 	}
 
@@ -45,12 +45,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, IPartType partType, Material material, bool inherited, bool machineSpecific, Machinetool machinetool = null)
 		{
-			List<object> profiles = NativeKernel.List(DentalKernel.Singleton("millStrategyProfileSet"), "items");
+			List<object> profiles = NativeKernel.List(veltezo.Module1.millStrategyProfileSet_instance(), "items");
 			return profiles.ConvertAll(o => (MillStrategyProfile)o).FindAll(p =>
-				DentalKernel.Get<ProfileLevel>(p.Unmanaged(), "Level") == level &&
-				(partType == null || partType.EqualsPartType(DentalKernel.Get<IPartType>(p.Unmanaged(), "PartType"))) &&
-				(material == null || DentalKernel.Get<Material>(p.Unmanaged(), "Material") == material) &&
-				(!machineSpecific || machinetool == null || DentalKernel.Get<Machinetool>(p.Unmanaged(), "Machinetool") == machinetool)).ToArray();
+				veltezo.Module1.p_level(p.Unmanaged()) == level &&
+				(partType == null || partType.EqualsPartType(veltezo.Module1.p_partType(p.Unmanaged()))) &&
+				(material == null || veltezo.Module1.p_material(p.Unmanaged()) == material) &&
+				(!machineSpecific || machinetool == null || veltezo.Module1.p_machinetool(p.Unmanaged()) == machinetool)).ToArray();
 		}
 	}
 
@@ -61,7 +61,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe PartType[] AllPartTypes(bool withUserTypes)
 		{
-			return NativeKernel.List(DentalKernel.Singleton("partTypeSet"), "items").ConvertAll(o => (PartType)o).ToArray();
+			return NativeKernel.List(veltezo.Module1.partTypeSet_instance(), "items").ConvertAll(o => (PartType)o).ToArray();
 		}
 	}
 }

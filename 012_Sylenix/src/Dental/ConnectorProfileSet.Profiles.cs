@@ -10,12 +10,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorProfileSet()
 		{
-			mpInstance = (veltezo.connectorProfileSet*)DentalKernel.Singleton("connectorProfileSet");
+			mpInstance = (veltezo.connectorProfileSet*)veltezo.Module1.connectorProfileSet_instance();
 		}
 
 		private unsafe List<object> profiles()
 		{
-			return NativeKernel.List(mpInstance, "items");
+			return veltezo.Module1.connectorProfileSet_items(mpInstance);
 		}
 
 		public ConnectorProfile[] GetAll()
@@ -33,7 +33,7 @@ namespace Sylenix.Dental
 
 		public unsafe ConnectorProfile CreateNewConnectorProfile(string name, Material material, ConnectorProfileParams parameters, bool forScrewChannel)
 		{
-			ConnectorProfile profile = new ConnectorProfile((veltezo.connectorProfile*)DentalKernel.New("connectorProfile"));
+			ConnectorProfile profile = new ConnectorProfile((veltezo.connectorProfile*)veltezo.Module1.connectorProfile_create());
 			profile.Name = name;
 			profile.Material = material;
 			profile.UseForScrewchannel = forScrewChannel;
@@ -50,19 +50,19 @@ namespace Sylenix.Dental
 				profile.CutDepthPercentage = parameters.CutDepthPercentage;
 				profile.CutSafetyDistToPart = parameters.CutSafetyDistToPart;
 			}
-			DentalKernel.Add(mpInstance, "items", profile);
+			veltezo.Module1.connectorProfileSet_addItems(mpInstance, profile);
 			return profile;
 		}
 
 		public unsafe void RemoveConnectorProfile(ConnectorProfile profile)
 		{
 			RemoveAsDefault(profile);
-			DentalKernel.Remove(mpInstance, "items", profile);
+			veltezo.Module1.connectorProfileSet_removeItems(mpInstance, profile);
 		}
 
 		public unsafe ConnectorProfile GetDefaultConnectorProfile()
 		{
-			return DentalKernel.Get<ConnectorProfile>(mpInstance, "Default");
+			return veltezo.Module1.connectorProfileSet_default(mpInstance);
 		}
 
 		public bool IsADefault(ConnectorProfile profile)
@@ -72,13 +72,13 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(ConnectorProfile profile)
 		{
-			DentalKernel.Set(mpInstance, "Default", profile);
+			veltezo.Module1.connectorProfileSet_setDefault(mpInstance, profile);
 		}
 
 		public unsafe void RemoveAsDefault(ConnectorProfile profile)
 		{
 			if (IsADefault(profile))
-				DentalKernel.Set(mpInstance, "Default", null);
+				veltezo.Module1.connectorProfileSet_setDefault(mpInstance, null);
 		}
 
 		/// <summary>
@@ -100,8 +100,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Material Material
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "Material"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Material", value); }
+			get { return veltezo.Module1.connectorProfile_material(this.Unmanaged()); }
+			set { veltezo.Module1.connectorProfile_setMaterial(this.Unmanaged(), value); }
 		}
 	}
 }

@@ -7,12 +7,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.bar_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.bar_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -21,12 +21,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.connector_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.connector_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -35,12 +35,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.featureCurve_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.featureCurve_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -49,12 +49,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.implantInterfaceCorner_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.implantInterfaceCorner_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -63,12 +63,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.labeledTag_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.labeledTag_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -77,12 +77,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.millBoundary_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.millBoundary_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -91,12 +91,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.nestedPart_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.nestedPart_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -105,12 +105,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.part_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.part_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -119,12 +119,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.partTag_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.partTag_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -133,12 +133,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.screwChannel_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.screwChannel_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -147,12 +147,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.screwChannelThread_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.screwChannelThread_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -161,12 +161,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.sinterFrame_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.sinterFrame_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -175,12 +175,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.sinterPin_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.sinterPin_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -189,12 +189,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.sLMSupportStructure_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.sLMSupportStructure_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -203,12 +203,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.userPartType_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.userPartType_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -217,12 +217,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.workingSurface_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.workingSurface_setDeleted(this.Unmanaged(), true);
 		}
 	}
 }
@@ -234,12 +234,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.prepLine_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.prepLine_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -248,12 +248,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.ponticPos_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.ponticPos_setDeleted(this.Unmanaged(), true);
 		}
 	}
 
@@ -262,12 +262,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return DentalKernel.Get<bool>(this.Unmanaged(), "Deleted");
+			return veltezo.Module1.locator_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			DentalKernel.Set(this.Unmanaged(), "Deleted", true);
+			veltezo.Module1.locator_setDeleted(this.Unmanaged(), true);
 		}
 	}
 }

@@ -7,8 +7,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.blank_name(this.Unmanaged()); }
+			set { veltezo.Module1.blank_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -16,8 +16,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ID", value); }
+			get { return veltezo.Module1.blankColorScheme_iD(this.Unmanaged()); }
+			set { veltezo.Module1.blankColorScheme_setID(this.Unmanaged(), value); }
 		}
 	}
 
@@ -25,8 +25,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe BlankGeometryGroup BelongsToGroup
 		{
-			get { return DentalKernel.Get<BlankGeometryGroup>(this.Unmanaged(), "BelongsToGroup"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BelongsToGroup", value); }
+			get { return veltezo.Module1.blankGeometry_belongsToGroup(this.Unmanaged()); }
+			set { veltezo.Module1.blankGeometry_setBelongsToGroup(this.Unmanaged(), value); }
 		}
 	}
 
@@ -34,8 +34,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ID", value); }
+			get { return veltezo.Module1.color_iD(this.Unmanaged()); }
+			set { veltezo.Module1.color_setID(this.Unmanaged(), value); }
 		}
 	}
 
@@ -43,8 +43,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe double Angle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Angle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Angle", value); }
+			get { return veltezo.Module1.connectorProfile_angle(this.Unmanaged()); }
+			set { veltezo.Module1.connectorProfile_setAngle(this.Unmanaged(), value); }
 		}
 	}
 
@@ -52,8 +52,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ID
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "ID"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ID", value); }
+			get { return veltezo.Module1.databaseComponent_iD(this.Unmanaged()); }
+			set { veltezo.Module1.databaseComponent_setID(this.Unmanaged(), value); }
 		}
 	}
 
@@ -61,7 +61,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe string ObjID
 		{
-			get { return DentalKernel.Get<string>(this.mpRef, "ObjID"); }
+			get { return veltezo.Module1.databaseComponentContentRef_objID(this.mpRef); }
 		}
 	}
 
@@ -69,8 +69,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.fixtureType_name(this.Unmanaged()); }
+			set { veltezo.Module1.fixtureType_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -78,8 +78,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.lSMachineType_name(this.Unmanaged()); }
+			set { veltezo.Module1.lSMachineType_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -87,8 +87,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.lSMillHybridProcessType_name(this.Unmanaged()); }
+			set { veltezo.Module1.lSMillHybridProcessType_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -96,8 +96,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.machinetool_name(this.Unmanaged()); }
+			set { veltezo.Module1.machinetool_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -105,62 +105,62 @@ namespace Sylenix.Dental
 	{
 		public unsafe int Id
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "Id"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Id", value); }
+			get { return veltezo.Module1.magazineEntry_id(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setId(this.Unmanaged(), value); }
 		}
 
 		public unsafe double Length
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Length"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Length", value); }
+			get { return veltezo.Module1.magazineEntry_length(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setLength(this.Unmanaged(), value); }
 		}
 
 		public unsafe System.TimeSpan MaxLifeTime
 		{
-			get { return DentalKernel.Get<System.TimeSpan>(this.Unmanaged(), "MaxLifeTime"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MaxLifeTime", value); }
+			get { return veltezo.Module1.magazineEntry_maxLifeTime(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setMaxLifeTime(this.Unmanaged(), value); }
 		}
 
 		public unsafe uint MaxLifeTimeMinutes
 		{
-			get { return DentalKernel.Get<uint>(this.Unmanaged(), "MaxLifeTimeMinutes"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MaxLifeTimeMinutes", value); }
+			get { return veltezo.Module1.magazineEntry_maxLifeTimeMinutes(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setMaxLifeTimeMinutes(this.Unmanaged(), value); }
 		}
 
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.magazineEntry_name(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setName(this.Unmanaged(), value); }
 		}
 
 		public unsafe int Position
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "Position"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Position", value); }
+			get { return veltezo.Module1.magazineEntry_position(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setPosition(this.Unmanaged(), value); }
 		}
 
 		public unsafe double Radius
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "Radius"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Radius", value); }
+			get { return veltezo.Module1.magazineEntry_radius(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setRadius(this.Unmanaged(), value); }
 		}
 
 		public unsafe int Type
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "Type"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Type", value); }
+			get { return veltezo.Module1.magazineEntry_type(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setType(this.Unmanaged(), value); }
 		}
 
 		public unsafe System.TimeSpan WorkTime
 		{
-			get { return DentalKernel.Get<System.TimeSpan>(this.Unmanaged(), "WorkTime"); }
-			set { DentalKernel.Set(this.Unmanaged(), "WorkTime", value); }
+			get { return veltezo.Module1.magazineEntry_workTime(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setWorkTime(this.Unmanaged(), value); }
 		}
 
 		public unsafe uint WorkTimeMinutes
 		{
-			get { return DentalKernel.Get<uint>(this.Unmanaged(), "WorkTimeMinutes"); }
-			set { DentalKernel.Set(this.Unmanaged(), "WorkTimeMinutes", value); }
+			get { return veltezo.Module1.magazineEntry_workTimeMinutes(this.Unmanaged()); }
+			set { veltezo.Module1.magazineEntry_setWorkTimeMinutes(this.Unmanaged(), value); }
 		}
 	}
 
@@ -168,8 +168,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material BelongsToGroup
 		{
-			get { return DentalKernel.Get<Material>(this.Unmanaged(), "BelongsToGroup"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BelongsToGroup", value); }
+			get { return veltezo.Module1.material_belongsToGroup(this.Unmanaged()); }
+			set { veltezo.Module1.material_setBelongsToGroup(this.Unmanaged(), value); }
 		}
 	}
 
@@ -177,8 +177,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string InterfaceName
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "InterfaceName"); }
-			set { DentalKernel.Set(this.Unmanaged(), "InterfaceName", value); }
+			get { return veltezo.Module1.millMachineAPI_interfaceName(this.Unmanaged()); }
+			set { veltezo.Module1.millMachineAPI_setInterfaceName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -186,8 +186,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.millStrategyJob_name(this.Unmanaged()); }
+			set { veltezo.Module1.millStrategyJob_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -195,8 +195,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.millStrategyProfile_name(this.Unmanaged()); }
+			set { veltezo.Module1.millStrategyProfile_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -207,7 +207,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe string Ncfile
 		{
-			get { return DentalKernel.Get<string>(this.mpInfo, "Ncfile") ?? string.Empty; }
+			get { return veltezo.Module1.ncJobInfo_ncfile(this.mpInfo) ?? string.Empty; }
 		}
 	}
 
@@ -215,8 +215,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe Part Part
 		{
-			get { return DentalKernel.Get<Part>(this.Unmanaged(), "Part"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Part", value); }
+			get { return veltezo.Module1.nestedPart_part(this.Unmanaged()); }
+			set { veltezo.Module1.nestedPart_setPart(this.Unmanaged(), value); }
 		}
 	}
 
@@ -231,8 +231,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.screwChannelThread_name(this.Unmanaged()); }
+			set { veltezo.Module1.screwChannelThread_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -240,98 +240,98 @@ namespace Sylenix.Dental
 	{
 		public unsafe int AlgoType
 		{
-			get { return DentalKernel.Get<int>(this.Unmanaged(), "AlgoType"); }
-			set { DentalKernel.Set(this.Unmanaged(), "AlgoType", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_algoType(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setAlgoType(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarDiameter
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "BarDiameter"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BarDiameter", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarDistance
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "BarDistance"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BarDistance", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barDistance(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarZOffset
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "BarZOffset"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BarZOffset", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barZOffset(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarZOffset(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BorderLength
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "BorderLength"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BorderLength", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_borderLength(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBorderLength(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConDiameter
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ConDiameter"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ConDiameter", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConGoInside
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ConGoInside"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ConGoInside", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conGoInside(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConGoInside(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConHighness
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "ConHighness"); }
-			set { DentalKernel.Set(this.Unmanaged(), "ConHighness", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conHighness(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConHighness(this.Unmanaged(), value); }
 		}
 
 		public unsafe double DistToPrep
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "DistToPrep"); }
-			set { DentalKernel.Set(this.Unmanaged(), "DistToPrep", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_distToPrep(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setDistToPrep(this.Unmanaged(), value); }
 		}
 
 		public unsafe double InnerDistance
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "InnerDistance"); }
-			set { DentalKernel.Set(this.Unmanaged(), "InnerDistance", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_innerDistance(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setInnerDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MaximumAngle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "MaximumAngle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MaximumAngle", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_maximumAngle(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setMaximumAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MinimalDistance
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "MinimalDistance"); }
-			set { DentalKernel.Set(this.Unmanaged(), "MinimalDistance", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_minimalDistance(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setMinimalDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double PinDiameter
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "PinDiameter"); }
-			set { DentalKernel.Set(this.Unmanaged(), "PinDiameter", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_pinDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setPinDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double PinSegmentAngle
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "PinSegmentAngle"); }
-			set { DentalKernel.Set(this.Unmanaged(), "PinSegmentAngle", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_pinSegmentAngle(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setPinSegmentAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe double SafetyOffset
 		{
-			get { return DentalKernel.Get<double>(this.Unmanaged(), "SafetyOffset"); }
-			set { DentalKernel.Set(this.Unmanaged(), "SafetyOffset", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_safetyOffset(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setSafetyOffset(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Dental.IPartType Type
 		{
-			get { return DentalKernel.Get<Sylenix.Dental.IPartType>(this.Unmanaged(), "Type"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Type", value); }
+			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_type(this.Unmanaged()); }
+			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setType(this.Unmanaged(), value); }
 		}
 	}
 
@@ -339,8 +339,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.toolMagazine_name(this.Unmanaged()); }
+			set { veltezo.Module1.toolMagazine_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -348,26 +348,26 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Dental.PartType BaseType
 		{
-			get { return DentalKernel.Get<Sylenix.Dental.PartType>(this.Unmanaged(), "BaseType"); }
-			set { DentalKernel.Set(this.Unmanaged(), "BaseType", value); }
+			get { return veltezo.Module1.userPartType_baseType(this.Unmanaged()); }
+			set { veltezo.Module1.userPartType_setBaseType(this.Unmanaged(), value); }
 		}
 
 		public unsafe string InternName
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "InternName"); }
-			set { DentalKernel.Set(this.Unmanaged(), "InternName", value); }
+			get { return veltezo.Module1.userPartType_internName(this.Unmanaged()); }
+			set { veltezo.Module1.userPartType_setInternName(this.Unmanaged(), value); }
 		}
 
 		public unsafe string LocalName
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "LocalName"); }
-			set { DentalKernel.Set(this.Unmanaged(), "LocalName", value); }
+			get { return veltezo.Module1.userPartType_localName(this.Unmanaged()); }
+			set { veltezo.Module1.userPartType_setLocalName(this.Unmanaged(), value); }
 		}
 
 		public unsafe System.Drawing.Bitmap UserIcon
 		{
-			get { return DentalKernel.Get<System.Drawing.Bitmap>(this.Unmanaged(), "UserIcon"); }
-			set { DentalKernel.Set(this.Unmanaged(), "UserIcon", value); }
+			get { return veltezo.Module1.userPartType_userIcon(this.Unmanaged()); }
+			set { veltezo.Module1.userPartType_setUserIcon(this.Unmanaged(), value); }
 		}
 	}
 }

@@ -12,23 +12,23 @@ namespace Sylenix.Dental
 	{
 		public unsafe ObjectSelection()
 		{
-			mpSelection = (veltezo.objectSelection*)DentalKernel.New("objectSelection");
+			mpSelection = (veltezo.objectSelection*)veltezo.Module1.objectSelection_create();
 		}
 
 		private unsafe List<object> objects()
 		{
-			return NativeKernel.List(mpSelection, "objects");
+			return veltezo.Module1.objectSelection_objects(mpSelection);
 		}
 
 		public unsafe bool DisableChanges
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return mpSelection == null || NativeKernel.Get(mpSelection, "disableChanges", false); }
+			get { return mpSelection == null || veltezo.Module1.objectSelection_disableChanges(mpSelection); }
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (mpSelection != null)
-					NativeKernel.Set(mpSelection, "disableChanges", value);
+					veltezo.Module1.objectSelection_setDisableChanges(mpSelection, value);
 			}
 		}
 

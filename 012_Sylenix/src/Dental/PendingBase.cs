@@ -20,8 +20,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Name"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Name", value); }
+			get { return veltezo.Module1.properties_name(this.Unmanaged()); }
+			set { veltezo.Module1.properties_setName(this.Unmanaged(), value); }
 		}
 	}
 }

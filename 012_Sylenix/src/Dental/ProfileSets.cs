@@ -11,12 +11,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("sinterFrameProfileSet");
+			return veltezo.Module1.sinterFrameProfileSet_instance();
 		}
 
 		private static unsafe List<SinterFrameProfile> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (SinterFrameProfile)o);
+			return veltezo.Module1.sinterFrameProfileSet_items(set()).ConvertAll(o => (SinterFrameProfile)o);
 		}
 
 		public SinterFrameProfile[] GetAll()
@@ -29,7 +29,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe SinterFrameProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => DentalKernel.Get<Material>(p.Unmanaged(), "Material") == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -38,7 +38,7 @@ namespace Sylenix.Dental
 
 		public unsafe SinterFrameProfile GetDefaultSinterFrameProfile()
 		{
-			return DentalKernel.Get<SinterFrameProfile>(set(), "Default");
+			return veltezo.Module1.sinterFrameProfileSet_default(set());
 		}
 
 		public bool IsADefault(SinterFrameProfile profile)
@@ -48,26 +48,26 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(SinterFrameProfile profile)
 		{
-			DentalKernel.Set(set(), "Default", profile);
+			veltezo.Module1.sinterFrameProfileSet_setDefault(set(), profile);
 		}
 
 		public unsafe void RemoveAsDefault(SinterFrameProfile profile)
 		{
 			if (IsADefault(profile))
-				DentalKernel.Set(set(), "Default", null);
+				veltezo.Module1.sinterFrameProfileSet_setDefault(set(), null);
 		}
 
 		public unsafe void RemoveSinterFrameProfile(SinterFrameProfile item)
 		{
 			if (IsADefault(item))
-				DentalKernel.Set(set(), "Default", null);
-			DentalKernel.Remove(set(), "items", item);
+				veltezo.Module1.sinterFrameProfileSet_setDefault(set(), null);
+			veltezo.Module1.sinterFrameProfileSet_removeItems(set(), item);
 		}
 
 		public unsafe void AddSinterFrameProfile(SinterFrameProfile item)
 		{
-			if (item != null && !NativeKernel.List(set(), "items").Contains(item))
-				DentalKernel.Add(set(), "items", item);
+			if (item != null && !veltezo.Module1.sinterFrameProfileSet_items(set()).Contains(item))
+				veltezo.Module1.sinterFrameProfileSet_addItems(set(), item);
 		}
 	}
 
@@ -75,12 +75,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("barProfileSet");
+			return veltezo.Module1.barProfileSet_instance();
 		}
 
 		private static unsafe List<BarProfile> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (BarProfile)o);
+			return veltezo.Module1.barProfileSet_items(set()).ConvertAll(o => (BarProfile)o);
 		}
 
 		public BarProfile[] GetAll()
@@ -94,7 +94,7 @@ namespace Sylenix.Dental
 
 		public unsafe BarProfile GetDefaultBarProfile()
 		{
-			return DentalKernel.Get<BarProfile>(set(), "Default");
+			return veltezo.Module1.barProfileSet_default(set());
 		}
 
 		public bool IsADefault(BarProfile profile)
@@ -104,26 +104,26 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(BarProfile profile)
 		{
-			DentalKernel.Set(set(), "Default", profile);
+			veltezo.Module1.barProfileSet_setDefault(set(), profile);
 		}
 
 		public unsafe void RemoveAsDefault(BarProfile profile)
 		{
 			if (IsADefault(profile))
-				DentalKernel.Set(set(), "Default", null);
+				veltezo.Module1.barProfileSet_setDefault(set(), null);
 		}
 
 		public unsafe void RemoveBarProfile(BarProfile item)
 		{
 			if (IsADefault(item))
-				DentalKernel.Set(set(), "Default", null);
-			DentalKernel.Remove(set(), "items", item);
+				veltezo.Module1.barProfileSet_setDefault(set(), null);
+			veltezo.Module1.barProfileSet_removeItems(set(), item);
 		}
 
 		public unsafe void AddBarProfile(BarProfile item)
 		{
-			if (item != null && !NativeKernel.List(set(), "items").Contains(item))
-				DentalKernel.Add(set(), "items", item);
+			if (item != null && !veltezo.Module1.barProfileSet_items(set()).Contains(item))
+				veltezo.Module1.barProfileSet_addItems(set(), item);
 		}
 	}
 
@@ -131,12 +131,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("labeledTagProfileSet");
+			return veltezo.Module1.labeledTagProfileSet_instance();
 		}
 
 		private static unsafe List<LabeledTagProfile> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (LabeledTagProfile)o);
+			return veltezo.Module1.labeledTagProfileSet_items(set()).ConvertAll(o => (LabeledTagProfile)o);
 		}
 
 		public LabeledTagProfile[] GetAll()
@@ -149,7 +149,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe LabeledTagProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => DentalKernel.Get<Material>(p.Unmanaged(), "Material") == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -158,7 +158,7 @@ namespace Sylenix.Dental
 
 		public unsafe LabeledTagProfile GetDefaultLabeledTagProfile()
 		{
-			return DentalKernel.Get<LabeledTagProfile>(set(), "Default");
+			return veltezo.Module1.labeledTagProfileSet_default(set());
 		}
 
 		public bool IsADefault(LabeledTagProfile profile)
@@ -168,20 +168,20 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(LabeledTagProfile profile)
 		{
-			DentalKernel.Set(set(), "Default", profile);
+			veltezo.Module1.labeledTagProfileSet_setDefault(set(), profile);
 		}
 
 		public unsafe void RemoveAsDefault(LabeledTagProfile profile)
 		{
 			if (IsADefault(profile))
-				DentalKernel.Set(set(), "Default", null);
+				veltezo.Module1.labeledTagProfileSet_setDefault(set(), null);
 		}
 
 		public unsafe void RemoveLabeledTagProfile(LabeledTagProfile item)
 		{
 			if (IsADefault(item))
-				DentalKernel.Set(set(), "Default", null);
-			DentalKernel.Remove(set(), "items", item);
+				veltezo.Module1.labeledTagProfileSet_setDefault(set(), null);
+			veltezo.Module1.labeledTagProfileSet_removeItems(set(), item);
 		}
 	}
 
@@ -189,12 +189,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("slmSupportStructureProfileSet");
+			return veltezo.Module1.slmSupportStructureProfileSet_instance();
 		}
 
 		private static unsafe List<SLMSupportStructureProfile> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (SLMSupportStructureProfile)o);
+			return veltezo.Module1.sLMSupportStructureProfileSet_items(set()).ConvertAll(o => (SLMSupportStructureProfile)o);
 		}
 
 		public SLMSupportStructureProfile[] GetAll()
@@ -207,7 +207,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe SLMSupportStructureProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => DentalKernel.Get<Material>(p.Unmanaged(), "Material") == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -216,7 +216,7 @@ namespace Sylenix.Dental
 
 		public unsafe SLMSupportStructureProfile GetDefaultSLMSupportStructureProfile()
 		{
-			return DentalKernel.Get<SLMSupportStructureProfile>(set(), "Default");
+			return veltezo.Module1.sLMSupportStructureProfileSet_default(set());
 		}
 
 		public bool IsADefault(SLMSupportStructureProfile profile)
@@ -226,20 +226,20 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(SLMSupportStructureProfile profile)
 		{
-			DentalKernel.Set(set(), "Default", profile);
+			veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), profile);
 		}
 
 		public unsafe void RemoveAsDefault(SLMSupportStructureProfile profile)
 		{
 			if (IsADefault(profile))
-				DentalKernel.Set(set(), "Default", null);
+				veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), null);
 		}
 
 		public unsafe void RemoveSLMSupportStructureProfile(SLMSupportStructureProfile item)
 		{
 			if (IsADefault(item))
-				DentalKernel.Set(set(), "Default", null);
-			DentalKernel.Remove(set(), "items", item);
+				veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), null);
+			veltezo.Module1.sLMSupportStructureProfileSet_removeItems(set(), item);
 		}
 	}
 
@@ -247,12 +247,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("categoryMappingSet");
+			return veltezo.Module1.categoryMappingSet_instance();
 		}
 
 		private static unsafe List<CategoryMapping> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (CategoryMapping)o);
+			return veltezo.Module1.categoryMappingSet_items(set()).ConvertAll(o => (CategoryMapping)o);
 		}
 
 		public CategoryMapping[] GetAll()
@@ -271,13 +271,13 @@ namespace Sylenix.Dental
 
 		public unsafe void RemoveCategoryMapping(CategoryMapping item)
 		{
-			DentalKernel.Remove(set(), "items", item);
+			veltezo.Module1.categoryMappingSet_removeItems(set(), item);
 		}
 
 		public unsafe void AddCategoryMapping(CategoryMapping item)
 		{
-			if (item != null && !NativeKernel.List(set(), "items").Contains(item))
-				DentalKernel.Add(set(), "items", item);
+			if (item != null && !veltezo.Module1.categoryMappingSet_items(set()).Contains(item))
+				veltezo.Module1.categoryMappingSet_addItems(set(), item);
 		}
 	}
 
@@ -285,12 +285,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("blankColorSchemeSet");
+			return veltezo.Module1.blankColorSchemeSet_instance();
 		}
 
 		private static unsafe List<BlankColorScheme> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (BlankColorScheme)o);
+			return veltezo.Module1.blankColorSchemeSet_items(set()).ConvertAll(o => (BlankColorScheme)o);
 		}
 
 		public BlankColorScheme[] GetAll()
@@ -304,13 +304,13 @@ namespace Sylenix.Dental
 
 		public unsafe void RemoveBlankColorScheme(BlankColorScheme item)
 		{
-			DentalKernel.Remove(set(), "items", item);
+			veltezo.Module1.blankColorSchemeSet_removeItems(set(), item);
 		}
 
 		public unsafe void AddBlankColorScheme(BlankColorScheme item)
 		{
-			if (item != null && !NativeKernel.List(set(), "items").Contains(item))
-				DentalKernel.Add(set(), "items", item);
+			if (item != null && !veltezo.Module1.blankColorSchemeSet_items(set()).Contains(item))
+				veltezo.Module1.blankColorSchemeSet_addItems(set(), item);
 		}
 	}
 
@@ -318,12 +318,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("blankTypeSet");
+			return veltezo.Module1.blankTypeSet_instance();
 		}
 
 		private static unsafe List<BlankType> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (BlankType)o);
+			return veltezo.Module1.blankTypeSet_items(set()).ConvertAll(o => (BlankType)o);
 		}
 
 		public BlankType[] GetAll()
@@ -336,12 +336,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("colorSet");
+			return veltezo.Module1.colorSet_instance();
 		}
 
 		private static unsafe List<Color> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (Color)o);
+			return veltezo.Module1.colorSet_items(set()).ConvertAll(o => (Color)o);
 		}
 
 		public Color[] GetAll()
@@ -354,12 +354,12 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* set()
 		{
-			return DentalKernel.Singleton("blankGeometryGroupSet");
+			return veltezo.Module1.blankGeometryGroupSet_instance();
 		}
 
 		private static unsafe List<BlankGeometryGroup> items()
 		{
-			return NativeKernel.List(set(), "items").ConvertAll(o => (BlankGeometryGroup)o);
+			return veltezo.Module1.blankGeometryGroupSet_items(set()).ConvertAll(o => (BlankGeometryGroup)o);
 		}
 
 		public BlankGeometryGroup[] GetAll()
@@ -372,22 +372,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe BlankColorSchemeLayer[] GetAllLayers()
 		{
-			return NativeKernel.List(blankColorScheme(), "layers").ConvertAll(o => (BlankColorSchemeLayer)o).ToArray();
+			return veltezo.Module1.blankColorScheme_layers(blankColorScheme()).ConvertAll(o => (BlankColorSchemeLayer)o).ToArray();
 		}
 
 		public unsafe void AddLayer(BlankColorSchemeLayer layer)
 		{
-			DentalKernel.Add(blankColorScheme(), "layers", layer);
+			veltezo.Module1.blankColorScheme_addLayers(blankColorScheme(), layer);
 		}
 
 		public unsafe Color[] GetToothColors()
 		{
-			return NativeKernel.List(blankColorScheme(), "toothColors").ConvertAll(o => (Color)o).ToArray();
+			return veltezo.Module1.blankColorScheme_toothColors(blankColorScheme()).ConvertAll(o => (Color)o).ToArray();
 		}
 
 		public unsafe void AddToothColor(Color color)
 		{
-			DentalKernel.Add(blankColorScheme(), "toothColors", color);
+			veltezo.Module1.blankColorScheme_addToothColors(blankColorScheme(), color);
 		}
 	}
 
@@ -395,22 +395,22 @@ namespace Sylenix.Dental
 	{
 		public unsafe Connector[] GetConnectors()
 		{
-			return NativeKernel.List(nestedPart(), "connectors").ConvertAll(o => (Connector)o).ToArray();
+			return veltezo.Module1.nestedPart_connectors(nestedPart()).ConvertAll(o => (Connector)o).ToArray();
 		}
 
 		public unsafe uint CountConnectors()
 		{
-			return (uint)NativeKernel.List(nestedPart(), "connectors").Count;
+			return (uint)veltezo.Module1.nestedPart_connectors(nestedPart()).Count;
 		}
 
 		public unsafe SinterPin[] GetSinterPins()
 		{
-			return NativeKernel.List(nestedPart(), "sinterpins").ConvertAll(o => (SinterPin)o).ToArray();
+			return veltezo.Module1.nestedPart_sinterpins(nestedPart()).ConvertAll(o => (SinterPin)o).ToArray();
 		}
 
 		public unsafe uint CountSinterPins()
 		{
-			return (uint)NativeKernel.List(nestedPart(), "sinterpins").Count;
+			return (uint)veltezo.Module1.nestedPart_sinterpins(nestedPart()).Count;
 		}
 	}
 
@@ -418,12 +418,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe ScrewChannel[] GetAllScrewChannels()
 		{
-			return NativeKernel.List(part(), "screwchannels").ConvertAll(o => (ScrewChannel)o).ToArray();
+			return veltezo.Module1.part_screwchannels(part()).ConvertAll(o => (ScrewChannel)o).ToArray();
 		}
 
 		public unsafe PrepLine[] GetPrepLines()
 		{
-			return NativeKernel.List(part(), "preplines").ConvertAll(o => (PrepLine)o).ToArray();
+			return veltezo.Module1.part_preplines(part()).ConvertAll(o => (PrepLine)o).ToArray();
 		}
 	}
 }

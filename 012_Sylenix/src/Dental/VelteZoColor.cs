@@ -18,7 +18,7 @@ namespace Sylenix.Dental
 			// Values are expected in the range 0 to 255; nothing here checks the range.
 			get
 			{
-				return DentalKernel.Get<int>(color(), "Red");
+				return veltezo.Module1.color_red(color());
 			}
 			set
 			{
@@ -34,7 +34,7 @@ namespace Sylenix.Dental
 		{
 			get
 			{
-				return DentalKernel.Get<int>(color(), "Green");
+				return veltezo.Module1.color_green(color());
 			}
 			set
 			{
@@ -50,7 +50,7 @@ namespace Sylenix.Dental
 		{
 			get
 			{
-				return DentalKernel.Get<int>(color(), "Blue");
+				return veltezo.Module1.color_blue(color());
 			}
 			set
 			{

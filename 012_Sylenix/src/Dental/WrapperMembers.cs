@@ -33,8 +33,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe IPartType Type
 		{
-			get { return DentalKernel.Get<IPartType>(this.Unmanaged(), "Type"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Type", value); }
+			get { return veltezo.Module1.connectorGenerationProfile_type(this.Unmanaged()); }
+			set { veltezo.Module1.connectorGenerationProfile_setType(this.Unmanaged(), value); }
 		}
 	}
 
@@ -42,8 +42,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe IPartType Type
 		{
-			get { return DentalKernel.Get<IPartType>(part(), "Type"); }
-			set { DentalKernel.Set(part(), "Type", value); }
+			get { return veltezo.Module1.part_type(part()); }
+			set { veltezo.Module1.part_setType(part(), value); }
 		}
 	}
 
@@ -94,7 +94,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.partInfoEntity_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -106,8 +106,8 @@ namespace Sylenix.Dental
 		public static unsafe BlankModelComparable CreateComparableFromBlankModel(BlankModel blankModel, NestedPart[] selected)
 		{
 			BlankModelComparable comparable = new BlankModelComparable();
-			NativeKernel.Set(comparable.mpBlankComparable, "BlankModel", blankModel);
-			NativeKernel.Set(comparable.mpBlankComparable, "Parts", selected);
+			veltezo.Module1.comparable_setBlankModel(comparable.mpBlankComparable, blankModel);
+			veltezo.Module1.comparable_setParts(comparable.mpBlankComparable, selected);
 			return comparable;
 		}
 	}
@@ -188,7 +188,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe bool IsEqualToBaseProfile([MarshalAs(UnmanagedType.U1)] bool ignoreJobs)
 		{
-			MillStrategyProfile baseProfile = DentalKernel.Get<MillStrategyProfile>(millStrategy(), "BaseProfile");
+			MillStrategyProfile baseProfile = veltezo.Module1.millStrategy_baseProfile(millStrategy());
 			if (baseProfile == null)
 				return false;
 			foreach (string key in NativeKernel.Keys(millStrategy()))
@@ -202,14 +202,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (millstrategyObserver*)Module1.@new(8UL);
-			NativeKernel.Observe(millStrategy(), this.mpObserver, this);
+			veltezo.Module1.observer_attach(millStrategy(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || this.mpPropinfoChanged != null)
 				return;
-			NativeKernel.Unobserve(millStrategy(), this.mpObserver);
+			veltezo.Module1.observer_detach(millStrategy(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -240,14 +240,14 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The project database of the file; nothing is read until a model is loaded or saved.
 		/// </summary>
-		public unsafe ModelDatabase(string filename) : base((valmebex.iRefObj*)DentalKernel.New("modelDatabase"), true)
+		public unsafe ModelDatabase(string filename) : base((valmebex.iRefObj*)veltezo.Module1.modelDatabase_create(), true)
 		{
-			NativeKernel.Set(this.Unmanaged(), "Filename", filename);
+			veltezo.Module1.modelDatabase_setFilename(this.Unmanaged(), filename);
 		}
 
 		public unsafe string Filename
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Filename"); }
+			get { return veltezo.Module1.modelDatabase_filename(this.Unmanaged()); }
 		}
 	}
 }
@@ -261,15 +261,15 @@ namespace Sylenix.Dental
 		public unsafe bool DrawResultMesh
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(partPresentation3d(), "DrawResultMesh"); }
+			get { return veltezo.Module1.nestedPartPresentation_drawResultMesh(partPresentation3d()); }
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { DentalKernel.Set(partPresentation3d(), "DrawResultMesh", value); }
+			set { veltezo.Module1.nestedPartPresentation_setDrawResultMesh(partPresentation3d(), value); }
 		}
 
 		public unsafe double Transparency
 		{
-			get { return DentalKernel.Get<double>(partPresentation3d(), "Transparency"); }
-			set { DentalKernel.Set(partPresentation3d(), "Transparency", value); }
+			get { return veltezo.Module1.nestedPartPresentation_transparency(partPresentation3d()); }
+			set { veltezo.Module1.nestedPartPresentation_setTransparency(partPresentation3d(), value); }
 		}
 	}
 
@@ -277,17 +277,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe int CountCylinders
 		{
-			get { return NativeKernel.List(screwChannel(), "cylinders").Count; }
+			get { return veltezo.Module1.screwChannel_cylinders(screwChannel()).Count; }
 		}
 
 		public unsafe int PlaneCount
 		{
-			get { return NativeKernel.List(screwChannel(), "planes").Count; }
+			get { return veltezo.Module1.screwChannel_planes(screwChannel()).Count; }
 		}
 
 		public unsafe int CornerCount
 		{
-			get { return NativeKernel.List(screwChannel(), "corners").Count; }
+			get { return veltezo.Module1.screwChannel_corners(screwChannel()).Count; }
 		}
 	}
 
@@ -295,12 +295,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe uint CountPrepLines()
 		{
-			return (uint)NativeKernel.List(part(), "preplines").Count;
+			return (uint)veltezo.Module1.part_preplines(part()).Count;
 		}
 
 		public unsafe uint CountScrewChannels()
 		{
-			return (uint)NativeKernel.List(part(), "screwchannels").Count;
+			return (uint)veltezo.Module1.part_screwchannels(part()).Count;
 		}
 	}
 
@@ -309,7 +309,7 @@ namespace Sylenix.Dental
 		public unsafe bool PartInQueueEnabled
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "PartInQueueEnabled"); }
+			get { return veltezo.Module1.partStatusManager_partInQueueEnabled(this.Unmanaged()); }
 		}
 	}
 }

@@ -8,13 +8,13 @@ namespace Sylenix.Dental
 	/// </summary>
 	public sealed partial class BlankModel
 	{
-		public unsafe BlankModel() : base((fmdental.domainObject*)DentalKernel.New("blankModel"))
+		public unsafe BlankModel() : base((fmdental.domainObject*)veltezo.Module1.blankModel_create())
 		{
 		}
 
 		private unsafe List<object> parts()
 		{
-			return NativeKernel.List(model(), "parts");
+			return veltezo.Module1.blankModel_parts(model());
 		}
 
 		public NestedPart[] GetParts()
@@ -30,30 +30,30 @@ namespace Sylenix.Dental
 			if (part == null || model() == null)
 				return null;
 			NestedPart np = new NestedPart(part);
-			NativeKernel.Set(np.Unmanaged(), "BlankModel", this);
-			DentalKernel.Add(model(), "parts", np);
+			veltezo.Module1.np_setBlankModel(np.Unmanaged(), this);
+			veltezo.Module1.blankModel_addParts(model(), np);
 			return np;
 		}
 
 		public unsafe void DeleteNestedPart(NestedPart nestedPart)
 		{
 			if (nestedPart != null)
-				DentalKernel.Remove(model(), "parts", nestedPart);
+				veltezo.Module1.blankModel_removeParts(model(), nestedPart);
 		}
 
 		public unsafe Blank GetBlank()
 		{
-			return DentalKernel.Get<Blank>(model(), "Blank");
+			return veltezo.Module1.blankModel_blank(model());
 		}
 
 		public unsafe void SetBlank(Blank blank)
 		{
-			DentalKernel.Set(model(), "Blank", blank);
+			veltezo.Module1.blankModel_setBlank(model(), blank);
 		}
 
 		private unsafe NestedPart ownerPart(DomainObject obj)
 		{
-			NestedPart np = obj == null ? null : DentalKernel.Get<NestedPart>(obj.Unmanaged(), "NestedPart");
+			NestedPart np = obj == null ? null : veltezo.Module1.obj_nestedPart(obj.Unmanaged());
 			return np != null && parts().Contains(np) ? np : null;
 		}
 
@@ -84,15 +84,15 @@ namespace Sylenix.Dental
 
 		public unsafe ScrewChannel FindScrewChannelOf(DomainObject obj)
 		{
-			return obj == null ? null : DentalKernel.Get<ScrewChannel>(obj.Unmanaged(), "ScrewChannel");
+			return obj == null ? null : veltezo.Module1.obj_screwChannel(obj.Unmanaged());
 		}
 	}
 
 	public sealed partial class NestedPart
 	{
-		public unsafe NestedPart(Part part) : base((fmdental.domainObject*)DentalKernel.New("nestedPart"))
+		public unsafe NestedPart(Part part) : base((fmdental.domainObject*)veltezo.Module1.nestedPart_create())
 		{
-			NativeKernel.Set(nestedPart(), "Part", part);
+			veltezo.Module1.nestedPart_keepPart(nestedPart(), part);
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe bool CanEdit()
 		{
-			return !IsDeleted() && !DentalKernel.Get<bool>(nestedPart(), "DisableChanges");
+			return !IsDeleted() && !veltezo.Module1.nestedPart_disableChanges(nestedPart());
 		}
 
 		public bool CanEdit(DomainObject model)
@@ -111,17 +111,17 @@ namespace Sylenix.Dental
 
 	public sealed partial class Part
 	{
-		public unsafe Part(Sylenix.Geo.Mesh3d mesh) : base((fmdental.domainObject*)DentalKernel.New("part"))
+		public unsafe Part(Sylenix.Geo.Mesh3d mesh) : base((fmdental.domainObject*)veltezo.Module1.part_create())
 		{
-			NativeKernel.Set(part(), "Mesh", mesh);
+			veltezo.Module1.part_setMesh(part(), mesh);
 		}
 
 		/// <summary>
 		/// The part of a mesh file; reading the file is the kernel's.
 		/// </summary>
-		public unsafe Part(string fileName) : base((fmdental.domainObject*)DentalKernel.New("part"))
+		public unsafe Part(string fileName) : base((fmdental.domainObject*)veltezo.Module1.part_create())
 		{
-			NativeKernel.Set(part(), "FileName", fileName);
+			veltezo.Module1.part_setFileName(part(), fileName);
 		}
 
 		public unsafe global::part* part()
@@ -132,10 +132,10 @@ namespace Sylenix.Dental
 
 	public partial class Blank
 	{
-		public unsafe Blank(BlankType blankType, string name) : base((fmdental.domainObject*)DentalKernel.New("blank"))
+		public unsafe Blank(BlankType blankType, string name) : base((fmdental.domainObject*)veltezo.Module1.blank_create())
 		{
-			NativeKernel.Set(this.Unmanaged(), "BlankType", blankType);
-			NativeKernel.Set(this.Unmanaged(), "Name", name);
+			veltezo.Module1.blank_setBlankType(this.Unmanaged(), blankType);
+			veltezo.Module1.blank_keepName(this.Unmanaged(), name);
 		}
 	}
 }

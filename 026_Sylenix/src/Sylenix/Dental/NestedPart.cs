@@ -30,7 +30,7 @@ namespace Sylenix.Dental
         /// </summary>
         public unsafe bool UpdateDependents
         {
-            get{return DentalKernel.Get<bool>(nestedPart(), "UpdateDependents");}
+            get{return veltezo.Module1.nestedPart_updateDependents(nestedPart());}
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]                       set{Module1.agqp(nestedPart(), value);GC.KeepAlive(this);}
         }
         

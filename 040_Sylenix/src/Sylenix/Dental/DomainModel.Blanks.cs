@@ -13,7 +13,7 @@ namespace Sylenix.Dental
 		/// A new, empty project; with withBlankModel it has one blank model to put a blank and
 		/// parts on.
 		/// </summary>
-		public unsafe DomainModel(bool withBlankModel) : base((fmdental.domainObject*)DentalKernel.New("domainModel"))
+		public unsafe DomainModel(bool withBlankModel) : base((fmdental.domainObject*)veltezo.Module1.domainModel_create())
 		{
 			if (withBlankModel)
 				blankmodels().Add(new BlankModel());
@@ -31,7 +31,7 @@ namespace Sylenix.Dental
 
 		private unsafe List<object> blankmodels()
 		{
-			return NativeKernel.List(model(), "blankmodels");
+			return veltezo.Module1.domainModel_blankmodels(model());
 		}
 
 		public unsafe uint CountBlankmodels()
@@ -59,7 +59,7 @@ namespace Sylenix.Dental
 		public unsafe void UnloadBlankmodel(BlankModel blankModel)
 		{
 			if (blankModel != null && UnloadBlankmodelAllowed())
-				DentalKernel.Remove(model(), "blankmodels", blankModel);
+				veltezo.Module1.domainModel_removeBlankmodels(model(), blankModel);
 		}
 
 		/// <summary>
@@ -97,27 +97,27 @@ namespace Sylenix.Dental
 
 		public unsafe Fixture GetFixture()
 		{
-			return DentalKernel.Get<Fixture>(model(), "Fixture");
+			return veltezo.Module1.domainModel_fixture(model());
 		}
 
 		public unsafe Machinetool GetMachinetool()
 		{
-			return DentalKernel.Get<Machinetool>(model(), "Machinetool");
+			return veltezo.Module1.domainModel_machinetool(model());
 		}
 
 		public unsafe void SetMachinetool(Machinetool machine)
 		{
-			DentalKernel.Set(model(), "Machinetool", machine);
+			veltezo.Module1.domainModel_setMachinetool(model(), machine);
 		}
 
 		public unsafe LSMachine GetLSMachine()
 		{
-			return DentalKernel.Get<LSMachine>(model(), "LSMachine");
+			return veltezo.Module1.domainModel_lSMachine(model());
 		}
 
 		public unsafe void SetLSMachine(LSMachine machine)
 		{
-			DentalKernel.Set(model(), "LSMachine", machine);
+			veltezo.Module1.domainModel_setLSMachine(model(), machine);
 		}
 
 		/// <summary>
@@ -125,7 +125,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe ModelDatabase GetModelDatabase(BlankModel blankModel)
 		{
-			return blankModel == null ? null : DentalKernel.Get<ModelDatabase>(blankModel.Unmanaged(), "ModelDatabase");
+			return blankModel == null ? null : veltezo.Module1.blankModel_modelDatabase(blankModel.Unmanaged());
 		}
 	}
 }
