@@ -19,7 +19,7 @@ namespace Sylenix.Dental
 		internal static unsafe T CreateNative<T>(string kind) where T : DomainObject, new()
 		{
 			T obj = new T();
-			obj.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New(kind));
+			obj.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.domainObject_create(kind));
 			return obj;
 		}
 	}
@@ -32,7 +32,7 @@ namespace Sylenix.Dental
 		public unsafe Properties Clone()
 		{
 			Properties copy = DomainObject.CreateNative<Properties>(veltezo.Module1.properties_kind(this.Unmanaged()));
-			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
+			veltezo.Module1.properties_copy(copy.Unmanaged(), this.Unmanaged());
 			return copy;
 		}
 
@@ -41,21 +41,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void StartTransaction()
 		{
-			if (this.Unmanaged() == null)
-				return;
-			Dictionary<string, object> saved = new Dictionary<string, object>();
-			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
-			{
-				if (key != "transaction")
-					saved[key] = NativeKernel.Get<object>(this.Unmanaged(), key);
-			}
-			veltezo.Module1.properties_setTransaction(this.Unmanaged(), saved);
+			veltezo.Module1.properties_startTransaction(this.Unmanaged());
 		}
 
 		public unsafe void CommitTransaction()
 		{
-			if (this.Unmanaged() != null)
-				veltezo.Module1.properties_clearTransaction(this.Unmanaged());
+			veltezo.Module1.properties_commitTransaction(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -63,20 +54,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void RollbackTransaction()
 		{
-			Dictionary<string, object> saved = this.Unmanaged() == null ? null : veltezo.Module1.properties_transaction(this.Unmanaged());
-			if (saved == null)
-				return;
-			veltezo.Module1.properties_clearTransaction(this.Unmanaged());
-			foreach (string key in new List<string>(NativeKernel.Keys(this.Unmanaged())))
-			{
-				if (!saved.ContainsKey(key))
-					NativeKernel.Remove(this.Unmanaged(), key);
-			}
-			foreach (KeyValuePair<string, object> entry in saved)
-			{
-				if (!Equals(NativeKernel.Get<object>(this.Unmanaged(), entry.Key), entry.Value))
-					DentalKernel.Set(this.Unmanaged(), entry.Key, entry.Value);
-			}
+			veltezo.Module1.properties_rollbackTransaction(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -84,10 +62,9 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void SetPropertyDisabled(string n, [MarshalAs(UnmanagedType.U1)] bool disabled)
 		{
-			IntPtr info = this.Unmanaged() == null ? IntPtr.Zero : NativeKernel.Get(this.Unmanaged(), "info:" + n, IntPtr.Zero);
-			if (info != IntPtr.Zero)
-				NativeKernel.Set((void*)info, "isDisabled", disabled);
+			veltezo.Module1.properties_setPropertyDisabled(this.Unmanaged(), n, disabled);
 		}
+
 	}
 
 	public sealed partial class PropertyInfo
@@ -134,8 +111,7 @@ namespace Sylenix.Dental
 			DomainObject dObj = obj as DomainObject;
 			if (dObj == null || dObj.Unmanaged() == null || this.Unmanaged() == null)
 				return null;
-			string key = "presentation:" + ((IntPtr)dObj.Unmanaged()).ToInt64();
-			Presentation presentation = NativeKernel.Get<Presentation>(this.Unmanaged(), key, null);
+			Presentation presentation = veltezo.Module1.modelScene_presentation(this.Unmanaged(), dObj.Unmanaged());
 			if (presentation == null)
 			{
 				if (obj is NestedPart)
@@ -150,7 +126,7 @@ namespace Sylenix.Dental
 				veltezo.Module1.presentation_setObject(presentation.Unmanaged(), obj);
 				veltezo.Module1.presentation_setObjectToWorldTransformation(presentation.Unmanaged(), new Matrix3d());
 				veltezo.Module1.presentation_setWorldToObjectTransformation(presentation.Unmanaged(), new Matrix3d());
-				NativeKernel.Set(this.Unmanaged(), key, presentation);
+				veltezo.Module1.modelScene_setPresentation(this.Unmanaged(), dObj.Unmanaged(), presentation);
 			}
 			return presentation;
 		}
@@ -238,12 +214,12 @@ namespace Sylenix.Dental
 
 		public unsafe FixtureSlotInfo GetFixtureSlotInfo(uint index)
 		{
-			return DentalKernel.Item<FixtureSlotInfo>(this.Unmanaged(), "slotInfos", (int)index);
+			return veltezo.Module1.fixtureType_slotInfo(this.Unmanaged(), index);
 		}
 
 		public unsafe string SlotThumbnailFile(int slot)
 		{
-			return DentalKernel.Get<string>(this.Unmanaged(), "SlotThumbnailFile" + slot) ?? string.Empty;
+			return veltezo.Module1.fixtureType_slotThumbnailFile(this.Unmanaged(), slot) ?? string.Empty;
 		}
 
 		/// <summary>
@@ -251,7 +227,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Vector3d CalculateFixtureDisplacementFromBlankDisplacement(uint slot, Vector3d blankDisplacement)
 		{
-			Matrix3d slotToFixture = DentalKernel.Get<Matrix3d>(this.Unmanaged(), "SlotToFixture" + slot);
+			Matrix3d slotToFixture = veltezo.Module1.fixtureType_slotToFixture(this.Unmanaged(), slot);
 			if (blankDisplacement == null)
 				return null;
 			return slotToFixture == null ? new Vector3d(blankDisplacement.X, blankDisplacement.Y, blankDisplacement.Z) : slotToFixture * blankDisplacement;
@@ -283,7 +259,7 @@ namespace Sylenix.Dental
 		{
 			if (fixtureType == null || fixtureType.Unmanaged() == null)
 				return;
-			DentalKernel.Set(fixtureType.Unmanaged(), "SlotAdjustments", slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
+			veltezo.Module1.fixtureType_setSlotAdjustments(fixtureType.Unmanaged(), slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
 			veltezo.Module1.fixtureType_setFixtureAdjust(fixtureType.Unmanaged(), fixtureAdjust);
 		}
 	}
@@ -292,7 +268,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe Machinetool[] GetMachinetools()
 		{
-			return NativeKernel.List(veltezo.Module1.machinetoolSet_instance(), "items").ConvertAll(o => (Machinetool)o).ToArray();
+			return veltezo.Module1.machinetoolSet_items().ConvertAll(o => (Machinetool)o).ToArray();
 		}
 	}
 
@@ -300,7 +276,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LSMachineType[] GetAll()
 		{
-			return NativeKernel.List(veltezo.Module1.lsMachineTypeSet_instance(), "items").ConvertAll(o => (LSMachineType)o).ToArray();
+			return veltezo.Module1.lsMachineTypeSet_items().ConvertAll(o => (LSMachineType)o).ToArray();
 		}
 	}
 
@@ -311,7 +287,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Material[] GetAllValidForSelection()
 		{
-			return Array.FindAll(GetAll(), m => !veltezo.Module1.m_hidden(m.Unmanaged()));
+			return Array.FindAll(GetAll(), m => !veltezo.Module1.material_hidden(m.Unmanaged()));
 		}
 
 		/// <summary>
@@ -320,7 +296,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsExternalCodeValid(string code)
 		{
-			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => veltezo.Module1.m_externalCode(m.Unmanaged()) == code);
+			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => veltezo.Module1.material_externalCode(m.Unmanaged()) == code);
 		}
 	}
 
@@ -345,7 +321,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe void AddAdditionalData(string key, string value)
 		{
-			DentalKernel.Set(this.Unmanaged(), "additionalData:" + key, value);
+			veltezo.Module1.blank_addAdditionalData(this.Unmanaged(), key, value);
 		}
 
 		/// <summary>
@@ -355,7 +331,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool NameValidationRequired(string blankName)
 		{
-			return false;
+			return veltezo.Module1.blank_nameValidationRequired(blankName);
 		}
 
 		/// <summary>
@@ -368,21 +344,19 @@ namespace Sylenix.Dental
 			return !string.IsNullOrWhiteSpace(blankName) && blankName.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0;
 		}
 
-		// The scale factors coded into the blank codes are decoded by the kernel.
-
 		public static double ScaleFactorXFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 0);
 		}
 
 		public static double ScaleFactorYFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 1);
 		}
 
 		public static double ScaleFactorZFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 2);
 		}
 	}
 
@@ -511,7 +485,7 @@ namespace Sylenix.Dental
 				profile.DistToPrep = parameters.DistToPrep;
 				profile.PinSegmentAngle = parameters.PinSegmentAngle;
 			}
-			veltezo.Module1.sLMSupportStructureProfileSet_addItems(set(), profile);
+			veltezo.Module1.slmSupportStructureProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -543,11 +517,8 @@ namespace Sylenix.Dental
 
 		public unsafe void InsertLayer(BlankColorSchemeLayer layer, int index)
 		{
-			List<object> layers = veltezo.Module1.blankColorScheme_layers(blankColorScheme());
-			if (layer == null || index < 0 || index > layers.Count)
-				return;
-			layers.Insert(index, layer);
-			DentalKernel.Raise(blankColorScheme(), "raise_ObjectAdded", layer);
+			if (layer != null)
+				veltezo.Module1.blankColorScheme_insertLayer(blankColorScheme(), layer, index);
 		}
 	}
 
@@ -563,7 +534,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe SLMSupportStructureGenerationProfile[] GetAllSLMSupportStructureGenerationProfiles()
 		{
-			return veltezo.Module1.sLMSupportStructureProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
+			return veltezo.Module1.slmSupportStructureProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
 		}
 	}
 
@@ -574,12 +545,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe SLMSupportStructureParams GetDefaultParams()
 		{
-			return DentalKernel.Get<SLMSupportStructureParams>(veltezo.Module1.slmSupportStructures_instance(), "DefaultParams") ?? new SLMSupportStructureParams();
+			return veltezo.Module1.slmSupportStructures_defaultParams() ?? new SLMSupportStructureParams();
 		}
 
 		public static unsafe void SetDefaultParams(SLMSupportStructureParams parameters)
 		{
-			DentalKernel.Set(veltezo.Module1.slmSupportStructures_instance(), "DefaultParams", parameters);
+			veltezo.Module1.slmSupportStructures_setDefaultParams(parameters);
 		}
 	}
 
@@ -587,12 +558,12 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LabeledTagParams GetDefaultParams()
 		{
-			return DentalKernel.Get<LabeledTagParams>(veltezo.Module1.labeledTags_instance(), "DefaultParams") ?? new LabeledTagParams();
+			return veltezo.Module1.labeledTags_defaultParams() ?? new LabeledTagParams();
 		}
 
 		public static unsafe void SetDefaultParams(LabeledTagParams parameters)
 		{
-			DentalKernel.Set(veltezo.Module1.labeledTags_instance(), "DefaultParams", parameters);
+			veltezo.Module1.labeledTags_setDefaultParams(parameters);
 		}
 	}
 
@@ -603,8 +574,7 @@ namespace Sylenix.Dental
 			ToolMagazine magazine = new ToolMagazine();
 			magazine.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.toolMagazine_create());
 			magazine.Name = name;
-			if (entries != null)
-				veltezo.Module1.magazine_entries(magazine.Unmanaged()).AddRange(entries);
+			veltezo.Module1.toolMagazine_setEntries(magazine.Unmanaged(), entries == null ? new List<MagazineEntry>() : new List<MagazineEntry>(entries));
 			return magazine;
 		}
 	}
@@ -691,7 +661,7 @@ namespace Sylenix.Dental
 		{
 			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.millStrategyProfile_create());
 			if (baseProfile != null && baseProfile.Unmanaged() != null)
-				NativeKernel.Copy(this.Unmanaged(), baseProfile.Unmanaged());
+				veltezo.Module1.millStrategyProfile_copy(this.Unmanaged(), baseProfile.Unmanaged());
 			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), Guid.NewGuid().ToString());
 			veltezo.Module1.millStrategyProfile_setBaseProfile(this.Unmanaged(), baseProfile);
 			veltezo.Module1.millStrategyProfile_setLevel(this.Unmanaged(), level);
@@ -711,8 +681,8 @@ namespace Sylenix.Dental
 		{
 			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, veltezo.Module1.millStrategyProfile_level(this.Unmanaged()));
 			string id = copy.ID;
-			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
-			veltezo.Module1.copy_setID(copy.Unmanaged(), id);
+			veltezo.Module1.millStrategyProfile_copy(copy.Unmanaged(), this.Unmanaged());
+			veltezo.Module1.millStrategyProfile_setID(copy.Unmanaged(), id);
 			if (strategy != null)
 				copy.AssignOverridden(strategy, false);
 			return copy;
@@ -726,7 +696,7 @@ namespace Sylenix.Dental
 			if (other == null || other.Unmanaged() == null || this.Unmanaged() == null)
 				return;
 			string id = ID;
-			NativeKernel.Copy(this.Unmanaged(), other.Unmanaged());
+			veltezo.Module1.millStrategyProfile_copy(this.Unmanaged(), other.Unmanaged());
 			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), id);
 			if (strategy != null)
 				AssignOverridden(strategy, false);
@@ -784,7 +754,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe UserPartType[] GetAll()
 		{
-			return NativeKernel.List(veltezo.Module1.userPartTypeSet_instance(), "items").ConvertAll(o => (UserPartType)o).ToArray();
+			return veltezo.Module1.userPartTypeSet_items().ConvertAll(o => (UserPartType)o).ToArray();
 		}
 
 		/// <summary>
@@ -815,7 +785,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe PartInformation[] GetAll()
 		{
-			return NativeKernel.List(veltezo.Module1.partInformationSet_instance(), "items").ConvertAll(o => (PartInformation)o).ToArray();
+			return veltezo.Module1.partInformationSet_items().ConvertAll(o => (PartInformation)o).ToArray();
 		}
 
 		/// <summary>
@@ -856,7 +826,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ContainsAnything(bool useMaterial, object material, bool useColor, bool useGeometry, object geometry, bool useHeight, double minHeight, double maxHeight, bool useFixture, object fixture, bool useName, string name, bool b12, bool b13, bool b14, bool b15, bool b16)
 		{
-			return NativeKernel.List(veltezo.Module1.modelDatabaseManager_instance(), "items").Count > 0;
+			return veltezo.Module1.modelDatabaseManager_items().Count > 0;
 		}
 
 		/// <summary>
@@ -942,7 +912,7 @@ namespace Sylenix.Dental
 		public unsafe void RemoveAllInvalidReferences()
 		{
 			if (this.Unmanaged() != null)
-				veltezo.Module1.partStatusManager_items(this.Unmanaged()).RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((WrappedUnmanaged)i).Unmanaged(), "FileName")));
+				veltezo.Module1.partStatusManager_removeAllInvalidReferences(this.Unmanaged());
 		}
 	}
 
@@ -1012,7 +982,7 @@ namespace Sylenix.Dental
 			{
 				module = new AutonestingModule();
 				module.bind(veltezo.Module1.autonestingModule_create());
-				veltezo.Module1.module_setBlankModel(module.Unmanaged(), this);
+				veltezo.Module1.autonestingModule_setBlankModel(module.Unmanaged(), this);
 				veltezo.Module1.blankModel_setAutonestingModule(model(), module);
 			}
 			return module;
@@ -1073,10 +1043,10 @@ namespace Sylenix.Dental
 		public unsafe FeatureCurve CreateFeatureCurve(Vector3d up, Polyline3d polyline, FeatureCurveType type)
 		{
 			FeatureCurve curve = DomainObject.CreateNative<FeatureCurve>("featureCurve");
-			veltezo.Module1.curve_setUp(curve.Unmanaged(), up);
-			veltezo.Module1.curve_setPolyline(curve.Unmanaged(), polyline);
-			veltezo.Module1.curve_setType(curve.Unmanaged(), type);
-			veltezo.Module1.curve_setPart(curve.Unmanaged(), this);
+			veltezo.Module1.featureCurve_setUp(curve.Unmanaged(), up);
+			veltezo.Module1.featureCurve_setPolyline(curve.Unmanaged(), polyline);
+			veltezo.Module1.featureCurve_setType(curve.Unmanaged(), type);
+			veltezo.Module1.featureCurve_setPart(curve.Unmanaged(), this);
 			veltezo.Module1.part_addFeaturecurves(part(), curve);
 			return curve;
 		}
@@ -1131,18 +1101,7 @@ namespace Sylenix.Dental
 		public unsafe Connector CreateSingleConnector(BlankModel blankModel, Point3d anchorPos, Point3d endPos, [MarshalAs(UnmanagedType.U1)] bool userDefined, double diameter, double angle, double width, double millingCutPercentage, double millingCutObjectDist, [MarshalAs(UnmanagedType.U1)] bool blankDependent)
 		{
 			Connector connector = DomainObject.CreateNative<Connector>("connector");
-			void* c = connector.Unmanaged();
-			NativeKernel.Set(c, "NestedPart", this);
-			NativeKernel.Set(c, "BlankModel", blankModel);
-			NativeKernel.Set(c, "AnchorPos", anchorPos);
-			NativeKernel.Set(c, "EndPos", endPos);
-			NativeKernel.Set(c, "UserDefined", userDefined);
-			NativeKernel.Set(c, "Diameter", diameter);
-			NativeKernel.Set(c, "Angle", angle);
-			NativeKernel.Set(c, "Width", width);
-			NativeKernel.Set(c, "MillingCutPercentage", millingCutPercentage);
-			NativeKernel.Set(c, "MillingCutObjectDist", millingCutObjectDist);
-			NativeKernel.Set(c, "BlankDependent", blankDependent);
+			veltezo.Module1.connector_init(connector.Unmanaged(), this, blankModel, anchorPos, endPos, userDefined, diameter, angle, width, millingCutPercentage, millingCutObjectDist, blankDependent);
 			veltezo.Module1.nestedPart_addConnectors(nestedPart(), connector);
 			return connector;
 		}
@@ -1150,10 +1109,10 @@ namespace Sylenix.Dental
 		public unsafe SinterPin CreateSinterPin(Point3d position, double diameter, double angle)
 		{
 			SinterPin pin = DomainObject.CreateNative<SinterPin>("sinterPin");
-			veltezo.Module1.pin_setNestedPart(pin.Unmanaged(), this);
-			veltezo.Module1.pin_setPosition(pin.Unmanaged(), position);
-			veltezo.Module1.pin_setDiameter(pin.Unmanaged(), diameter);
-			veltezo.Module1.pin_setAngle(pin.Unmanaged(), angle);
+			veltezo.Module1.sinterPin_setNestedPart(pin.Unmanaged(), this);
+			veltezo.Module1.sinterPin_setPosition(pin.Unmanaged(), position);
+			veltezo.Module1.sinterPin_setDiameter(pin.Unmanaged(), diameter);
+			veltezo.Module1.sinterPin_setAngle(pin.Unmanaged(), angle);
 			veltezo.Module1.nestedPart_addSinterpins(nestedPart(), pin);
 			return pin;
 		}
@@ -1169,14 +1128,7 @@ namespace Sylenix.Dental
 			if (outline == null)
 				return null;
 			PartTag tag = DomainObject.CreateNative<PartTag>("tag");
-			void* t = tag.Unmanaged();
-			NativeKernel.Set(t, "NestedPart", this);
-			NativeKernel.Set(t, "Outline", outline);
-			NativeKernel.Set(t, "Text", parameters.Text);
-			NativeKernel.Set(t, "FontType", parameters.FontType);
-			NativeKernel.Set(t, "TextHeight", parameters.TextHeight);
-			NativeKernel.Set(t, "OutlineClosed", parameters.OutlineClosed);
-			NativeKernel.Set(t, "Occlusal", parameters.Occlusal);
+			veltezo.Module1.partTag_init(tag.Unmanaged(), this, outline, parameters.Text, parameters.FontType, parameters.TextHeight, parameters.OutlineClosed, parameters.Occlusal);
 			veltezo.Module1.nestedPart_addTags(nestedPart(), tag);
 			return tag;
 		}
@@ -1187,20 +1139,8 @@ namespace Sylenix.Dental
 		public unsafe SinterFrame CreateSinterFrame(SinterFrameSide side, double wallHeight, [MarshalAs(UnmanagedType.U1)] bool wallTopAlignPart, double wallTopOffset, double wallCenterOffset, double wallThickness, double baseThickness, double baseExtendedWidth, double supportPlateThickness, [MarshalAs(UnmanagedType.U1)] bool addBaseConnectors, ref int debugSegmentationIndex)
 		{
 			SinterFrame frame = DomainObject.CreateNative<SinterFrame>("sinterFrame");
-			void* f = frame.Unmanaged();
-			NativeKernel.Set(f, "NestedPart", this);
-			NativeKernel.Set(f, "Side", side);
-			NativeKernel.Set(f, "WallHeight", wallHeight);
-			NativeKernel.Set(f, "WallTopAlignPart", wallTopAlignPart);
-			NativeKernel.Set(f, "WallTopOffset", wallTopOffset);
-			NativeKernel.Set(f, "WallCenterOffset", wallCenterOffset);
-			NativeKernel.Set(f, "WallThickness", wallThickness);
-			NativeKernel.Set(f, "BaseThickness", baseThickness);
-			NativeKernel.Set(f, "BaseExtendedWidth", baseExtendedWidth);
-			NativeKernel.Set(f, "SupportPlateThickness", supportPlateThickness);
-			NativeKernel.Set(f, "AddBaseConnectors", addBaseConnectors);
-			veltezo.Module1.nestedPart_setSFrame(nestedPart(), frame);
-			DentalKernel.Raise(nestedPart(), "raise_ObjectAdded", frame);
+			veltezo.Module1.sinterFrame_init(frame.Unmanaged(), this, side, wallHeight, wallTopAlignPart, wallTopOffset, wallCenterOffset, wallThickness, baseThickness, baseExtendedWidth, supportPlateThickness, addBaseConnectors);
+			veltezo.Module1.nestedPart_addSinterFrame(nestedPart(), frame);
 			return frame;
 		}
 
@@ -1212,8 +1152,8 @@ namespace Sylenix.Dental
 			if (Part == null || prepLines == null || prepLines.Count == 0)
 				return null;
 			ScrewChannel channel = DomainObject.CreateNative<ScrewChannel>("screwChannel");
-			veltezo.Module1.channel_setNestedPart(channel.Unmanaged(), this);
-			veltezo.Module1.channel_setPrepLines(channel.Unmanaged(), prepLines.ToArray());
+			veltezo.Module1.screwChannel_setNestedPart(channel.Unmanaged(), this);
+			veltezo.Module1.screwChannel_setPrepLines(channel.Unmanaged(), prepLines.ToArray());
 			veltezo.Module1.part_addScrewchannels(Part.Unmanaged(), channel);
 			return channel;
 		}
@@ -1339,18 +1279,18 @@ namespace Sylenix.Dental
 
 		public unsafe ScrewChannelThread Thread
 		{
-			get { return veltezo.Module1.channelType_thread(screwChannel()); }
-			set { veltezo.Module1.channelType_setThread(screwChannel(), value); }
+			get { return veltezo.Module1.screwChannel_thread(screwChannel()); }
+			set { veltezo.Module1.screwChannel_setThread(screwChannel(), value); }
 		}
 
 		public unsafe MillBoundary[] GetAllPlaneBoundaries()
 		{
-			return veltezo.Module1.channelType_planes(screwChannel()).ConvertAll(o => (MillBoundary)o).ToArray();
+			return veltezo.Module1.screwChannel_planes(screwChannel()).ConvertAll(o => (MillBoundary)o).ToArray();
 		}
 
 		public unsafe ImplantInterfaceCorner[] GetAllCorners()
 		{
-			return veltezo.Module1.channelType_corners(screwChannel()).ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
+			return veltezo.Module1.screwChannel_corners(screwChannel()).ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
 		}
 
 		/// <summary>
@@ -1404,8 +1344,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		private unsafe double scaled(string key, Matrix3d toWorld)
 		{
-			double value = DentalKernel.Get<double>(mScrewChannel.screwChannel(), key);
-			Vector3d axis = DentalKernel.Get<Vector3d>(mScrewChannel.screwChannel(), "Direction") ?? new Vector3d(0, 0, 1);
+			double value = veltezo.Module1.screwChannel_length(mScrewChannel.screwChannel(), key);
+			Vector3d axis = veltezo.Module1.screwChannel_direction(mScrewChannel.screwChannel()) ?? new Vector3d(0, 0, 1);
 			if (toWorld == null || axis.Length == 0)
 				return value;
 			return value * (toWorld * axis.Normalized()).Length;

@@ -737,12 +737,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe Sylenix.Geo.BoundingBox3d BoundingBox
 		{
-			get { return veltezo.Module1.sLMSupportStructure_boundingBox(this.Unmanaged()); }
+			get { return veltezo.Module1.slmSupportStructure_boundingBox(this.Unmanaged()); }
 		}
 
 		public unsafe NestedPart NestedPart
 		{
-			get { return veltezo.Module1.sLMSupportStructure_nestedPart(this.Unmanaged()); }
+			get { return veltezo.Module1.slmSupportStructure_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -750,14 +750,14 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material Mat
 		{
-			get { return veltezo.Module1.sLMSupportStructureProfile_mat(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureProfile_setMat(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureProfile_mat(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureProfile_setMat(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MaximumAngle
 		{
-			get { return veltezo.Module1.sLMSupportStructureProfile_maximumAngle(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureProfile_setMaximumAngle(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureProfile_maximumAngle(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureProfile_setMaximumAngle(this.Unmanaged(), value); }
 		}
 	}
 
@@ -804,37 +804,40 @@ namespace Sylenix.Dental
 	{
 		public unsafe bool IsSingleDiameterScrewChannel
 		{
-			get { return DentalKernel.Get<bool>(mScrewChannel.screwChannel(), "IsSingleDiameterScrewChannel"); }
+			get { return veltezo.Module1.screwChannel_isSingleDiameter(mScrewChannel.screwChannel()); }
 		}
 
-		public unsafe double MaxRadius
+		public double MaxRadius
 		{
-			get { return DentalKernel.Get<double>(mScrewChannel.screwChannel(), "MaxRadius"); }
+			get { return mScrewChannel.MaxRadius; }
 		}
 
-		public unsafe double MinRadius
+		public double MinRadius
 		{
-			get { return DentalKernel.Get<double>(mScrewChannel.screwChannel(), "MinRadius"); }
+			get { return mScrewChannel.MinRadius; }
 		}
 
-		public unsafe double NominalMaxDiameter
+		public double NominalMaxDiameter
 		{
-			get { return DentalKernel.Get<double>(mScrewChannel.screwChannel(), "NominalMaxDiameter"); }
-			set { DentalKernel.Set(mScrewChannel.screwChannel(), "NominalMaxDiameter", value); }
+			get { return mScrewChannel.NominalMaxDiameter; }
+			set { mScrewChannel.NominalMaxDiameter = value; }
 		}
 
-		public unsafe bool NominalMaxDiameterModified
+		public bool NominalMaxDiameterModified
 		{
-			get { return DentalKernel.Get<bool>(mScrewChannel.screwChannel(), "NominalMaxDiameterModified"); }
+			get { return mScrewChannel.NominalMaxDiameterModified; }
 		}
 
-		public unsafe double NominalMinDiameter
+		public double NominalMinDiameter
 		{
-			get { return DentalKernel.Get<double>(mScrewChannel.screwChannel(), "NominalMinDiameter"); }
-			set { DentalKernel.Set(mScrewChannel.screwChannel(), "NominalMinDiameter", value); }
+			get { return mScrewChannel.NominalMinDiameter; }
+			set { mScrewChannel.NominalMinDiameter = value; }
 		}
 
-		public bool NominalMinDiameterModified { get; private set; }
+		public bool NominalMinDiameterModified
+		{
+			get { return mScrewChannel.NominalMinDiameterModified; }
+		}
 	}
 
 	public partial class ScrewChannelEditControl

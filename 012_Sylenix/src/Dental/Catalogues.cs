@@ -2,14 +2,13 @@ using System.Collections.Generic;
 
 namespace Sylenix.Dental
 {
-	// The database sets: each lists the items the kernel keeps in its one set of that kind (the
-	// list "items" of DentalKernel.Singleton(kind)). The kernel stand-in starts them empty.
+	// The database sets: each lists the items the kernel keeps in its one set of that kind.
 
 	public partial class BlankGeometrySet
 	{
 		public unsafe BlankGeometry[] GetAll()
 		{
-			return NativeKernel.List(veltezo.Module1.blankGeometrySet_instance(), "items").ConvertAll(o => (BlankGeometry)o).ToArray();
+			return veltezo.Module1.blankGeometrySet_items().ConvertAll(o => (BlankGeometry)o).ToArray();
 		}
 	}
 
@@ -17,7 +16,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe Material[] GetAll()
 		{
-			return NativeKernel.List(veltezo.Module1.materialSet_instance(), "items").ConvertAll(o => (Material)o).ToArray();
+			return veltezo.Module1.materialSet_items().ConvertAll(o => (Material)o).ToArray();
 		}
 	}
 
@@ -28,8 +27,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Tool[] GetAll(DomainModel model, int position)
 		{
-			List<object> tools = NativeKernel.List(veltezo.Module1.toolSet_instance(), "items");
-			return tools.ConvertAll(o => (Tool)o).FindAll(t => position < 0 || veltezo.Module1.t_position(t.Unmanaged()) == position).ToArray();
+			List<object> tools = veltezo.Module1.toolSet_items();
+			return tools.ConvertAll(o => (Tool)o).FindAll(t => position < 0 || veltezo.Module1.tool_position(t.Unmanaged()) == position).ToArray();
 		}
 	}
 
@@ -45,12 +44,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, IPartType partType, Material material, bool inherited, bool machineSpecific, Machinetool machinetool = null)
 		{
-			List<object> profiles = NativeKernel.List(veltezo.Module1.millStrategyProfileSet_instance(), "items");
+			List<object> profiles = veltezo.Module1.millStrategyProfileSet_items();
 			return profiles.ConvertAll(o => (MillStrategyProfile)o).FindAll(p =>
-				veltezo.Module1.p_level(p.Unmanaged()) == level &&
-				(partType == null || partType.EqualsPartType(veltezo.Module1.p_partType(p.Unmanaged()))) &&
-				(material == null || veltezo.Module1.p_material(p.Unmanaged()) == material) &&
-				(!machineSpecific || machinetool == null || veltezo.Module1.p_machinetool(p.Unmanaged()) == machinetool)).ToArray();
+				veltezo.Module1.profile_level(p.Unmanaged()) == level &&
+				(partType == null || partType.EqualsPartType(veltezo.Module1.profile_partType(p.Unmanaged()))) &&
+				(material == null || veltezo.Module1.profile_material(p.Unmanaged()) == material) &&
+				(!machineSpecific || machinetool == null || veltezo.Module1.profile_machinetool(p.Unmanaged()) == machinetool)).ToArray();
 		}
 	}
 
@@ -61,7 +60,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe PartType[] AllPartTypes(bool withUserTypes)
 		{
-			return NativeKernel.List(veltezo.Module1.partTypeSet_instance(), "items").ConvertAll(o => (PartType)o).ToArray();
+			return veltezo.Module1.partTypeSet_items().ConvertAll(o => (PartType)o).ToArray();
 		}
 	}
 }

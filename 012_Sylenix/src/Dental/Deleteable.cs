@@ -189,12 +189,12 @@ namespace Sylenix.Dental
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		public unsafe bool IsDeleted()
 		{
-			return veltezo.Module1.sLMSupportStructure_deleted(this.Unmanaged());
+			return veltezo.Module1.slmSupportStructure_deleted(this.Unmanaged());
 		}
 
 		public unsafe void SetDeleted()
 		{
-			veltezo.Module1.sLMSupportStructure_setDeleted(this.Unmanaged(), true);
+			veltezo.Module1.slmSupportStructure_setDeleted(this.Unmanaged(), true);
 		}
 	}
 

@@ -78,8 +78,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return veltezo.Module1.lSMachineType_name(this.Unmanaged()); }
-			set { veltezo.Module1.lSMachineType_setName(this.Unmanaged(), value); }
+			get { return veltezo.Module1.lsMachineType_name(this.Unmanaged()); }
+			set { veltezo.Module1.lsMachineType_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -87,8 +87,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe string Name
 		{
-			get { return veltezo.Module1.lSMillHybridProcessType_name(this.Unmanaged()); }
-			set { veltezo.Module1.lSMillHybridProcessType_setName(this.Unmanaged(), value); }
+			get { return veltezo.Module1.lsMillHybridProcessType_name(this.Unmanaged()); }
+			set { veltezo.Module1.lsMillHybridProcessType_setName(this.Unmanaged(), value); }
 		}
 	}
 
@@ -240,98 +240,98 @@ namespace Sylenix.Dental
 	{
 		public unsafe int AlgoType
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_algoType(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setAlgoType(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_algoType(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setAlgoType(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarDiameter
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barDiameter(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarDiameter(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_barDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setBarDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarDistance
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barDistance(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarDistance(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_barDistance(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setBarDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BarZOffset
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_barZOffset(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBarZOffset(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_barZOffset(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setBarZOffset(this.Unmanaged(), value); }
 		}
 
 		public unsafe double BorderLength
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_borderLength(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setBorderLength(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_borderLength(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setBorderLength(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConDiameter
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conDiameter(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConDiameter(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_conDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setConDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConGoInside
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conGoInside(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConGoInside(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_conGoInside(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setConGoInside(this.Unmanaged(), value); }
 		}
 
 		public unsafe double ConHighness
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_conHighness(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setConHighness(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_conHighness(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setConHighness(this.Unmanaged(), value); }
 		}
 
 		public unsafe double DistToPrep
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_distToPrep(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setDistToPrep(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_distToPrep(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setDistToPrep(this.Unmanaged(), value); }
 		}
 
 		public unsafe double InnerDistance
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_innerDistance(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setInnerDistance(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_innerDistance(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setInnerDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MaximumAngle
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_maximumAngle(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setMaximumAngle(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_maximumAngle(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setMaximumAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe double MinimalDistance
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_minimalDistance(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setMinimalDistance(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_minimalDistance(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setMinimalDistance(this.Unmanaged(), value); }
 		}
 
 		public unsafe double PinDiameter
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_pinDiameter(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setPinDiameter(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_pinDiameter(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setPinDiameter(this.Unmanaged(), value); }
 		}
 
 		public unsafe double PinSegmentAngle
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_pinSegmentAngle(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setPinSegmentAngle(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_pinSegmentAngle(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setPinSegmentAngle(this.Unmanaged(), value); }
 		}
 
 		public unsafe double SafetyOffset
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_safetyOffset(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setSafetyOffset(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_safetyOffset(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setSafetyOffset(this.Unmanaged(), value); }
 		}
 
 		public unsafe Sylenix.Dental.IPartType Type
 		{
-			get { return veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_type(this.Unmanaged()); }
-			set { veltezo.Module1.sLMSupportStructureGenerationSinglePartProfile_setType(this.Unmanaged(), value); }
+			get { return veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_type(this.Unmanaged()); }
+			set { veltezo.Module1.slmSupportStructureGenerationSinglePartProfile_setType(this.Unmanaged(), value); }
 		}
 	}
 

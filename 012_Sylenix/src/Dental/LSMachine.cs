@@ -13,12 +13,12 @@ namespace Sylenix.Dental
 		public unsafe LSMachine(LSMachineType type)
 		{
 			this.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.lsMachine_create());
-			veltezo.Module1.lSMachine_setType(this.Unmanaged(), type);
+			veltezo.Module1.lsMachine_setType(this.Unmanaged(), type);
 		}
 
 		public unsafe LSMachineType Type
 		{
-			get { return veltezo.Module1.lSMachine_type(this.Unmanaged()); }
+			get { return veltezo.Module1.lsMachine_type(this.Unmanaged()); }
 		}
 
 		public string Name

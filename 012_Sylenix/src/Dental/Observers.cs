@@ -8,14 +8,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (AutonestingObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpNestingStatusChanged == null && this.mpNestingMessageOutput == null && this.mpNestingResultOutput == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -26,14 +26,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (CalculationMergerObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpMergerStatusChanged == null && this.mpMessageOutput == null && this.mpProgressOutput == null && this.mpQuestionOutput == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -44,14 +44,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (LaserSinteringProcessObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpCalculationStatusChanged == null && this.mpMessageOutput == null && this.mpProgressOutput == null && this.mpQuestionOutput == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -62,14 +62,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (MachineAPIObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpMachineDataChanged == null && this.mpMachinesAdded == null && this.mpMachinesRemoved == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -80,14 +80,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (MachineConnectObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpMachineDataChanged == null && this.mpMachineStatusChanged == null && this.mpMachineProgressChanged == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -98,14 +98,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (ModelCalculatorObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpCalculationStatusChanged == null && this.mpNCCalculationStatusChanged == null && this.mpMessageOutput == null && this.mpProgressOutput == null && this.mpQuestionOutput == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -116,14 +116,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (objectSelectionObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.mpSelection, this.mpObserver, this);
+			Module1.AttachObserver(this.mpSelection, this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpObjectAdded == null && this.mpObjectRemoved == null && this.mpCleared == null && this.mpChanged == null))
 				return;
-			veltezo.Module1.observer_detach(this.mpSelection, this.mpObserver);
+			Module1.DetachObserver(this.mpSelection, this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -134,14 +134,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (partInqueueObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || !(this.mpObjectAdded == null && this.mpObjectRemoved == null && this.mpCleared == null && this.mpChanged == null))
 				return;
-			veltezo.Module1.observer_detach(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 namespace Sylenix.Dental
 {
 	// The database's profile and catalogue sets: each lists the items of the kernel's one set of
-	// its kind (the list "items" of DentalKernel.Singleton(kind)), shared by every set object; the
-	// default item is kept with it. The profiles are kept for the running program; SaveAll writes
-	// the database, which the kernel stand-in does not hold.
+	// its kind, shared by every set object; the default item is kept with it.
 
 	public partial class SinterFrameProfileSet
 	{
@@ -29,7 +27,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe SinterFrameProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.profile_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -149,7 +147,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe LabeledTagProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.profile_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -194,7 +192,7 @@ namespace Sylenix.Dental
 
 		private static unsafe List<SLMSupportStructureProfile> items()
 		{
-			return veltezo.Module1.sLMSupportStructureProfileSet_items(set()).ConvertAll(o => (SLMSupportStructureProfile)o);
+			return veltezo.Module1.slmSupportStructureProfileSet_items(set()).ConvertAll(o => (SLMSupportStructureProfile)o);
 		}
 
 		public SLMSupportStructureProfile[] GetAll()
@@ -207,7 +205,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe SLMSupportStructureProfile[] GetAll(Material material)
 		{
-			return items().FindAll(p => veltezo.Module1.p_material(p.Unmanaged()) == material).ToArray();
+			return items().FindAll(p => veltezo.Module1.profile_material(p.Unmanaged()) == material).ToArray();
 		}
 
 		public void SaveAll()
@@ -216,7 +214,7 @@ namespace Sylenix.Dental
 
 		public unsafe SLMSupportStructureProfile GetDefaultSLMSupportStructureProfile()
 		{
-			return veltezo.Module1.sLMSupportStructureProfileSet_default(set());
+			return veltezo.Module1.slmSupportStructureProfileSet_default(set());
 		}
 
 		public bool IsADefault(SLMSupportStructureProfile profile)
@@ -226,20 +224,20 @@ namespace Sylenix.Dental
 
 		public unsafe void SetAsDefault(SLMSupportStructureProfile profile)
 		{
-			veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), profile);
+			veltezo.Module1.slmSupportStructureProfileSet_setDefault(set(), profile);
 		}
 
 		public unsafe void RemoveAsDefault(SLMSupportStructureProfile profile)
 		{
 			if (IsADefault(profile))
-				veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), null);
+				veltezo.Module1.slmSupportStructureProfileSet_setDefault(set(), null);
 		}
 
 		public unsafe void RemoveSLMSupportStructureProfile(SLMSupportStructureProfile item)
 		{
 			if (IsADefault(item))
-				veltezo.Module1.sLMSupportStructureProfileSet_setDefault(set(), null);
-			veltezo.Module1.sLMSupportStructureProfileSet_removeItems(set(), item);
+				veltezo.Module1.slmSupportStructureProfileSet_setDefault(set(), null);
+			veltezo.Module1.slmSupportStructureProfileSet_removeItems(set(), item);
 		}
 	}
 

@@ -106,8 +106,8 @@ namespace Sylenix.Dental
 		public static unsafe BlankModelComparable CreateComparableFromBlankModel(BlankModel blankModel, NestedPart[] selected)
 		{
 			BlankModelComparable comparable = new BlankModelComparable();
-			veltezo.Module1.comparable_setBlankModel(comparable.mpBlankComparable, blankModel);
-			veltezo.Module1.comparable_setParts(comparable.mpBlankComparable, selected);
+			veltezo.Module1.blankComparable_setBlankModel(comparable.mpBlankComparable, blankModel);
+			veltezo.Module1.blankComparable_setParts(comparable.mpBlankComparable, selected);
 			return comparable;
 		}
 	}
@@ -133,11 +133,8 @@ namespace Sylenix.Dental
 		{
 			if (strategy == null || this.Unmanaged() == null)
 				return;
-			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
-			{
-				if (key.StartsWith("overwrite:"))
-					strategy.SetValue(key.Substring(10), NativeKernel.Get<object>(this.Unmanaged(), key), true, false);
-			}
+			foreach (KeyValuePair<string, object> entry in veltezo.Module1.millStrategyProfile_overwrites(this.Unmanaged()))
+				strategy.SetValue(entry.Key, entry.Value, true, false);
 		}
 	}
 
@@ -149,26 +146,18 @@ namespace Sylenix.Dental
 	{
 		public unsafe string[] GetProperties()
 		{
-			List<string> names = new List<string>();
-			foreach (string key in NativeKernel.Keys(millStrategy()))
-			{
-				if (key.StartsWith("info:"))
-					names.Add(key.Substring(5));
-			}
-			return names.ToArray();
+			return veltezo.Module1.millStrategy_propertyNames(millStrategy());
 		}
 
 		public unsafe PropertyInfo GetInfo(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
-			IntPtr info = millStrategy() == null ? IntPtr.Zero : NativeKernel.Get(millStrategy(), "info:" + n, IntPtr.Zero);
-			return info == IntPtr.Zero ? null : new PropertyInfo((fmdental.propertyInfo*)info);
+			fmdental.propertyInfo* info = veltezo.Module1.millStrategy_propertyInfo(millStrategy(), n);
+			return info == null ? null : new PropertyInfo(info);
 		}
 
 		public unsafe object GetValue(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
-			if (overwrite && NativeKernel.Has(millStrategy(), "overwrite:" + n))
-				return NativeKernel.Get<object>(millStrategy(), "overwrite:" + n);
-			return DentalKernel.Get<object>(millStrategy(), n);
+			return veltezo.Module1.millStrategy_value(millStrategy(), n, overwrite);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -179,7 +168,7 @@ namespace Sylenix.Dental
 			PropertyInfo info = GetInfo(n, false, false);
 			if (info != null && info.IsConstant)
 				return false;
-			DentalKernel.Set(millStrategy(), overwrite ? "overwrite:" + n : n, o);
+			veltezo.Module1.millStrategy_setValue(millStrategy(), n, o, overwrite);
 			return true;
 		}
 
@@ -191,25 +180,20 @@ namespace Sylenix.Dental
 			MillStrategyProfile baseProfile = veltezo.Module1.millStrategy_baseProfile(millStrategy());
 			if (baseProfile == null)
 				return false;
-			foreach (string key in NativeKernel.Keys(millStrategy()))
-			{
-				if (key.StartsWith("overwrite:") && !Equals(NativeKernel.Get<object>(millStrategy(), key), NativeKernel.Get<object>(baseProfile.Unmanaged(), key)))
-					return false;
-			}
-			return true;
+			return veltezo.Module1.millStrategy_overwritesEqual(millStrategy(), baseProfile.Unmanaged());
 		}
 
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (millstrategyObserver*)Module1.@new(8UL);
-			veltezo.Module1.observer_attach(millStrategy(), this.mpObserver, this);
+			Module1.AttachObserver(millStrategy(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || this.mpPropinfoChanged != null)
 				return;
-			veltezo.Module1.observer_detach(millStrategy(), this.mpObserver);
+			Module1.DetachObserver(millStrategy(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -230,7 +214,7 @@ namespace Sylenix.Dental
 				if (millStrategy() == null)
 					return null;
 				fmdental.objectMessages* m = Module1.MessagesOf(millStrategy());
-				return NativeKernel.GetWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
+				return Module1.GetManagedWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
 			}
 		}
 	}

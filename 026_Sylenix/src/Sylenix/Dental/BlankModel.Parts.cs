@@ -30,7 +30,7 @@ namespace Sylenix.Dental
 			if (part == null || model() == null)
 				return null;
 			NestedPart np = new NestedPart(part);
-			veltezo.Module1.np_setBlankModel(np.Unmanaged(), this);
+			veltezo.Module1.nestedPart_setBlankModel(np.Unmanaged(), this);
 			veltezo.Module1.blankModel_addParts(model(), np);
 			return np;
 		}
@@ -53,7 +53,7 @@ namespace Sylenix.Dental
 
 		private unsafe NestedPart ownerPart(DomainObject obj)
 		{
-			NestedPart np = obj == null ? null : veltezo.Module1.obj_nestedPart(obj.Unmanaged());
+			NestedPart np = obj == null ? null : veltezo.Module1.domainObject_nestedPart(obj.Unmanaged());
 			return np != null && parts().Contains(np) ? np : null;
 		}
 
@@ -84,7 +84,7 @@ namespace Sylenix.Dental
 
 		public unsafe ScrewChannel FindScrewChannelOf(DomainObject obj)
 		{
-			return obj == null ? null : veltezo.Module1.obj_screwChannel(obj.Unmanaged());
+			return obj == null ? null : veltezo.Module1.domainObject_screwChannel(obj.Unmanaged());
 		}
 	}
 
@@ -154,7 +154,7 @@ namespace Sylenix.Dental
 				if (nestedPart() == null)
 					return null;
 				fmdental.objectMessages* m = Module1.MessagesOf(nestedPart());
-				return NativeKernel.GetWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
+				return Module1.GetManagedWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
 			}
 		}
 	}

@@ -49,11 +49,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void MoveBlankmodelTo(BlankModel blankModel, uint index)
 		{
-			List<object> l = blankmodels();
-			if (!l.Remove(blankModel))
-				return;
-			l.Insert((int)Math.Min(index, (uint)l.Count), blankModel);
-			DentalKernel.Raise(model(), "raise_FieldChanged", "Blankmodels");
+			veltezo.Module1.domainModel_moveBlankmodelTo(model(), blankModel, index);
 		}
 
 		public unsafe void UnloadBlankmodel(BlankModel blankModel)

@@ -31,7 +31,7 @@ namespace Sylenix.Dental
 			if (mDepth++ == 0)
 			{
 				mOpen = new List<Change>();
-				DentalKernel.Changed += record;
+				veltezo.Module1.undoManager_attachRecorder(record);
 			}
 		}
 
@@ -39,7 +39,7 @@ namespace Sylenix.Dental
 		{
 			if (mDepth == 0 || --mDepth > 0)
 				return;
-			DentalKernel.Changed -= record;
+			veltezo.Module1.undoManager_detachRecorder(record);
 			if (mOpen.Count > 0)
 			{
 				mUndo.Push(mOpen);
@@ -55,7 +55,7 @@ namespace Sylenix.Dental
 		{
 			if (mDepth == 0 || --mDepth > 0)
 				return;
-			DentalKernel.Changed -= record;
+			veltezo.Module1.undoManager_detachRecorder(record);
 			List<Change> changes = mOpen;
 			mOpen = null;
 			apply(changes, true);
@@ -103,7 +103,7 @@ namespace Sylenix.Dental
 				for (int i = 0; i < changes.Count; i++)
 				{
 					Change c = changes[back ? changes.Count - 1 - i : i];
-					DentalKernel.Set((void*)c.Object, c.Key, back ? c.OldValue : c.NewValue);
+					veltezo.Module1.undoManager_restoreValue((void*)c.Object, c.Key, back ? c.OldValue : c.NewValue);
 				}
 			}
 			finally

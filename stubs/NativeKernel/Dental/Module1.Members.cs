@@ -1,0 +1,293 @@
+/*
+ * Stand-in for the native kernel: the functions behind the Sylenix.Dental wrapper members whose
+ * work is more than keeping one value (transactions of property objects, presentations kept per
+ * scene, created objects with their values, catalogue lists), and the kernel's own failure answers
+ * for what only it computes (blank codes, name rules, projections, optimisations, slicing). Own
+ * code over NativeKernel and DentalKernel, beside the generated Module1.Dental.cs.
+ */
+using System;
+using System.Collections.Generic;
+using Sylenix.Dental;
+using Sylenix.Geo;
+
+namespace veltezo
+{
+	public unsafe static partial class Module1
+	{
+		// objects and property objects
+
+		public static void* domainObject_create(string kind) => DentalKernel.New(kind);
+
+		public static void properties_copy(void* dst, void* src) => NativeKernel.Copy(dst, src);
+
+		/// <summary>
+		/// Keeps the values as they are now, so that properties_rollbackTransaction can restore them.
+		/// </summary>
+		public static void properties_startTransaction(void* p)
+		{
+			if (p == null)
+				return;
+			Dictionary<string, object> saved = new Dictionary<string, object>();
+			foreach (string key in NativeKernel.Keys(p))
+			{
+				if (key != "transaction")
+					saved[key] = NativeKernel.Get<object>(p, key);
+			}
+			NativeKernel.Set(p, "transaction", saved);
+		}
+
+		public static void properties_commitTransaction(void* p)
+		{
+			if (p != null)
+				NativeKernel.Remove(p, "transaction");
+		}
+
+		/// <summary>
+		/// Restores the values kept by properties_startTransaction; each restored value is reported as changed.
+		/// </summary>
+		public static void properties_rollbackTransaction(void* p)
+		{
+			Dictionary<string, object> saved = p == null ? null : NativeKernel.Get<Dictionary<string, object>>(p, "transaction", null);
+			if (saved == null)
+				return;
+			NativeKernel.Remove(p, "transaction");
+			foreach (string key in new List<string>(NativeKernel.Keys(p)))
+			{
+				if (!saved.ContainsKey(key))
+					NativeKernel.Remove(p, key);
+			}
+			foreach (KeyValuePair<string, object> entry in saved)
+			{
+				if (!Equals(NativeKernel.Get<object>(p, entry.Key), entry.Value))
+					DentalKernel.Set(p, entry.Key, entry.Value);
+			}
+		}
+
+		/// <summary>
+		/// Sets the disabled flag of the property's info.
+		/// </summary>
+		public static void properties_setPropertyDisabled(void* p, string n, bool disabled)
+		{
+			IntPtr info = p == null ? IntPtr.Zero : NativeKernel.Get(p, "info:" + n, IntPtr.Zero);
+			if (info != IntPtr.Zero)
+				NativeKernel.Set((void*)info, "isDisabled", disabled);
+		}
+
+		// presentations of a scene, one per domain object
+
+		public static Presentation modelScene_presentation(void* scene, void* obj) => NativeKernel.Get<Presentation>(scene, "presentation:" + ((IntPtr)obj).ToInt64(), null);
+
+		public static void modelScene_setPresentation(void* scene, void* obj, Presentation presentation) => NativeKernel.Set(scene, "presentation:" + ((IntPtr)obj).ToInt64(), presentation);
+
+		// fixture types: per slot values
+
+		public static FixtureSlotInfo fixtureType_slotInfo(void* p, uint index) => DentalKernel.Item<FixtureSlotInfo>(p, "slotInfos", (int)index);
+
+		public static string fixtureType_slotThumbnailFile(void* p, int slot) => DentalKernel.Get<string>(p, "SlotThumbnailFile" + slot);
+
+		public static Matrix3d fixtureType_slotToFixture(void* p, uint slot) => DentalKernel.Get<Matrix3d>(p, "SlotToFixture" + slot);
+
+		public static void fixtureType_setSlotAdjustments(void* p, Dictionary<int, SlotAdjust> adjustments) => DentalKernel.Set(p, "SlotAdjustments", adjustments);
+
+		// catalogues: the list "items" of the one set object of a kind
+
+		private static List<object> items(string set) => NativeKernel.List(DentalKernel.Singleton(set), "items");
+
+		public static List<object> blankGeometrySet_items() => items("blankGeometrySet");
+		public static List<object> lsMachineTypeSet_items() => items("lsMachineTypeSet");
+		public static List<object> machinetoolSet_items() => items("machinetoolSet");
+		public static List<object> materialSet_items() => items("materialSet");
+		public static List<object> millStrategyProfileSet_items() => items("millStrategyProfileSet");
+		public static List<object> modelDatabaseManager_items() => items("modelDatabaseManager");
+		public static List<object> partInformationSet_items() => items("partInformationSet");
+		public static List<object> partTypeSet_items() => items("partTypeSet");
+		public static List<object> toolSet_items() => items("toolSet");
+		public static List<object> userPartTypeSet_items() => items("userPartTypeSet");
+
+		public static SLMSupportStructureParams slmSupportStructures_defaultParams() => DentalKernel.Get<SLMSupportStructureParams>(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams");
+		public static void slmSupportStructures_setDefaultParams(SLMSupportStructureParams p) => DentalKernel.Set(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams", p);
+		public static LabeledTagParams labeledTags_defaultParams() => DentalKernel.Get<LabeledTagParams>(DentalKernel.Singleton("labeledTags"), "DefaultParams");
+		public static void labeledTags_setDefaultParams(LabeledTagParams p) => DentalKernel.Set(DentalKernel.Singleton("labeledTags"), "DefaultParams", p);
+
+		// blanks
+
+		public static void blank_addAdditionalData(void* p, string key, string value) => DentalKernel.Set(p, "additionalData:" + key, value);
+
+		/// <summary>
+		/// The blank code rules are the kernel's: no name asks for them.
+		/// </summary>
+		public static bool blank_nameValidationRequired(string blankName) => false;
+
+		/// <summary>
+		/// The scale factors coded into the blank codes (axis 0..2) are decoded by the kernel: failure.
+		/// </summary>
+		public static double blank_scaleFactorFromBlankCodes(string code, string name, int axis) => NativeKernel.Fail;
+
+		public static void blankColorScheme_insertLayer(void* p, BlankColorSchemeLayer layer, int index)
+		{
+			List<object> layers = NativeKernel.List(p, "layers");
+			if (index < 0 || index > layers.Count)
+				return;
+			layers.Insert(index, layer);
+			DentalKernel.Raise(p, "raise_ObjectAdded", layer);
+		}
+
+		public static void millStrategyProfile_copy(void* dst, void* src) => NativeKernel.Copy(dst, src);
+
+		/// <summary>
+		/// Drops the entries whose part file no longer exists.
+		/// </summary>
+		public static void partStatusManager_removeAllInvalidReferences(void* p)
+		{
+			if (p != null)
+				NativeKernel.List(p, "items").RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((Sylenix.Utils.WrappedUnmanaged)i).Unmanaged(), "FileName")));
+		}
+
+		// objects created on a part, with their values
+
+		public static void connector_init(void* c, NestedPart part, BlankModel blankModel, Point3d anchorPos, Point3d endPos, bool userDefined, double diameter, double angle, double width, double millingCutPercentage, double millingCutObjectDist, bool blankDependent)
+		{
+			NativeKernel.Set(c, "NestedPart", part);
+			NativeKernel.Set(c, "BlankModel", blankModel);
+			NativeKernel.Set(c, "AnchorPos", anchorPos);
+			NativeKernel.Set(c, "EndPos", endPos);
+			NativeKernel.Set(c, "UserDefined", userDefined);
+			NativeKernel.Set(c, "Diameter", diameter);
+			NativeKernel.Set(c, "Angle", angle);
+			NativeKernel.Set(c, "Width", width);
+			NativeKernel.Set(c, "MillingCutPercentage", millingCutPercentage);
+			NativeKernel.Set(c, "MillingCutObjectDist", millingCutObjectDist);
+			NativeKernel.Set(c, "BlankDependent", blankDependent);
+		}
+
+		public static void partTag_init(void* t, NestedPart part, Mesh3d outline, string text, object fontType, double textHeight, bool outlineClosed, bool occlusal)
+		{
+			NativeKernel.Set(t, "NestedPart", part);
+			NativeKernel.Set(t, "Outline", outline);
+			NativeKernel.Set(t, "Text", text);
+			NativeKernel.Set(t, "FontType", fontType);
+			NativeKernel.Set(t, "TextHeight", textHeight);
+			NativeKernel.Set(t, "OutlineClosed", outlineClosed);
+			NativeKernel.Set(t, "Occlusal", occlusal);
+		}
+
+		public static void sinterFrame_init(void* f, NestedPart part, SinterFrameSide side, double wallHeight, bool wallTopAlignPart, double wallTopOffset, double wallCenterOffset, double wallThickness, double baseThickness, double baseExtendedWidth, double supportPlateThickness, bool addBaseConnectors)
+		{
+			NativeKernel.Set(f, "NestedPart", part);
+			NativeKernel.Set(f, "Side", side);
+			NativeKernel.Set(f, "WallHeight", wallHeight);
+			NativeKernel.Set(f, "WallTopAlignPart", wallTopAlignPart);
+			NativeKernel.Set(f, "WallTopOffset", wallTopOffset);
+			NativeKernel.Set(f, "WallCenterOffset", wallCenterOffset);
+			NativeKernel.Set(f, "WallThickness", wallThickness);
+			NativeKernel.Set(f, "BaseThickness", baseThickness);
+			NativeKernel.Set(f, "BaseExtendedWidth", baseExtendedWidth);
+			NativeKernel.Set(f, "SupportPlateThickness", supportPlateThickness);
+			NativeKernel.Set(f, "AddBaseConnectors", addBaseConnectors);
+		}
+
+		/// <summary>
+		/// The part's sinter frame, reported to its observers as added.
+		/// </summary>
+		public static void nestedPart_addSinterFrame(void* p, SinterFrame frame)
+		{
+			DentalKernel.Set(p, "SFrame", frame);
+			DentalKernel.Raise(p, "raise_ObjectAdded", frame);
+		}
+
+		public static double screwChannel_length(void* p, string key) => DentalKernel.Get<double>(p, key);
+
+		public static Vector3d screwChannel_direction(void* p) => DentalKernel.Get<Vector3d>(p, "Direction");
+	}
+}
+
+namespace veltezo
+{
+	/// <summary>
+	/// Mill strategies and their profiles keep their values like Properties: the value of n under
+	/// n, its overwrite under "overwrite:" + n, its info under "info:" + n.
+	/// </summary>
+	public unsafe static partial class Module1
+	{
+		public static Dictionary<string, object> millStrategyProfile_overwrites(void* p)
+		{
+			Dictionary<string, object> values = new Dictionary<string, object>();
+			foreach (string key in NativeKernel.Keys(p))
+			{
+				if (key.StartsWith("overwrite:"))
+					values[key.Substring(10)] = NativeKernel.Get<object>(p, key);
+			}
+			return values;
+		}
+
+		public static string[] millStrategy_propertyNames(void* p)
+		{
+			List<string> names = new List<string>();
+			foreach (string key in NativeKernel.Keys(p))
+			{
+				if (key.StartsWith("info:"))
+					names.Add(key.Substring(5));
+			}
+			return names.ToArray();
+		}
+
+		public static fmdental.propertyInfo* millStrategy_propertyInfo(void* p, string n) => p == null ? null : (fmdental.propertyInfo*)NativeKernel.Get(p, "info:" + n, IntPtr.Zero);
+
+		public static object millStrategy_value(void* p, string n, bool overwrite)
+		{
+			if (overwrite && NativeKernel.Has(p, "overwrite:" + n))
+				return NativeKernel.Get<object>(p, "overwrite:" + n);
+			return DentalKernel.Get<object>(p, n);
+		}
+
+		public static void millStrategy_setValue(void* p, string n, object o, bool overwrite) => DentalKernel.Set(p, overwrite ? "overwrite:" + n : n, o);
+
+		/// <summary>
+		/// True when no overwritten value differs from the base profile's.
+		/// </summary>
+		public static bool millStrategy_overwritesEqual(void* p, void* baseProfile)
+		{
+			foreach (string key in NativeKernel.Keys(p))
+			{
+				if (key.StartsWith("overwrite:") && !Equals(NativeKernel.Get<object>(p, key), NativeKernel.Get<object>(baseProfile, key)))
+					return false;
+			}
+			return true;
+		}
+	}
+}
+
+namespace veltezo
+{
+	public unsafe static partial class Module1
+	{
+		/// <summary>
+		/// A channel of one diameter: its maximum and minimum radius are the same.
+		/// </summary>
+		public static bool screwChannel_isSingleDiameter(void* p) => global::Module1.ajhd((screwChannel*)p, false) == DentalKernel.Get<double>(p, "MinRadius");
+	}
+}
+
+namespace veltezo
+{
+	public unsafe static partial class Module1
+	{
+		/// <summary>
+		/// The undo manager's recorder: called with (object, key, old value, new value) of every value set.
+		/// </summary>
+		public static void undoManager_attachRecorder(Action<IntPtr, string, object, object> recorder) => DentalKernel.Changed += recorder;
+
+		public static void undoManager_detachRecorder(Action<IntPtr, string, object, object> recorder) => DentalKernel.Changed -= recorder;
+
+		public static void undoManager_restoreValue(void* obj, string key, object value) => DentalKernel.Set(obj, key, value);
+
+		public static void domainModel_moveBlankmodelTo(void* model, BlankModel blankModel, uint index)
+		{
+			List<object> l = domainModel_blankmodels(model);
+			if (!l.Remove(blankModel))
+				return;
+			l.Insert((int)Math.Min(index, (uint)l.Count), blankModel);
+			DentalKernel.Raise(model, "raise_FieldChanged", "Blankmodels");
+		}
+	}
+}
