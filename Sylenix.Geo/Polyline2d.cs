@@ -39,14 +39,13 @@ namespace Sylenix.Geo
         public unsafe void* polyline()
         {
             if (mpPolyline == null)
-                mpPolyline = NativeKernel.Alloc(24);
-            NativeKernel.Set(mpPolyline, "polyline", this);
+                mpPolyline = Module1.ConstructPolyline2d(this);
             return mpPolyline;
         }
 
         unsafe ~Polyline2d()
         {
-            NativeKernel.Free(mpPolyline);
+            Module1.DestructPolyline2d(mpPolyline);
         }
     }
 }

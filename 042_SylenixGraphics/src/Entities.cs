@@ -16,7 +16,7 @@ protected unsafe Drawable(zendaRo.iDrawable* pDrawable) : base((valmebex.iRefObj
 
 internal unsafe List<Point3d> GetPoints()
 {
-var points = NativeKernel.Get<List<Point3d>>(Unmanaged(), "points");
+var points = Module1.DrawablePoints(Unmanaged());
 GC.KeepAlive(this);
 return points ?? new List<Point3d>();
 }
@@ -40,19 +40,19 @@ public unsafe PolylineEntity(Polyline3d poly) : this((zendaRo.polylineEntity*)Mo
 var points = new List<Point3d>();
 for (uint i = 0; i < poly.Count; i++)
 points.Add(poly.Point(i));
-NativeKernel.Set(Unmanaged(), "points", points);
+Module1.DrawableSetPoints(Unmanaged(), points);
 }
 
 public unsafe RgbColor Color
 {
-get { return NativeKernel.Get<RgbColor>(Unmanaged(), "color"); }
-set { NativeKernel.Set(Unmanaged(), "color", value); }
+get { return Module1.PolylineEntityColor(Unmanaged()); }
+set { Module1.PolylineEntitySetColor(Unmanaged(), value); }
 }
 
 public unsafe double Linewidth
 {
-get { return NativeKernel.Get<double>(Unmanaged(), "linewidth", 1.0); }
-set { NativeKernel.Set(Unmanaged(), "linewidth", value); }
+get { return Module1.PolylineEntityLinewidth(Unmanaged()); }
+set { Module1.PolylineEntitySetLinewidth(Unmanaged(), value); }
 }
 }
 
@@ -75,8 +75,7 @@ public unsafe FrameBuffer(Scene scene, int width, int height)
 {
 mScene = scene;
 mpFrameBuffer = (zendaRo.iFrameBuffer*)Module1.@new(16);
-NativeKernel.Set(mpFrameBuffer, "width", width);
-NativeKernel.Set(mpFrameBuffer, "height", height);
+Module1.FrameBufferSetSize(mpFrameBuffer, width, height);
 }
 
 [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -100,7 +99,7 @@ GlRenderer.End(mpFrameBuffer);
 /// </summary>
 public unsafe void WriteToBuffer(out byte[] managedBuffer)
 {
-managedBuffer = mpFrameBuffer == null ? null : GlRenderer.Pixels(mpFrameBuffer, NativeKernel.Get<int>(mpFrameBuffer, "width"), NativeKernel.Get<int>(mpFrameBuffer, "height"));
+managedBuffer = mpFrameBuffer == null ? null : Module1.FrameBufferPixels(mpFrameBuffer);
 GC.KeepAlive(this);
 }
 
@@ -125,7 +124,7 @@ Zpos = 1
 public unsafe MoveRotationControl(Scene scene)
 {
 mpControl = (zendaRo.moveRotationControl*)Module1.@new(16);
-NativeKernel.Set(mpControl, "scene", scene);
+Module1.MoveRotationControlSetScene(mpControl, scene);
 }
 
 /// <summary>
@@ -133,8 +132,8 @@ NativeKernel.Set(mpControl, "scene", scene);
 /// </summary>
 public unsafe Matrix3d BaseSystem
 {
-get { return NativeKernel.Get<Matrix3d>(mpControl, "baseSystem") ?? new Matrix3d(); }
-set { NativeKernel.Set(mpControl, "baseSystem", value); }
+get { return Module1.MoveRotationControlBaseSystem(mpControl) ?? new Matrix3d(); }
+set { Module1.MoveRotationControlSetBaseSystem(mpControl, value); }
 }
 
 /// <summary>
@@ -142,8 +141,8 @@ set { NativeKernel.Set(mpControl, "baseSystem", value); }
 /// </summary>
 public unsafe Matrix3d AddViewTrafo
 {
-get { return NativeKernel.Get<Matrix3d>(mpControl, "addViewTrafo") ?? new Matrix3d(); }
-set { NativeKernel.Set(mpControl, "addViewTrafo", value); }
+get { return Module1.MoveRotationControlAddViewTrafo(mpControl) ?? new Matrix3d(); }
+set { Module1.MoveRotationControlSetAddViewTrafo(mpControl, value); }
 }
 
 /// <summary>
@@ -151,7 +150,7 @@ set { NativeKernel.Set(mpControl, "addViewTrafo", value); }
 /// </summary>
 public unsafe void AddToXYMove(Drawable drawable)
 {
-NativeKernel.List(mpControl, "xyMove").Add(drawable);
+Module1.MoveRotationControlAddToXYMove(mpControl, drawable);
 }
 
 /// <summary>
@@ -159,7 +158,7 @@ NativeKernel.List(mpControl, "xyMove").Add(drawable);
 /// </summary>
 public unsafe void SetFunctor(object functor)
 {
-NativeKernel.Set(mpControl, "functor", functor);
+Module1.MoveRotationControlSetFunctor(mpControl, functor);
 }
 
 private unsafe void dbf()

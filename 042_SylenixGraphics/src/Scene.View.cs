@@ -130,7 +130,7 @@ internal uint[] RubberRect;
 
 internal static unsafe Scene Of(zendaRo.scene* p)
 {
-return NativeKernel.GetWrapper(p) as Scene;
+return Module1.GetManagedWrapper(p) as Scene;
 }
 
 /// <summary>

@@ -51,11 +51,11 @@ namespace Sylenix.Utils
         {
             this.ReInit(id, defStr);
             if (this.mpLocString != null)
-                NativeKernel.Set(this.mpLocString, "file", locfileStr);
+                Module1.LocStringSetFile(this.mpLocString, locfileStr);
             return this;
         }
 
-        private string idAndDef() => this.mpLocString == null ? string.Empty : NativeKernel.Get(this.mpLocString, "idAndDef", string.Empty);
+        private string idAndDef() => this.mpLocString == null ? string.Empty : Module1.LocStringIdAndDefault(this.mpLocString);
 
         public string GetStringId()
         {
@@ -81,11 +81,8 @@ namespace Sylenix.Utils
             string text = this.lookup(lang) ?? this.defaultString();
             if (this.mpLocString != null)
             {
-                foreach (object o in NativeKernel.List(this.mpLocString, "params"))
-                {
-                    KeyValuePair<string, string> kv = (KeyValuePair<string, string>)o;
+                foreach (KeyValuePair<string, string> kv in Module1.LocStringParameters(this.mpLocString))
                     text = text.Replace("[" + kv.Key + "]", kv.Value);
-                }
             }
             if (this.mIsCapital && text.Length > 0)
                 text = char.ToUpper(text[0]) + text.Substring(1);
@@ -98,7 +95,7 @@ namespace Sylenix.Utils
         public void InsertParameter(string name, string value)
         {
             if (this.mpLocString != null)
-                NativeKernel.List(this.mpLocString, "params").Add(new KeyValuePair<string, string>(name, value ?? string.Empty));
+                Module1.LocStringInsertParameter(this.mpLocString, name, value ?? string.Empty);
         }
 
         public void InsertParameter(string name, int value) => this.InsertParameter(name, value.ToString());
@@ -108,7 +105,7 @@ namespace Sylenix.Utils
             string id = this.GetStringId();
             if (string.IsNullOrEmpty(id) || string.IsNullOrEmpty(lang))
                 return null;
-            string file = this.mpLocString == null ? null : NativeKernel.Get<string>(this.mpLocString, "file");
+            string file = this.mpLocString == null ? null : Module1.LocStringFile(this.mpLocString);
             lock (sFiles)
             {
                 foreach (string dir in sDefaultPaths)

@@ -8,7 +8,7 @@ namespace Sylenix.Utils
         private void setupObserver()
         {
             this.mpObserver = (logObjObserver*)Module1.@new(8UL);
-            NativeKernel.Observe(this.Unmanaged(), this.mpObserver, this);
+            Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
         }
 
         private void checkObserverRequired()
@@ -21,7 +21,7 @@ namespace Sylenix.Utils
         {
             if (this.mpObserver == null)
                 return;
-            NativeKernel.Unobserve(this.Unmanaged(), this.mpObserver);
+            Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
             Module1.delete(this.mpObserver, 8UL);
             this.mpObserver = null;
         }

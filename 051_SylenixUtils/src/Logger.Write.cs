@@ -27,7 +27,7 @@ namespace Sylenix.Utils
         public Logger(string name)
         {
             this.mpLogger = (fmlog.logger*)Module1.@new(8UL);
-            NativeKernel.Set(this.mpLogger, "name", name ?? string.Empty);
+            Module1.LoggerSetName(this.mpLogger, name ?? string.Empty);
         }
 
         ~Logger()
@@ -47,7 +47,7 @@ namespace Sylenix.Utils
         {
             if (!this.IsLoggingAllowed(level))
                 return;
-            string name = NativeKernel.Get(this.mpLogger, "name", string.Empty);
+            string name = Module1.LoggerName(this.mpLogger);
             string where = string.IsNullOrEmpty(func) ? name : func;
             if (!string.IsNullOrEmpty(file))
                 where += " (" + file + ":" + line + ")";

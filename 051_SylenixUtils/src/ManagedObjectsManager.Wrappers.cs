@@ -5,7 +5,7 @@ namespace Sylenix.Utils
     /// </summary>
     public sealed unsafe partial class ManagedObjectsManager
     {
-        public object GetWrapper(void* unmanaged) => unmanaged == null ? null : NativeKernel.GetWrapper(unmanaged);
+        public object GetWrapper(void* unmanaged) => unmanaged == null ? null : Module1.GetManagedWrapper(unmanaged);
 
         public object GetWrapper(long unmanaged) => this.GetWrapper((void*)unmanaged);
 

@@ -6,12 +6,12 @@ namespace Sylenix.Utils
     /// </summary>
     public sealed unsafe partial class MissingDirectoryData
     {
-        private string text(string name) => this.mData == null ? string.Empty : NativeKernel.Get(this.mData, name, string.Empty);
+        private string text(string name) => this.mData == null ? string.Empty : Module1.MissingDirectoryDataText(this.mData, name);
 
         private void setText(string name, string value)
         {
             if (this.mData != null)
-                NativeKernel.Set(this.mData, name, value ?? string.Empty);
+                Module1.MissingDirectoryDataSetText(this.mData, name, value ?? string.Empty);
         }
 
         public string PropName

@@ -28,15 +28,15 @@ namespace Sylenix.Utils
             this.release();
             this.mpUnmanaged = pUnmanaged;
             if (this.mMapped && pUnmanaged != null)
-                NativeKernel.SetWrapper(pUnmanaged, this);
+                Module1.SetManagedWrapper(pUnmanaged, this);
         }
 
         protected void SetUnmanaged(long unmanaged) => this.SetUnmanaged((valmebex.iRefObj*)unmanaged);
 
         private void release()
         {
-            if (this.mpUnmanaged != null && this.mMapped && NativeKernel.GetWrapper(this.mpUnmanaged) == this)
-                NativeKernel.SetWrapper(this.mpUnmanaged, null);
+            if (this.mpUnmanaged != null && this.mMapped && Module1.GetManagedWrapper(this.mpUnmanaged) == this)
+                Module1.SetManagedWrapper(this.mpUnmanaged, null);
             this.mpUnmanaged = null;
         }
     }

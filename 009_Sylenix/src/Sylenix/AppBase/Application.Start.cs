@@ -151,7 +151,7 @@ namespace Sylenix.AppBase
 			this.mAppSettingsLoadedFromBackup = false;
 			if (File.Exists(file) || File.Exists(file + ".bak"))
 				this.loadAppSettings(file);
-			NativeKernel.Notify(this.Unmanaged(), "finalizeLoadAppSettings");
+			Module1.FinalizeLoadAppSettings(this.Unmanaged());
 		}
 
 		private void loadAppSettings(string file)

@@ -47,10 +47,7 @@ namespace Sylenix.Dental
 
 		private unsafe Dictionary<string, string> undefinedValues()
 		{
-			Dictionary<string, string> values = NativeKernel.Get<Dictionary<string, string>>(this.Unmanaged(), "undefinedValues");
-			if (values == null)
-				NativeKernel.Set(this.Unmanaged(), "undefinedValues", values = new Dictionary<string, string>());
-			return values;
+			return Module1.AppGlobalsUndefinedValues(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -150,18 +147,13 @@ namespace Sylenix.Dental
 				object value = parse(type, text);
 				if (value == null)
 					throw new FormatException(definitionsFile + ": " + name);
-				fmdental.propertyInfo* info = (fmdental.propertyInfo*)Module1.@new(160UL);
-				NativeKernel.Set(info, "name", name);
-				NativeKernel.Set(info, "type", type);
-				NativeKernel.Set(info, "default", value);
+				Dictionary<string, string> texts = new Dictionary<string, string>();
 				foreach (string key in new[] { "customType", "label", "description", "category", "unit" })
 				{
 					if (e.HasAttribute(key))
-						NativeKernel.Set(info, key, e.GetAttribute(key));
+						texts[key] = e.GetAttribute(key);
 				}
-				NativeKernel.Set(info, "isConstant", e.GetAttribute("constant") == "true");
-				NativeKernel.Set(globals.Unmanaged(), "info:" + name, (IntPtr)info);
-				NativeKernel.Set(globals.Unmanaged(), name, value);
+				Module1.AppGlobalsDefine(globals.Unmanaged(), name, type, value, texts, e.GetAttribute("constant") == "true");
 			}
 			sInstance = globals;
 			return globals;
@@ -187,7 +179,7 @@ namespace Sylenix.Dental
 					object value = parse(info.Type, node.InnerText);
 					if (value == null)
 						throw new FormatException(file + ": " + node.Name);
-					NativeKernel.Set(this.Unmanaged(), node.Name, value);
+					Module1.AppGlobalsSetValue(this.Unmanaged(), node.Name, value);
 				}
 			}
 		}

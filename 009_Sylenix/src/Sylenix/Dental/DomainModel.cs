@@ -29,7 +29,7 @@ namespace Sylenix.Dental
 			{
 				unsafe
 				{
-					return this.Unmanaged() == null ? this.GetType().Name : NativeKernel.Get(this.Unmanaged(), "displayName", this.GetType().Name);
+					return this.Unmanaged() == null ? this.GetType().Name : Module1.DomainObjectDisplayName(this.Unmanaged()) ?? this.GetType().Name;
 				}
 			}
 		}
@@ -37,7 +37,7 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (domainObjectObserver*)Module1.@new(8UL);
-			NativeKernel.Observe(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
@@ -50,7 +50,7 @@ namespace Sylenix.Dental
 		{
 			if (this.mpObserver == null)
 				return;
-			NativeKernel.Unobserve(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -83,33 +83,22 @@ namespace Sylenix.Dental
 
 		public virtual unsafe string[] GetProperties()
 		{
-			List<string> names = new List<string>();
-			if (this.Unmanaged() != null)
-			{
-				foreach (string key in NativeKernel.Keys(this.Unmanaged()))
-				{
-					if (key.StartsWith("info:"))
-						names.Add(key.Substring(5));
-				}
-			}
-			return names.ToArray();
+			return this.Unmanaged() == null ? new string[0] : Module1.PropertiesNames(this.Unmanaged());
 		}
 
 		public virtual unsafe PropertyInfo GetInfo(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
 			if (this.Unmanaged() == null)
 				return null;
-			IntPtr info = NativeKernel.Get(this.Unmanaged(), "info:" + n, IntPtr.Zero);
-			return info == IntPtr.Zero ? null : new PropertyInfo((fmdental.propertyInfo*)info);
+			fmdental.propertyInfo* info = Module1.PropertiesInfo(this.Unmanaged(), n);
+			return info == null ? null : new PropertyInfo(info);
 		}
 
 		public virtual unsafe object GetValue(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
 			if (this.Unmanaged() == null)
 				return null;
-			if (overwrite && NativeKernel.Has(this.Unmanaged(), "overwrite:" + n))
-				return NativeKernel.Get<object>(this.Unmanaged(), "overwrite:" + n);
-			return NativeKernel.Get<object>(this.Unmanaged(), n);
+			return Module1.PropertiesGetValue(this.Unmanaged(), n, overwrite);
 		}
 
 		/// <summary>
@@ -123,22 +112,21 @@ namespace Sylenix.Dental
 			PropertyInfo info = this.GetInfo(n, false, false);
 			if (info != null && info.IsConstant)
 				return false;
-			NativeKernel.Set(this.Unmanaged(), overwrite ? "overwrite:" + n : n, o);
-			NativeKernel.Notify<DomainObject>(this.Unmanaged(), d => d.raise_FieldChanged(d, n));
+			Module1.PropertiesSetValue(this.Unmanaged(), n, o, overwrite);
 			return true;
 		}
 
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (propertiesObserver*)Module1.@new(8UL);
-			NativeKernel.Observe(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpPropinfoChanged != null || this.mpObserver == null)
 				return;
-			NativeKernel.Unobserve(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -151,7 +139,7 @@ namespace Sylenix.Dental
 	/// </summary>
 	public sealed partial class PropertyInfo
 	{
-		private unsafe T get<T>(string key, T def) => this.mpInfo == null ? def : NativeKernel.Get(this.mpInfo, key, def);
+		private unsafe T get<T>(string key, T def) => this.mpInfo == null ? def : Module1.PropertyInfoValue(this.mpInfo, key, def);
 
 		private LocString text(string key)
 		{
@@ -222,14 +210,14 @@ namespace Sylenix.Dental
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (objectMessagesObserver*)Module1.@new(8UL);
-			NativeKernel.Observe(this.Unmanaged(), this.mpObserver, this);
+			Module1.AttachObserver(this.Unmanaged(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpMessagesChanged != null || this.mpObserver == null)
 				return;
-			NativeKernel.Unobserve(this.Unmanaged(), this.mpObserver);
+			Module1.DetachObserver(this.Unmanaged(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -262,20 +250,13 @@ namespace Sylenix.Dental
 			if (this.mpMessages == null)
 				return false;
 			if (this.mpIt == null)
-			{
 				this.mpIt = (fmdental.const_objectMessagesIterator*)Module1.@new(56UL);
-				NativeKernel.Set(this.mpIt, "index", -1);
-			}
-			int index = NativeKernel.Get(this.mpIt, "index", -1) + 1;
-			List<object> messages = NativeKernel.List(this.mpMessages, "messages");
-			NativeKernel.Set(this.mpIt, "index", index);
-			if (index >= messages.Count)
+			if (!Module1.ObjectMessagesIteratorNext(this.mpIt, this.mpMessages, out string id, out string idAndDefault, out int severity))
 			{
 				this.mCurrent = null;
 				return false;
 			}
-			object[] m = (object[])messages[index];
-			this.mCurrent = new ObjectMessageItem((string)m[0], new LocString((string)m[1]), (MessageSeverity)(int)m[2]);
+			this.mCurrent = new ObjectMessageItem(id, new LocString(idAndDefault), (MessageSeverity)severity);
 			return true;
 		}
 

@@ -33,7 +33,7 @@ namespace fmInterfaceBase.Interaction.WinForms
             Model = model;
             Selection = selection;
             NavigationStack = new NavigationStack();
-            mController = new WinFormsController(this, scene ?? new ViewScene());
+            mController = new WinFormsController(this, scene ?? new ModelScene3d());
             BackColor = System.Drawing.Color.FromArgb(96, 96, 96);
             AllowDrop = true;
         }
@@ -266,14 +266,6 @@ namespace fmInterfaceBase.Interaction.WinForms
         }
 
         #endregion
-
-        private sealed unsafe class ViewScene : ModelScene
-        {
-            public ViewScene()
-            {
-                setScene((zendaRo.scene*)NativeKernel.Alloc(16));
-            }
-        }
 
         /// <summary>
         /// Navigation on the scene: the rotate binding turns the camera, the pan binding moves
