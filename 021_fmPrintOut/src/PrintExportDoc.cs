@@ -156,7 +156,7 @@ namespace fmPrintOut
                 }
             }
 
-            // Without that printer the pages go through the XPS writer stand-in.
+            // Without that printer the pages go through the XPS writer.
             if (string.IsNullOrEmpty(printerFound))
             {
                 _Logger.Log_Debug("XPS printer not found, writing the XPS file directly.");

@@ -6,10 +6,10 @@ using Sylenix.Utils;
 
 namespace Sylenix.Dental
 {
-	// Members the main program (020/029/044) and fmInterfaceBase (030) call on the dental
-	// wrappers. Values and lists live with the native objects (NativeKernel), so what is created
-	// here is found again through the wrappers' getters and lists; what only the kernel computes
-	// (geometry, nesting, suggestions, file formats) answers with the kernel's failure return.
+	// Members the main program and its interface library call on the dental wrappers. Values
+	// and lists live with the native objects, so what is created here is found again through the
+	// wrappers' getters and lists; what only the kernel computes (geometry, nesting, suggestions)
+	// answers with the kernel's failure return.
 
 	public partial class DomainObject
 	{
@@ -302,18 +302,16 @@ namespace Sylenix.Dental
 
 	public partial class BlankTypeSet
 	{
-		// Decoding a case code is the kernel's: no code is resolved.
-
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetExternalTypeCodeFromCaseCode(string caseCode, ref string typeCode)
+		public unsafe bool GetExternalTypeCodeFromCaseCode(string caseCode, ref string typeCode)
 		{
-			return false;
+			return veltezo.Module1.blankTypeSet_getExternalTypeCodeFromCaseCode(this.mpInstance, caseCode, ref typeCode);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetExternalIdCodeFromCaseCode(string caseCode, ref string idCode)
+		public unsafe bool GetExternalIdCodeFromCaseCode(string caseCode, ref string idCode)
 		{
-			return false;
+			return veltezo.Module1.blankTypeSet_getExternalIdCodeFromCaseCode(this.mpInstance, caseCode, ref idCode);
 		}
 	}
 
@@ -811,9 +809,9 @@ namespace Sylenix.Dental
 		/// The export file is written by the kernel: nothing is exported.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ExportObject(WrappedUnmanaged obj)
+		public unsafe bool ExportObject(WrappedUnmanaged obj)
 		{
-			return false;
+			return veltezo.Module1.hDDBExport_exportObject(this.Unmanaged(), obj);
 		}
 	}
 
@@ -832,15 +830,15 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The next generation of the blank model's project is made by the kernel.
 		/// </summary>
-		public ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
+		public unsafe ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
 		{
-			return null;
+			return veltezo.Module1.modelDatabaseManager_getNextGenModelDatabase(this.Unmanaged(), blankModel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool UpdateModelDatabase(string filename)
+		public unsafe bool UpdateModelDatabase(string filename)
 		{
-			return false;
+			return veltezo.Module1.modelDatabaseManager_updateModelDatabase(this.Unmanaged(), filename);
 		}
 	}
 
@@ -852,7 +850,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool WriteInfoFile(BlankModel blankModel, string saveName, string originalFile)
 		{
-			return false;
+			return veltezo.Module1.modelDatabase_writeInfoFile(blankModel, saveName, originalFile);
 		}
 	}
 
@@ -867,9 +865,9 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The thumbnail is read from the project file by the kernel.
 		/// </summary>
-		public System.Drawing.Bitmap ExtractThumbnail()
+		public unsafe System.Drawing.Bitmap ExtractThumbnail()
 		{
-			return null;
+			return veltezo.Module1.modelDatabaseInfo_extractThumbnail(this.mpInfo);
 		}
 	}
 
@@ -898,9 +896,9 @@ namespace Sylenix.Dental
 		/// Writes the part's geometry; the file format is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool DoSave(string filePath)
+		public unsafe bool DoSave(string filePath)
 		{
-			return false;
+			return veltezo.Module1.partSaver_doSave(this.Unmanaged(), filePath);
 		}
 	}
 
@@ -922,9 +920,9 @@ namespace Sylenix.Dental
 		/// The areas are found by the kernel's mesh analysis.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool Calculate(NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject)
+		public unsafe bool Calculate(NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject)
 		{
-			return false;
+			return veltezo.Module1.autoUDAs_calculate(this.Unmanaged(), part, partToWorld, worldToObject);
 		}
 	}
 
@@ -1004,14 +1002,14 @@ namespace Sylenix.Dental
 		// The remaining blank geometry is the kernel's mesh work.
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool CanCreateRemainigGeo()
+		public unsafe bool CanCreateRemainigGeo()
 		{
-			return false;
+			return veltezo.Module1.blankModel_canCreateRemainigGeo(this.Unmanaged());
 		}
 
-		public BlankModel CreateRemainGeoModel(string generationName)
+		public unsafe BlankModel CreateRemainGeoModel(string generationName)
 		{
-			return null;
+			return veltezo.Module1.blankModel_createRemainGeoModel(this.Unmanaged(), generationName);
 		}
 	}
 
@@ -1161,109 +1159,108 @@ namespace Sylenix.Dental
 		// The kernel's geometry: projections onto the mesh, inclination and screw channel
 		// optimisation, slicing. Each answers with the kernel's failure.
 
-		public PrepLine CreateProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLineType type, [MarshalAs(UnmanagedType.U1)] bool closed, [MarshalAs(UnmanagedType.U1)] bool freeHand)
+		public unsafe PrepLine CreateProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLineType type, [MarshalAs(UnmanagedType.U1)] bool closed, [MarshalAs(UnmanagedType.U1)] bool freeHand)
 		{
-			return null;
+			return veltezo.Module1.nestedPart_createProjectedPrepLine(this.Unmanaged(), direction, polyline, type, closed, freeHand);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLine prepLine)
+		public unsafe bool ModifyProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLine prepLine)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyProjectedPrepLine(this.Unmanaged(), direction, polyline, prepLine);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		public unsafe bool ModifyFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyFeatureCurve(this.Unmanaged(), direction, polyline, featureCurve);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyProjectedFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		public unsafe bool ModifyProjectedFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyProjectedFeatureCurve(this.Unmanaged(), direction, polyline, featureCurve);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool OptimizeInclinationsFor(Vector3d axis)
+		public unsafe bool OptimizeInclinationsFor(Vector3d axis)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_optimizeInclinationsFor(this.Unmanaged(), axis);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MinimizeAnglesWithRotationZ(double angleLimit)
+		public unsafe bool MinimizeAnglesWithRotationZ(double angleLimit)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_minimizeAnglesWithRotationZ(this.Unmanaged(), angleLimit);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MinimizeRequiredHeight()
+		public unsafe bool MinimizeRequiredHeight()
 		{
-			return false;
+			return veltezo.Module1.nestedPart_minimizeRequiredHeight(this.Unmanaged());
 		}
 
 		/// <summary>
 		/// The point where the view ray meets the part's surface.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetSurfacePoint(Point3d rayOrigin, Vector3d rayDirection, out Point3d point)
+		public unsafe bool GetSurfacePoint(Point3d rayOrigin, Vector3d rayDirection, out Point3d point)
 		{
-			point = new Point3d(0, 0, 0);
-			return false;
+			return veltezo.Module1.nestedPart_getSurfacePoint(this.Unmanaged(), rayOrigin, rayDirection, out point);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ResetScrewChannel(ScrewChannel screwChannel)
+		public unsafe bool ResetScrewChannel(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_resetScrewChannel(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool StraightScrewChannel(ScrewChannel screwChannel)
+		public unsafe bool StraightScrewChannel(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_straightScrewChannel(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MaxDeflectionAngle(ScrewChannel screwChannel)
+		public unsafe bool MaxDeflectionAngle(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_maxDeflectionAngle(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ScrewChannelByDeflectionParams(ScrewChannel screwChannel)
+		public unsafe bool ScrewChannelByDeflectionParams(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_screwChannelByDeflectionParams(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MergeScrewChannels(List<ScrewChannel> screwChannels)
+		public unsafe bool MergeScrewChannels(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_mergeScrewChannels(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool InvertScrewChannelDirection(List<ScrewChannel> screwChannels)
+		public unsafe bool InvertScrewChannelDirection(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_invertScrewChannelDirection(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SeparateScrewChannel(List<ScrewChannel> screwChannels)
+		public unsafe bool SeparateScrewChannel(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_separateScrewChannel(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool CalcInitialDeflectionParams(ScrewChannel screwChannel)
+		public unsafe bool CalcInitialDeflectionParams(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_calcInitialDeflectionParams(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SliceMesh()
+		public unsafe bool SliceMesh()
 		{
-			return false;
+			return veltezo.Module1.nestedPart_sliceMesh(this.Unmanaged());
 		}
 	}
 
@@ -1297,9 +1294,9 @@ namespace Sylenix.Dental
 		/// Moving the external geometry along or about the channel axis is the kernel's mesh work.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MoveExternalGeometry(MoveMode mode, double amount)
+		public unsafe bool MoveExternalGeometry(MoveMode mode, double amount)
 		{
-			return false;
+			return veltezo.Module1.screwChannel_moveExternalGeometry(this.Unmanaged(), mode, amount);
 		}
 	}
 
@@ -1378,9 +1375,9 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The surface's outline as a polyline: sampled by the kernel.
 		/// </summary>
-		public Polyline3d ToPolyline([MarshalAs(UnmanagedType.U1)] bool openCurve, double tolerance)
+		public unsafe Polyline3d ToPolyline([MarshalAs(UnmanagedType.U1)] bool openCurve, double tolerance)
 		{
-			return null;
+			return veltezo.Module1.workingSurface_toPolyline(this.Unmanaged(), openCurve, tolerance);
 		}
 	}
 
@@ -1409,14 +1406,14 @@ namespace Sylenix.Dental
 
 		// Which blank types fit the parts is the kernel's suggestion.
 
-		public BlankType[] GetPossibleBlankTypes()
+		public unsafe BlankType[] GetPossibleBlankTypes()
 		{
-			return null;
+			return veltezo.Module1.suggestBlankType_getPossibleBlankTypes(this.mpSuggestBlankType);
 		}
 
-		public BlankType GetSuggestedBlankType()
+		public unsafe BlankType GetSuggestedBlankType()
 		{
-			return null;
+			return veltezo.Module1.suggestBlankType_getSuggestedBlankType(this.mpSuggestBlankType);
 		}
 	}
 
@@ -1440,15 +1437,15 @@ namespace Sylenix.Dental
 		// The positions are the kernel's suggestion.
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ApplyMoveToBlankCenter(Matrix3d view)
+		public unsafe bool ApplyMoveToBlankCenter(Matrix3d view)
 		{
-			return false;
+			return veltezo.Module1.suggestPartPositions_applyMoveToBlankCenter(this.mpSuggestPartPositions, view);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ApplyZPosSuggestion()
+		public unsafe bool ApplyZPosSuggestion()
 		{
-			return false;
+			return veltezo.Module1.suggestPartPositions_applyZPosSuggestion(this.mpSuggestPartPositions);
 		}
 	}
 
@@ -1474,9 +1471,9 @@ namespace Sylenix.Dental
 		/// Placing connectors is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetAllConnectors(BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles)
+		public unsafe bool SetAllConnectors(BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles)
 		{
-			return false;
+			return veltezo.Module1.suggestConnectors_setAllConnectors(this.mpSuggestConnectors, blank, parts, parameters, profiles);
 		}
 	}
 
@@ -1486,9 +1483,9 @@ namespace Sylenix.Dental
 		/// Placing support structures is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetSupportStructures(BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles)
+		public unsafe bool SetSupportStructures(BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles)
 		{
-			return false;
+			return veltezo.Module1.suggestSupportStructure_setSupportStructures(this.mpSuggestSupportStructure, blank, parts, parameters, profiles);
 		}
 	}
 
@@ -1574,9 +1571,9 @@ namespace Sylenix.Dental
 		/// Picking the connector's ends on the mesh under the cursor is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetConnectorManual(uint x, uint y, uint selSize)
+		public unsafe bool SetConnectorManual(uint x, uint y, uint selSize)
 		{
-			return false;
+			return veltezo.Module1.connectorSetManualControl_setConnectorManual(this.mpControl, x, y, selSize);
 		}
 	}
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace Sylenix.Dental
 {
-	// Types the main program (020) names beside the wrappers; what only the kernel computes
+	// Types the main program names beside the wrappers; what only the kernel computes
 	// (mesh analysis, the restriction language) answers with the kernel's failure return.
 
 	/// <summary>

@@ -107,7 +107,7 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// Write-only. The native call receives the negated value, so true here is passed as false.
+		/// The native call receives the negated value, so true here is passed as false.
 		/// </summary>
 		public unsafe bool EnableSelectionChangedEvent
 		{

@@ -238,7 +238,7 @@ namespace Sylenix.Dental
 
 namespace Sylenix.Dental
 {
-	// Members the 040 copy holds and callers use; here over the kernel's values and lists.
+	// Members callers use; over the kernel's values and lists.
 
 	public sealed partial class NestedPartPresentation
 	{

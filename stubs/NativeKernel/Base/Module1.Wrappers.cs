@@ -106,4 +106,9 @@ internal unsafe partial class Module1
 	internal static void LocStringSetFile(valmebex.locString* p, string file) => NativeKernel.Set(p, "file", file);
 	internal static List<KeyValuePair<string, string>> LocStringParameters(valmebex.locString* p) => NativeKernel.List(p, "params").ConvertAll(o => (KeyValuePair<string, string>)o);
 	internal static void LocStringInsertParameter(valmebex.locString* p, string name, string value) => NativeKernel.List(p, "params").Add(new KeyValuePair<string, string>(name, value));
+
+	// Licensing: the licence manager of this installation finds no licence; every answer refuses.
+	internal static void InitLicensing(void* app, string module) { }
+	internal static DateTime LicenseTicketExpiration(void* app) => DateTime.MinValue;
+	internal static bool CheckLicense(void* app, string module) => false;
 }

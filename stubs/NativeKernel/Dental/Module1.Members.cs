@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using Sylenix.Dental;
 using Sylenix.Geo;
+using Sylenix.Utils;
 
 namespace veltezo
 {
@@ -289,5 +290,58 @@ namespace veltezo
 			l.Insert((int)Math.Min(index, (uint)l.Count), blankModel);
 			DentalKernel.Raise(model, "raise_FieldChanged", "Blankmodels");
 		}
+	}
+}
+
+namespace veltezo
+{
+	/// <summary>
+	/// What only the kernel computes or reads (case codes, projections onto the mesh, inclination
+	/// and screw channel optimisation, slicing, suggestions, remaining geometry, the database's
+	/// next generation): the kernel's failure answer, so the program shows its own error path.
+	/// </summary>
+	public unsafe static partial class Module1
+	{
+		public static bool blankTypeSet_getExternalTypeCodeFromCaseCode(void* p, string caseCode, ref string typeCode) => false;
+		public static bool blankTypeSet_getExternalIdCodeFromCaseCode(void* p, string caseCode, ref string idCode) => false;
+		public static bool hDDBExport_exportObject(void* p, WrappedUnmanaged obj) => false;
+		public static ModelDatabase modelDatabaseManager_getNextGenModelDatabase(void* p, BlankModel blankModel) => null;
+		public static bool modelDatabaseManager_updateModelDatabase(void* p, string filename) => false;
+		public static bool modelDatabase_writeInfoFile(BlankModel blankModel, string saveName, string originalFile) => false;
+		public static System.Drawing.Bitmap modelDatabaseInfo_extractThumbnail(void* p) => null;
+		public static bool partSaver_doSave(void* p, string filePath) => false;
+		public static bool autoUDAs_calculate(void* p, NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject) => false;
+		public static bool blankModel_canCreateRemainigGeo(void* p) => false;
+		public static BlankModel blankModel_createRemainGeoModel(void* p, string generationName) => null;
+		public static PrepLine nestedPart_createProjectedPrepLine(void* p, Vector3d direction, Polyline3d polyline, PrepLineType type, bool closed, bool freeHand) => null;
+		public static bool nestedPart_modifyProjectedPrepLine(void* p, Vector3d direction, Polyline3d polyline, PrepLine prepLine) => false;
+		public static bool nestedPart_modifyFeatureCurve(void* p, Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve) => false;
+		public static bool nestedPart_modifyProjectedFeatureCurve(void* p, Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve) => false;
+		public static bool nestedPart_optimizeInclinationsFor(void* p, Vector3d axis) => false;
+		public static bool nestedPart_minimizeAnglesWithRotationZ(void* p, double angleLimit) => false;
+		public static bool nestedPart_minimizeRequiredHeight(void* p) => false;
+		public static bool nestedPart_getSurfacePoint(void* p, Point3d rayOrigin, Vector3d rayDirection, out Point3d point)
+		{
+			point = new Point3d(0, 0, 0);
+			return false;
+		}
+		public static bool nestedPart_resetScrewChannel(void* p, ScrewChannel screwChannel) => false;
+		public static bool nestedPart_straightScrewChannel(void* p, ScrewChannel screwChannel) => false;
+		public static bool nestedPart_maxDeflectionAngle(void* p, ScrewChannel screwChannel) => false;
+		public static bool nestedPart_screwChannelByDeflectionParams(void* p, ScrewChannel screwChannel) => false;
+		public static bool nestedPart_mergeScrewChannels(void* p, List<ScrewChannel> screwChannels) => false;
+		public static bool nestedPart_invertScrewChannelDirection(void* p, List<ScrewChannel> screwChannels) => false;
+		public static bool nestedPart_separateScrewChannel(void* p, List<ScrewChannel> screwChannels) => false;
+		public static bool nestedPart_calcInitialDeflectionParams(void* p, ScrewChannel screwChannel) => false;
+		public static bool nestedPart_sliceMesh(void* p) => false;
+		public static bool screwChannel_moveExternalGeometry(void* p, ScrewChannel.MoveMode mode, double amount) => false;
+		public static Polyline3d workingSurface_toPolyline(void* p, bool openCurve, double tolerance) => null;
+		public static BlankType[] suggestBlankType_getPossibleBlankTypes(void* p) => null;
+		public static BlankType suggestBlankType_getSuggestedBlankType(void* p) => null;
+		public static bool suggestPartPositions_applyMoveToBlankCenter(void* p, Matrix3d view) => false;
+		public static bool suggestPartPositions_applyZPosSuggestion(void* p) => false;
+		public static bool suggestConnectors_setAllConnectors(void* p, BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles) => false;
+		public static bool suggestSupportStructure_setSupportStructures(void* p, BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles) => false;
+		public static bool connectorSetManualControl_setConnectorManual(void* p, uint x, uint y, uint selSize) => false;
 	}
 }

@@ -189,15 +189,11 @@ namespace veltezo
 		public static LSMachineType lsMachine_type(void* p0) => DentalKernel.Get<LSMachineType>(p0, "Type");
 		public static string properties_name(void* p0) => DentalKernel.Get<string>(p0, "Name");
 		public static void properties_setName(void* p0, string p1) => DentalKernel.Set(p0, "Name", p1);
-		public static void* blankGeometrySet_instance() => DentalKernel.Singleton("blankGeometrySet");
-		public static void* materialSet_instance() => DentalKernel.Singleton("materialSet");
-		public static void* toolSet_instance() => DentalKernel.Singleton("toolSet");
 		public static int tool_position(void* p0) => DentalKernel.Get<int>(p0, "Position");
 		public static void* millStrategyProfileSet_instance() => DentalKernel.Singleton("millStrategyProfileSet");
 		public static ProfileLevel profile_level(void* p0) => DentalKernel.Get<ProfileLevel>(p0, "Level");
 		public static IPartType profile_partType(void* p0) => DentalKernel.Get<IPartType>(p0, "PartType");
 		public static Machinetool profile_machinetool(void* p0) => DentalKernel.Get<Machinetool>(p0, "Machinetool");
-		public static void* partTypeSet_instance() => DentalKernel.Singleton("partTypeSet");
 		public static IPartType connectorGenerationProfile_type(void* p0) => DentalKernel.Get<IPartType>(p0, "Type");
 		public static void connectorGenerationProfile_setType(void* p0, IPartType p1) => DentalKernel.Set(p0, "Type", p1);
 		public static IPartType part_type(void* p0) => DentalKernel.Get<IPartType>(p0, "Type");
@@ -431,9 +427,6 @@ namespace veltezo
 		public static string nestedPart_calculationDirectory(void* p0) => DentalKernel.Get<string>(p0, "CalculationDirectory");
 		public static string blankModel_autoProjectName(void* p0) => DentalKernel.Get<string>(p0, "AutoProjectName");
 		public static string properties_kind(void* p0) => NativeKernel.Get<string>(p0, "kind", "properties");
-		public static void properties_setTransaction(void* p0, object p1) => NativeKernel.Set(p0, "transaction", p1);
-		public static bool properties_clearTransaction(void* p0) => NativeKernel.Remove(p0, "transaction");
-		public static Dictionary<string, object> properties_transaction(void* p0) => NativeKernel.Get<Dictionary<string, object>>(p0, "transaction", null);
 		public static void* presentation_create() => DentalKernel.New("presentation");
 		public static void presentation_setObject(void* p0, object p1) => NativeKernel.Set(p0, "Object", p1);
 		public static void presentation_setObjectToWorldTransformation(void* p0, object p1) => NativeKernel.Set(p0, "ObjectToWorldTransformation", p1);
@@ -444,8 +437,6 @@ namespace veltezo
 		public static Dictionary<int, SlotAdjust> fixtureType_slotAdjustments(void* p0) => NativeKernel.Get<Dictionary<int, SlotAdjust>>(p0, "SlotAdjustments", null);
 		public static FixtureAdjust fixtureType_fixtureAdjust(void* p0) => NativeKernel.Get<FixtureAdjust>(p0, "FixtureAdjust", null);
 		public static void fixtureType_setFixtureAdjust(void* p0, object p1) => DentalKernel.Set(p0, "FixtureAdjust", p1);
-		public static void* machinetoolSet_instance() => DentalKernel.Singleton("machinetoolSet");
-		public static void* lsMachineTypeSet_instance() => DentalKernel.Singleton("lsMachineTypeSet");
 		public static bool material_hidden(void* p0) => DentalKernel.Get<bool>(p0, "Hidden");
 		public static string material_externalCode(void* p0) => DentalKernel.Get<string>(p0, "ExternalCode");
 		public static bool blankGeometry_isPrefabAbutmentBlank(void* p0) => DentalKernel.Get<bool>(p0, "IsPrefabAbutmentBlank");
@@ -454,8 +445,6 @@ namespace veltezo
 		public static bool slmSupportStructureProfileSet_addItems(void* p0, object p1) => DentalKernel.Add(p0, "items", p1);
 		public static List<object> connectorProfile_generationProfiles(void* p0) => NativeKernel.List(p0, "generationProfiles");
 		public static List<object> slmSupportStructureProfile_generationProfiles(void* p0) => NativeKernel.List(p0, "generationProfiles");
-		public static void* slmSupportStructures_instance() => DentalKernel.Singleton("slmSupportStructures");
-		public static void* labeledTags_instance() => DentalKernel.Singleton("labeledTags");
 		public static void* toolMagazine_create() => DentalKernel.New("toolMagazine");
 		public static void toolMagazine_setEntries(void* p0, List<MagazineEntry> p1) => DentalKernel.Set(p0, "Entries", p1);
 		public static List<object> millStrategyProfileSet_items(void* p0) => NativeKernel.List(p0, "items");
@@ -472,9 +461,6 @@ namespace veltezo
 		public static List<object> millStrategyProfile_machinetoolFilters(void* p0) => NativeKernel.List(p0, "machinetoolFilters");
 		public static List<object> millStrategy_typeFilters(void* p0) => NativeKernel.List(p0, "typeFilters");
 		public static List<object> millTemplateJob_typeFilters(void* p0) => NativeKernel.List(p0, "typeFilters");
-		public static void* userPartTypeSet_instance() => DentalKernel.Singleton("userPartTypeSet");
-		public static void* partInformationSet_instance() => DentalKernel.Singleton("partInformationSet");
-		public static void* modelDatabaseManager_instance() => DentalKernel.Singleton("modelDatabaseManager");
 		public static void* modelDatabaseInfo_create() => DentalKernel.New("modelDatabaseInfo");
 		public static void modelDatabaseInfo_setDatabaseFile(void* p0, object p1) => NativeKernel.Set(p0, "DatabaseFile", p1);
 		public static void* partExporter_create() => DentalKernel.New("partExporter");
@@ -482,7 +468,6 @@ namespace veltezo
 		public static void partExporter_setPart(void* p0, object p1) => NativeKernel.Set(p0, "Part", p1);
 		public static void partExporter_setExportScript(void* p0, object p1) => NativeKernel.Set(p0, "ExportScript", p1);
 		public static void partExporter_setExportFolder(void* p0, object p1) => NativeKernel.Set(p0, "ExportFolder", p1);
-		public static List<object> partStatusManager_items(void* p0) => NativeKernel.List(p0, "items");
 		public static List<object> blankModel_parts(void* p0) => NativeKernel.List(p0, "parts");
 		public static bool blankModel_addParts(void* p0, object p1) => DentalKernel.Add(p0, "parts", p1);
 		public static void nestedPart_setBlankModel(void* p0, object p1) => NativeKernel.Set(p0, "BlankModel", p1);
@@ -516,7 +501,6 @@ namespace veltezo
 		public static void sinterPin_setAngle(void* p0, object p1) => NativeKernel.Set(p0, "Angle", p1);
 		public static bool nestedPart_addSinterpins(void* p0, object p1) => DentalKernel.Add(p0, "sinterpins", p1);
 		public static bool nestedPart_addTags(void* p0, object p1) => DentalKernel.Add(p0, "tags", p1);
-		public static void nestedPart_setSFrame(void* p0, object p1) => DentalKernel.Set(p0, "SFrame", p1);
 		public static void screwChannel_setNestedPart(void* p0, object p1) => NativeKernel.Set(p0, "NestedPart", p1);
 		public static void screwChannel_setPrepLines(void* p0, object p1) => NativeKernel.Set(p0, "PrepLines", p1);
 		public static bool part_addScrewchannels(void* p0, object p1) => DentalKernel.Add(p0, "screwchannels", p1);

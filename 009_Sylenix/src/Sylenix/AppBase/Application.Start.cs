@@ -292,35 +292,40 @@ namespace Sylenix.AppBase
 		}
 
 		//
-		// Licensing: the licence answers of this installation refuse; no module is licensed.
+		// Licensing: the kernel's licence manager answers whether a module is licensed.
 		//
 
-		public void InitLicensing(int licenseInfo, [MarshalAs(UnmanagedType.U1)] bool licenseFlag, string licenseSource)
+		public unsafe void InitLicensing(int licenseInfo, [MarshalAs(UnmanagedType.U1)] bool licenseFlag, string licenseSource)
 		{
+			Module1.InitLicensing(this.Unmanaged(), licenseSource);
 		}
 
-		public void InitLicensing(string module, int licenseType, [MarshalAs(UnmanagedType.U1)] bool runningAsTrial, string identityId)
+		public unsafe void InitLicensing(string module, int licenseType, [MarshalAs(UnmanagedType.U1)] bool runningAsTrial, string identityId)
 		{
+			Module1.InitLicensing(this.Unmanaged(), module);
 		}
 
-		public void InitLicensingFromLicenseCenter(string module, int[] features)
+		public unsafe void InitLicensingFromLicenseCenter(string module, int[] features)
 		{
+			Module1.InitLicensing(this.Unmanaged(), module);
 		}
 
-		public DateTime TicketExpiration
+		public unsafe DateTime TicketExpiration
 		{
-			get { return DateTime.MinValue; }
-		}
-
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool cl(string mod)
-		{
-			return false;
+			get { return Module1.LicenseTicketExpiration(this.Unmanaged()); }
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool cl(string mod, ref LocString msg)
+		public unsafe bool cl(string mod)
 		{
+			return Module1.CheckLicense(this.Unmanaged(), mod);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool cl(string mod, ref LocString msg)
+		{
+			if (Module1.CheckLicense(this.Unmanaged(), mod))
+				return true;
 			msg = new LocString("Msg_NoLicE", "No license found");
 			return false;
 		}

@@ -110,7 +110,7 @@ namespace fmHyperDent.AppLogic
 		/// <param name="newModel">True if got called by new Model.</param>
 		public static void HandleProjectTypeView( Sylenix.Dental.ProjectType projectType, bool newModel )
 		{
-			// Every project type other than laser sintering maps to the dental view.
+			// Every project type other than laser sintering maps to the milling view.
 			ProjectTypeView		projView = projectType == Sylenix.Dental.ProjectType.LaserSintering ? ProjectTypeView.LaserSintering : ProjectTypeView.Milling;
 
 			// on open asume dental

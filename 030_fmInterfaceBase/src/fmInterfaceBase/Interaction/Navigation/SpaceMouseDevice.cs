@@ -3,7 +3,7 @@ using System;
 namespace fmInterfaceBase.Interaction.Navigation
 {
     /// <summary>
-    /// The 3D mouse (SpaceMouse) of the application. The TDx driver is not there (stubs/TDx), so
+    /// The 3D mouse (SpaceMouse) of the application. Without its driver
     /// no device is connected and no input arrives.
     /// </summary>
     public sealed class SpaceMouseDevice : IDisposable
