@@ -134,4 +134,42 @@ internal static unsafe class DentalKernel
 		NativeKernel.Set(p, "kind", kind);
 		return p;
 	}
+
+	/// <summary>
+	/// Two native values are the same when their first size bytes and the values kept for them are.
+	/// </summary>
+	public static bool SameValue(void* a, void* b, int size)
+	{
+		if (a == b)
+			return true;
+		if (a == null || b == null)
+			return false;
+		for (int i = 0; i < size; i++)
+		{
+			if (((byte*)a)[i] != ((byte*)b)[i])
+				return false;
+		}
+		string[] keys = NativeKernel.Keys(a);
+		if (keys.Length != NativeKernel.Keys(b).Length)
+			return false;
+		foreach (string key in keys)
+		{
+			if (!NativeKernel.Has(b, key) || !Equals(NativeKernel.Get<object>(a, key), NativeKernel.Get<object>(b, key)))
+				return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// A native value is empty when its size bytes are zero and nothing is kept for it.
+	/// </summary>
+	public static bool IsEmpty(void* a, int size)
+	{
+		for (int i = 0; i < size; i++)
+		{
+			if (((byte*)a)[i] != 0)
+				return false;
+		}
+		return NativeKernel.Keys(a).Length == 0;
+	}
 }

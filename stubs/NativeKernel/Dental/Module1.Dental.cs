@@ -16,8 +16,8 @@ internal unsafe partial class Module1
 	internal static void* AllocateLarge(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
 	internal static void* AllocateLargeBlock(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
 	internal static void* AllocateManuallyAligned(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
-	internal static bool AreCharIteratorsEqual(global::CharIterator* p0, global::CharIterator* p1) => DentalKernel.Get<bool>(p0, "IsIoStreamEqual");
-	internal static bool AreTimestampsEqual(global::timestamp* p0, global::timestamp* p1) => DentalKernel.Get<bool>(p0, "IsTimestampNotEqual");
+	internal static bool AreCharIteratorsEqual(global::CharIterator* p0, global::CharIterator* p1) => DentalKernel.SameValue(p0, p1, sizeof(IntPtr));
+	internal static bool AreTimestampsEqual(global::timestamp* p0, global::timestamp* p1) => DentalKernel.SameValue(p0, p1, sizeof(long));
 	internal static void AutoCleanup() { }
 	internal static global::Sylenix.Geo.Polyline3d[] CalculateBoundCurvesForPartMove(global::valmebex.iRefObj* p0, global::valmebex.iRefObj* p1) => default(global::Sylenix.Geo.Polyline3d[]);
 	internal static void ConstructApoRange(global::NativeBlock020* p0, global::NativeBlock020* p1, global::ApoNodeLayout* p2) { }
@@ -67,7 +67,7 @@ internal unsafe partial class Module1
 	internal static void ReleaseNcDatabaseItemRange(global::NcDatabaseItemRange* p0) { }
 	internal static void ReleasePartItemRange(global::NativeBlockB* p0) { }
 	internal static void ResetMeasureValue(global::MeasureValueSlot* p0) { }
-	internal static void SetAngleValue(global::angle* p0, double p1) { }
+	internal static void SetAngleValue(global::angle* p0, double p1) => *(double*)p0 = p1;
 	internal static void StoreMeasureValue(global::MeasureValueSlot* p0, global::MeasureValue* p1) { }
 	internal static void TidyApmVector(global::ApmCopyHelper* p0) { }
 	internal static void TidyEqVector(global::EqAllocator* p0) { }
@@ -300,8 +300,8 @@ internal unsafe partial class Module1
 	internal static void ajoq(global::SylenixInterop.binaryBuffer* p0, global::SylenixInterop.binaryBuffer* p1) { }
 	internal static void* ajor(ulong p0) => (void*)DentalKernel.New("ajor");
 	internal static void ajos(void* p0) { }
-	internal static bool ajou(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => DentalKernel.Get<bool>(p0, "AngleLessOrGreater");
-	internal static bool ajov(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => DentalKernel.Get<bool>(p0, "AngleLessOrGreater");
+	internal static bool ajou(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => *(double*)p0 < *(double*)p1;
+	internal static bool ajov(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => *(double*)p0 > *(double*)p1;
 	internal static void ajoz(global::SylenixInterop.rgbColor* p0, byte p1, byte p2, byte p3) { }
 	internal static void ajpd(global::SylenixInterop.locString* p0, global::SylenixInterop.locString* p1) { }
 	internal static void ajpk(void* p0) { }
@@ -1211,8 +1211,8 @@ namespace veltezo
 		public double G0Length;
 		public double G1Length;
 		public global::Sylenix.Dental.NcCalcStatus NcStatus;
-		public bool empty() { fixed (ncJobInfo* self = &this) { return DentalKernel.Get<bool>(self, "Empty"); } }
-		public bool operator_CmpEq(global::veltezo.ncJobInfo* p0) { fixed (ncJobInfo* self = &this) { return DentalKernel.Get<bool>(self, "CompareTo"); } }
+		public bool empty() { fixed (ncJobInfo* self = &this) { return DentalKernel.IsEmpty(self, sizeof(ncJobInfo)); } }
+		public bool operator_CmpEq(global::veltezo.ncJobInfo* p0) { fixed (ncJobInfo* self = &this) { return DentalKernel.SameValue(self, p0, sizeof(ncJobInfo)); } }
 	}
 }
 
@@ -1236,7 +1236,7 @@ namespace veltezo
 		public double Radius;
 		public int Type;
 		public int index;
-		public bool operator_CmpEq(global::veltezo.toolInfoType* p0) { fixed (toolInfoType* self = &this) { return DentalKernel.Get<bool>(self, "CompareTo"); } }
+		public bool operator_CmpEq(global::veltezo.toolInfoType* p0) { fixed (toolInfoType* self = &this) { return DentalKernel.SameValue(self, p0, sizeof(toolInfoType)); } }
 	}
 }
 
