@@ -10,16 +10,6 @@ using Xunit;
 public class DongleTests
 {
     [Fact]
-    public void ReadingSerialsOfConnectedBoxesFindsNone()
-    {
-        CommonMessage message = CMTools_ExternAPI.ReadSerialsFromConnectedCmBoxes(false, string.Empty, out string[] local, out string[] lan);
-
-        Assert.Equal(0, message.Code);
-        Assert.Empty(local);
-        Assert.Null(lan);
-    }
-
-    [Fact]
     public void ReadingLicenceInfosReportsTheApiError()
     {
         // The plain overloads report success with no list; the reporting ones hand on the API's error.

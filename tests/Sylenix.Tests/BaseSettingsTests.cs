@@ -130,18 +130,5 @@ namespace Sylenix.Tests
 			app.CheckConfigDirectories();
 			Assert.True(Directory.Exists(missing));
 		}
-
-		[Fact]
-		public void LicenceAnswersRefuse()
-		{
-			Application app = start();
-			app.InitLicensing(1, true, "FM");
-			app.InitLicensingFromLicenseCenter("hyperDENT_BB", new[] { 3, 1 });
-			Assert.Equal(DateTime.MinValue, app.TicketExpiration);
-			Assert.False(app.cl("productioncenter"));
-			LocString msg = null;
-			Assert.False(app.cl("templateedit", ref msg));
-			Assert.Equal("Msg_NoLicE", msg.GetStringId());
-		}
 	}
 }

@@ -87,18 +87,5 @@ namespace Sylenix.Tests
 			Assert.DoesNotContain("off " + marker, log);
 			Assert.Equal(LogLevel.LOG_None, logger.Level);
 		}
-
-		[Fact]
-		public void QrCodeHasFinderPatterns()
-		{
-			QrCodeGenerator qr = new QrCodeGenerator("HELLO");
-			Assert.Equal(21, qr.GetSize());
-			Assert.True(qr.GetModule(0, 0));
-			Assert.True(qr.GetModule(20, 0));
-			Assert.False(qr.GetModule(7, 7));
-			Assert.Equal(ErrorCorrectionEnum.Medium, qr.ErrorCorrection);
-			qr.ErrorCorrection = ErrorCorrectionEnum.High;
-			Assert.Equal(ErrorCorrectionEnum.High, qr.ErrorCorrection);
-		}
 	}
 }

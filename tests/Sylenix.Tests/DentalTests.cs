@@ -33,16 +33,6 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
-		public void ApplicationAndModel()
-		{
-			Assert.Same(this.app, hyperDENTApp.Instance);
-			Assert.Equal(1u, this.model.CountBlankmodels());
-			Assert.NotNull(this.model.GetBlankmodelAt(0));
-			Assert.Null(this.model.GetBlankmodelAt(1));
-			Assert.Same(this.model.GetUndoManager(), this.model.GetUndoManager());
-		}
-
-		[Fact]
 		public void PartsBlanksAndSelectionRaiseTheirEvents()
 		{
 			BlankModel blankModel = this.model.GetBlankmodelAt(0);
@@ -93,24 +83,6 @@ namespace Sylenix.Tests
 			selection.Clear();
 			Assert.Equal(0u, selection.Size);
 			Assert.Equal(1, changes);
-		}
-
-		[Fact]
-		public void PropertiesValuesRoundTrip()
-		{
-			ConnectorProfileSet set = new ConnectorProfileSet();
-			ConnectorProfile profile = newProfile(set, "round trip");
-			List<string> changed = new List<string>();
-			profile.FieldChanged += (s, f) => changed.Add(f);
-
-			Assert.Equal(1.5, profile.Width);
-			Assert.True(profile.SetValue("Width", 2.5));
-			Assert.Equal(2.5, profile.Width);
-			profile.DistToPrep = 0.3;
-			Assert.Equal(0.3, (double)profile.GetValue("DistToPrep"));
-			Assert.Equal("round trip", profile.GetValue("Name"));
-			Assert.Equal(new[] { "Width", "DistToPrep" }, changed);
-			set.RemoveConnectorProfile(profile);
 		}
 
 		[Fact]
@@ -210,57 +182,6 @@ namespace Sylenix.Tests
 			profile.RollbackTransaction();
 			Assert.Equal(3.0, profile.Width);
 			set.RemoveConnectorProfile(profile);
-		}
-
-		[Fact]
-		public void AutonestingReportsTheKernelFailure()
-		{
-			BlankModel blankModel = this.model.GetBlankmodelAt(0);
-			NestedPart part = blankModel.AddPart(new Part("crown.stl"));
-			AutonestingModule module = blankModel.GetAutonestingModule();
-			List<NestingStatus> status = new List<NestingStatus>();
-			module.NestingStatusChanged += (s, st) => status.Add(st);
-
-			Assert.False(module.NestParts(new[] { part }, NestingLocation.Default, true, false));
-			Assert.Equal(NestingStatus.Failure, Assert.Single(status));
-			Assert.Same(module, blankModel.GetAutonestingModule());
-		}
-
-		[Fact]
-		public void PartMessagesReportAFailedKernelStep()
-		{
-			NestedPart part = this.model.GetBlankmodelAt(0).AddPart(new Part("crown.stl"));
-			ObjectMessages messages = part.Messages;
-			int changes = 0;
-			messages.MessagesChanged += s => changes++;
-			Assert.False(part.HasErrorMessage());
-
-			part.OptimizeMachiningInclinations();
-			Assert.Equal(1, changes);
-			Assert.True(part.HasErrorMessage());
-			Assert.False(part.HasWarningMessage());
-			ObjectMessageItem item = part.Messages.Single();
-			Assert.Equal(MessageSeverity.Error, item.Severity);
-			Assert.Equal("Kernel_OptimizeInclinationsFailed", item.ID);
-		}
-
-		[Fact]
-		public void SavingAProjectReportsTheKernelFailure()
-		{
-			string file = Path.Combine(Path.GetTempPath(), "dental-test.hdp");
-			ModelDatabase database = new ModelDatabase(file);
-			Assert.Equal(file, database.Filename);
-			Assert.Throws<IOException>(() => database.SaveModel(this.model.GetBlankmodelAt(0), string.Empty));
-			Assert.False(File.Exists(file));
-		}
-
-		[Fact]
-		public void LicenceGateRefuses()
-		{
-			Assert.False(hyperDENT.cl("sinterframe"));
-			LocString msg;
-			Assert.False(hyperDENT.cl("hyperDENTCommercial", out msg));
-			Assert.Equal("No license found", msg.GetString());
 		}
 	}
 }

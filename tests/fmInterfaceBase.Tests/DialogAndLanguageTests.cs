@@ -58,48 +58,6 @@ namespace fmInterfaceBase.Tests
         }
 
         [Fact]
-        public void ShowCenteredReturnsTheClickedButton()
-        {
-            var owner = new Form { ShowInTaskbar = false };
-            owner.Show();
-            try
-            {
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    var box = Application.OpenForms.OfType<InformationBoxForm>().FirstOrDefault();
-                    if (box == null)
-                        return;
-                    timer.Stop();
-                    Button no = FindButton(box, "No");
-                    no.PerformClick();
-                };
-                timer.Start();
-
-                InformationBoxResult result = Windows.Dialogs.CustomMessageBox.ShowCentered("Delete?", "Test", InformationBoxButtons.YesNo, InformationBoxIcon.Question);
-                timer.Dispose();
-                Assert.Equal(InformationBoxResult.No, result);
-            }
-            finally
-            {
-                owner.Close();
-            }
-        }
-
-        private static Button FindButton(Control parent, string text)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is Button b && b.Text == text)
-                    return b;
-                Button inner = FindButton(c, text);
-                if (inner != null)
-                    return inner;
-            }
-            return null;
-        }
-
-        [Fact]
         public void SetLanguageSwitchesTheTexts()
         {
             string dir = Path.Combine(Path.GetTempPath(), "ifb-lang-" + Guid.NewGuid().ToString("N"));

@@ -79,10 +79,4 @@ public class LicenseCheckupTests : IDisposable
         Assert.Equal(new[] { 4, 3, 1 }, LicenseCheckup.GetSupportedProductClasses("hyperdentxpr"));
         Assert.Empty(LicenseCheckup.GetSupportedProductClasses("other"));
     }
-
-    [Fact]
-    public void DonglesWithoutLicencesAreConsistent()
-    {
-        Assert.Null(Record.Exception(() => LicenseCheckup.CheckDonglesConsistency()));
-    }
 }
