@@ -119,6 +119,7 @@ namespace Sylenix.Tests
 			Application app = start();
 			string missing = Path.Combine(this.dir, "db");
 			app.AppSettings.SetValue("configdbpath", missing);
+			Assert.False(app.CheckDatabaseVersion());
 			ExitCode.LastErrorCode = 0;
 			Assert.Throws<DirectoryNotFoundException>(() => app.CheckConfigDirectories());
 			Assert.Equal(ExitCode.EXC_CONFIGDIR(), ExitCode.LastErrorCode);
@@ -128,6 +129,9 @@ namespace Sylenix.Tests
 
 			miss.Behavior = MissingDirectoryBehavior.CreateFromProp;
 			app.CheckConfigDirectories();
+			Assert.True(app.CheckDatabaseVersion());
+			File.WriteAllText(Path.Combine(missing, "Materials.xml"), "<Materials Version=\"99.0\" />");
+			Assert.False(app.CheckDatabaseVersion());
 			Assert.True(Directory.Exists(missing));
 		}
 	}

@@ -111,4 +111,33 @@ internal unsafe partial class Module1
 	internal static void InitLicensing(void* app, string module) { }
 	internal static DateTime LicenseTicketExpiration(void* app) => DateTime.MinValue;
 	internal static bool CheckLicense(void* app, string module) => false;
+
+	/// <summary>
+	/// The database folder is usable when it is there and none of its catalogue files records a
+	/// version (root attribute "Version") newer than the program's.
+	/// </summary>
+	internal static bool CheckDatabaseVersion(void* app, string folder, string programVersion)
+	{
+		if (string.IsNullOrEmpty(folder) || !System.IO.Directory.Exists(folder))
+			return false;
+		Version program;
+		if (!Version.TryParse(programVersion, out program))
+			return false;
+		foreach (string file in System.IO.Directory.GetFiles(folder, "*.xml"))
+		{
+			try
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument { XmlResolver = null };
+				doc.Load(file);
+				Version version;
+				if (Version.TryParse(doc.DocumentElement.GetAttribute("Version"), out version) && version > program)
+					return false;
+			}
+			catch (System.Xml.XmlException)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
 }

@@ -254,12 +254,12 @@ namespace Sylenix.AppBase
 		}
 
 		/// <summary>
-		/// No database in this installation records a version, so none is newer than the program.
+		/// The database the settings name (configdbpath) must be there and no newer than the program.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool CheckDatabaseVersion()
+		public unsafe bool CheckDatabaseVersion()
 		{
-			return true;
+			return Module1.CheckDatabaseVersion(this.Unmanaged(), this.mAppSettings?.GetValue("configdbpath") as string, this.AppVersion);
 		}
 
 		/// <summary>
