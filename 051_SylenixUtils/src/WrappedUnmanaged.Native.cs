@@ -33,7 +33,7 @@ namespace Sylenix.Utils
 
         protected void SetUnmanaged(long unmanaged) => this.SetUnmanaged((valmebex.iRefObj*)unmanaged);
 
-        private void release()
+        protected void release()
         {
             if (this.mpUnmanaged != null && this.mMapped && Module1.GetManagedWrapper(this.mpUnmanaged) == this)
                 Module1.SetManagedWrapper(this.mpUnmanaged, null);

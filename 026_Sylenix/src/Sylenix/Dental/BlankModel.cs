@@ -13,7 +13,7 @@ namespace Sylenix.Dental
         /// </summary>
         private void Destructor()
         {
-            SetUnmanaged(0L);
+            release();
         }
         
         /// <summary>
@@ -22,7 +22,7 @@ namespace Sylenix.Dental
         /// </summary>
         private void Finalizer()
         {
-            SetUnmanaged(0L);
+            release();
         }
         
         public unsafe void EnableNestingController([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool v)

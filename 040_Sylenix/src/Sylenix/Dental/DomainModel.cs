@@ -21,12 +21,12 @@ namespace Sylenix.Dental
         /// </summary>
         private void DisposeManaged()
         {
-            SetUnmanaged(0L);
+            release();
         }
 
         private void DisposeNative()
         {
-            SetUnmanaged(0L);
+            release();
         }
 
         /// <summary>
