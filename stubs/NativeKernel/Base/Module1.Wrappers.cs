@@ -16,7 +16,7 @@ internal unsafe partial class Module1
 
 	internal static void FinalizeLoadAppSettings(void* app) => NativeKernel.Notify(app, "finalizeLoadAppSettings");
 
-	internal static string DomainObjectDisplayName(void* p) => NativeKernel.Get<string>(p, "displayName", null);
+	internal static string DomainObjectDisplayName(void* p) => NativeKernel.Get<string>(p, "Name", null);
 
 	internal static string[] PropertiesNames(void* p)
 	{

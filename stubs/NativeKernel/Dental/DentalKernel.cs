@@ -172,4 +172,35 @@ internal static unsafe class DentalKernel
 		}
 		return NativeKernel.Keys(a).Length == 0;
 	}
+
+	/// <summary>
+	/// The kernel's failure answer for what only the kernel computes (geometry, calculations,
+	/// picking in the scene, machine I/O): false, null, or -1 for numbers.
+	/// </summary>
+	public static T Failure<T>()
+	{
+		Type type = typeof(T);
+		if (type == typeof(bool) || !type.IsValueType)
+			return default(T);
+		return Conv<T>(NativeKernel.Fail);
+	}
+}
+
+/// <summary>
+/// The state of a model that its permission flags answer from: a blank is loaded when one of
+/// its blank models holds a blank; a calculation runs only in the kernel (never here).
+/// </summary>
+internal static unsafe class ModelState
+{
+	public static bool BlankLoaded(void* model)
+	{
+		foreach (object o in NativeKernel.List(model, "blankmodels"))
+		{
+			if (o is Sylenix.Dental.BlankModel bm && bm.Unmanaged() != null && DentalKernel.Get<Sylenix.Dental.Blank>(bm.Unmanaged(), "Blank") != null)
+				return true;
+		}
+		return false;
+	}
+
+	public static bool Calculating(void* model) => false;
 }

@@ -63,7 +63,7 @@ internal unsafe partial class Module1
 	internal static void MoveElementsCore(global::ConditionValue* p0, global::ConditionValue* p1, global::ConditionValue* p2, global::ElementAllocator* p3) { }
 	internal static double Pi;
 	internal static double PiValue;
-	internal static bool ReadSetting(global::veltezo.appGlobals* p0, char* p1, int* p2) => DentalKernel.Get<bool>(p0, "TryReadSetting");
+	internal static bool ReadSetting(global::veltezo.appGlobals* p0, char* p1, int* p2) => p1 != null && TryConvert(NativeKernel.Get<object>(p0, new string(p1)), p2);
 	internal static void ReleaseNcDatabaseItemRange(global::NcDatabaseItemRange* p0) { }
 	internal static void ReleasePartItemRange(global::NativeBlockB* p0) { }
 	internal static void ResetMeasureValue(global::MeasureValueSlot* p0) { }
@@ -81,7 +81,7 @@ internal unsafe partial class Module1
 	internal static global::toolPathInfo* UninitializedCopyToolPathInfos(global::toolPathInfo* p0, global::toolPathInfo* p1, global::toolPathInfo* p2, global::ToolPathInfoAllocator* p3) => null;
 	internal static global::NativeBlock076* UninitializedMoveCalPointers(global::NativeBlock076* p0, global::NativeBlock076* p1, global::NativeBlock076* p2, global::CalPointerAllocator* p3) => (global::NativeBlock076*)DentalKernel.GetPtr(p0, "MoveCalPointers");
 	internal static void _com_issue_error(int p0) { }
-	internal static bool aawc(global::veltezo.tool* p0) => DentalKernel.Get<bool>(p0, "IsLocalOnly");
+	internal static bool aawc(global::veltezo.tool* p0) => false;
 	internal static void abfq(global::SylenixInterop.NativeBlock111* p0, global::SylenixInterop.NativeBlock111* p1) { }
 	internal static void abzq(global::SylenixInterop.NativeValueBlock* p0, global::SylenixInterop.NativeValueBlock* p1) { }
 	internal static void acac(global::bwf* p0, global::NativeBlock074* p1) { }
@@ -94,8 +94,8 @@ internal unsafe partial class Module1
 	internal static void acej(global::bwf* p0) { }
 	internal static void acel(global::bwg* p0) { }
 	internal static void acfi(global::bxi* p0) { }
-	internal static long acgy(global::bwq* p0) => DentalKernel.Get<long>(p0, "ResetHeadNode");
-	internal static long aciw(global::bvx* p0, global::NativeBlock051* p1) => DentalKernel.Get<long>(p0, "InsertNode");
+	internal static long acgy(global::bwq* p0) => DentalKernel.Failure<long>();
+	internal static long aciw(global::bvx* p0, global::NativeBlock051* p1) => DentalKernel.Failure<long>();
 	internal static void aciz(global::NativeBlock051* p0, global::NativeBlock051* p1, global::bxk* p2) { }
 	internal static void acjd(global::SylenixInterop.NativeValueBlock* p0, global::SylenixInterop.NativeValueBlock* p1, global::bxf* p2) { }
 	internal static void acje(global::NativeBlock074* p0, global::NativeBlock074* p1, global::bww* p2) { }
@@ -108,21 +108,21 @@ internal unsafe partial class Module1
 	internal static void acmu(global::NativeBlock023* p0, global::NativeBlock023* p1, global::NativeBlock023* p2, global::aax* p3) { }
 	internal static void acna(global::bxi* p0) { }
 	internal static void acpd(global::ahc* p0) { }
-	internal static int adhc(global::veltezo.nestedPart* p0) => DentalKernel.Get<int>(p0, "BlankSlotIndex");
-	internal static global::veltezo.processStatus adhg(global::veltezo.nestedPart* p0) => DentalKernel.Get<global::veltezo.processStatus>(p0, "ProcessStatus");
+	internal static int adhc(global::veltezo.nestedPart* p0) => DentalKernel.Failure<int>();
+	internal static global::veltezo.processStatus adhg(global::veltezo.nestedPart* p0) => default(global::veltezo.processStatus);
 	internal static void aglm(global::NativeLayouts.cut* p0) { }
 	internal static void agmc(global::SylenixInterop.NativeBlock104* p0, global::SylenixInterop.NativeBlock104* p1, global::NativeLayouts.cuz* p2) { }
 	internal static void agqh(global::NativeLayouts.NativeBlockC* p0) { }
-	internal static double agqo(global::veltezo.nestedPart* p0) => DentalKernel.Get<double>(p0, "BoundingSphereRadius");
+	internal static double agqo(global::veltezo.nestedPart* p0) => DentalKernel.Failure<double>();
 	internal static void agqp(global::veltezo.nestedPart* p0, bool p1) => DentalKernel.Set(p0, "UpdateDependents", p1);
-	internal static double agqq(global::veltezo.nestedPart* p0) => DentalKernel.Get<double>(p0, "RequiredHeight");
+	internal static double agqq(global::veltezo.nestedPart* p0) => DentalKernel.Failure<double>();
 	internal static void agqr(global::veltezo.nestedPart* p0, bool p1) => DentalKernel.Set(p0, "RotationUserLock", p1);
 	internal static bool agqs(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "RotationUserLock");
 	internal static void agqt(global::veltezo.nestedPart* p0, bool p1) => DentalKernel.Set(p0, "XYPositionUserLock", p1);
 	internal static bool agqu(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "XYPositionUserLock");
 	internal static void agqv(global::veltezo.nestedPart* p0, bool p1) => DentalKernel.Set(p0, "ZPositionUserLock", p1);
 	internal static bool agqw(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "ZPositionUserLock");
-	internal static bool agqx(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "RotationLock");
+	internal static bool agqx(global::veltezo.nestedPart* p0) => agqs(p0);
 	internal static void agrf(global::partStatusManagerItem* p0, global::partStatusManagerItem* p1, global::NativeLayouts.cwu* p2) { }
 	internal static global::SylenixInterop.conditions.condition** agrl(global::SylenixInterop.conditions.condition** p0, global::SylenixInterop.conditions.condition** p1, global::SylenixInterop.conditions.condition** p2, global::NativeLayouts.ConditionAllocator* p3) => (global::SylenixInterop.conditions.condition**)DentalKernel.GetPtr(p0, "MoveConditionRange");
 	internal static void agtw(global::NativeLayouts.nq* p0, global::SylenixInterop.NativeBlock111* p1) { }
@@ -134,14 +134,14 @@ internal unsafe partial class Module1
 	internal static void agzu(global::NativeLayouts.ng* p0) { }
 	internal static void ahbb(global::SylenixInterop.NativeBlock063* p0, global::SylenixInterop.NativeBlock063* p1, global::NativeLayouts.daq* p2) { }
 	internal static void ahbc(global::SylenixInterop.NativeBlock078* p0, global::SylenixInterop.NativeBlock078* p1, global::NativeLayouts.dar* p2) { }
-	internal static int ahbd(global::veltezo.model* p0) => DentalKernel.Get<int>(p0, "Generation");
+	internal static int ahbd(global::veltezo.model* p0) => DentalKernel.Failure<int>();
 	internal static void ahbe(global::veltezo.model* p0, bool p1) { }
-	internal static global::Sylenix.Dental.ModelType ahbf(global::veltezo.model* p0) => DentalKernel.Get<global::Sylenix.Dental.ModelType>(p0, "ModelingType");
-	internal static bool ahbg(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "IsModified");
-	internal static double ahbn(global::veltezo.model* p0) => DentalKernel.Get<double>(p0, "MinimumBlankHeight");
+	internal static global::Sylenix.Dental.ModelType ahbf(global::veltezo.model* p0) => DentalKernel.Failure<global::Sylenix.Dental.ModelType>();
+	internal static bool ahbg(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
+	internal static double ahbn(global::veltezo.model* p0) => DentalKernel.Failure<double>();
 	internal static void ahbs(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
 	internal static global::veltezo.eProjectType ahbt(global::veltezo.model* p0) => DentalKernel.Get<global::veltezo.eProjectType>(p0, "ProjectType");
-	internal static global::veltezo.eProjectSubType ahbu(global::veltezo.model* p0) => DentalKernel.Get<global::veltezo.eProjectSubType>(p0, "ProjectSubType");
+	internal static global::veltezo.eProjectSubType ahbu(global::veltezo.model* p0) => DentalKernel.Failure<global::veltezo.eProjectSubType>();
 	internal static global::SylenixInterop.NativeBlock063* ahce(global::SylenixInterop.NativeBlock063* p0, global::SylenixInterop.NativeBlock063* p1, global::SylenixInterop.NativeBlock063* p2, global::NativeLayouts.daq* p3) => (global::SylenixInterop.NativeBlock063*)DentalKernel.GetPtr(p0, "MoveEjRangeResult");
 	internal static global::SylenixInterop.NativeBlock078* ahcg(global::SylenixInterop.NativeBlock078* p0, global::SylenixInterop.NativeBlock078* p1, global::SylenixInterop.NativeBlock078* p2, global::NativeLayouts.dar* p3) => (global::SylenixInterop.NativeBlock078*)DentalKernel.GetPtr(p0, "MoveEiRangeResult");
 	internal static void ahci(global::SylenixInterop.NativeBlock063* p0, global::SylenixInterop.NativeBlock063* p1, global::SylenixInterop.NativeBlock063* p2, global::NativeLayouts.daq* p3) { }
@@ -151,8 +151,8 @@ internal unsafe partial class Module1
 	internal static void ahhy(global::SylenixInterop.NativeBlock120* p0, global::SylenixInterop.NativeBlock120* p1, global::NativeLayouts.ddt* p2) { }
 	internal static bool aich(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "ToolPathsExist");
 	internal static void aiwu(string p0, global::System.Exception p1) { }
-	internal static int aiwx(global::veltezo.nestedPart* p0) => DentalKernel.Get<int>(p0, "FixedPosition");
-	internal static bool aixe(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "IsTilted");
+	internal static int aiwx(global::veltezo.nestedPart* p0) => 0;
+	internal static bool aixe(global::veltezo.nestedPart* p0) => DentalKernel.Failure<bool>();
 	internal static void aixs(global::e.LanguageSupport* p0) { }
 	internal static void aixt() { }
 	internal static void aixv() { }
@@ -160,7 +160,7 @@ internal unsafe partial class Module1
 	internal static double aiyl(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "WallHeight");
 	internal static void aiym(global::veltezo.frame* p0, bool p1) => DentalKernel.Set(p0, "WallTopAlignPart", p1);
 	internal static bool aiyn(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "WallTopAlignPart");
-	internal static bool aiyo(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "InProgress");
+	internal static bool aiyo(global::veltezo.nestedPart* p0) => false;
 	internal static void aiyo(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "WallTopOffset", p1);
 	internal static double aiyp(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "WallTopOffset");
 	internal static void aiyq(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "WallCenterOffset", p1);
@@ -173,27 +173,27 @@ internal unsafe partial class Module1
 	internal static bool aiyu(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "SystemLocked");
 	internal static void aiyu(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "BaseThickness", p1);
 	internal static double aiyv(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "BaseThickness");
-	internal static bool aiyv(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "AsynchronousCalculationsFinished");
+	internal static bool aiyv(global::veltezo.nestedPart* p0) => !aiyo(p0);
 	internal static void aiyw(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "BaseExtendedWidth", p1);
 	internal static double aiyx(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "BaseExtendedWidth");
 	internal static void aiyy(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "SupportPlateThickness", p1);
 	internal static double aiyz(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "SupportPlateThickness");
 	internal static void aiza(global::veltezo.nestedPart* p0) { }
-	internal static double aiza(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "SupportPlateCenterOffset");
+	internal static double aiza(global::veltezo.frame* p0) => DentalKernel.Failure<double>();
 	internal static void aizb(global::veltezo.nestedPart* p0) { }
 	internal static void aizb(global::veltezo.frame* p0, bool p1) => DentalKernel.Set(p0, "AddBaseConnectors", p1);
 	internal static bool aizc(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "AddBaseConnectors");
 	internal static void aizd(global::veltezo.frame* p0) { }
-	internal static bool aize(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "UsesReducedHeight");
-	internal static bool aizf(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "UsesBase");
-	internal static bool aizg(global::veltezo.nestedPart* p0) => DentalKernel.Get<bool>(p0, "TiltAxisLocked");
-	internal static bool aizg(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "UsesSupportPlate");
-	internal static bool aizr(global::veltezo.blankColorScheme* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
-	internal static bool aizs(global::veltezo.blankColorScheme* p0) => DentalKernel.Get<bool>(p0, "AllToothColorsSupported");
-	internal static bool ajcs(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "ContainsLocalOnlyData");
-	internal static bool ajcv(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "IsPasswordProtected");
+	internal static bool aize(global::veltezo.frame* p0) => DentalKernel.Failure<bool>();
+	internal static bool aizf(global::veltezo.frame* p0) => DentalKernel.Failure<bool>();
+	internal static bool aizg(global::veltezo.nestedPart* p0) => false;
+	internal static bool aizg(global::veltezo.frame* p0) => false;
+	internal static bool aizr(global::veltezo.blankColorScheme* p0) => DentalKernel.Failure<bool>();
+	internal static bool aizs(global::veltezo.blankColorScheme* p0) => DentalKernel.Failure<bool>();
+	internal static bool ajcs(global::veltezo.millStrategy* p0) => false;
+	internal static bool ajcv(global::veltezo.millStrategy* p0) => false;
 	internal static bool ajdb(int p0) => false;
-	internal static double ajde(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "ModelExtDepth");
+	internal static double ajde(global::veltezo.lsMachineType* p0) => DentalKernel.Failure<double>();
 	internal static double ajdh(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "Transparency");
 	internal static int ajdj(global::veltezo.lsMachineType* p0) => (int)NativeKernel.Fail;
 	internal static void ajdo(global::veltezo.connector* p0, bool p1) => DentalKernel.Set(p0, "BlankDependent", p1);
@@ -225,14 +225,14 @@ internal unsafe partial class Module1
 	internal static void ajew(global::veltezo.blankGeometry* p0, double p1, double p2, double p3) { }
 	internal static double ajex(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Diameter");
 	internal static double ajey(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Height");
-	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderHeight");
+	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
 	internal static double ajfa(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Width");
-	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderWidth");
-	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Depth");
-	internal static int ajfd(global::veltezo.blankGeometry* p0) => DentalKernel.Get<int>(p0, "HasDiscreteSlots");
-	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Get<bool>(p0, "ImplantPositionDataValid");
-	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ScrewHoleOccDiameter");
-	internal static bool ajfh(global::veltezo.blankGeometry* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static int ajfd(global::veltezo.blankGeometry* p0) => NativeKernel.List(p0, "slotInfos").Count > 0 ? 1 : 0;
+	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
+	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static bool ajfh(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
 	internal static double ajfz(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinDiameter");
 	internal static double ajgb(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "ConDiameter");
 	internal static double ajgd(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "ConHighness");
@@ -241,20 +241,20 @@ internal unsafe partial class Module1
 	internal static double ajgj(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarDistance");
 	internal static double ajgl(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarZOffset");
 	internal static double ajgn(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinSegmentAngle");
-	internal static ulong ajgt(global::veltezo.fixtureType* p0) => DentalKernel.Get<ulong>(p0, "NrOfSlots");
+	internal static ulong ajgt(global::veltezo.fixtureType* p0) => (ulong)NativeKernel.List(p0, "slotInfos").Count;
 	internal static bool ajgx(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "IsAngledScrewChannelWithoutCavityCylinder");
 	internal static void ajgy(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Set(p0, "IsAngledScrewChannelWithoutCavityCylinder", p1);
-	internal static bool ajha(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "IsAngledScrewChannel");
-	internal static double ajhd(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Get<double>(p0, "MaxRadius");
-	internal static double ajhe(global::veltezo.screwChannel* p0, bool p1, bool p2) => DentalKernel.Get<double>(p0, "MinRadius");
+	internal static bool ajha(global::veltezo.screwChannel* p0) => DentalKernel.Failure<bool>();
+	internal static double ajhd(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Failure<double>();
+	internal static double ajhe(global::veltezo.screwChannel* p0, bool p1, bool p2) => DentalKernel.Failure<double>();
 	internal static void ajhk(global::veltezo.screwChannel* p0, double p1) => DentalKernel.Set(p0, "ThreadStartOffset", p1);
 	internal static double ajhl(global::veltezo.screwChannel* p0) => DentalKernel.Get<double>(p0, "ThreadStartOffset");
 	internal static void ajhm(global::veltezo.screwChannel* p0, double p1) => DentalKernel.Set(p0, "ThreadEndOffset", p1);
 	internal static double ajhn(global::veltezo.screwChannel* p0) => DentalKernel.Get<double>(p0, "ThreadEndOffset");
-	internal static bool ajho(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "NominalMaxDiameterModified");
+	internal static bool ajho(global::veltezo.screwChannel* p0) => NativeKernel.Has(p0, "NominalMaxDiameter");
 	internal static double ajhp(global::veltezo.screwChannel* p0) => DentalKernel.Get<double>(p0, "NominalMaxDiameter");
 	internal static void ajhq(global::veltezo.screwChannel* p0, double p1) => DentalKernel.Set(p0, "NominalMaxDiameter", p1);
-	internal static bool ajhr(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "NominalMinDiameterModified");
+	internal static bool ajhr(global::veltezo.screwChannel* p0) => NativeKernel.Has(p0, "NominalMinDiameter");
 	internal static double ajhs(global::veltezo.screwChannel* p0) => DentalKernel.Get<double>(p0, "NominalMinDiameter");
 	internal static void ajht(global::veltezo.screwChannel* p0, double p1) => DentalKernel.Set(p0, "NominalMinDiameter", p1);
 	internal static void ajhu(global::veltezo.screwChannel* p0, double p1) => DentalKernel.Set(p0, "DeflectionHeightInner", p1);
@@ -265,10 +265,10 @@ internal unsafe partial class Module1
 	internal static double ajhz(global::veltezo.screwChannel* p0) => DentalKernel.Get<double>(p0, "DeflectionAngleMax");
 	internal static void ajia(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Set(p0, "MinimizedHole", p1);
 	internal static bool ajib(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "MinimizedHole");
-	internal static bool ajic(global::veltezo.blankType* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool ajic(global::veltezo.blankType* p0) => DentalKernel.Failure<bool>();
 	internal static double ajih(global::veltezo.blankType* p0) => DentalKernel.Get<double>(p0, "UsableHeight");
 	internal static double ajii(global::veltezo.blankType* p0, global::veltezo.eBlankGeometrySizeType p1) => DentalKernel.Get<double>(p0, "Height");
-	internal static uint ajiw(global::veltezo.fixture* p0) => DentalKernel.Get<uint>(p0, "NrOfSlots");
+	internal static uint ajiw(global::veltezo.fixture* p0) => (uint)NativeKernel.List(p0, "slotInfos").Count;
 	internal static void ajjd(global::veltezo.millBoundary* p0, double p1) => DentalKernel.Set(p0, "XYOffset", p1);
 	internal static double ajje(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "XYOffset");
 	internal static double ajjf(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "Height");
@@ -279,20 +279,20 @@ internal unsafe partial class Module1
 	internal static void ajjn(global::veltezo.color* p0, int p1) => DentalKernel.Set(p0, "Red", p1);
 	internal static void ajjp(global::veltezo.color* p0, int p1) => DentalKernel.Set(p0, "Green", p1);
 	internal static void ajjr(global::veltezo.color* p0, int p1) => DentalKernel.Set(p0, "Blue", p1);
-	internal static bool ajkn(global::veltezo.blankGeometryGroup* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool ajkn(global::veltezo.blankGeometryGroup* p0) => DentalKernel.Failure<bool>();
 	internal static void ajko(global::veltezo.material* p0, bool p1) => DentalKernel.Set(p0, "ScalingRequired", p1);
 	internal static void ajkp(global::veltezo.material* p0, double p1) => DentalKernel.Set(p0, "DefaultScaleX", p1);
 	internal static void ajkq(global::veltezo.material* p0, double p1) => DentalKernel.Set(p0, "DefaultScaleY", p1);
 	internal static void ajkr(global::veltezo.material* p0, double p1) => DentalKernel.Set(p0, "DefaultScaleZ", p1);
 	internal static void ajks(global::veltezo.material* p0, bool p1) => DentalKernel.Set(p0, "ScalingFix", p1);
 	internal static void ajku(global::veltezo.material* p0, double p1) => DentalKernel.Set(p0, "ToolpathLengthFactor", p1);
-	internal static bool ajlw(global::part* p0) => DentalKernel.Get<bool>(p0, "HasWarningMessage");
-	internal static bool ajlx(global::part* p0) => DentalKernel.Get<bool>(p0, "HasErrorMessage");
+	internal static bool ajlw(global::part* p0) => HasMessage(p0, Sylenix.Dental.MessageSeverity.Warning);
+	internal static bool ajlx(global::part* p0) => HasMessage(p0, Sylenix.Dental.MessageSeverity.Error);
 	internal static void* ajma(global::part* p0) => (void*)DentalKernel.GetPtr(p0, "PartMatrix");
 	internal static uint ajmf(global::part* p0) => (uint)NativeKernel.List(p0, "elementprepline").Count;
 	internal static uint ajmq(global::part* p0) => (uint)NativeKernel.List(p0, "implantinterface").Count;
 	internal static uint ajmr(global::part* p0) => (uint)NativeKernel.List(p0, "anyhole").Count;
-	internal static bool ajms(global::part* p0) => DentalKernel.Get<bool>(p0, "HasValidFeatureLines");
+	internal static bool ajms(global::part* p0) => NativeKernel.List(p0, "featurecurves").Count > 0;
 	internal static void ajmv(global::veltezo.pin* p0, double p1) => DentalKernel.Set(p0, "Diameter", p1);
 	internal static double ajmw(global::veltezo.pin* p0) => DentalKernel.Get<double>(p0, "Diameter");
 	internal static global::SylenixInterop.genericValue* ajnz(global::SylenixInterop.genericSet* p0, global::SylenixInterop.scString* p1) => (global::SylenixInterop.genericValue*)DentalKernel.GetPtr(p0, "TryGetBoolSetting");
@@ -317,7 +317,7 @@ internal unsafe partial class Module1
 	internal static void ajqf(global::fmGeo.point3d* p0, global::fmGeo.point3d* p1) { }
 	internal static void ajqi(global::fmGeo.matrix3d* p0, void* p1) { }
 	internal static void ajqi(global::fmGeo.matrix3d* p0, global::fmGeo.matrix3d* p1) { }
-	internal static bool ajrt(global::veltezo.calculationDatabase* p0) => DentalKernel.Get<bool>(p0, "BelongsToMultiProject");
+	internal static bool ajrt(global::veltezo.calculationDatabase* p0) => false;
 	internal static void ajuo() { }
 	internal static void ajvb() { }
 	internal static global::Sylenix.Dental.BlankGeometryType ajvo(global::veltezo.blankGeometry* p0) => DentalKernel.Get<global::Sylenix.Dental.BlankGeometryType>(p0, "Type");
@@ -386,7 +386,7 @@ internal unsafe partial class Module1
 	internal static double akbt(global::veltezo.connectorProfile* p0) => DentalKernel.Get<double>(p0, "CutSafetyDistToPart");
 	internal static void akbu(global::veltezo.connectorProfile* p0, bool p1) => DentalKernel.Set(p0, "UseForScrewchannel", p1);
 	internal static bool akbv(global::veltezo.connectorProfile* p0) => DentalKernel.Get<bool>(p0, "UseForScrewchannel");
-	internal static bool akbw(global::veltezo.connectorProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool akbw(global::veltezo.connectorProfile* p0) => DentalKernel.Failure<bool>();
 	internal static void akbz(global::veltezo.connectorGenerationLowerDentureProfile* p0, int p1) => DentalKernel.Set(p0, "ShapeType", p1);
 	internal static int akca(global::veltezo.connectorGenerationLowerDentureProfile* p0) => DentalKernel.Get<int>(p0, "ShapeType");
 	internal static void akcb(global::veltezo.connectorGenerationLowerDentureProfile* p0, double p1) => DentalKernel.Set(p0, "Width", p1);
@@ -430,13 +430,13 @@ internal unsafe partial class Module1
 	internal static void akdx(global::veltezo.blankModelSelectControl* p0) { }
 	internal static void akdy(global::veltezo.blankModelSelectControl* p0) { }
 	internal static void akea(global::veltezo.blankModelSelectControl* p0, uint p1, uint p2, uint p3) { }
-	internal static int akeb(global::veltezo.blankModelSelectControl* p0) => DentalKernel.Get<int>(p0, "HotModelIdx");
+	internal static int akeb(global::veltezo.blankModelSelectControl* p0) => DentalKernel.Failure<int>();
 	internal static void aked(global::veltezo.buccalDirSetControl* p0) { }
 	internal static void akee(global::veltezo.buccalDirSetControl* p0) { }
-	internal static bool akeh(global::veltezo.buccalDirSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "Hover");
+	internal static bool akeh(global::veltezo.buccalDirSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void akei(global::veltezo.buccalDirSetControl* p0) { }
 	internal static void akej(global::veltezo.buccalDirSetControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akek(global::veltezo.buccalDirSetControl* p0) => DentalKernel.Get<bool>(p0, "StartSet");
+	internal static bool akek(global::veltezo.buccalDirSetControl* p0) => DentalKernel.Failure<bool>();
 	internal static void akel(global::veltezo.buccalDirSetControl* p0) { }
 	internal static void akem(global::veltezo.buccalDirSetControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void aken(bool p0) { }
@@ -444,10 +444,10 @@ internal unsafe partial class Module1
 	internal static void akfb(global::fmdental.calculationMerger* p0) { }
 	internal static void akfc(global::fmdental.calculationMerger* p0) { }
 	internal static void akfd(global::fmdental.calculationMerger* p0) { }
-	internal static global::Sylenix.Dental.CalculationSuccess akfe(global::fmdental.calculationMerger* p0) => DentalKernel.Get<global::Sylenix.Dental.CalculationSuccess>(p0, "Success");
-	internal static int akfp(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1, int p2) => DentalKernel.Get<int>(p0, "GetNextFreeNumber");
-	internal static bool akfq(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1) => DentalKernel.Get<bool>(p0, "HasMapping");
-	internal static bool akfr(global::veltezo.categoryMapping* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static global::Sylenix.Dental.CalculationSuccess akfe(global::fmdental.calculationMerger* p0) => DentalKernel.Failure<global::Sylenix.Dental.CalculationSuccess>();
+	internal static int akfp(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1, int p2) => NativeKernel.List(p0, "items").Count + 1;
+	internal static bool akfq(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1) => NativeKernel.List(p0, "items").Count > 0;
+	internal static bool akfr(global::veltezo.categoryMapping* p0) => DentalKernel.Failure<bool>();
 	internal static int akfu(global::veltezo.categoryMapping* p0) => DentalKernel.Get<int>(p0, "Number");
 	internal static void akfv(global::veltezo.categoryMapping* p0, int p1) => DentalKernel.Set(p0, "Number", p1);
 	internal static global::Sylenix.Dental.CategoryMappingType akfw(global::veltezo.categoryMapping* p0) => DentalKernel.Get<global::Sylenix.Dental.CategoryMappingType>(p0, "Type");
@@ -458,7 +458,7 @@ internal unsafe partial class Module1
 	internal static double akhc(global::fmdental.connectorMoveControl* p0) => DentalKernel.Get<double>(p0, "Size");
 	internal static void akhd(global::fmdental.connectorMoveControl* p0, double p1) => DentalKernel.Set(p0, "Size", p1);
 	internal static void akhe(global::fmdental.connectorMoveControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akhf(global::fmdental.connectorMoveControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool akhf(global::fmdental.connectorMoveControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void akhg(global::fmdental.connectorMoveControl* p0, uint p1, uint p2) { }
 	internal static void akhh(global::fmdental.connectorMoveControl* p0, uint p1, uint p2) { }
 	internal static void akhi(global::fmdental.connectorMoveControl* p0, bool p1) { }
@@ -483,12 +483,12 @@ internal unsafe partial class Module1
 	internal static void akiz(global::fmdental.traverseSetControl* p0, double p1) => DentalKernel.Set(p0, "MillingCutObjectDist", p1);
 	internal static double akja(global::fmdental.traverseSetControl* p0) => DentalKernel.Get<double>(p0, "DistToPrep");
 	internal static void akjb(global::fmdental.traverseSetControl* p0, double p1) => DentalKernel.Set(p0, "DistToPrep", p1);
-	internal static bool akjd(global::fmdental.traverseSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "Hover");
+	internal static bool akjd(global::fmdental.traverseSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void akje(global::fmdental.traverseSetControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akjf(global::fmdental.traverseSetControl* p0) => DentalKernel.Get<bool>(p0, "StartSet");
+	internal static bool akjf(global::fmdental.traverseSetControl* p0) => DentalKernel.Failure<bool>();
 	internal static void akjg(global::fmdental.traverseSetControl* p0) { }
 	internal static void akjh(global::fmdental.traverseSetControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akji(global::fmdental.traverseSetControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Get<bool>(p0, "BelongsToControl");
+	internal static bool akji(global::fmdental.traverseSetControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Failure<bool>();
 	internal static void akjj(global::fmdental.connectorSetControl* p0) { }
 	internal static void akjk(global::fmdental.connectorSetControl* p0) { }
 	internal static double akjl(global::fmdental.connectorSetControl* p0) => DentalKernel.Get<double>(p0, "Diameter");
@@ -504,7 +504,7 @@ internal unsafe partial class Module1
 	internal static double akjx(global::fmdental.connectorSetControl* p0) => DentalKernel.Get<double>(p0, "DistToPrep");
 	internal static void akjy(global::fmdental.connectorSetControl* p0, double p1) => DentalKernel.Set(p0, "DistToPrep", p1);
 	internal static void akka(global::fmdental.connectorSetControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akkc(global::fmdental.connectorSetControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Get<bool>(p0, "BelongsToControl");
+	internal static bool akkc(global::fmdental.connectorSetControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Failure<bool>();
 	internal static void akkd(global::fmdental.connectorSetManualControl* p0) { }
 	internal static void akke(global::fmdental.connectorSetManualControl* p0) { }
 	internal static double akkf(global::fmdental.connectorSetManualControl* p0) => DentalKernel.Get<double>(p0, "Diameter");
@@ -522,10 +522,10 @@ internal unsafe partial class Module1
 	internal static bool akkt(global::fmdental.connectorSetManualControl* p0) => DentalKernel.Get<bool>(p0, "IgnoreEquator");
 	internal static void akku(global::fmdental.connectorSetManualControl* p0, bool p1) => DentalKernel.Set(p0, "IgnoreEquator", p1);
 	internal static void akkw(global::fmdental.connectorSetManualControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akky(global::fmdental.connectorSetManualControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Get<bool>(p0, "BelongsToControl");
+	internal static bool akky(global::fmdental.connectorSetManualControl* p0, global::SylenixInterop.iRefObj* p1) => DentalKernel.Failure<bool>();
 	internal static void aklh(global::veltezo.databaseComponent* p0) { }
 	internal static bool akmb(global::veltezo.databaseComponent* p0, global::fmdental.dbcompContentRef* p1) => DentalKernel.Remove(p0, "content", (System.IntPtr)p1);
-	internal static int akmc(global::veltezo.databaseComponent* p0) => DentalKernel.Get<int>(p0, "HasContent");
+	internal static int akmc(global::veltezo.databaseComponent* p0) => NativeKernel.Keys(p0).Length > 1 ? 1 : 0;
 	internal static void akmt(global::veltezo.locatorEditControl* p0) { }
 	internal static void akmu(global::veltezo.locatorEditControl* p0) { }
 	internal static void akmv(global::veltezo.locatorEditControl* p0) { }
@@ -533,7 +533,7 @@ internal unsafe partial class Module1
 	internal static void akmy(global::veltezo.locatorEditControl* p0, bool p1) => DentalKernel.Set(p0, "Transparency", p1);
 	internal static void akmz(global::veltezo.locatorEditControl* p0) { }
 	internal static void akna(global::veltezo.locatorEditControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool aknb(global::veltezo.locatorEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool aknb(global::veltezo.locatorEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static bool aknc(global::veltezo.partInformation* p0) => DentalKernel.Get<bool>(p0, "Hidden");
 	internal static void aknc(global::veltezo.locatorEditControl* p0, uint p1, uint p2) { }
 	internal static void aknd(global::veltezo.partInformation* p0, bool p1) => DentalKernel.Set(p0, "Hidden", p1);
@@ -543,18 +543,18 @@ internal unsafe partial class Module1
 	internal static void aknf(global::veltezo.locatorPrepDrawControl* p0) { }
 	internal static void aknf(global::veltezo.partInformation* p0, bool p1) => DentalKernel.Set(p0, "Mandatory", p1);
 	internal static void aknj(global::veltezo.locatorPrepDrawControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool aknk(global::veltezo.locatorPrepDrawControl* p0, uint p1, uint p2, uint p3, bool p4) => DentalKernel.Get<bool>(p0, "AddPoint");
-	internal static bool aknl(global::veltezo.locatorPrepDrawControl* p0) => DentalKernel.Get<bool>(p0, "RemoveLastPoint");
-	internal static bool aknm(global::veltezo.locatorPrepDrawControl* p0) => DentalKernel.Get<bool>(p0, "Switch");
+	internal static bool aknk(global::veltezo.locatorPrepDrawControl* p0, uint p1, uint p2, uint p3, bool p4) => DentalKernel.Failure<bool>();
+	internal static bool aknl(global::veltezo.locatorPrepDrawControl* p0) => DentalKernel.Failure<bool>();
+	internal static bool aknm(global::veltezo.locatorPrepDrawControl* p0) => DentalKernel.Failure<bool>();
 	internal static void aknn(global::veltezo.locatorPrepDrawControl* p0, bool p1) { }
 	internal static void aknp(global::veltezo.locatorPrepDrawControl* p0) { }
 	internal static void aknq(global::veltezo.locatorSetControl* p0) { }
 	internal static void aknr(global::veltezo.locatorSetControl* p0) { }
 	internal static global::fmdental.dumpScrewChannelData* aknt(global::fmdental.dumpScrewChannelData* p0) => (global::fmdental.dumpScrewChannelData*)DentalKernel.GetPtr(p0, "aknt");
-	internal static bool aknx(global::veltezo.locatorSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "Hover");
+	internal static bool aknx(global::veltezo.locatorSetControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void akny(global::veltezo.locatorSetControl* p0) { }
 	internal static void akny(global::veltezo.locatorSetControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool aknz(global::veltezo.locatorSetControl* p0) => DentalKernel.Get<bool>(p0, "StartSet");
+	internal static bool aknz(global::veltezo.locatorSetControl* p0) => DentalKernel.Failure<bool>();
 	internal static void akoa(global::veltezo.locatorSetControl* p0) { }
 	internal static global::fmdental.generateBiteSplintParameters* akom(global::fmdental.generateBiteSplintParameters* p0) => null;
 	internal static void akon(global::fmdental.generateBiteSplintParameters* p0) { }
@@ -562,10 +562,10 @@ internal unsafe partial class Module1
 	internal static void akqa(global::fmdental.implantInterfaceCornerDrawControl* p0) { }
 	internal static void akqc(global::fmdental.implantInterfaceCornerDrawControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void akqd(global::fmdental.implantInterfaceCornerDrawControl* p0) { }
-	internal static bool akqe(global::fmdental.implantInterfaceCornerDrawControl* p0) => DentalKernel.Get<bool>(p0, "MarkerDefined");
+	internal static bool akqe(global::fmdental.implantInterfaceCornerDrawControl* p0) => DentalKernel.Failure<bool>();
 	internal static void akqg(global::fmdental.implantInterfaceCornerDrawControl* p0) { }
 	internal static void akql(global::fmdental.labeledTagEditControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool akqm(global::fmdental.labeledTagEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool akqm(global::fmdental.labeledTagEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void akqn(global::fmdental.labeledTagEditControl* p0, uint p1, uint p2) { }
 	internal static void akqo(global::fmdental.labeledTagEditControl* p0, uint p1, uint p2) { }
 	internal static void akqp(global::fmdental.labeledTagEditControl* p0) { }
@@ -598,7 +598,7 @@ internal unsafe partial class Module1
 	internal static void akrx(global::fmGraphics.moveRotationControl* p0, bool p1) => DentalKernel.Set(p0, "ZMovementEnabled", p1);
 	internal static bool akry(global::fmGraphics.moveRotationControl* p0) => DentalKernel.Get<bool>(p0, "ZMovementEnabled");
 	internal static void akrz(global::fmGraphics.moveRotationControl* p0, double p1) => DentalKernel.Set(p0, "RotationShpereRadius", p1);
-	internal static int aksa(global::fmGraphics.moveRotationControl* p0) => DentalKernel.Get<int>(p0, "HotOperation");
+	internal static int aksa(global::fmGraphics.moveRotationControl* p0) => DentalKernel.Failure<int>();
 	internal static void aksh(global::veltezo.labeledTagProfile* p0, global::fmdental.eTagContentType p1) => DentalKernel.Set(p0, "ContentType", p1);
 	internal static global::Sylenix.Dental.TagContentType aksi(global::veltezo.labeledTagProfile* p0) => DentalKernel.Get<global::Sylenix.Dental.TagContentType>(p0, "ContentType");
 	internal static void aksj(global::veltezo.labeledTagProfile* p0, global::fmdental.eTagContentPattern p1) => DentalKernel.Set(p0, "ContentPattern", p1);
@@ -625,14 +625,14 @@ internal unsafe partial class Module1
 	internal static double aktm(global::veltezo.labeledTagProfile* p0) => DentalKernel.Get<double>(p0, "DistToPrep");
 	internal static void aktn(global::veltezo.labeledTagProfile* p0, bool p1) => DentalKernel.Set(p0, "IsActive", p1);
 	internal static bool akto(global::veltezo.labeledTagProfile* p0) => DentalKernel.Get<bool>(p0, "IsActive");
-	internal static bool aktr(global::veltezo.labeledTagProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool aktr(global::veltezo.labeledTagProfile* p0) => DentalKernel.Failure<bool>();
 	internal static void aktv() { }
 	internal static void akuh(global::fmdental.laserSinteringProcess* p0) { }
 	internal static void akui(global::fmdental.laserSinteringProcess* p0) { }
 	internal static void akuj(global::fmdental.laserSinteringProcess* p0) { }
 	internal static void akuk(global::fmdental.laserSinteringProcess* p0) { }
 	internal static void akul(global::fmdental.laserSinteringProcess* p0) { }
-	internal static global::Sylenix.Dental.CalculationSuccess akum(global::fmdental.laserSinteringProcess* p0) => DentalKernel.Get<global::Sylenix.Dental.CalculationSuccess>(p0, "Success");
+	internal static global::Sylenix.Dental.CalculationSuccess akum(global::fmdental.laserSinteringProcess* p0) => DentalKernel.Failure<global::Sylenix.Dental.CalculationSuccess>();
 	internal static void akve() { }
 	internal static void akvy() { }
 	internal static void akwj(global::fixtureCalibrationMethod* p0) { }
@@ -642,8 +642,8 @@ internal unsafe partial class Module1
 	internal static double akym(global::veltezo.material* p0) => DentalKernel.Get<double>(p0, "DefaultScaleX");
 	internal static double akyn(global::veltezo.material* p0) => DentalKernel.Get<double>(p0, "DefaultScaleY");
 	internal static double akyo(global::veltezo.material* p0) => DentalKernel.Get<double>(p0, "DefaultScaleZ");
-	internal static bool alck(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "IsValid");
-	internal static bool alcz(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "IsCodeProtected");
+	internal static bool alck(global::veltezo.millStrategy* p0) => NativeKernel.Keys(p0).Length > 1;
+	internal static bool alcz(global::veltezo.millStrategy* p0) => false;
 	internal static bool alda(global::veltezo.millStrategy* p0, sbyte p1) => false;
 	internal static void aldd() { }
 	internal static void aldn() { }
@@ -668,16 +668,16 @@ internal unsafe partial class Module1
 	internal static void alpw(global::veltezo.screwChannelThread* p0, uint p1) => DentalKernel.Set(p0, "Starts", p1);
 	internal static bool alpx(global::veltezo.screwChannelThread* p0) => DentalKernel.Get<bool>(p0, "Direction");
 	internal static void alpy(global::veltezo.screwChannelThread* p0, bool p1) => DentalKernel.Set(p0, "Direction", p1);
-	internal static bool alqa(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "SwitchBaseSide");
+	internal static bool alqa(global::veltezo.frame* p0) => DentalKernel.Failure<bool>();
 	internal static void* alrw(global::part* p0) => (void*)DentalKernel.GetPtr(p0, "PartTransform");
 	internal static global::veltezo.suggestPartPositions.blankComparable* alyf(global::veltezo.suggestPartPositions.blankComparable* p0) => (global::veltezo.suggestPartPositions.blankComparable*)DentalKernel.GetPtr(p0, "alyf");
 	internal static void alyg(global::veltezo.suggestPartPositions.blankComparable* p0) { }
 	internal static bool alyj(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => false;
-	internal static bool alyk(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => DentalKernel.Get<bool>(p0, "TiltChangeRequired");
+	internal static bool alyk(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => false;
 	internal static global::veltezo.suggestSupportStructure* alyn(global::veltezo.suggestSupportStructure* p0) => null;
 	internal static void alyo(global::veltezo.suggestSupportStructure* p0) { }
 	internal static void alyz(global::veltezo.tagEditControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool alzb(global::veltezo.tagEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool alzb(global::veltezo.tagEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void alzc(global::veltezo.tagEditControl* p0, uint p1, uint p2) { }
 	internal static void alzd(global::veltezo.tagEditControl* p0, uint p1, uint p2) { }
 	internal static void alze(global::veltezo.tagEditControl* p0) { }
@@ -725,7 +725,7 @@ internal unsafe partial class Module1
 	internal static bool ambw(global::veltezo.tagProfile* p0) => DentalKernel.Get<bool>(p0, "Occlusal");
 	internal static void ambx(global::veltezo.tagProfile* p0, bool p1) => DentalKernel.Set(p0, "IsActive", p1);
 	internal static bool amby(global::veltezo.tagProfile* p0) => DentalKernel.Get<bool>(p0, "IsActive");
-	internal static bool amcb(global::veltezo.tagProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool amcb(global::veltezo.tagProfile* p0) => DentalKernel.Failure<bool>();
 	internal static void amci() { }
 	internal static void amdd() { }
 	internal static void amds() { }
@@ -737,10 +737,10 @@ internal unsafe partial class Module1
 	internal static void amer(global::veltezo.workingSurfaceEditControl* p0, bool p1) => DentalKernel.Set(p0, "Transparency", p1);
 	internal static void ames(global::veltezo.workingSurfaceEditControl* p0) { }
 	internal static void amet(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2, uint p3) { }
-	internal static bool ameu(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool ameu(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void amev(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2) { }
 	internal static void amew(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2) { }
-	internal static bool amex(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "ErasePoint");
+	internal static bool amex(global::veltezo.workingSurfaceEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static global::Sylenix.Dental.SurfaceInitMode amez(global::veltezo.workingSurfaceEditControl* p0) => DentalKernel.Get<global::Sylenix.Dental.SurfaceInitMode>(p0, "SurfaceEditInitMode");
 	internal static void amfa(global::veltezo.workingSurfaceEditControl* p0, global::veltezo.eSurfaceInitMode p1) => DentalKernel.Set(p0, "SurfaceEditInitMode", p1);
 	internal static global::Sylenix.Dental.CornerType amfb(global::veltezo.workingSurfaceEditControl* p0) => DentalKernel.Get<global::Sylenix.Dental.CornerType>(p0, "CornerEditType");
@@ -751,33 +751,33 @@ internal unsafe partial class Module1
 	internal static void g_velteZo_dll_MillBoundaryDrawControl_AddPoint(global::veltezo.millBoundaryDrawControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void g_velteZo_dll_MillBoundaryDrawControl_AttachToScene(global::veltezo.millBoundaryDrawControl* p0) { }
 	internal static void g_velteZo_dll_MillBoundaryDrawControl_DetachFromScene(global::veltezo.millBoundaryDrawControl* p0) { }
-	internal static int g_velteZo_dll_MillBoundaryDrawControl_NrOfPoints(global::veltezo.millBoundaryDrawControl* p0) => DentalKernel.Get<int>(p0, "NrOfPoints");
+	internal static int g_velteZo_dll_MillBoundaryDrawControl_NrOfPoints(global::veltezo.millBoundaryDrawControl* p0) => NativeKernel.List(p0, "points").Count;
 	internal static void g_velteZo_dll_MillBoundaryDrawControl_ReInit(global::veltezo.millBoundaryDrawControl* p0) { }
 	internal static void g_velteZo_dll_MillBoundaryDrawControl_RemoveLastPoint(global::veltezo.millBoundaryDrawControl* p0) { }
-	internal static bool g_velteZo_dll_MillMachineConnect_CalcDataExists(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CalcDataExists");
-	internal static bool g_velteZo_dll_MillMachineConnect_CalcStatusFailed(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CalcStatusFailed");
-	internal static bool g_velteZo_dll_MillMachineConnect_CanBeQueued(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CanBeQueued");
+	internal static bool g_velteZo_dll_MillMachineConnect_CalcDataExists(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
+	internal static bool g_velteZo_dll_MillMachineConnect_CalcStatusFailed(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
+	internal static bool g_velteZo_dll_MillMachineConnect_CanBeQueued(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
 	internal static void g_velteZo_dll_MillMachineConnect_CancelProcess(global::veltezo.machineConnect* p0) { }
 	internal static void g_velteZo_dll_MillMachineConnect_ConfirmToolStockConfig(global::veltezo.machineConnect* p0) { }
-	internal static bool g_velteZo_dll_MillMachineConnect_IsFinished(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsFinished");
+	internal static bool g_velteZo_dll_MillMachineConnect_IsFinished(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
 	internal static bool g_velteZo_dll_MillMachineConnect_IsInProcess(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsInProcess");
 	internal static bool g_velteZo_dll_MillMachineConnect_IsOnMachine(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsOnMachine");
-	internal static bool g_velteZo_dll_MillMachineConnect_IsRunning(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsRunning");
-	internal static bool g_velteZo_dll_MillMachineConnect_ProcessStarted(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "ProcessStarted");
+	internal static bool g_velteZo_dll_MillMachineConnect_IsRunning(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
+	internal static bool g_velteZo_dll_MillMachineConnect_ProcessStarted(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
 	internal static void g_velteZo_dll_MillMachineConnect_ResetProcess(global::veltezo.machineConnect* p0) { }
 	internal static void g_velteZo_dll_MillMachineConnect_SetIsInProcess(global::veltezo.machineConnect* p0, bool p1) => DentalKernel.Set(p0, "IsInProcess", p1);
 	internal static void g_velteZo_dll_MillMachineConnect_SetIsOnMachine(global::veltezo.machineConnect* p0, bool p1) => DentalKernel.Set(p0, "IsOnMachine", p1);
 	internal static void g_velteZo_dll_MillMachineConnect_StartProcess(global::veltezo.machineConnect* p0) { }
 	internal static void g_velteZo_dll_MillMachineConnect_StopProcess(global::veltezo.machineConnect* p0) { }
 	internal static bool g_velteZo_dll_MillMachineConnect_TryCancelJob(global::veltezo.machineConnect* p0) => false;
-	internal static bool g_velteZo_dll_MillMachineConnect_WaitForErrorSolved(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "WaitForErrorSolved");
+	internal static bool g_velteZo_dll_MillMachineConnect_WaitForErrorSolved(global::veltezo.machineConnect* p0) => DentalKernel.Failure<bool>();
 	internal static global::veltezo.millMachinePluginManager* g_velteZo_dll_MillMachinePluginManager_MillMachinePluginManager() => null;
 	internal static void g_velteZo_dll_MillMachinePluginManager_Release(void* p0) { }
 	internal static void g_velteZo_dll_MillMachinePluginManager_TryUnload(void* p0) { }
 	internal static void g_velteZo_dll_ModelCalculator_CancelCalculations(global::veltezo.modelCalculator* p0) { }
-	internal static bool g_velteZo_dll_ModelCalculator_IsRunning(global::veltezo.modelCalculator* p0) => DentalKernel.Get<bool>(p0, "IsRunning");
+	internal static bool g_velteZo_dll_ModelCalculator_IsRunning(global::veltezo.modelCalculator* p0) => DentalKernel.Failure<bool>();
 	internal static void g_velteZo_dll_ModelCalculator_ResumeCalculations(global::veltezo.modelCalculator* p0) { }
-	internal static global::Sylenix.Dental.CalculationSuccess g_velteZo_dll_ModelCalculator_Success(global::veltezo.modelCalculator* p0) => DentalKernel.Get<global::Sylenix.Dental.CalculationSuccess>(p0, "Success");
+	internal static global::Sylenix.Dental.CalculationSuccess g_velteZo_dll_ModelCalculator_Success(global::veltezo.modelCalculator* p0) => DentalKernel.Failure<global::Sylenix.Dental.CalculationSuccess>();
 	internal static void g_velteZo_dll_ModelCalculator_SuspendCalculations(global::veltezo.modelCalculator* p0) { }
 	internal static void g_velteZo_dll_ModelCalculator_TryStopCalculations(global::veltezo.modelCalculator* p0) { }
 	internal static void g_velteZo_dll_ModelDatabaseManagerItem_Dispose(global::veltezo.modelDatabaseManagerItem* p0) { }
@@ -787,25 +787,25 @@ internal unsafe partial class Module1
 	internal static void g_velteZo_dll_SuggestModelDatabaseManagerItem_Dispose(global::veltezo.suggestModelDatabaseManagerItem* p0) { }
 	internal static void g_velteZo_dll_SuggestModelDatabaseManagerItem_SetCheckCondition(global::veltezo.suggestModelDatabaseManagerItem* p0, global::veltezo.suggestBlankType.eCheckCondition p1, bool p2) { }
 	internal static global::veltezo.suggestModelDatabaseManagerItem* g_velteZo_dll_SuggestModelDatabaseManagerItem_SuggestModelDatabaseManagerItem(global::veltezo.suggestModelDatabaseManagerItem* p0) => null;
-	internal static uint g_velteZo_dll_ToolMagazine_MagazineSize(global::veltezo.toolMagazine* p0) => DentalKernel.Get<uint>(p0, "MagazineSize");
-	internal static bool hgu(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "SaveProjectAllowed");
-	internal static bool hgv(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "NewProjectAllowed");
-	internal static bool hgw(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "UnloadBlankmodelAllowed");
-	internal static bool hgx(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "LoadProjectAllowed");
-	internal static bool hgy(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "LoadBlankAllowed");
+	internal static uint g_velteZo_dll_ToolMagazine_MagazineSize(global::veltezo.toolMagazine* p0) => (uint)(DentalKernel.Get<System.Collections.Generic.List<global::Sylenix.Dental.MagazineEntry>>(p0, "Entries")?.Count ?? 0);
+	internal static bool hgu(global::veltezo.model* p0) => ModelState.BlankLoaded(p0);
+	internal static bool hgv(global::veltezo.model* p0) => !ModelState.Calculating(p0);
+	internal static bool hgw(global::veltezo.model* p0) => ModelState.BlankLoaded(p0);
+	internal static bool hgx(global::veltezo.model* p0) => !ModelState.Calculating(p0);
+	internal static bool hgy(global::veltezo.model* p0) => !ModelState.Calculating(p0);
 	internal static void hgz(global::veltezo.model* p0, bool p1) { }
-	internal static bool hhc(global::veltezo.model* p0) => DentalKernel.Get<bool>(p0, "IsModified");
+	internal static bool hhc(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
 	internal static void hhd(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
 	internal static global::Sylenix.Dental.ProjectType hhe(global::veltezo.model* p0) => DentalKernel.Get<global::Sylenix.Dental.ProjectType>(p0, "ProjectType");
 	internal static char* memmove(void* p0, void* p1, ulong p2) => (char*)DentalKernel.GetPtr(p0, "MoveChars");
 	internal static void ncDatabaseManagerItem_destroy(global::veltezo.ncDatabaseManagerItem* p0) { }
-	internal static bool ncDatabaseManager_useManager(global::veltezo.ncDatabaseManager* p0) => DentalKernel.Get<bool>(p0, "UseManager");
+	internal static bool ncDatabaseManager_useManager(global::veltezo.ncDatabaseManager* p0) => false;
 	internal static void partDrawControl_applyCurrentRotation(global::veltezo.partDrawControl* p0) { }
 	internal static void partDrawControl_attachToScene(global::veltezo.partDrawControl* p0, bool p1) { }
 	internal static void partDrawControl_calculateFacetVisibility(global::veltezo.partDrawControl* p0, bool p1) { }
 	internal static void partDrawControl_detachFromScene(global::veltezo.partDrawControl* p0, bool p1) { }
-	internal static double partDrawControl_getRequiredHeight(global::veltezo.partDrawControl* p0) => DentalKernel.Get<double>(p0, "RequiredHeight");
-	internal static bool partDrawControl_isInsertDirPrepLine(global::veltezo.partDrawControl* p0) => DentalKernel.Get<bool>(p0, "IsInsertDirPrepLine");
+	internal static double partDrawControl_getRequiredHeight(global::veltezo.partDrawControl* p0) => DentalKernel.Failure<double>();
+	internal static bool partDrawControl_isInsertDirPrepLine(global::veltezo.partDrawControl* p0) => DentalKernel.Failure<bool>();
 	internal static void partDrawControl_removeDrawMode(global::veltezo.partDrawControl* p0, global::veltezo.ePartDrawMode p1) => DentalKernel.Remove(p0, "drawmodefacetvisibility", p1);
 	internal static void partDrawControl_rotatePartCavitySideToAlignWithView(global::veltezo.partDrawControl* p0, global::veltezo.ePartSide p1) { }
 	internal static void partDrawControl_setDrawMode(global::veltezo.partDrawControl* p0, global::veltezo.ePartDrawMode p1, bool p2) { }
@@ -817,40 +817,40 @@ internal unsafe partial class Module1
 	internal static void partDrawControl_updateDrawing(global::veltezo.partDrawControl* p0) { }
 	internal static void partExporter_doExport(global::veltezo.partExporter* p0) { }
 	internal static void partStatusManagerItem_destroy(global::veltezo.partStatusManagerItem* p0) { }
-	internal static double partStatusManagerItem_getPartHeight(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Get<double>(p0, "PartHeight");
-	internal static bool partStatusManagerItem_isPrepared(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Get<bool>(p0, "IsPrepared");
-	internal static bool prepDrawControl_addPoint(global::veltezo.prepDrawControl* p0, uint p1, uint p2, uint p3, bool p4) => DentalKernel.Get<bool>(p0, "AddPoint");
+	internal static double partStatusManagerItem_getPartHeight(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<double>();
+	internal static bool partStatusManagerItem_isPrepared(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<bool>();
+	internal static bool prepDrawControl_addPoint(global::veltezo.prepDrawControl* p0, uint p1, uint p2, uint p3, bool p4) => DentalKernel.Failure<bool>();
 	internal static void prepDrawControl_attachToScene(global::veltezo.prepDrawControl* p0) { }
 	internal static void prepDrawControl_detachFromScene(global::veltezo.prepDrawControl* p0) { }
 	internal static void prepDrawControl_hover(global::veltezo.prepDrawControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void prepDrawControl_interrupt(global::veltezo.prepDrawControl* p0, bool p1) { }
 	internal static void prepDrawControl_reInit(global::veltezo.prepDrawControl* p0) { }
-	internal static bool prepDrawControl_removeLastPoint(global::veltezo.prepDrawControl* p0) => DentalKernel.Get<bool>(p0, "RemoveLastPoint");
-	internal static bool prepDrawControl_switch(global::veltezo.prepDrawControl* p0) => DentalKernel.Get<bool>(p0, "Switch");
+	internal static bool prepDrawControl_removeLastPoint(global::veltezo.prepDrawControl* p0) => DentalKernel.Failure<bool>();
+	internal static bool prepDrawControl_switch(global::veltezo.prepDrawControl* p0) => DentalKernel.Failure<bool>();
 	internal static void preplineEditControl_attachToScene(global::veltezo.preplineEditControl* p0) { }
 	internal static void preplineEditControl_detachFromScene(global::veltezo.preplineEditControl* p0) { }
 	internal static void preplineEditControl_endModify(global::veltezo.preplineEditControl* p0, uint p1, uint p2) { }
-	internal static bool preplineEditControl_erasePoint(global::veltezo.preplineEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "ErasePoint");
+	internal static bool preplineEditControl_erasePoint(global::veltezo.preplineEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static double preplineEditControl_getSize(global::veltezo.preplineEditControl* p0) => DentalKernel.Get<double>(p0, "Size");
 	internal static bool preplineEditControl_getTransparency(global::veltezo.preplineEditControl* p0) => DentalKernel.Get<bool>(p0, "Transparency");
 	internal static void preplineEditControl_hover(global::veltezo.preplineEditControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void preplineEditControl_modify(global::veltezo.preplineEditControl* p0, uint p1, uint p2) { }
 	internal static void preplineEditControl_setSize(global::veltezo.preplineEditControl* p0, double p1) => DentalKernel.Set(p0, "Size", p1);
 	internal static void preplineEditControl_setTransparency(global::veltezo.preplineEditControl* p0, bool p1) => DentalKernel.Set(p0, "Transparency", p1);
-	internal static bool preplineEditControl_startModify(global::veltezo.preplineEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool preplineEditControl_startModify(global::veltezo.preplineEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void preplineEditControl_switchTransparency(global::veltezo.preplineEditControl* p0) { }
 	internal static void screwChannelDrawControl_addPoint(global::veltezo.screwChannelDrawControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void screwChannelDrawControl_attachToScene(global::veltezo.screwChannelDrawControl* p0) { }
 	internal static void screwChannelDrawControl_detachFromScene(global::veltezo.screwChannelDrawControl* p0) { }
-	internal static int screwChannelDrawControl_nrOfPoints(global::veltezo.screwChannelDrawControl* p0) => DentalKernel.Get<int>(p0, "NrOfPoints");
+	internal static int screwChannelDrawControl_nrOfPoints(global::veltezo.screwChannelDrawControl* p0) => NativeKernel.List(p0, "points").Count;
 	internal static void screwChannelDrawControl_reInit(global::veltezo.screwChannelDrawControl* p0) { }
 	internal static void screwChannelDrawControl_removeLastPoint(global::veltezo.screwChannelDrawControl* p0) { }
 	internal static void screwChannelEditControl_attachToScene(global::veltezo.screwChannelEditControl* p0) { }
 	internal static void screwChannelEditControl_detachFromScene(global::veltezo.screwChannelEditControl* p0) { }
 	internal static void screwChannelEditControl_endModify(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2) { }
-	internal static bool screwChannelEditControl_erasePoint(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "ErasePoint");
-	internal static global::Sylenix.Dental.SC_Components screwChannelEditControl_getComponent(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Get<global::Sylenix.Dental.SC_Components>(p0, "Component");
-	internal static global::Sylenix.Dental.SC_Mode screwChannelEditControl_getMode(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Get<global::Sylenix.Dental.SC_Mode>(p0, "Mode");
+	internal static bool screwChannelEditControl_erasePoint(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
+	internal static global::Sylenix.Dental.SC_Components screwChannelEditControl_getComponent(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Failure<global::Sylenix.Dental.SC_Components>();
+	internal static global::Sylenix.Dental.SC_Mode screwChannelEditControl_getMode(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Failure<global::Sylenix.Dental.SC_Mode>();
 	internal static double screwChannelEditControl_getSize(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Get<double>(p0, "Size");
 	internal static bool screwChannelEditControl_getTransparency(global::veltezo.screwChannelEditControl* p0) => DentalKernel.Get<bool>(p0, "Transparency");
 	internal static void screwChannelEditControl_hover(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2, uint p3) { }
@@ -859,7 +859,7 @@ internal unsafe partial class Module1
 	internal static void screwChannelEditControl_modify(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2) { }
 	internal static void screwChannelEditControl_setSize(global::veltezo.screwChannelEditControl* p0, double p1) => DentalKernel.Set(p0, "Size", p1);
 	internal static void screwChannelEditControl_setTransparency(global::veltezo.screwChannelEditControl* p0, bool p1) => DentalKernel.Set(p0, "Transparency", p1);
-	internal static bool screwChannelEditControl_startModify(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool screwChannelEditControl_startModify(global::veltezo.screwChannelEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void screwChannelEditControl_switchTransparency(global::veltezo.screwChannelEditControl* p0) { }
 	internal static void sinterFrameProfileSet_release() { }
 	internal static bool sinterFrameProfile_addBaseConnectors_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<bool>(p0, "AddBaseConnectors");
@@ -868,11 +868,11 @@ internal unsafe partial class Module1
 	internal static void sinterFrameProfile_baseExtendedWidth_set(global::veltezo.sinterFrameProfile* p0, double p1) => DentalKernel.Set(p0, "BaseExtendedWidth", p1);
 	internal static double sinterFrameProfile_baseThickness_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<double>(p0, "BaseThickness");
 	internal static void sinterFrameProfile_baseThickness_set(global::veltezo.sinterFrameProfile* p0, double p1) => DentalKernel.Set(p0, "BaseThickness", p1);
-	internal static bool sinterFrameProfile_isUserdefined(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool sinterFrameProfile_isUserdefined(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Failure<bool>();
 	internal static double sinterFrameProfile_supportPlateThickness_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<double>(p0, "SupportPlateThickness");
 	internal static void sinterFrameProfile_supportPlateThickness_set(global::veltezo.sinterFrameProfile* p0, double p1) => DentalKernel.Set(p0, "SupportPlateThickness", p1);
-	internal static bool sinterFrameProfile_usesBase_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<bool>(p0, "UsesBase");
-	internal static bool sinterFrameProfile_usesSupportPlate_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<bool>(p0, "UsesSupportPlate");
+	internal static bool sinterFrameProfile_usesBase_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Failure<bool>();
+	internal static bool sinterFrameProfile_usesSupportPlate_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Failure<bool>();
 	internal static double sinterFrameProfile_wallCenterOffset_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<double>(p0, "WallCenterOffset");
 	internal static void sinterFrameProfile_wallCenterOffset_set(global::veltezo.sinterFrameProfile* p0, double p1) => DentalKernel.Set(p0, "WallCenterOffset", p1);
 	internal static double sinterFrameProfile_wallHeight_get(global::veltezo.sinterFrameProfile* p0) => DentalKernel.Get<double>(p0, "WallHeight");
@@ -890,20 +890,20 @@ internal unsafe partial class Module1
 	internal static void sinterFrameSetControl_hover(global::fmdental.sinterFrameSetControl* p0, uint p1, uint p2, uint p3) { }
 	internal static global::Sylenix.Dental.SinterFrameSide sinterFrameSetControl_side_get(global::fmdental.sinterFrameSetControl* p0) => DentalKernel.Get<global::Sylenix.Dental.SinterFrameSide>(p0, "Side");
 	internal static void sinterPinProfileSet_release() { }
-	internal static bool sinterPinProfile_isUserdefined(global::veltezo.sinterPinProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool sinterPinProfile_isUserdefined(global::veltezo.sinterPinProfile* p0) => DentalKernel.Failure<bool>();
 	internal static double sinterPinProfile_size_get(global::veltezo.sinterPinProfile* p0) => DentalKernel.Get<double>(p0, "Size");
 	internal static void sinterPinProfile_size_set(global::veltezo.sinterPinProfile* p0, double p1) => DentalKernel.Set(p0, "Size", p1);
 	internal static void sinterPinTopPlaneControl_attachToScene(global::fmdental.sinterPinTopPlaneControl* p0) { }
 	internal static void sinterPinTopPlaneControl_detachFromScene(global::fmdental.sinterPinTopPlaneControl* p0) { }
 	internal static void sinterPinTopPlaneControl_endModify(global::fmdental.sinterPinTopPlaneControl* p0, uint p1, uint p2) { }
-	internal static global::fmGraphics.eMoveRotOperation sinterPinTopPlaneControl_hotOperation_get(global::fmdental.sinterPinTopPlaneControl* p0) => DentalKernel.Get<global::fmGraphics.eMoveRotOperation>(p0, "HotOperation");
+	internal static global::fmGraphics.eMoveRotOperation sinterPinTopPlaneControl_hotOperation_get(global::fmdental.sinterPinTopPlaneControl* p0) => DentalKernel.Failure<global::fmGraphics.eMoveRotOperation>();
 	internal static void sinterPinTopPlaneControl_hover(global::fmdental.sinterPinTopPlaneControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void sinterPinTopPlaneControl_modify(global::fmdental.sinterPinTopPlaneControl* p0, uint p1, uint p2) { }
-	internal static bool sinterPinTopPlaneControl_startModify(global::fmdental.sinterPinTopPlaneControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool sinterPinTopPlaneControl_startModify(global::fmdental.sinterPinTopPlaneControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void slmSupportPinEditControl_attachToScene(global::fmdental.slmSupportPinEditControl* p0) { }
 	internal static void slmSupportPinEditControl_detachFromScene(global::fmdental.slmSupportPinEditControl* p0) { }
 	internal static void slmSupportPinEditControl_endModify(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2) { }
-	internal static bool slmSupportPinEditControl_erasePoint(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "ErasePoint");
+	internal static bool slmSupportPinEditControl_erasePoint(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void slmSupportPinEditControl_fireSceneInvalid(global::fmdental.slmSupportPinEditControl* p0) { }
 	internal static void slmSupportPinEditControl_hover(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) { }
 	internal static void slmSupportPinEditControl_markPin(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) { }
@@ -913,7 +913,7 @@ internal unsafe partial class Module1
 	internal static void slmSupportPinEditControl_showTriangleRegion(global::fmdental.slmSupportPinEditControl* p0) { }
 	internal static double slmSupportPinEditControl_size_get(global::fmdental.slmSupportPinEditControl* p0) => DentalKernel.Get<double>(p0, "Size");
 	internal static void slmSupportPinEditControl_size_set(global::fmdental.slmSupportPinEditControl* p0, double p1) => DentalKernel.Set(p0, "Size", p1);
-	internal static bool slmSupportPinEditControl_startModify(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Get<bool>(p0, "StartModify");
+	internal static bool slmSupportPinEditControl_startModify(global::fmdental.slmSupportPinEditControl* p0, uint p1, uint p2, uint p3) => DentalKernel.Failure<bool>();
 	internal static void slmSupportStructureProfileSet_release() { }
 	internal static int slmSupportStructureProfile_algoType_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<int>(p0, "AlgoType");
 	internal static void slmSupportStructureProfile_algoType_set(global::veltezo.slmSupportStructureProfile* p0, int p1) => DentalKernel.Set(p0, "AlgoType", p1);
@@ -937,7 +937,7 @@ internal unsafe partial class Module1
 	internal static void slmSupportStructureProfile_innerDistance_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "InnerDistance", p1);
 	internal static bool slmSupportStructureProfile_isActive_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<bool>(p0, "IsActive");
 	internal static void slmSupportStructureProfile_isActive_set(global::veltezo.slmSupportStructureProfile* p0, bool p1) => DentalKernel.Set(p0, "IsActive", p1);
-	internal static bool slmSupportStructureProfile_isUserdefined(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+	internal static bool slmSupportStructureProfile_isUserdefined(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Failure<bool>();
 	internal static double slmSupportStructureProfile_minimalDistance_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<double>(p0, "MinimalDistance");
 	internal static void slmSupportStructureProfile_minimalDistance_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "MinimalDistance", p1);
 	internal static double slmSupportStructureProfile_pinDiameter_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<double>(p0, "PinDiameter");
@@ -1015,10 +1015,10 @@ internal unsafe partial class Module1
 	internal static void wyq(global::NativeLayouts.qy* p0) { }
 	internal static void wze(global::NativeLayouts.StringAllocator* p0) { }
 	internal static global::NativeLayouts.CharIterator* xgy(global::NativeLayouts.CharIterator* p0, global::NativeLayouts.CharIterator* p1) { DentalKernel.Add(p0, "offset", (System.IntPtr)p1); return null; }
-	internal static long xhy(global::NativeLayouts.up* p0) => DentalKernel.Get<long>(p0, "ResetUp");
-	internal static long xip(global::NativeLayouts.xj* p0) => DentalKernel.Get<long>(p0, "ResetXj");
-	internal static long xjb(global::NativeLayouts.xm* p0) => DentalKernel.Get<long>(p0, "ResetXm");
-	internal static long xki(global::NativeLayouts.sq* p0) => DentalKernel.Get<long>(p0, "ResetSq");
+	internal static long xhy(global::NativeLayouts.up* p0) => DentalKernel.Failure<long>();
+	internal static long xip(global::NativeLayouts.xj* p0) => DentalKernel.Failure<long>();
+	internal static long xjb(global::NativeLayouts.xm* p0) => DentalKernel.Failure<long>();
+	internal static long xki(global::NativeLayouts.sq* p0) => DentalKernel.Failure<long>();
 	internal static void xlb(global::NativeLayouts.ahb* p0) { }
 	internal static void xlj(global::NativeLayouts.ahc* p0) { }
 	internal static void xlj(global::ahc* p0) { }
@@ -1047,7 +1047,7 @@ internal unsafe partial class Module1
 	internal static void xqd(global::NativeLayouts.AfaEntry* p0, global::NativeLayouts.AfaEntry* p1, global::NativeLayouts.AfaAllocatorBase* p2) { }
 	internal static void xqf(global::SylenixInterop.@string* p0, global::SylenixInterop.@string* p1, global::NativeLayouts.StringAllocatorBase* p2) { }
 	internal static void xqp(global::SylenixInterop.NativeBlock114* p0, global::SylenixInterop.NativeBlock114* p1, global::SylenixInterop.NativeBlock114* p2, global::NativeLayouts.vd* p3) { }
-	internal static bool xxz(global::SylenixInterop.genericValue* p0, bool* p1) => DentalKernel.Get<bool>(p0, "TryGetBoolSetting");
+	internal static bool xxz(global::SylenixInterop.genericValue* p0, bool* p1) => TryConvert(NativeKernel.Get<object>(p0, "value"), p1);
 	internal static void* xzx(ulong p0) => (void*)DentalKernel.New("xzx");
 	internal static void yix(global::fmdental.conditionalAddCfgParam* p0) { }
 	internal static void yja(global::NativeLayouts.AfaEntry* p0) { }
@@ -1070,7 +1070,7 @@ internal unsafe partial class Module1
 	internal static void zeq(global::NativeLayouts.nw* p0) { }
 	internal static void zes(global::NativeLayouts.oh* p0) { }
 	internal static void zet(global::NativeLayouts.om* p0) { }
-	internal static bool zgy(global::SylenixInterop.genericValue* p0, double* p1) => DentalKernel.Get<bool>(p0, "TryGetDoubleSetting");
+	internal static bool zgy(global::SylenixInterop.genericValue* p0, double* p1) => TryConvert(NativeKernel.Get<object>(p0, "value"), p1);
 }
 
 namespace Sylenix.Dental
@@ -1107,7 +1107,7 @@ namespace veltezo
 		public static global::Sylenix.Dental.BarEndsType barProfile_endsType(global::veltezo.barProfile* p0) => DentalKernel.Get<global::Sylenix.Dental.BarEndsType>(p0, "EndsType");
 		public static double barProfile_height(global::veltezo.barProfile* p0) => DentalKernel.Get<double>(p0, "Height");
 		public static double barProfile_intrusionDistance(global::veltezo.barProfile* p0) => DentalKernel.Get<double>(p0, "IntrusionDistance");
-		public static bool barProfile_isUserdefined(global::veltezo.barProfile* p0) => DentalKernel.Get<bool>(p0, "IsUserdefined");
+		public static bool barProfile_isUserdefined(global::veltezo.barProfile* p0) => DentalKernel.Failure<bool>();
 		public static global::Sylenix.Dental.BarProfileType barProfile_profileType(global::veltezo.barProfile* p0) => DentalKernel.Get<global::Sylenix.Dental.BarProfileType>(p0, "ProfileType");
 		public static void barProfile_setConeHeight(global::veltezo.barProfile* p0, double p1) => DentalKernel.Set(p0, "ConeHeight", p1);
 		public static void barProfile_setDiameter(global::veltezo.barProfile* p0, double p1) => DentalKernel.Set(p0, "Diameter", p1);
@@ -1117,23 +1117,23 @@ namespace veltezo
 		public static void barProfile_setProfileType(global::veltezo.barProfile* p0, global::veltezo.barProfileType p1) => DentalKernel.Set(p0, "ProfileType", p1);
 		public static void barProfile_setWidth(global::veltezo.barProfile* p0, double p1) => DentalKernel.Set(p0, "Width", p1);
 		public static double barProfile_width(global::veltezo.barProfile* p0) => DentalKernel.Get<double>(p0, "Width");
-		public static bool barSetControl_addPoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Get<bool>(p0, "AddPoint");
+		public static bool barSetControl_addPoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Failure<bool>();
 		public static void barSetControl_attachToScene(global::veltezo.barSetControl* p0) { }
 		public static double barSetControl_coneHeight(global::veltezo.barSetControl* p0) => DentalKernel.Get<double>(p0, "ConeHeight");
 		public static void barSetControl_detachFromScene(global::veltezo.barSetControl* p0) { }
 		public static void barSetControl_enablePartTransparency(global::veltezo.barSetControl* p0, bool p1) { }
 		public static global::Sylenix.Dental.BarEndsType barSetControl_endsType(global::veltezo.barSetControl* p0) => DentalKernel.Get<global::Sylenix.Dental.BarEndsType>(p0, "EndsType");
 		public static double barSetControl_height(global::veltezo.barSetControl* p0) => DentalKernel.Get<double>(p0, "Height");
-		public static bool barSetControl_hover(global::veltezo.barSetControl* p0, uint p1, uint p2, bool p3) => DentalKernel.Get<bool>(p0, "Hover");
+		public static bool barSetControl_hover(global::veltezo.barSetControl* p0, uint p1, uint p2, bool p3) => DentalKernel.Failure<bool>();
 		public static double barSetControl_intrusionDistance(global::veltezo.barSetControl* p0) => DentalKernel.Get<double>(p0, "IntrusionDistance");
-		public static bool barSetControl_isOverManipulator(global::veltezo.barSetControl* p0) => DentalKernel.Get<bool>(p0, "IsOverManipulator");
-		public static bool barSetControl_isOverPoint(global::veltezo.barSetControl* p0) => DentalKernel.Get<bool>(p0, "IsOverPoint");
-		public static bool barSetControl_isStarted(global::veltezo.barSetControl* p0) => DentalKernel.Get<bool>(p0, "IsStarted");
+		public static bool barSetControl_isOverManipulator(global::veltezo.barSetControl* p0) => DentalKernel.Failure<bool>();
+		public static bool barSetControl_isOverPoint(global::veltezo.barSetControl* p0) => DentalKernel.Failure<bool>();
+		public static bool barSetControl_isStarted(global::veltezo.barSetControl* p0) => DentalKernel.Failure<bool>();
 		public static void barSetControl_onMouseMove(global::veltezo.barSetControl* p0, uint p1, uint p2) { }
 		public static global::Sylenix.Dental.BarProfileType barSetControl_profileType(global::veltezo.barSetControl* p0) => DentalKernel.Get<global::Sylenix.Dental.BarProfileType>(p0, "ProfileType");
 		public static double barSetControl_radius(global::veltezo.barSetControl* p0) => DentalKernel.Get<double>(p0, "Radius");
-		public static bool barSetControl_releaseMovePoint(global::veltezo.barSetControl* p0) => DentalKernel.Get<bool>(p0, "ReleaseMovePoint");
-		public static bool barSetControl_removePoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Get<bool>(p0, "RemovePoint");
+		public static bool barSetControl_releaseMovePoint(global::veltezo.barSetControl* p0) => DentalKernel.Failure<bool>();
+		public static bool barSetControl_removePoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Failure<bool>();
 		public static void barSetControl_reset(global::veltezo.barSetControl* p0) { }
 		public static void barSetControl_setConeHeight(global::veltezo.barSetControl* p0, double p1) => DentalKernel.Set(p0, "ConeHeight", p1);
 		public static void barSetControl_setEndsType(global::veltezo.barSetControl* p0, global::veltezo.barEndsType p1) => DentalKernel.Set(p0, "EndsType", p1);
@@ -1142,7 +1142,7 @@ namespace veltezo
 		public static void barSetControl_setProfileType(global::veltezo.barSetControl* p0, global::veltezo.barProfileType p1) => DentalKernel.Set(p0, "ProfileType", p1);
 		public static void barSetControl_setRadius(global::veltezo.barSetControl* p0, double p1) => DentalKernel.Set(p0, "Radius", p1);
 		public static void barSetControl_setWidth(global::veltezo.barSetControl* p0, double p1) => DentalKernel.Set(p0, "Width", p1);
-		public static bool barSetControl_startMovePoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Get<bool>(p0, "StartMovePoint");
+		public static bool barSetControl_startMovePoint(global::veltezo.barSetControl* p0, uint p1, uint p2) => DentalKernel.Failure<bool>();
 		public static double barSetControl_width(global::veltezo.barSetControl* p0) => DentalKernel.Get<double>(p0, "Width");
 		public static double bar_coneHeight(global::veltezo.bar* p0) => DentalKernel.Get<double>(p0, "ConeHeight");
 		public static global::Sylenix.Dental.BarEndsType bar_endsType(global::veltezo.bar* p0) => DentalKernel.Get<global::Sylenix.Dental.BarEndsType>(p0, "EndsType");
@@ -1163,13 +1163,13 @@ namespace veltezo
 		public static global::Sylenix.BlankDrawSide blankDrawSurface_drawSide(global::veltezo.blankDrawSurface* p0) => DentalKernel.Get<global::Sylenix.BlankDrawSide>(p0, "DrawSide");
 		public static void blankDrawSurface_setDrawSide(global::veltezo.blankDrawSurface* p0, global::veltezo.eBlankDrawSide p1) => DentalKernel.Set(p0, "DrawSide", p1);
 		public static void nestInitConditionProperties_save(global::veltezo.nestInitConditionProperties* p0) { }
-		public static void partPresentation3d_clearDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) => DentalKernel.Remove(p0, "drawmodefacetvisibility", p1);
-		public static void partPresentation3d_ensureDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) { }
-		public static bool partPresentation3d_isDrawModeSet(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) => DentalKernel.Get<bool>(p0, "IsDrawModeSet");
-		public static void partPresentation3d_setDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) { }
-		public static void partPresentation3d_setDrawModeStandard(global::veltezo.partPresentation3d* p0) { }
-		public static void partPresentation3d_switchDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) { }
-		public static void partPresentation3d_toggleDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) { }
+		public static void partPresentation3d_clearDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) => NativeKernel.List(p0, "drawmodes").Remove(p1);
+		public static void partPresentation3d_ensureDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) => partPresentation3d_setDrawMode(p0, p1, p2);
+		public static bool partPresentation3d_isDrawModeSet(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) => NativeKernel.List(p0, "drawmodes").Contains(p1);
+		public static void partPresentation3d_setDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) { if (!p2) partPresentation3d_clearDrawMode(p0, p1); else if (!partPresentation3d_isDrawModeSet(p0, p1)) NativeKernel.List(p0, "drawmodes").Add(p1); }
+		public static void partPresentation3d_setDrawModeStandard(global::veltezo.partPresentation3d* p0) => NativeKernel.List(p0, "drawmodes").Clear();
+		public static void partPresentation3d_switchDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1) => partPresentation3d_setDrawMode(p0, p1, !partPresentation3d_isDrawModeSet(p0, p1));
+		public static void partPresentation3d_toggleDrawMode(global::veltezo.partPresentation3d* p0, global::veltezo.ePartDrawMode p1, bool p2) => partPresentation3d_switchDrawMode(p0, p1);
 	}
 }
 

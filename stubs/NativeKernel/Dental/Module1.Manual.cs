@@ -43,11 +43,30 @@ namespace veltezo
 internal unsafe partial class Module1
 {
 	/// <summary>
-	/// The gizmo operation under the cursor; none is hot until the scene reports one (13 = none).
+	/// The gizmo operation under the cursor: picking in the scene is the kernel's, so none is hot (13 = none).
 	/// </summary>
 	internal static veltezo.eMoveRotOperation alza(veltezo.tagEditControl* control)
 	{
-		return (veltezo.eMoveRotOperation)NativeKernel.Get(control, "HotOperation", 13);
+		return (veltezo.eMoveRotOperation)13;
+	}
+
+	/// <summary>
+	/// A setting's value converted to the type asked for; false (value untouched) when it is
+	/// missing or does not convert.
+	/// </summary>
+	private static bool TryConvert<T>(object value, T* result) where T : unmanaged
+	{
+		if (value == null)
+			return false;
+		try
+		{
+			*result = (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+			return true;
+		}
+		catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+		{
+			return false;
+		}
 	}
 
 	internal static void aiwt(Exception current, Exception inner)

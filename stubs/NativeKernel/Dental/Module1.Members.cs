@@ -265,7 +265,7 @@ namespace veltezo
 		/// <summary>
 		/// A channel of one diameter: its maximum and minimum radius are the same.
 		/// </summary>
-		public static bool screwChannel_isSingleDiameter(void* p) => global::Module1.ajhd((screwChannel*)p, false) == DentalKernel.Get<double>(p, "MinRadius");
+		public static bool screwChannel_isSingleDiameter(void* p) => global::Module1.ajhd((screwChannel*)p, false) == global::Module1.ajhe((screwChannel*)p, false, false);
 	}
 }
 

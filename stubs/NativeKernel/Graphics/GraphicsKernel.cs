@@ -40,7 +40,7 @@ internal unsafe partial class Module1
 	internal static void cgs(zendaRo.scene* s, double trans) => NativeKernel.Set(s, "backgroundImageTrans", trans);
 	internal static void cgt(zendaRo.scene* s, int sizing) => NativeKernel.Set(s, "backgroundImageSizing", sizing);
 	internal static void cgu(zendaRo.scene* s, int alignment) => NativeKernel.Set(s, "backgroundImageAlignment", alignment);
-	internal static bool cgv(zendaRo.scene* s) => NativeKernel.Get<bool>(s, "tempBackgroundImageUsed");
+	internal static bool cgv(zendaRo.scene* s) => false;
 	internal static int cgw(zendaRo.scene* s) => NativeKernel.Get<int>(s, "multisamples");
 	internal static void cgx(zendaRo.scene* s, int samples) => NativeKernel.Set(s, "multisamples", samples);
 	internal static void cgy(zendaRo.scene* s, int width, int height) => GlRenderer.Begin(s);
