@@ -18,7 +18,7 @@ namespace Sylenix
         // --------------------------------------------------------------------------------------------------------------------------------
         // class:
         // --------------------------------------------------------------------------------------------------------------------------------
-        public sealed unsafe class ConnectorGenerationBridgePartProfile : ConnectorGenerationProfile
+        public sealed unsafe partial class ConnectorGenerationBridgePartProfile : ConnectorGenerationProfile
         {
             // ----------------------------------------------------------------------------------------------------------------------------
             // properties:

@@ -18,7 +18,7 @@ namespace Sylenix
         // --------------------------------------------------------------------------------------------------------------------------------
         // class:
         // --------------------------------------------------------------------------------------------------------------------------------
-        public sealed unsafe class ConnectorGenerationLowerDentureProfile : ConnectorGenerationProfile
+        public sealed unsafe partial class ConnectorGenerationLowerDentureProfile : ConnectorGenerationProfile
         {
             // ----------------------------------------------------------------------------------------------------------------------------
             // properties:

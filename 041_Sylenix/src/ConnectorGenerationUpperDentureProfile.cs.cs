@@ -18,7 +18,7 @@ namespace Sylenix
         // --------------------------------------------------------------------------------------------------------------------------------
         // class:
         // --------------------------------------------------------------------------------------------------------------------------------
-        public sealed unsafe class ConnectorGenerationUpperDentureProfile : ConnectorGenerationProfile
+        public sealed unsafe partial class ConnectorGenerationUpperDentureProfile : ConnectorGenerationProfile
         {
             // ----------------------------------------------------------------------------------------------------------------------------
             // properties:

@@ -356,7 +356,7 @@ namespace Sylenix
         }
 
 		// IComparable members
-        public sealed override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             // Anything that is not a ConnectorProfile, null included, returns -1.
             ConnectorProfile pcp = obj as ConnectorProfile;

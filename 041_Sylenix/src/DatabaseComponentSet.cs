@@ -4,7 +4,7 @@ namespace Sylenix
 	{
 		// ------------------------------------------------------------------------
 		// ------------------------------------------------------------------------
-		public sealed class DatabaseComponentSet
+		public sealed partial class DatabaseComponentSet
 		{
 			/// <summary>
 			/// Holds no state; the constructor does nothing.

@@ -119,6 +119,45 @@ namespace Sylenix
 
 				return bResult;
 			}
+
+			/// <summary>
+			/// compare for sorting by ID
+			/// </summary>
+			/// <param name="obj">other object for comparison</param>
+			/// <returns>result of ID comparison of both objects</returns>
+			public int CompareTo(object obj)
+			{
+				// Null, another type or a missing ID all give -1, so such objects never compare equal.
+				if (obj == null) return -1;
+				DatabaseComponent other = obj as DatabaseComponent;
+				if ((other != null) && (this.ID != null) && (other.ID != null))
+				{
+					return this.ID.CompareTo(other.ID);
+				}
+				return -1;
+			}
+
+			/// <summary>
+			/// equality based on IDs
+			/// </summary>
+			/// <param name="obj">other object to test</param>
+			/// <returns>true if equal</returns>
+			public sealed override bool Equals(object obj)
+			{
+				// Equality rests entirely on ID ordering, so components without an ID never equal
+				// anything, not even themselves.
+				return CompareTo(obj) == 0;
+			}
+
+			/// <summary>
+			/// returns the hashcode of the ID
+			/// </summary>
+			/// <returns>The hashcode</returns>
+			public sealed override int GetHashCode()
+			{
+				// Throws when ID is null, although Equals tolerates a null ID.
+				return this.ID.GetHashCode();
+			}
 		}
 	} // Namespace DentalDB
 

@@ -256,7 +256,7 @@ namespace Sylenix
 			}
 			// ------------------------------------------------------------------------
 			// ------------------------------------------------------------------------
-			public override int CompareTo(Object obj)
+			public int CompareTo(Object obj)
 			{
 				// Anything that is not a LabeledTagProfile, including null, sorts before this
 				// profile.

@@ -260,7 +260,7 @@ namespace Sylenix
 
 			//------------------------------------------------------------------------
 			//------------------------------------------------------------------------
-			public override int CompareTo(Object obj)
+			public int CompareTo(Object obj)
 			{
 				// Non-profiles sort first; any two generation profiles compare as equal, since
 				// both sides are the same empty string.
@@ -561,7 +561,7 @@ namespace Sylenix
 				return Name;
 			}
 
-			public override int CompareTo(Object obj)
+			public int CompareTo(Object obj)
 			{
 				// Null and other types sort first; otherwise order is by culture-aware Name
 				// comparison.

@@ -208,7 +208,7 @@ namespace Sylenix
 			}
 			// ------------------------------------------------------------------------
 			// ------------------------------------------------------------------------
-			public override int CompareTo(Object obj)
+			public int CompareTo(Object obj)
 			{
 				// Null and other types sort before this profile; otherwise order is by
 				// culture-aware Name comparison.

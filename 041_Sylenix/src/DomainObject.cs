@@ -65,7 +65,7 @@ namespace Sylenix
 			
 			//--------------------------------------------------------------------
 			//--------------------------------------------------------------------
-			public override int CompareTo(object obj)
+			public int CompareTo(object obj)
 			{
 				// Non-machine-type objects and null sort first; otherwise order is by Name.
 				LSMachineType pTS2 = obj as LSMachineType;

@@ -284,7 +284,7 @@ namespace Sylenix.DentalDB {
         /// Null and objects of other types sort before this one and are never equal to it.
         /// Otherwise the order is String.Compare on Name.
         /// </summary>
-        public sealed override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             BlankGeometry other = obj as BlankGeometry;
             if (other == null)

@@ -62,7 +62,7 @@ namespace Sylenix.DentalDB {
             return Name.GetHashCode();
         }
 
-        public sealed override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             BlankGeometryGroup other = obj as BlankGeometryGroup;
             if (other == null)

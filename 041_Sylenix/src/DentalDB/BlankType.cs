@@ -87,7 +87,7 @@ namespace Sylenix.DentalDB {
         /// <summary>
         /// Null and objects of other types give -1. Otherwise instances are ordered by Name.
         /// </summary>
-        public sealed override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             BlankType other = obj as BlankType;
             if (other == null)

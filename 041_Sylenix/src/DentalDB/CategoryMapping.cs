@@ -64,7 +64,7 @@ namespace Sylenix.DentalDB {
         /// <summary>
         /// Ordering is by Name, not by Number.
         /// </summary>
-        public sealed override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             CategoryMapping other = obj as CategoryMapping;
             if (other == null)

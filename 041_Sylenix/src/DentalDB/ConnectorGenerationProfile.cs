@@ -29,7 +29,7 @@ namespace Sylenix.DentalDB {
         #endregion
 
         #region CompareTo
-        public override int CompareTo(object obj)
+        public int CompareTo(object obj)
         {
             // Any object that is not a ConnectorGenerationProfile gives -1.
             if (!(obj is ConnectorGenerationProfile))

@@ -39,7 +39,7 @@ namespace Sylenix.DentalDB
 		/// Anything that is not a FixtureType, null included, sorts before this one; otherwise the
 		/// order is by Name.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			FixtureType fixtureType = obj as FixtureType;
 			if (fixtureType == null)

@@ -5,7 +5,7 @@ using Sylenix.Utils;
 
 namespace Sylenix.DentalDB
 {
-	public sealed class HDDBExport : WrappedUnmanaged
+	public sealed partial class HDDBExport : WrappedUnmanaged
 	{
 		private void release()
 		{

@@ -5,7 +5,7 @@ using Sylenix.Utils;
 
 namespace Sylenix.DentalDB
 {
-	public sealed class HDDBImport : WrappedUnmanaged
+	public sealed partial class HDDBImport : WrappedUnmanaged
 	{
 		private void release()
 		{

@@ -6,7 +6,7 @@ namespace Sylenix.DentalDB
 	/// <summary>
 	/// Has no state and exposes no members of its own.
 	/// </summary>
-	public sealed class MachinetoolSet
+	public sealed partial class MachinetoolSet
 	{
 		public MachinetoolSet()
 		{

@@ -5,7 +5,7 @@ namespace Sylenix.DentalDB
 	/// <summary>
 	/// Shows as its Name, for example in lists.
 	/// </summary>
-	public sealed class MillStrategyJob : DomainObject
+	public sealed partial class MillStrategyJob : DomainObject
 	{
 		public sealed override string ToString()
 		{

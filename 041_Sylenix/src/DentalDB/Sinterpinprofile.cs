@@ -41,7 +41,7 @@ namespace Sylenix.DentalDB
 			return this.Name;
 		}
 
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			// Anything that is not a SinterPinProfile, null included, sorts before this profile.
 			SinterPinProfile sinterPinProfile = obj as SinterPinProfile;

@@ -139,7 +139,7 @@ namespace Sylenix.DentalDB
 			return this.Name;
 		}
 
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			// Non-TagProfile arguments, null included, return -1 so they sort first.
 			TagProfile tagProfile = obj as TagProfile;

@@ -50,7 +50,7 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// Non-Tool arguments sort first; ties fall back to name order.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			Tool tool = obj as Tool;
 			if (tool == null)

@@ -5,6 +5,11 @@ using Sylenix.AppBase;
 
 namespace Sylenix.DentalDB
 {
+	/// <summary>
+	/// Raised when loading of the application settings is finalized
+	/// </summary>
+	public delegate void FinalizeLoadAppSettingsHandler(object pSender);
+
 	public sealed partial class UpdateCenterApp : Application
 	{
 		/// <summary>

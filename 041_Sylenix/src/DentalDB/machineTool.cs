@@ -4,12 +4,12 @@ using Sylenix.Dental;
 
 namespace Sylenix.DentalDB
 {
-	public sealed class Machinetool : DomainObject, IComparable
+	public sealed partial class Machinetool : DomainObject, IComparable
 	{
 		/// <summary>
 		/// Non-Machinetool arguments sort first; otherwise the order is by name.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			Machinetool machinetool = obj as Machinetool;
 			if (machinetool == null)

@@ -140,7 +140,7 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// Ordering, equality and the hash all come from Name; non-profiles and null sort first.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			MillStrategyProfile millStrategyProfile = obj as MillStrategyProfile;
 			if (millStrategyProfile == null)

@@ -47,7 +47,7 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// Non-PartInformation arguments sort before this one.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			PartInformation partInformation = obj as PartInformation;
 			if (partInformation == null)

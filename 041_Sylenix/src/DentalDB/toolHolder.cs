@@ -8,7 +8,7 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// Non-ToolHolder arguments sort before this one; otherwise by name.
 		/// </summary>
-		public sealed override int CompareTo(object obj)
+		public int CompareTo(object obj)
 		{
 			ToolHolder toolHolder = obj as ToolHolder;
 			if (toolHolder == null)

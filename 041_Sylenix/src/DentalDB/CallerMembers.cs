@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Sylenix.DentalBase;
+using Sylenix.Geo;
+
+namespace Sylenix.DentalDB
+{
+	/// <summary>
+	/// The wrappers of the database's objects: a native object of class X is wrapped by the
+	/// Sylenix.DentalDB type X.
+	/// </summary>
+	internal static class DatabaseObjects
+	{
+		public static object Wrap(IntPtr p)
+		{
+			if (p == IntPtr.Zero)
+				return null;
+			Type type = typeof(DatabaseObjects).Assembly.GetType("Sylenix.DentalDB." + global::Module1.DbClassOf(p));
+			return type == null ? null : Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public, null, new object[] { p }, null);
+		}
+
+		public static T[] All<T>() where T : class
+		{
+			return global::Module1.DbObjects(typeof(T).Name).Select(p => Wrap(p) as T).Where(o => o != null).ToArray();
+		}
+	}
+
+	public sealed partial class DatabaseComponent
+	{
+		internal unsafe DatabaseComponent(IntPtr p) : base((fmdental.propertyObject*)p)
+		{
+		}
+
+		/// <summary>
+		/// A new component of the database; it is kept once added to a DatabaseComponentSet.
+		/// </summary>
+		public unsafe DatabaseComponent() : base((fmdental.propertyObject*)global::Module1.DbCreate("DatabaseComponent"))
+		{
+		}
+
+		private unsafe string text(string name) => global::Module1.GetObjectValue<string>(this.databaseComponent(), name);
+
+		private unsafe void text(string name, string value) => global::Module1.SetObjectValue(this.databaseComponent(), name, value);
+
+		public string ID
+		{
+			get { return text("ID"); }
+			set { text("ID", value); }
+		}
+
+		public new string Name
+		{
+			get { return text("Name"); }
+			set { text("Name", value); }
+		}
+
+		public Version Version
+		{
+			get { return Version.TryParse(text("Version"), out Version v) ? v : null; }
+			set { text("Version", value?.ToString()); }
+		}
+
+		public Version MinHdVersion
+		{
+			get { return Version.TryParse(text("MinHdVersion"), out Version v) ? v : null; }
+			set { text("MinHdVersion", value?.ToString()); }
+		}
+
+		public string Description
+		{
+			get { return text("Description"); }
+			set { text("Description", value); }
+		}
+
+		public string VersionDescription
+		{
+			get { return text("VersionDescription"); }
+			set { text("VersionDescription", value); }
+		}
+
+		public string DownloadPathURL
+		{
+			get { return text("DownloadPathURL"); }
+			set { text("DownloadPathURL", value); }
+		}
+
+		public string ComponentXmlURL
+		{
+			get { return text("ComponentXmlURL"); }
+			set { text("ComponentXmlURL", value); }
+		}
+
+		public string Shortcut
+		{
+			get { return text("Shortcut"); }
+			set { text("Shortcut", value); }
+		}
+
+		/// <summary>
+		/// The component this one belongs to (by ID); null for a root component.
+		/// </summary>
+		public DatabaseComponent Parent
+		{
+			get
+			{
+				string id = text("Parent");
+				return string.IsNullOrEmpty(id) ? null : new DatabaseComponentSet().GetAll().FirstOrDefault(c => c.ID == id);
+			}
+			set { text("Parent", value?.ID); }
+		}
+
+		/// <summary>
+		/// The password in the form EncryptPassword gives; null when the component is not protected.
+		/// </summary>
+		public string EncryptedPassword
+		{
+			get { return text("Password"); }
+			set { text("Password", value); }
+		}
+
+		public static string EncryptPassword(string password)
+		{
+			return global::Module1.EncryptPassword(password);
+		}
+
+		public unsafe string[] GetEncryptedReleasePasswords()
+		{
+			return global::Module1.DbChildren(this.databaseComponent(), "ReleasePassword").Select(p => global::Module1.GetObjectValue<string>((void*)p, "Value")).ToArray();
+		}
+
+		private unsafe DatabaseComponent[] linked(string kind)
+		{
+			DatabaseComponent[] all = new DatabaseComponentSet().GetAll();
+			return global::Module1.DbChildren(this.databaseComponent(), kind)
+				.Select(p => Convert.ToString(global::Module1.GetObjectValue<object>((void*)p, "ID")))
+				.Select(id => all.FirstOrDefault(c => c.ID == id)).Where(c => c != null).ToArray();
+		}
+
+		/// <summary>
+		/// The components this one enables.
+		/// </summary>
+		public DatabaseComponent[] GetEnables() => linked("Enables");
+
+		/// <summary>
+		/// The components this one needs installed.
+		/// </summary>
+		public DatabaseComponent[] GetRequired() => linked("Requires");
+
+		public unsafe void AddEnables(DatabaseComponent other) => global::Module1.DbAddChild(this.databaseComponent(), "Enables", "ID", other.ID);
+
+		public unsafe void AddRequired(DatabaseComponent other) => global::Module1.DbAddChild(this.databaseComponent(), "Requires", "ID", other.ID);
+
+		public unsafe DatabaseComponentContentRef[] GetContent()
+		{
+			return global::Module1.DbChildren(this.databaseComponent(), "Content").Select(p => new DatabaseComponentContentRef((mellanor.dbcompContentRef*)p)).ToArray();
+		}
+
+		/// <summary>
+		/// Makes the object (a database object with class and ID) part of the component's content.
+		/// </summary>
+		public unsafe DatabaseComponentContentRef AddContent(Dental.DomainObject content)
+		{
+			void* r = global::Module1.DbAddChild(this.databaseComponent(), "Content", "Class", global::Module1.DbClassOf((IntPtr)content.Unmanaged()));
+			global::Module1.SetObjectValue(r, "ID", global::Module1.GetObjectValue<object>(content.Unmanaged(), "ID"));
+			return new DatabaseComponentContentRef((mellanor.dbcompContentRef*)r);
+		}
+	}
+
+	public sealed partial class DatabaseComponentContentRef
+	{
+		/// <summary>
+		/// The class of the referenced object, e.g. "Machinetool".
+		/// </summary>
+		public unsafe string ContentClassName => global::Module1.GetObjectValue<string>(this.mpRef, "Class");
+
+		public unsafe string ObjID => Convert.ToString(global::Module1.GetObjectValue<object>(this.mpRef, "ID"));
+
+		/// <summary>
+		/// True when the database holds the referenced object.
+		/// </summary>
+		public bool CanBindContent
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get { return global::Module1.DbFind(ContentClassName, ObjID) != IntPtr.Zero; }
+		}
+
+		/// <summary>
+		/// The referenced database object; null when it is not in the database (and, with
+		/// throwIfMissing, an exception).
+		/// </summary>
+		public object BindContent([MarshalAs(UnmanagedType.U1)] bool throwIfMissing)
+		{
+			object o = DatabaseObjects.Wrap(global::Module1.DbFind(ContentClassName, ObjID));
+			if (o == null && throwIfMissing)
+				throw new KeyNotFoundException(ContentClassName + " " + ObjID);
+			return o;
+		}
+	}
+
+	public sealed partial class DatabaseComponentSet
+	{
+		public DatabaseComponent[] GetAll()
+		{
+			return DatabaseObjects.All<DatabaseComponent>();
+		}
+
+		public unsafe void Add(DatabaseComponent component)
+		{
+			global::Module1.DbAdd(component.databaseComponent());
+		}
+
+		/// <summary>
+		/// Removes the component; with removeContent also the database objects it brought.
+		/// </summary>
+		public unsafe void Remove(DatabaseComponent component, [MarshalAs(UnmanagedType.U1)] bool removeContent)
+		{
+			if (removeContent)
+			{
+				foreach (DatabaseComponentContentRef r in component.GetContent())
+				{
+					IntPtr o = global::Module1.DbFind(r.ContentClassName, r.ObjID);
+					if (o != IntPtr.Zero)
+					{
+						global::Module1.DbRemove((void*)o);
+						global::Module1.DbSave(r.ContentClassName);
+					}
+				}
+			}
+			global::Module1.DbRemove(component.databaseComponent());
+		}
+
+		public void SaveAll()
+		{
+			global::Module1.DbSave("DatabaseComponent");
+		}
+	}
+
+	public sealed partial class HDDBExport
+	{
+		private string mFile;
+		private readonly List<IntPtr> mObjects = new List<IntPtr>();
+
+		public HDDBExport() : base(true)
+		{
+		}
+
+		/// <summary>
+		/// Starts a package; an existing file is replaced only with overwrite.
+		/// </summary>
+		public void OpenFile(string fileName, [MarshalAs(UnmanagedType.U1)] bool overwrite)
+		{
+			if (!overwrite && System.IO.File.Exists(fileName))
+				throw new System.IO.IOException(fileName);
+			this.mFile = fileName;
+			this.mObjects.Clear();
+		}
+
+		/// <summary>
+		/// Adds the object; a component brings the objects of its content.
+		/// </summary>
+		public unsafe void ExportObject(Dental.DomainObject o)
+		{
+			this.mObjects.Add((IntPtr)o.Unmanaged());
+			if (o is DatabaseComponent component)
+			{
+				foreach (DatabaseComponentContentRef r in component.GetContent())
+				{
+					IntPtr content = global::Module1.DbFind(r.ContentClassName, r.ObjID);
+					if (content != IntPtr.Zero)
+						this.mObjects.Add(content);
+				}
+			}
+		}
+
+		public void CloseFile()
+		{
+			global::Module1.ExportObjects(this.mFile, this.mObjects.ToArray());
+			this.mFile = null;
+		}
+	}
+
+	public sealed partial class HDDBImport
+	{
+		private KeyValuePair<IntPtr, ImportStatus>[] mImported = new KeyValuePair<IntPtr, ImportStatus>[0];
+		private readonly string[] mFiles;
+
+		public HDDBImport(string[] files, ManagedReportProgress reportProgress) : base(true)
+		{
+			this.mFiles = files;
+			this.mReportProgress = reportProgress;
+		}
+
+		/// <summary>
+		/// Takes the packages' objects into the database; with save the changed catalogues are
+		/// written.
+		/// </summary>
+		public void ImportObjects([MarshalAs(UnmanagedType.U1)] bool save)
+		{
+			this.mImported = global::Module1.ImportObjects(this.mFiles, this.reportProgress);
+			if (save)
+			{
+				foreach (string className in this.mImported.Select(i => global::Module1.DbClassOf(i.Key)).Distinct())
+					global::Module1.DbSave(className);
+			}
+		}
+
+		public uint NrOfImportedObjects() => (uint)this.mImported.Length;
+
+		public object ImportedObjectAt(uint index) => DatabaseObjects.Wrap(this.mImported[index].Key);
+
+		public ImportStatus ImportedStatusAt(uint index) => this.mImported[index].Value;
+	}
+
+	public sealed partial class UpdateCenterApp
+	{
+		public UpdateCenterApp(string appId) : base(appId)
+		{
+		}
+
+		private unsafe void setupObserver()
+		{
+			this.mpObserver = (updateCenterAppObserver*)global::Module1.AddObserver(this.Unmanaged(), new Action<string>(e =>
+			{
+				if (e == "finalizeLoadAppSettings")
+					this.raise_FinalizeLoadAppSettings(this);
+			}));
+		}
+
+		private unsafe void checkObserverRequired()
+		{
+			if (this.mpFinalizeLoadAppSettings != null || this.mpObserver == null)
+				return;
+			global::Module1.RemoveObserver(this.Unmanaged(), this.mpObserver);
+			this.mpObserver = null;
+		}
+	}
+
+	public sealed partial class ComponentAdminApp
+	{
+		private unsafe void setupObserver()
+		{
+			this.mpObserver = (componentAdminAppObserver*)global::Module1.AddObserver(this.Unmanaged(), new Action<string>(e =>
+			{
+				if (e == "databaseLoaded")
+					this.raise_DatabaseLoaded(this);
+			}));
+		}
+
+		private unsafe void checkObserverRequired()
+		{
+			if (this.mpDatabaseLoaded != null || this.mpObserver == null)
+				return;
+			global::Module1.RemoveObserver(this.Unmanaged(), this.mpObserver);
+			this.mpObserver = null;
+		}
+	}
+
+	public sealed partial class Machinetool
+	{
+		internal unsafe Machinetool(IntPtr p) : base((fmdental.domainObject*)p)
+		{
+		}
+
+		/// <summary>
+		/// The class name under which components refer to machines, lower case as callers compare it.
+		/// </summary>
+		public static string ClassName => "machinetool";
+
+		public unsafe string ID => Convert.ToString(global::Module1.GetObjectValue<object>(this.Unmanaged(), "ID"));
+
+		public unsafe string Name => global::Module1.GetObjectValue<string>(this.Unmanaged(), "Name");
+
+		/// <summary>
+		/// The machine's folder under the machine tools path.
+		/// </summary>
+		public unsafe string OmaPath => System.IO.Path.Combine(MachinetoolSet.MachineToolsPath, global::Module1.GetObjectValue<string>(this.Unmanaged(), "OmaPath") ?? string.Empty);
+	}
+
+	public sealed partial class MachinetoolSet
+	{
+		/// <summary>
+		/// The machine definitions (Mdf) folder beside the database.
+		/// </summary>
+		public static string MachineToolsPath => global::Module1.MachineToolsPath();
+
+		public Machinetool[] GetAll() => DatabaseObjects.All<Machinetool>();
+	}
+}
