@@ -12,6 +12,12 @@ namespace draviLio.Serialization
         [XmlAttribute]
         public string Type { get; set; }
 
+        /// <summary>
+        /// An update whose condition fails is left out of the list rather than shown disabled.
+        /// </summary>
+        [XmlAttribute]
+        public bool HideIfNotFulfilled { get; set; }
+
         [XmlText]
         public string Value { get; set; }
     }

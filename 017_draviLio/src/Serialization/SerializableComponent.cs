@@ -8,6 +8,7 @@ using Sylenix.DentalDB;
 using Sylenix.Utils;
 using draviLio.AppLogic;
 using draviLio.Properties;
+using DatabaseComponent = Sylenix.DentalDB.DatabaseComponent;
 
 namespace draviLio.Serialization
 {

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace draviLio.Serialization
 {
-    public class UrlHelper
+    public static class UrlHelper
     {
         public static bool IsAbsoluteUrl(string url)
         {
@@ -25,7 +25,7 @@ namespace draviLio.Serialization
             return new Uri(basePath, relativeOrAbsolutePath);
         }
 
-        public static string UrlCombine(string url1, string url2)
+        public static string UrlCombine(this string url1, string url2)
         {
             if (string.IsNullOrEmpty(url1))
             {
@@ -41,7 +41,7 @@ namespace draviLio.Serialization
         /// <summary>
         /// The joined text must form an absolute URI, or the Uri constructor throws.
         /// </summary>
-        public static Uri UrlCombine(Uri url1, string url2)
+        public static Uri UrlCombine(this Uri url1, string url2)
         {
             return new Uri(UrlCombine(url1.ToString(), url2));
         }

@@ -175,6 +175,11 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		public unsafe string ContentClassName => global::Module1.GetObjectValue<string>(this.mpRef, "Class");
 
+		/// <summary>
+		/// The kind of file of file content (class "FileContent").
+		/// </summary>
+		public unsafe FileContentType FileType => global::Module1.GetObjectValue<FileContentType>(this.mpRef, "Type");
+
 		public unsafe string ObjID => Convert.ToString(global::Module1.GetObjectValue<object>(this.mpRef, "ID"));
 
 		/// <summary>
