@@ -383,7 +383,7 @@ namespace renveDor
                 if (mPageLicenseContent != null)
                 {
                     Dictionary<string, CodeMeterTools.CMTools_ExternAPI.eTicketUpdate> state = new Dictionary<string, CodeMeterTools.CMTools_ExternAPI.eTicketUpdate>();
-                    state.Add(ticketID, CodeMeterTools.CMTools_ExternAPI.eTicketUpdate.TICKET_UPDATE_NEW);
+                    state.Add(ticketID, CodeMeterTools.CMTools_ExternAPI.eTicketUpdate.Activated);
                     mPageLicenseContent.TicketActivationMsgs = state;
                 }
             }

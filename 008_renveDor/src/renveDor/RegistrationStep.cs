@@ -1,4 +1,3 @@
-using zalviNor.ViewModel;
 
 namespace renveDor
 {

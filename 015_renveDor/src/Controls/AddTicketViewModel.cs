@@ -850,7 +850,7 @@ namespace renveDor.Controls
 
                             case 3:     // content context empty
                                 LocString locStr4 = new LocString("LicCenter_AddTicket_Activate_EmptyContext", "Current ContextContent for given firmcode ([firmcode]) is empty.");
-                                locStr4.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode);
+                                locStr4.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode.ToString());
                                 this.Info = new StatusInfo()
                                 {
                                     Message = locStr4.GetString(),
@@ -861,7 +861,7 @@ namespace renveDor.Controls
                             case 4:     // context update is empty
                                 LocString locStr5 = new LocString("LicCenter_AddTicket_Activate_EmptyUpdateContext", "Update ContextContent for given Ticket-ID ([ticket])and firmcode ([firmcode]) is empty.");
                                 locStr5.InsertParameter("ticket", ticketID);
-                                locStr5.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode);
+                                locStr5.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode.ToString());
                                 this.Info = new StatusInfo()
                                 {
                                     Message = locStr5.GetString(),

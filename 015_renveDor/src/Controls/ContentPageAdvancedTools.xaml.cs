@@ -1,7 +1,5 @@
 using CodeMeterTools;
 using Sylenix.Utils;
-using Sylenix.UtilsWPF;
-using Sylenix.Utils.Logging;
 using renveDor.DataHandling;
 using zalviNor;
 using zalviNor.Controls.UserControls;

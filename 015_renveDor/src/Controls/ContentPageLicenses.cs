@@ -180,14 +180,14 @@ namespace renveDor.Controls
 						{
 							var mode = commandLineHandler?.StartLicenseCenterMode ?? StartLicenseCenterMode.Any;
 							// StartLicenseCenterMode.Any keeps the generic update-needed tag.
-							var msg = eTicketUpdate.ticketUpdate_UpdateNeeded;
+							var msg = eTicketUpdate.NotDefined;
 							switch (mode)
 							{
 								case StartLicenseCenterMode.License:
-									msg = eTicketUpdate.ticketUpdate_LicenseActivation;
+									msg = eTicketUpdate.EndOfLicenseExpected;
 									break;
 								case StartLicenseCenterMode.Maintenance:
-									msg = eTicketUpdate.ticketUpdate_MaintenanceActivation;
+									msg = eTicketUpdate.EndOfMaintenanceExpected;
 									break;
 								case StartLicenseCenterMode.Any:
 								default:

@@ -1,5 +1,4 @@
 using Sylenix.Utils;
-using Sylenix.Utils.Logging;
 using Sylenix.Registration;
 using zalviNor.Utilities;
 using zalviNor.Controls.UserControls;
@@ -8,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using InfoBox;
-using Sylenix.UtilsWPF;
 
 namespace renveDor.Controls
 {

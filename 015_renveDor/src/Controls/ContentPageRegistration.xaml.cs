@@ -2,7 +2,6 @@ using Sylenix.Registration;
 using Sylenix.Utils;
 using renveDor.DataHandling;
 using landaRex;
-using zalviNor.Controls.Controls;
 using zalviNor.Controls.UserControls;
 using zalviNor.Converter;
 using zalviNor.Utilities;
@@ -183,7 +182,7 @@ namespace renveDor.Controls
 		{
 			switch (mRegistrationStep)
 			{
-				case RegistrationStep.Register:
+				case RegistrationStep.Registration:
 					verifyButton.Visibility = Visibility.Collapsed;
 					break;
 

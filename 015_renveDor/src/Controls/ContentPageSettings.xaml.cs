@@ -1,13 +1,10 @@
 using Sylenix.Utils;
 using renveDor.DataHandling;
-using renveDor.Extensions;
 using renveDor.Settings;
 using landaRex;
-using landaRex.CultureUtil;
+using static landaRex.CultureUtil;
 using zalviNor.Controls.CustomControls;
 using zalviNor.DataBinding;
-using zalviNor.Dialogs;
-using zalviNor.Events;
 using zalviNor.Settings;
 using zalviNor.Utilities;
 using InfoBox;

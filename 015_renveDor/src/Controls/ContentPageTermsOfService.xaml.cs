@@ -1,7 +1,6 @@
 using Sylenix.Utils;
 using renveDor.Settings;
 using landaRex;
-using zalviNor.Events;
 using InfoBox;
 using System;
 using System.IO;

@@ -13,28 +13,28 @@ namespace renveDor.Controls
         public string Message { get; set; }
 
         /// <summary>
-        /// InfoID is a fixed code per result (NONE 0, UPDATE 1, ACTIVATION 2, FAILURE 3). Any other
+        /// InfoID is a fixed code per result (NoChanges 0, Updated 1, Activated 2, ProcessFailed 3). Any other
         /// enum value also gets 0, with an empty message instead of "No changes", so only the
-        /// message tells it apart from NONE.
+        /// message tells it apart from NoChanges.
         /// </summary>
         public TicketUpdateInfo(string ticketID, CMTools_ExternAPI.eTicketUpdate infoID)
         {
             TicketID = ticketID;
             switch (infoID)
             {
-                case CMTools_ExternAPI.eTicketUpdate.NONE:
+                case CMTools_ExternAPI.eTicketUpdate.NoChanges:
                     InfoID = 0;
                     Message = MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketNoChanges", "No changes");
                     break;
-                case CMTools_ExternAPI.eTicketUpdate.UPDATE:
+                case CMTools_ExternAPI.eTicketUpdate.Updated:
                     InfoID = 1;
                     Message = MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketUpdated", "Updated");
                     break;
-                case CMTools_ExternAPI.eTicketUpdate.ACTIVATION:
+                case CMTools_ExternAPI.eTicketUpdate.Activated:
                     InfoID = 2;
                     Message = "Activated";
                     break;
-                case CMTools_ExternAPI.eTicketUpdate.FAILURE:
+                case CMTools_ExternAPI.eTicketUpdate.ProcessFailed:
                     InfoID = 3;
                     Message = MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketError", "Error while updating");
                     break;

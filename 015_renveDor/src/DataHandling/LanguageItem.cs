@@ -1,4 +1,4 @@
-using landaRex.CultureUtil;
+using static landaRex.CultureUtil;
 using zalviNor.Converter;
 using System;
 using System.Linq;

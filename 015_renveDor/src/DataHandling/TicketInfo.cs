@@ -1,4 +1,4 @@
-using CodeMeterTools.CMTools_ExternAPI;
+using static CodeMeterTools.CMTools_ExternAPI;
 using landaRex;
 using zalviNor;
 using zalviNor.Commands;
@@ -55,17 +55,17 @@ namespace renveDor.DataHandling
                 // here give an empty string.
                 switch (Licenses != null && Licenses.Count > 0 ? Licenses[0].TicketUpdate : default(eTicketUpdate))
                 {
-                    case eTicketUpdate.TicketNoChange:
+                    case eTicketUpdate.NoChanges:
                         return MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketNoChanges", "No changes");
-                    case eTicketUpdate.TicketUpdated: // Ticket sucessfull updated.
+                    case eTicketUpdate.Updated: // Ticket sucessfull updated.
                         return MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketUpdated", "Updated");
-                    case eTicketUpdate.TicketActivated: // Ticket sucessfull updated and activated.
+                    case eTicketUpdate.Activated: // Ticket sucessfull updated and activated.
                         return MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketActivated", "Activated");
-                    case eTicketUpdate.TicketError: // Error during ticket update.
+                    case eTicketUpdate.ProcessFailed: // Error during ticket update.
                         return MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_TicketError", "Error while updating");
-                    case eTicketUpdate.LicenseExpiration:
+                    case eTicketUpdate.EndOfLicenseExpected:
                         return MultiLanguageUtil.TranslateStringID("LicCenter_DongleUpdateProcess_LicenseExpirationExpected", "License expiration is expected");
-                    case eTicketUpdate.MaintenanceExpiration:
+                    case eTicketUpdate.EndOfMaintenanceExpected:
                         // The same update state reads as already expired or still upcoming,
                         // depending on whether the earliest maintenance date is before today.
                         if (MinMaintenance < DateTime.Today)
@@ -258,7 +258,7 @@ namespace renveDor.DataHandling
                 // state, including an empty list, gets the license text.
                 switch (Licenses != null && Licenses.Count > 0 ? Licenses[0].TicketUpdate : default(eTicketUpdate))
                 {
-                    case eTicketUpdate.MaintenanceExpiration:
+                    case eTicketUpdate.EndOfMaintenanceExpected:
                         return MultiLanguageUtil.TranslateStringID("LicCenter_MaiContent_Order_Description", "Place your order to renew maintenance of ticket.");
                 }
                 // Lic, Content, Default,...

@@ -2,7 +2,7 @@ using System;
 
 namespace landaRex
 {
-    public static class ConverterUtil
+    public static partial class ConverterUtil
     {
         /// <summary>The 32 bits of value, bit 0 being the least significant.</summary>
         public static System.Collections.BitArray IntToBits(int value)

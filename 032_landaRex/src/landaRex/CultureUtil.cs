@@ -2,7 +2,7 @@ using System;
 
 namespace landaRex
 {
-    public static class CultureUtil
+    public static partial class CultureUtil
     {
         /// <summary>Number with the given count of decimal digits, in the current culture.</summary>
         public static string FormatDecimalNumber(double value, int nrDecimalDigits)

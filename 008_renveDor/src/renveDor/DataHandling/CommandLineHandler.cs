@@ -34,6 +34,9 @@ namespace renveDor.DataHandling
 		private const string LicenseConst = "-license:";
 		private const string MaintenanceConst = "-maintenance:";
 
+		// Test mode of the licence page: shows copies of the licences without ticket id.
+		private const string TestNoTicketIDConst = "-test_noticketid";
+
 		public static CommandLineHandler GetInstance()
 		{
 			if (mInstance == null)
@@ -96,6 +99,11 @@ namespace renveDor.DataHandling
 				{
 					LicenseCenterWindow.InitCommonAppEnvironment();
 					Hidden = true;
+				}
+
+				if (commandLineArg.EqualsNonCaseSensitive(TestNoTicketIDConst))
+				{
+					Test_NoTicketID = true;
 				}
 
 				if ((commandLineArg.Length >= nLicense) &&
@@ -161,6 +169,8 @@ namespace renveDor.DataHandling
 		}
 
 		public bool Hidden { get; private set; }
+
+		public bool Test_NoTicketID { get; private set; }
 
 		public CRMData AutoRegData { get; private set; }
 
@@ -325,13 +335,13 @@ namespace renveDor.DataHandling
 							break;
 						case 3:
 							LocString locstring3 = new LocString("LicCenter_AddTicket_Activate_EmptyContext", string.Format("Current ContextContent for given firmcode ([firmcode]) is empty.\n", CodeMeterTools.Globals.FM_FirmCode));
-							locstring3.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode);
+							locstring3.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode.ToString());
 							stringBuilder.AppendLine(locstring3.GetString());
 							break;
 						case 4:
 							LocString locstring4 = new LocString("LicCenter_AddTicket_Activate_EmptyUpdateContext", string.Format("Update ContextContent for given Ticket-ID ([ticket]) and firmcode ([firmcode]) is empty.", ticket, CodeMeterTools.Globals.FM_FirmCode));
 							locstring4.InsertParameter("ticket", ticket);
-							locstring4.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode);
+							locstring4.InsertParameter("firmcode", CodeMeterTools.Globals.FM_FirmCode.ToString());
 							stringBuilder.AppendLine(locstring4.GetString());
 							break;
 						case 5:

@@ -1,12 +1,7 @@
 using System.Windows;
-using renveDor.Model;
 using renveDor.Settings;
-using renveDor.ViewModel;
 using zalviNor;
-using zalviNor.ViewModel;
 using Xceed.Wpf.Toolkit;
-using zalviNor.UserControls;
-using fmRegistration;
 using System.ComponentModel;
 using InfoBox;
 

@@ -365,7 +365,7 @@ namespace renveDor.DataHandling
                             // A next-registration date of today or earlier takes priority over a
                             // pending verification. For example, NextReg set to yesterday gives
                             // RegistrationNeeded even when the status is pending.
-                            if (regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
+                            if ((DateTime)regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
                             {
                                 return RegRequestResult.RegistrationNeeded;
                             }
@@ -421,7 +421,7 @@ namespace renveDor.DataHandling
                                 // error rather than as needing nothing.
                                 if (regData != null && regData.NextReg != null)
                                 {
-                                    if (regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
+                                    if ((DateTime)regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
                                     {       
                                         // Show registration AND activation
                                         return RegRequestResult.RegistrationNeeded;
@@ -598,7 +598,7 @@ namespace renveDor.DataHandling
                     {
                         if (regData != null && regData.NextReg != null)
                         {
-                            if (regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
+                            if ((DateTime)regData.NextReg <= ConverterUtil.InvariantDateNow.Date)
                             {
                                 return RegRequestResult.RegistrationNeeded;
                             }

@@ -35,20 +35,22 @@ namespace zalviNor.Controls.CustomControls
         public ListSortDirection SortDirection { get; private set; }
 
         /// <summary>
-        /// Sorts by the column of that name, by the property its cells show.
+        /// Sorts by the column of that name, by the property its cells show; false when there is
+        /// no property to sort by.
         /// </summary>
-        public void SetSorting(string columnName, ListSortDirection direction)
+        public bool SetSorting(string columnName, ListSortDirection direction)
         {
             var column = FindColumn(columnName);
             string property = column != null ? GetPropertyName(column) : columnName;
             if (string.IsNullOrEmpty(property))
             {
-                return;
+                return false;
             }
             SortColumn = columnName;
             SortDirection = direction;
             Items.SortDescriptions.Clear();
             Items.SortDescriptions.Add(new SortDescription(property, direction));
+            return true;
         }
 
         /// <summary>
