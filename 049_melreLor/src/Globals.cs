@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Windows.Media;
 using melreLor.Controls;
 using melreLor.DataHandling;
-using landaRex.CultureUtil;
+using static landaRex.CultureUtil;
 using zalviNor.Converter;
 using zalviNor.Settings;
 using zalviNor.Utilities;

@@ -40,7 +40,7 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		private unsafe string text(string name) => global::Module1.GetObjectValue<string>(this.databaseComponent(), name);
+		private unsafe string text(string name) => global::Module1.GetObjectText(this.databaseComponent(), name);
 
 		private unsafe void text(string name, string value) => global::Module1.SetObjectValue(this.databaseComponent(), name, value);
 
@@ -127,14 +127,14 @@ namespace Sylenix.DentalDB
 
 		public unsafe string[] GetEncryptedReleasePasswords()
 		{
-			return global::Module1.DbChildren(this.databaseComponent(), "ReleasePassword").Select(p => global::Module1.GetObjectValue<string>((void*)p, "Value")).ToArray();
+			return global::Module1.DbChildren(this.databaseComponent(), "ReleasePassword").Select(p => global::Module1.GetObjectText((void*)p, "Value")).ToArray();
 		}
 
 		private unsafe DatabaseComponent[] linked(string kind)
 		{
 			DatabaseComponent[] all = new DatabaseComponentSet().GetAll();
 			return global::Module1.DbChildren(this.databaseComponent(), kind)
-				.Select(p => Convert.ToString(global::Module1.GetObjectValue<object>((void*)p, "ID")))
+				.Select(p => global::Module1.GetObjectText((void*)p, "ID"))
 				.Select(id => all.FirstOrDefault(c => c.ID == id)).Where(c => c != null).ToArray();
 		}
 
@@ -173,14 +173,14 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// The class of the referenced object, e.g. "Machinetool".
 		/// </summary>
-		public unsafe string ContentClassName => global::Module1.GetObjectValue<string>(this.mpRef, "Class");
+		public unsafe string ContentClassName => global::Module1.GetObjectText(this.mpRef, "Class");
 
 		/// <summary>
 		/// The kind of file of file content (class "FileContent").
 		/// </summary>
 		public unsafe FileContentType FileType => global::Module1.GetObjectValue<FileContentType>(this.mpRef, "Type");
 
-		public unsafe string ObjID => Convert.ToString(global::Module1.GetObjectValue<object>(this.mpRef, "ID"));
+		public unsafe string ObjID => global::Module1.GetObjectText(this.mpRef, "ID");
 
 		/// <summary>
 		/// True when the database holds the referenced object.
@@ -291,19 +291,19 @@ namespace Sylenix.DentalDB
 		private KeyValuePair<IntPtr, ImportStatus>[] mImported = new KeyValuePair<IntPtr, ImportStatus>[0];
 		private readonly string[] mFiles;
 
-		public HDDBImport(string[] files, ManagedReportProgress reportProgress) : base(true)
+		public HDDBImport(IEnumerable<string> files, ManagedReportProgress reportProgress) : base(true)
 		{
-			this.mFiles = files;
+			this.mFiles = files.ToArray();
 			this.mReportProgress = reportProgress;
 		}
 
 		/// <summary>
 		/// Takes the packages' objects into the database; with save the changed catalogues are
-		/// written.
+		/// written, with keepExisting the objects the database holds already keep their values.
 		/// </summary>
-		public void ImportObjects([MarshalAs(UnmanagedType.U1)] bool save)
+		public void ImportObjects([MarshalAs(UnmanagedType.U1)] bool save, [MarshalAs(UnmanagedType.U1)] bool keepExisting = false)
 		{
-			this.mImported = global::Module1.ImportObjects(this.mFiles, this.reportProgress);
+			this.mImported = global::Module1.ImportObjects(this.mFiles, keepExisting, this.reportProgress);
 			if (save)
 			{
 				foreach (string className in this.mImported.Select(i => global::Module1.DbClassOf(i.Key)).Distinct())
@@ -373,14 +373,14 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		public static string ClassName => "machinetool";
 
-		public unsafe string ID => Convert.ToString(global::Module1.GetObjectValue<object>(this.Unmanaged(), "ID"));
+		public unsafe string ID => global::Module1.GetObjectText(this.Unmanaged(), "ID");
 
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.Unmanaged(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.Unmanaged(), "Name");
 
 		/// <summary>
 		/// The machine's folder under the machine tools path.
 		/// </summary>
-		public unsafe string OmaPath => System.IO.Path.Combine(MachinetoolSet.MachineToolsPath, global::Module1.GetObjectValue<string>(this.Unmanaged(), "OmaPath") ?? string.Empty);
+		public unsafe string OmaPath => System.IO.Path.Combine(MachinetoolSet.MachineToolsPath, global::Module1.GetObjectText(this.Unmanaged(), "OmaPath") ?? string.Empty);
 	}
 
 	public sealed partial class MachinetoolSet

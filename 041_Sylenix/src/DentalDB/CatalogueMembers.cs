@@ -30,7 +30,7 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// The material group (a material) this material belongs to; null when none.
 		/// </summary>
-		public unsafe Material BelongsToGroup => DatabaseObjects.Wrap(global::Module1.DbFind("Material", global::Module1.GetObjectValue<string>(material(), "BelongsToGroup"))) as Material;
+		public unsafe Material BelongsToGroup => DatabaseObjects.Wrap(global::Module1.DbFind("Material", global::Module1.GetObjectText(material(), "BelongsToGroup"))) as Material;
 	}
 
 	public sealed partial class MaterialSet
@@ -48,7 +48,7 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		public unsafe BlankGeometryGroup BelongsToGroup => DatabaseObjects.Wrap(global::Module1.DbFind("BlankGeometryGroup", global::Module1.GetObjectValue<string>(blankGeometry(), "BelongsToGroup"))) as BlankGeometryGroup;
+		public unsafe BlankGeometryGroup BelongsToGroup => DatabaseObjects.Wrap(global::Module1.DbFind("BlankGeometryGroup", global::Module1.GetObjectText(blankGeometry(), "BelongsToGroup"))) as BlankGeometryGroup;
 	}
 
 	public sealed partial class BlankGeometryGroup
@@ -94,7 +94,7 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.fixtureType(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.fixtureType(), "Name");
 	}
 
 	public sealed partial class FixtureAdjust
@@ -139,17 +139,17 @@ namespace Sylenix.DentalDB
 
 	public sealed partial class ToolMagazine
 	{
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.toolMagazine(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.toolMagazine(), "Name");
 	}
 
 	public sealed partial class MillStrategyJob
 	{
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.Unmanaged(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.Unmanaged(), "Name");
 	}
 
 	public sealed partial class LSMachineType
 	{
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.lsMachineType(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.lsMachineType(), "Name");
 	}
 
 	public sealed partial class MillStrategy
@@ -183,7 +183,7 @@ namespace Sylenix.DentalDB
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsEqualToBaseProfile([MarshalAs(UnmanagedType.U1)] bool ignoreLocalOnly)
 		{
-			IntPtr profile = global::Module1.DbFind("MillStrategyProfile", global::Module1.GetObjectValue<string>(millStrategy(), "BaseProfile"));
+			IntPtr profile = global::Module1.DbFind("MillStrategyProfile", global::Module1.GetObjectText(millStrategy(), "BaseProfile"));
 			return profile != IntPtr.Zero && global::Module1.HaveEqualValues(millStrategy(), (void*)profile, ignoreLocalOnly);
 		}
 
@@ -217,7 +217,7 @@ namespace Sylenix.DentalDB
 			this.SetUnmanaged((valmebex.iRefObj*)p);
 		}
 
-		public unsafe string Name => global::Module1.GetObjectValue<string>(this.Unmanaged(), "Name");
+		public unsafe string Name => global::Module1.GetObjectText(this.Unmanaged(), "Name");
 
 		private unsafe void setupObserver()
 		{
@@ -237,7 +237,7 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		public unsafe void AssignOverridden(MillStrategy strategy, [MarshalAs(UnmanagedType.U1)] bool byJobName, [MarshalAs(UnmanagedType.U1)] bool overwrite)
 		{
-			if (strategy != null && (!byJobName || global::Module1.GetObjectValue<string>(strategy.millStrategy(), "Job") == global::Module1.GetObjectValue<string>(this.Unmanaged(), "Job")))
+			if (strategy != null && (!byJobName || global::Module1.GetObjectText(strategy.millStrategy(), "Job") == global::Module1.GetObjectText(this.Unmanaged(), "Job")))
 				global::Module1.AssignValues(strategy.millStrategy(), this.Unmanaged(), overwrite);
 		}
 	}
@@ -249,10 +249,10 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, MillStrategyProfile baseProfile)
 		{
-			string baseId = baseProfile == null ? null : Convert.ToString(global::Module1.GetObjectValue<object>(baseProfile.Unmanaged(), "ID"));
+			string baseId = baseProfile == null ? null : global::Module1.GetObjectText(baseProfile.Unmanaged(), "ID");
 			return DatabaseObjects.All<MillStrategyProfile>().Where(p =>
 				global::Module1.GetObjectValue<int>(p.Unmanaged(), "Level") == (int)level &&
-				(baseId == null || global::Module1.GetObjectValue<string>(p.Unmanaged(), "BaseProfile") == baseId)).ToArray();
+				(baseId == null || global::Module1.GetObjectText(p.Unmanaged(), "BaseProfile") == baseId)).ToArray();
 		}
 	}
 
@@ -278,9 +278,9 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		public unsafe string InternName => global::Module1.GetObjectValue<string>(this.userPartType(), "InternName");
+		public unsafe string InternName => global::Module1.GetObjectText(this.userPartType(), "InternName");
 
-		public unsafe string LocalName => global::Module1.GetObjectValue<string>(this.userPartType(), "LocalName");
+		public unsafe string LocalName => global::Module1.GetObjectText(this.userPartType(), "LocalName");
 
 		public unsafe PartType BaseType
 		{
@@ -298,7 +298,7 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				string file = global::Module1.GetObjectValue<string>(this.userPartType(), "IconFile");
+				string file = global::Module1.GetObjectText(this.userPartType(), "IconFile");
 				return string.IsNullOrEmpty(file) || !System.IO.File.Exists(file) ? null : new System.Drawing.Bitmap(file);
 			}
 		}

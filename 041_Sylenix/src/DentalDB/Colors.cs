@@ -13,7 +13,7 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		public unsafe string ID => Convert.ToString(global::Module1.GetObjectValue<object>(this.Unmanaged(), "ID"));
+		public unsafe string ID => global::Module1.GetObjectText(this.Unmanaged(), "ID");
 
 		/// <summary>
 		///              Get/set red value of RGB color model, value range [0,255]
@@ -111,7 +111,7 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		public unsafe string ID => Convert.ToString(global::Module1.GetObjectValue<object>(this.Unmanaged(), "ID"));
+		public unsafe string ID => global::Module1.GetObjectText(this.Unmanaged(), "ID");
 
 		/// <summary>
 		/// The layers from top to bottom.

@@ -12,6 +12,8 @@ using Sylenix.Utils;
 using draviLio.AppLogic;
 using draviLio.AppLogic.Updates;
 using draviLio.Serialization;
+using DatabaseComponent = Sylenix.DentalDB.DatabaseComponent;
+using DatabaseComponentSet = Sylenix.DentalDB.DatabaseComponentSet;
 using zalviNor.Commands;
 using zalviNor.DataBinding;
 using zalviNor.Utilities;

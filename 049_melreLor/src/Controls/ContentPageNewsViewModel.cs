@@ -309,7 +309,7 @@ namespace melreLor.Controls
 			}
 			#endregion
 
-			if (application.AppUiMode == fmWPF.GenericAppControls.AppConfigFeatures.AppUiModes.ModeNormal)
+			if (application.AppUiMode == Shared.UiMode.Regular)
 			{
 				#region Set CurrentNewsItem
 				if ((CurrentNewsItem == null) && (prev != null))

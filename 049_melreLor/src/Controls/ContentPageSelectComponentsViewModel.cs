@@ -11,6 +11,7 @@ using System.Windows;
 using Sylenix.DentalDB;
 using Sylenix.Utils;
 using draviLio.Serialization;
+using SerializableBase = draviLio.Serialization.SerializableBase;
 using melreLor.AppLogic;
 using landaRex;
 using zalviNor.Commands;
@@ -662,7 +663,7 @@ namespace melreLor.Controls
 			// The flag is set directly so the commands are not blocked forever.
 			if (onFinished == task)
 				{
-				CustomMessageBox.ShowMessageBoxInTaskbar(new LocString("UpdateCenter_Error_NoDownloadLocationSpecified", "No download location is specified,\nneither in fmAppClass_UpdateCenter.xml\nnor in any of the installed components."), InformationBoxIcon.Error);
+				CustomMessageBox.ShowMessageBoxInTaskbar(new LocString("UpdateCenter_Error_NoDownloadLocationSpecified", "No download location is specified,\nneither in fmAppClass_UpdateCenter.xml\nnor in any of the installed components.").GetString(), InformationBoxIcon.Error);
 				IsXmlDownloadDone = true;
 				log.Log_Debug("nothing to download");
 				return null;

@@ -1,5 +1,6 @@
 using Sylenix.Utils;
 using draviLio.Serialization;
+using SerializableBase = draviLio.Serialization.SerializableBase;
 using melreLor;
 using melreLor.AppLogic;
 using landaRex;
@@ -426,7 +427,7 @@ namespace melreLor.Controls
                 logger.Log_Debug("Exception in SoftwareUpdate: " + ex.Message);
             }
 
-            if (app.AppUiMode == AppUiMode.Detailed)
+            if (app.AppUiMode == Shared.UiMode.Regular)
             {
                 // determinte the filesize of all items automatically;
                 // if a remote-access-URL has expired a re-query would be done anyway on clicking the button

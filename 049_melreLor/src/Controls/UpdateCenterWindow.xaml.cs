@@ -461,7 +461,7 @@ namespace melreLor.Controls
         {
             // show message box
             this.ReplaceBrowserControl();
-            InformationBoxResult result = CustomMessageBox.ShowMessageBoxInTaskbar(message, parameters);
+            InformationBoxResult result = CustomMessageBox.ShowMessageBoxInTaskbar(message.GetString(), parameters);
 
             // restore browser control
             this.RestoreBrowserControl();

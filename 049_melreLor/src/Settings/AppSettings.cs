@@ -2,6 +2,8 @@ using landaRex.Data;
 
 namespace melreLor.Settings
 {
+    using Properties = landaRex.Data.Properties;
+
     /// <summary>
     /// A single instance, created on first access through Instance.
     /// </summary>

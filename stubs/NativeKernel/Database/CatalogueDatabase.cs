@@ -15,7 +15,11 @@
  *   CatalogueDatabase.Save(folder, catalogue, objs)   writes the file back
  *   CatalogueObject.Fill(obj) / CatalogueObject.From(className, obj)
  *                                                     copy the values into / out of a native
- *                                                     object's NativeKernel values
+ *                                                     object's NativeKernel values; Fill keeps
+ *                                                     each value's text as written under
+ *                                                     "text:" + name
+ *   CatalogueDatabase.Text(obj, name)                 a value as text: as written when it is
+ *                                                     unchanged ("1.0" stays "1.0")
  */
 using System;
 using System.Collections.Generic;
@@ -39,6 +43,11 @@ public sealed class CatalogueObject
 	public List<KeyValuePair<string, object>> Values { get; } = new List<KeyValuePair<string, object>>();
 
 	public List<CatalogueObject> Children { get; } = new List<CatalogueObject>();
+
+	/// <summary>
+	/// The values' texts as the file holds them.
+	/// </summary>
+	public Dictionary<string, string> Texts { get; } = new Dictionary<string, string>();
 
 	public string ID => Get<string>("ID");
 
@@ -88,7 +97,11 @@ public sealed class CatalogueObject
 	public unsafe void Fill(void* obj)
 	{
 		foreach (KeyValuePair<string, object> kv in Values)
+		{
 			NativeKernel.Set(obj, kv.Key, kv.Value);
+			if (Texts.TryGetValue(kv.Key, out string text))
+				NativeKernel.Set(obj, CatalogueDatabase.TextKey + kv.Key, text);
+		}
 	}
 
 	/// <summary>
@@ -100,7 +113,7 @@ public sealed class CatalogueObject
 		foreach (string key in NativeKernel.Keys(obj))
 		{
 			object v = NativeKernel.Get<object>(obj, key);
-			if (key != "kind" && (v is string || v is bool || v is Enum || (v != null && v.GetType().IsPrimitive)))
+			if (key != "kind" && !key.StartsWith(CatalogueDatabase.TextKey) && (v is string || v is bool || v is Enum || (v != null && v.GetType().IsPrimitive)))
 				o[key] = v;
 		}
 		return o;
@@ -109,6 +122,21 @@ public sealed class CatalogueObject
 
 public static class CatalogueDatabase
 {
+	public const string TextKey = "text:";
+
+	/// <summary>
+	/// The value of the native object as text: the text the catalogue held while the value is
+	/// unchanged, else the value written in the catalogue's form.
+	/// </summary>
+	public static unsafe string Text(void* obj, string name)
+	{
+		object v = NativeKernel.Get<object>(obj, name);
+		if (v == null || v is string)
+			return (string)v;
+		string text = NativeKernel.Get<string>(obj, TextKey + name);
+		return text != null && Equals(Parse(text), v) ? text : Format(v);
+	}
+
 	/// <summary>
 	/// config/Database beside the bin folder this assembly is installed in.
 	/// </summary>
@@ -149,7 +177,10 @@ public static class CatalogueDatabase
 	{
 		CatalogueObject o = new CatalogueObject(e.Name.LocalName);
 		foreach (XAttribute a in e.Attributes())
+		{
 			o[a.Name.LocalName] = Parse(a.Value);
+			o.Texts[a.Name.LocalName] = a.Value;
+		}
 		o.Children.AddRange(e.Elements().Select(Read));
 		return o;
 	}

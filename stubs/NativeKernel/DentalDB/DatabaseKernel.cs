@@ -114,7 +114,7 @@ internal static unsafe class DatabaseKernel
 
 	public static string ClassOf(void* p) => NativeKernel.Get<string>(p, "kind");
 
-	public static string IdOf(void* p) => Convert.ToString(NativeKernel.Get<object>(p, "ID"));
+	public static string IdOf(void* p) => CatalogueDatabase.Text(p, "ID");
 
 	public static void* Find(string className, string id)
 	{
@@ -131,11 +131,15 @@ internal static unsafe class DatabaseKernel
 		}
 	}
 
+	/// <summary>
+	/// Removes the object, or the database's object of its class and ID.
+	/// </summary>
 	public static bool Remove(void* p)
 	{
+		void* same = Find(ClassOf(p), IdOf(p));
 		List<IntPtr> list = Objects(ClassOf(p));
 		lock (sync)
-			return list.Remove((IntPtr)p);
+			return list.Remove((IntPtr)p) || list.Remove((IntPtr)same);
 	}
 
 	public static void Save(string className)
@@ -207,9 +211,10 @@ internal static unsafe class DatabaseKernel
 
 	/// <summary>
 	/// Takes each object of the packages into the database: a new one is added, an existing one
-	/// (same class and ID) gets the package's values. Returns the objects with their status.
+	/// (same class and ID) gets the package's values unless keepExisting. Returns the objects
+	/// with their status.
 	/// </summary>
-	public static List<KeyValuePair<IntPtr, Sylenix.DentalDB.ImportStatus>> Import(string[] files, Action<int> progress)
+	public static List<KeyValuePair<IntPtr, Sylenix.DentalDB.ImportStatus>> Import(string[] files, bool keepExisting, Action<int> progress)
 	{
 		List<CatalogueObject> objects = new List<CatalogueObject>();
 		foreach (string file in files)
@@ -229,6 +234,10 @@ internal static unsafe class DatabaseKernel
 			else if (CatalogueDatabase.Write(Read(existing)).ToString() == CatalogueDatabase.Write(o).ToString())
 			{
 				status = Sylenix.DentalDB.ImportStatus.ExistingUnchanged;
+			}
+			else if (keepExisting)
+			{
+				status = Sylenix.DentalDB.ImportStatus.ExistingNotUpdated;
 			}
 			else
 			{

@@ -420,6 +420,7 @@ internal unsafe partial class Module1
 	// The values of a database object by property name
 	internal static T GetObjectValue<T>(void* p, string name) => DentalKernel.Get<T>(p, name);
 	internal static void SetObjectValue(void* p, string name, object value) => DentalKernel.Set(p, name, value);
+	internal static string GetObjectText(void* p, string name) => p == null ? null : CatalogueDatabase.Text(p, name);
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HaveEqualValues(void* a, void* b, bool ignoreLocalOnly)
@@ -467,5 +468,5 @@ internal unsafe partial class Module1
 
 	// .hddbcomp packages
 	internal static void ExportObjects(string file, IntPtr[] objects) => DatabaseKernel.Export(file, objects);
-	internal static KeyValuePair<IntPtr, ImportStatus>[] ImportObjects(string[] files, Action<int> progress) => DatabaseKernel.Import(files, progress).ToArray();
+	internal static KeyValuePair<IntPtr, ImportStatus>[] ImportObjects(string[] files, bool keepExisting, Action<int> progress) => DatabaseKernel.Import(files, keepExisting, progress).ToArray();
 }

@@ -131,8 +131,8 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// Builds the settings from their definitions; a relative directory default is taken from
-		/// the config folder.
+		/// Builds the settings from their definitions; a relative directory or url default is taken
+		/// from the config folder.
 		/// </summary>
 		internal static unsafe AppGlobals Create(string definitionsFile)
 		{
@@ -147,6 +147,9 @@ namespace Sylenix.Dental
 				string text = e.InnerText;
 				if (e.GetAttribute("customType") == "directory" && text.Length > 0 && !Path.IsPathRooted(text))
 					text = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(definitionsFile), text));
+				// a relative url names a file or folder of the config folder (a file URL)
+				if (e.GetAttribute("customType") == "url" && text.Length > 0 && !Uri.IsWellFormedUriString(text, UriKind.Absolute))
+					text = new Uri(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(definitionsFile), text))).AbsoluteUri.TrimEnd('/') + (text.EndsWith("/") ? "/" : string.Empty);
 				object value = parse(type, text);
 				if (value == null)
 					throw new FormatException(definitionsFile + ": " + name);
