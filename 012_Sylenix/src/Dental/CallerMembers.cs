@@ -151,7 +151,9 @@ namespace Sylenix.Dental
 			if (blankModel == null || string.IsNullOrEmpty(fileName))
 				return null;
 			Part part = new Part(fileName);
-			part.Name = partName;
+			if (part.Mesh == null)
+				return null;
+			part.Name = partName ?? System.IO.Path.GetFileNameWithoutExtension(fileName);
 			NestedPart nestedPart = blankModel.AddPart(part);
 			if (nestedPart != null)
 				veltezo.Module1.nestedPart_setSlotPosition(nestedPart.Unmanaged(), slotPosition);

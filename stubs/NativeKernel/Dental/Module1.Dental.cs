@@ -178,9 +178,9 @@ internal unsafe partial class Module1
 	internal static double aiyx(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "BaseExtendedWidth");
 	internal static void aiyy(global::veltezo.frame* p0, double p1) => DentalKernel.Set(p0, "SupportPlateThickness", p1);
 	internal static double aiyz(global::veltezo.frame* p0) => DentalKernel.Get<double>(p0, "SupportPlateThickness");
-	internal static void aiza(global::veltezo.nestedPart* p0) { }
+	internal static void aiza(global::veltezo.nestedPart* p0) => veltezo.Module1.nestedPart_resetTilting(p0);
 	internal static double aiza(global::veltezo.frame* p0) => DentalKernel.Failure<double>();
-	internal static void aizb(global::veltezo.nestedPart* p0) { }
+	internal static void aizb(global::veltezo.nestedPart* p0) => veltezo.Module1.nestedPart_rotate180(p0);
 	internal static void aizb(global::veltezo.frame* p0, bool p1) => DentalKernel.Set(p0, "AddBaseConnectors", p1);
 	internal static bool aizc(global::veltezo.frame* p0) => DentalKernel.Get<bool>(p0, "AddBaseConnectors");
 	internal static void aizd(global::veltezo.frame* p0) { }

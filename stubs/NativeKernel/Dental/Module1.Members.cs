@@ -345,3 +345,104 @@ namespace veltezo
 		public static bool connectorSetManualControl_setConnectorManual(void* p, uint x, uint y, uint selSize) => false;
 	}
 }
+
+namespace veltezo
+{
+	/// <summary>
+	/// Parts and their placement: a part keeps its mesh file (read as STL), its file name and
+	/// folder, its base transformation and occlusal insertion direction; a nested part places the
+	/// part into the world by its nesting and tilt transformations.
+	/// </summary>
+	public unsafe static partial class Module1
+	{
+		public static bool part_load(void* p, string fileName)
+		{
+			NativeKernel.Set(p, "FileName", fileName);
+			NativeKernel.Set(p, "ModelFilename", System.IO.Path.GetFileName(fileName));
+			NativeKernel.Set(p, "ModelPath", System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(fileName)) + System.IO.Path.DirectorySeparatorChar);
+			Mesh3d mesh = null;
+			try
+			{
+				mesh = MeshLoader.Load(fileName, 0.01);
+			}
+			catch (Exception e) when (e is System.IO.IOException || e is UnauthorizedAccessException || e is FormatException)
+			{
+			}
+			NativeKernel.Set(p, "Mesh", mesh);
+			return mesh != null;
+		}
+
+		public static string part_modelFilename(void* p) => DentalKernel.Get<string>(p, "ModelFilename");
+
+		public static string part_modelPath(void* p) => DentalKernel.Get<string>(p, "ModelPath");
+
+		/// <summary>
+		/// A new nested part starts at the identity placement, its part untransformed.
+		/// </summary>
+		public static void nestedPart_place(void* p)
+		{
+			NativeKernel.Set(p, "NestingTransformation", new Matrix3d());
+			NativeKernel.Set(p, "TiltTransformation", new Matrix3d());
+			void* part = partOf(p);
+			if (part != null && DentalKernel.Get<Matrix3d>(part, "BaseTransformation") == null)
+				NativeKernel.Set(part, "BaseTransformation", new Matrix3d());
+			if (part != null && DentalKernel.Get<Vector3d>(part, "OcclusalInsertionDirection") == null)
+				NativeKernel.Set(part, "OcclusalInsertionDirection", new Vector3d(0, 0, 0));
+		}
+
+		private static void* partOf(void* nestedPart)
+		{
+			Part part = DentalKernel.Get<Part>(nestedPart, "Part");
+			return part == null ? null : part.Unmanaged();
+		}
+
+		private static Matrix3d orIdentity(Matrix3d m) => m ?? new Matrix3d();
+
+		/// <summary>
+		/// Part space to nested part space: the part's base transformation.
+		/// </summary>
+		public static Matrix3d nestedPart_partToNestedPartTransformation(void* p)
+		{
+			void* part = partOf(p);
+			return orIdentity(part == null ? null : DentalKernel.Get<Matrix3d>(part, "BaseTransformation"));
+		}
+
+		/// <summary>
+		/// Nested part space to world: the nesting transformation after the tilt.
+		/// </summary>
+		public static Matrix3d nestedPart_nestedPartToWorldTransformation(void* p) => orIdentity(DentalKernel.Get<Matrix3d>(p, "NestingTransformation")) * orIdentity(DentalKernel.Get<Matrix3d>(p, "TiltTransformation"));
+
+		public static Matrix3d nestedPart_partToWorldTransformation(void* p) => nestedPart_nestedPartToWorldTransformation(p) * nestedPart_partToNestedPartTransformation(p);
+
+		/// <summary>
+		/// The box of the part's mesh placed into the world; null without a mesh.
+		/// </summary>
+		public static BoundingBox3d nestedPart_boundingBox(void* p)
+		{
+			void* part = partOf(p);
+			Mesh3d mesh = part == null ? null : DentalKernel.Get<Mesh3d>(part, "Mesh");
+			if (mesh == null || mesh.Empty)
+				return null;
+			BoundingBox3d box = new BoundingBox3d();
+			foreach (Point3d[] patch in mesh.Patches)
+			{
+				foreach (Point3d c in patch)
+					box.Grow(c);
+			}
+			return nestedPart_partToWorldTransformation(p) * box;
+		}
+
+		/// <summary>
+		/// Turns the part by 180 degrees about the world Z axis through the centre of its box.
+		/// </summary>
+		public static void nestedPart_rotate180(void* p)
+		{
+			BoundingBox3d box = nestedPart_boundingBox(p);
+			Point3d c = box == null ? new Point3d(0, 0, 0) : box.Center;
+			Matrix3d turn = Matrix3d.FromAxes(new Vector3d(-1, 0, 0), new Vector3d(0, -1, 0), new Vector3d(0, 0, 1), new Point3d(2 * c.X, 2 * c.Y, 0));
+			DentalKernel.Set(p, "TiltTransformation", turn * orIdentity(DentalKernel.Get<Matrix3d>(p, "TiltTransformation")));
+		}
+
+		public static void nestedPart_resetTilting(void* p) => DentalKernel.Set(p, "TiltTransformation", new Matrix3d());
+	}
+}

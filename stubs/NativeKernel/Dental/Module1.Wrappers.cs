@@ -340,17 +340,13 @@ namespace veltezo
 		public static string ncDatabaseManagerItem_entryFile(void* p0) => DentalKernel.Failure<string>();
 		public static string ncDatabaseManagerItem_machinetoolName(void* p0) => DentalKernel.Failure<string>();
 		public static string ncDatabaseManagerItem_ncInfoFile(void* p0) => DentalKernel.Failure<string>();
-		public static Sylenix.Geo.BoundingBox3d nestedPart_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static Sylenix.Geo.Polyline2d nestedPart_connectorsOutline(void* p0) => DentalKernel.Failure<Sylenix.Geo.Polyline2d>();
 		public static bool nestedPart_deleteAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static MillStrategy nestedPart_millStrategy(void* p0) => DentalKernel.Failure<MillStrategy>();
 		public static BlankModel nestedPart_model(void* p0) => DentalKernel.Get<BlankModel>(p0, "Model");
 		public static bool nestedPart_moveAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
-		public static Sylenix.Geo.Matrix3d nestedPart_nestedPartToWorldTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "NestedPartToWorldTransformation");
 		public static Sylenix.Geo.Matrix3d nestedPart_nestingTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "NestingTransformation");
 		public static void nestedPart_setNestingTransformation(void* p0, Sylenix.Geo.Matrix3d p1) => DentalKernel.Set(p0, "NestingTransformation", p1);
-		public static Sylenix.Geo.Matrix3d nestedPart_partToNestedPartTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "PartToNestedPartTransformation");
-		public static Sylenix.Geo.Matrix3d nestedPart_partToWorldTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "PartToWorldTransformation");
 		public static SinterFrame nestedPart_sFrame(void* p0) => DentalKernel.Get<SinterFrame>(p0, "SFrame");
 		public static bool nestedPart_setConnectorsAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static bool nestedPart_setMainDirAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
@@ -371,8 +367,6 @@ namespace veltezo
 		public static void part_setIntendedMaterial(void* p0, Material p1) => DentalKernel.Set(p0, "IntendedMaterial", p1);
 		public static Sylenix.Geo.Mesh3d part_mesh(void* p0) => DentalKernel.Get<Sylenix.Geo.Mesh3d>(p0, "Mesh");
 		public static ObjectMessages part_messages(void* p0) => DentalKernel.Get<ObjectMessages>(p0, "Messages");
-		public static string part_modelFilename(void* p0) => DentalKernel.Get<string>(p0, "ModelFilename");
-		public static string part_modelPath(void* p0) => DentalKernel.Get<string>(p0, "ModelPath");
 		public static string part_name(void* p0) => DentalKernel.Get<string>(p0, "Name");
 		public static void part_setName(void* p0, string p1) => DentalKernel.Set(p0, "Name", p1);
 		public static Sylenix.Geo.Vector3d part_occlusalInsertionDirection(void* p0) => DentalKernel.Get<Sylenix.Geo.Vector3d>(p0, "OcclusalInsertionDirection");

@@ -30,6 +30,7 @@ namespace Sylenix.Dental
 			if (part == null || model() == null)
 				return null;
 			NestedPart np = new NestedPart(part);
+			veltezo.Module1.nestedPart_place(np.Unmanaged());
 			veltezo.Module1.nestedPart_setBlankModel(np.Unmanaged(), this);
 			veltezo.Module1.blankModel_addParts(model(), np);
 			return np;
@@ -117,11 +118,11 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// The part of a mesh file; reading the file is the kernel's.
+		/// The part of a mesh file: the kernel reads its mesh and keeps the file.
 		/// </summary>
 		public unsafe Part(string fileName) : base((fmdental.domainObject*)veltezo.Module1.part_create())
 		{
-			veltezo.Module1.part_setFileName(part(), fileName);
+			veltezo.Module1.part_load(part(), fileName);
 		}
 
 		public unsafe global::part* part()
