@@ -218,6 +218,8 @@ namespace fmHyperDent
                 CommandHandler.GetInstance().CommandRunningEvent += new CommandHandler.CommandRunning(CommandStarted);
                 CommandHandler.GetInstance().CommandIdleEvent += new CommandHandler.CommandIdle(CommandEnded);
             }
+            Commands.ShowOperation.ShowOperationWindowEvent += ShowOperationWindow;
+            Commands.ShowOperation.ChangeOperationWindowEvent += ChangeOperationWindow;
 
             UpdateBackgroundText();
             UpdateUIBuilder();
@@ -230,11 +232,26 @@ namespace fmHyperDent
                 CommandHandler.GetInstance().CommandRunningEvent -= new CommandHandler.CommandRunning(CommandStarted);
                 CommandHandler.GetInstance().CommandIdleEvent -= new CommandHandler.CommandIdle(CommandEnded);
             }
+            Commands.ShowOperation.ShowOperationWindowEvent -= ShowOperationWindow;
+            Commands.ShowOperation.ChangeOperationWindowEvent -= ChangeOperationWindow;
 
             ReleaseObjectDropping();
 
             DialogUtil.SaveDialogPositionAndSize("mainformDialog", this, AppGlobals.Instance());
             AppGlobals.Instance()?.SetValue("mainformMaximised", WindowState == FormWindowState.Maximized);
+        }
+
+        /// <summary>
+        /// An operation command's panel replaces the one in the operation window.
+        /// </summary>
+        private void ShowOperationWindow(OperationBasePanel panel, bool saveRestoreView)
+        {
+            mOperationWindow.InsertPanel(panel, saveRestoreView);
+        }
+
+        private void ChangeOperationWindow(OperationBasePanel panel, bool saveRestoreView, Commands.ShowOperation.OperPanelHierarchy panelHier)
+        {
+            mOperationWindow.InsertPanel(panel, saveRestoreView);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using Xunit;
 /// finds a process without windows, and answers every modal dialog that comes up while it runs,
 /// keeping the dialogs' texts.
 /// </summary>
-public sealed class UiRunner : MarshalByRefObject
+public sealed partial class UiRunner : MarshalByRefObject
 {
     readonly List<string> mDialogTexts = new List<string>();
 
@@ -39,12 +39,7 @@ public sealed class UiRunner : MarshalByRefObject
         bool closed = false, stateSaved = false;
         RunOnUiThread(() =>
         {
-            Sylenix.Dental.hyperDENTApp app = new Sylenix.Dental.hyperDENTApp("hyperDENT");
-            app.InitOverlay(null);
-            app.InitClassModel();
-            app.LoadAppSettings();
-            fmHyperDent.AppLogic.CommandLineHandler.EvaluateCommandLineParameters(null, app.AppSettings);
-            app.AppSettings.SetValue("mainformMaximised", false);
+            Sylenix.Dental.hyperDENTApp app = InitApplication();
 
             fmHyperDentForm form = new fmHyperDentForm(null);
             form.FormClosed += (s, e) => closed = true;
@@ -68,6 +63,20 @@ public sealed class UiRunner : MarshalByRefObject
             stateSaved = true.Equals(app.AppSettings.GetValue("mainformMaximised"));
         });
         return new object[] { menus.ToArray(), viewBefore, viewAfter, closed, stateSaved };
+    }
+
+    /// <summary>
+    /// The application objects as Program.Main creates them behind its licence check.
+    /// </summary>
+    static Sylenix.Dental.hyperDENTApp InitApplication()
+    {
+        Sylenix.Dental.hyperDENTApp app = new Sylenix.Dental.hyperDENTApp("hyperDENT");
+        app.InitOverlay(null);
+        app.InitClassModel();
+        app.LoadAppSettings();
+        fmHyperDent.AppLogic.CommandLineHandler.EvaluateCommandLineParameters(null, app.AppSettings);
+        app.AppSettings.SetValue("mainformMaximised", false);
+        return app;
     }
 
     static string ViewDirection()
@@ -112,9 +121,10 @@ public sealed class UiRunner : MarshalByRefObject
     }
 }
 
+[Collection("main form")]
 public class MainProgramTests
 {
-    static UiRunner CreateRunner(out AppDomain domain)
+    internal static UiRunner CreateRunner(out AppDomain domain)
     {
         domain = AppDomain.CreateDomain("fmHyperDent-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
         return (UiRunner)domain.CreateInstanceAndUnwrap(typeof(UiRunner).Assembly.FullName, typeof(UiRunner).FullName);

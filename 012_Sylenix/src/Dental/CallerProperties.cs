@@ -504,7 +504,7 @@ namespace Sylenix.Dental
 
 		public unsafe bool DeleteAllowed
 		{
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "DeleteAllowed"); }
+			get { return Module1.nestedPart_deleteAllowed(this.Unmanaged()); }
 		}
 
 		public unsafe MillStrategy MillStrategy

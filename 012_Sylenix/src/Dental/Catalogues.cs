@@ -61,7 +61,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe PartType[] AllPartTypes(bool withUserTypes)
 		{
-			return NativeKernel.List(DentalKernel.Singleton("partTypeSet"), "items").ConvertAll(o => (PartType)o).ToArray();
+			return System.Array.ConvertAll(Module1.partTypeSet_values(), PartType.FromPartTypeValue);
 		}
 	}
 }

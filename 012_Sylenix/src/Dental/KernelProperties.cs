@@ -222,9 +222,9 @@ namespace Sylenix.Dental
 
 	public sealed partial class PartType
 	{
-		public string LocString { get; set; }
+		public string LocString => Module1.partType_displayString(mPartTypeVal);
 
-		public string StringID { get; set; }
+		public string StringID => Module1.partType_identifier(mPartTypeVal);
 	}
 
 	public partial class ScrewChannelThread

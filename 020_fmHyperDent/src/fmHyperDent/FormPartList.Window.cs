@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 using fmInterfaceBase.AppLogic;
@@ -83,7 +84,7 @@ namespace fmHyperDent
 		public IList<object> Rows { get; private set; } = new List<object>();
 
 		/// <summary>
-		/// Refills the rows from the model and marks the part that is selected in the context.
+		/// Refills the rows from the model (deleted parts left out) and marks the part that is selected in the context.
 		/// </summary>
 		public void UpdateSelectedObjectInfo()
 		{
@@ -97,7 +98,7 @@ namespace fmHyperDent
 						continue;
 
 					rows.Add(new SubtitleItem(blankModel.GetBlank()?.Name ?? string.Empty));
-					NestedPart[] parts = blankModel.GetParts();
+					NestedPart[] parts = blankModel.GetParts()?.Where(p => p != null && !p.IsDeleted()).ToArray();
 					if (parts == null || parts.Length == 0)
 						rows.Add(new EmptyBlankItem(blankModel));
 					else

@@ -109,7 +109,7 @@ namespace fmInterfaceBase
 
         public static string TranslatedAppName
         {
-            get { return GetTranslatedAppNameEvent?.Invoke() ?? GetApplicationForm()?.Text ?? string.Empty; }
+            get { return GetTranslatedAppNameEvent?.Invoke() ?? AppLogic.MultiLanguageUtil.TranslateStringID("App_Name", Sylenix.AppBase.Application.Instance?.AppName ?? string.Empty); }
         }
 
         public static IOperationInfo OperationInfo

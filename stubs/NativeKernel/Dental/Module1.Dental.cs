@@ -192,7 +192,6 @@ internal unsafe partial class Module1
 	internal static bool aizs(global::veltezo.blankColorScheme* p0) => DentalKernel.Get<bool>(p0, "AllToothColorsSupported");
 	internal static bool ajcs(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "ContainsLocalOnlyData");
 	internal static bool ajcv(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "IsPasswordProtected");
-	internal static bool ajdb(int p0) => false;
 	internal static double ajde(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "ModelExtDepth");
 	internal static double ajdh(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "Transparency");
 	internal static int ajdj(global::veltezo.lsMachineType* p0) => (int)NativeKernel.Fail;
@@ -965,38 +964,6 @@ internal unsafe partial class Module1
 	internal static global::Sylenix.Dental.BlankTypePartAlignment vys(global::veltezo.blankType* p0) => DentalKernel.Get<global::Sylenix.Dental.BlankTypePartAlignment>(p0, "PartAlignment");
 	internal static double vyu(global::veltezo.blankType* p0) => DentalKernel.Get<double>(p0, "PartOffset");
 	internal static void wav(global::fmdental.conditionalAddCfgParam* p0, global::fmdental.conditionalAddCfgParam* p1) { }
-	internal static global::veltezo.partType* wcv() => (global::veltezo.partType*)DentalKernel.New("wcv");
-	internal static global::veltezo.partType* wcw() => (global::veltezo.partType*)DentalKernel.New("wcw");
-	internal static global::veltezo.partType* wcx() => (global::veltezo.partType*)DentalKernel.New("wcx");
-	internal static global::veltezo.partType* wcy() => (global::veltezo.partType*)DentalKernel.New("wcy");
-	internal static global::veltezo.partType* wcz() => (global::veltezo.partType*)DentalKernel.New("wcz");
-	internal static global::veltezo.partType* wda() => (global::veltezo.partType*)DentalKernel.New("wda");
-	internal static global::veltezo.partType* wdb() => (global::veltezo.partType*)DentalKernel.New("wdb");
-	internal static global::veltezo.partType* wdc() => (global::veltezo.partType*)DentalKernel.New("wdc");
-	internal static global::veltezo.partType* wdd() => (global::veltezo.partType*)DentalKernel.New("wdd");
-	internal static global::veltezo.partType* wde() => (global::veltezo.partType*)DentalKernel.New("wde");
-	internal static global::veltezo.partType* wdf() => (global::veltezo.partType*)DentalKernel.New("wdf");
-	internal static global::veltezo.partType* wdg() => null;
-	internal static global::veltezo.partType* wdh() => (global::veltezo.partType*)DentalKernel.New("wdh");
-	internal static global::veltezo.partType* wdi() => (global::veltezo.partType*)DentalKernel.New("wdi");
-	internal static global::veltezo.partType* wdj() => null;
-	internal static global::veltezo.partType* wdk() => (global::veltezo.partType*)DentalKernel.New("wdk");
-	internal static global::veltezo.partType* wdl() => (global::veltezo.partType*)DentalKernel.New("wdl");
-	internal static global::veltezo.partType* wdm() => (global::veltezo.partType*)DentalKernel.New("wdm");
-	internal static global::veltezo.partType* wdn() => (global::veltezo.partType*)DentalKernel.New("wdn");
-	internal static global::veltezo.partType* wdo() => (global::veltezo.partType*)DentalKernel.New("wdo");
-	internal static global::veltezo.partType* wdp() => (global::veltezo.partType*)DentalKernel.New("wdp");
-	internal static global::veltezo.partType* wdq() => (global::veltezo.partType*)DentalKernel.New("wdq");
-	internal static global::veltezo.partType* wdr() => (global::veltezo.partType*)DentalKernel.New("wdr");
-	internal static global::veltezo.partType* wds() => (global::veltezo.partType*)DentalKernel.New("wds");
-	internal static global::veltezo.partType* wdt() => (global::veltezo.partType*)DentalKernel.New("wdt");
-	internal static global::veltezo.partType* wdu() => (global::veltezo.partType*)DentalKernel.New("wdu");
-	internal static global::veltezo.partType* wdv() => (global::veltezo.partType*)DentalKernel.New("wdv");
-	internal static global::veltezo.partType* wdw() => (global::veltezo.partType*)DentalKernel.New("wdw");
-	internal static global::veltezo.partType* wdx() => (global::veltezo.partType*)DentalKernel.New("wdx");
-	internal static global::veltezo.partType* wdy() => (global::veltezo.partType*)DentalKernel.New("wdy");
-	internal static global::veltezo.partType* wdz() => (global::veltezo.partType*)DentalKernel.New("wdz");
-	internal static global::veltezo.partType* wea() => (global::veltezo.partType*)DentalKernel.New("wea");
 	internal static void whp(global::NativeLayouts.mn* p0, global::NativeLayouts.mn* p1) { }
 	internal static void wjg(global::NativeLayouts.lc* p0, global::SylenixInterop.NativeBlock114* p1) { }
 	internal static void wpy(global::NativeLayouts.qy* p0, global::NativeLayouts.qy* p1) { }

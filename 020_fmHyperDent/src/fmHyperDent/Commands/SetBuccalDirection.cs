@@ -74,8 +74,7 @@ namespace fmHyperDent.Commands
                 mBuccalDirSetControl.DetachFromScene();
                 mBuccalDirSetControl.Dispose();
                 mBuccalDirSetControl = null;
-                // This assumes SetPartDrawControl was called before the swap; otherwise
-                // mPartDrawControl is null and this line throws.
+                // The part draw control is set before the swap, by the panel or by PreExecute.
                 mPartDrawControl.AttachToScene();
             }
         }
@@ -163,6 +162,8 @@ namespace fmHyperDent.Commands
             // must pop them even when picking never started.
             mBuccalDirSetControl = new BuccalDirSetControl(nestedPart, (Scene)cc.Scene);
             mBuccalDirSetControl.AttachToScene();
+            // Started without a panel that hands in its draw control, the part gets its own.
+            if(mPartDrawControl is null) SetPartDrawControl(new PartDrawControl(nestedPart, (Scene)cc.Scene));
 
             // remember the selection state and allow changes while the command runs
             mSelectionChangesDisabled = cc.Selection.DisableChanges;

@@ -85,7 +85,7 @@ namespace fmInterfaceBase.Commands
         }
 
         /// <summary>
-        /// CanAlwaysBeExecuted, else CanBeExecuted(cc); a command with neither cannot be executed.
+        /// CanAlwaysBeExecuted, else CanBeExecuted(cc); a command with neither can be executed.
         /// The result is kept until InvalidateResultCache.
         /// </summary>
         public bool CanBeExecuted(CommandContext cc)
@@ -96,7 +96,7 @@ namespace fmInterfaceBase.Commands
             if (Call("CanAlwaysBeExecuted", cc) is bool always && always)
                 result = true;
             else
-                result = Call("CanBeExecuted", cc) is bool can && can;
+                result = !(Call("CanBeExecuted", cc) is bool can) || can;
             mCanBeExecuted = result;
             return result;
         }

@@ -127,7 +127,8 @@ namespace fmInterfaceBase.Windows.Dialogs
                     checkBox.Checked = value is bool b && b;
                     break;
                 case NumericUpDown numeric:
-                    if (value != null)
+                    // An empty field keeps the control's default.
+                    if (value != null && !(value is string text && text.Length == 0))
                         numeric.Value = Convert.ToDecimal(value);
                     break;
             }
