@@ -23,6 +23,36 @@ public class OperationPanelTests
         }
     }
 
+    [Fact]
+    public void TheTagPanelCreatesTagsWithItsValues()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(CreateTagFromPanel);
+
+            Assert.Equal(new object[] { "OperationTagPanel", "CreateTag", "OperationTagPanel" }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] CreateTagFromPanel(fmHyperDentForm form)
+    {
+        UiRunner.LoadPart(form, Sylenix.Dental.PartType.Crown());
+        UiRunner.ClickMenu(form, "ShowOperationTagPanel");
+        OperationBasePanel panel = form.OperationWindow.CurrentPanel;
+        string started = null;
+        fmInterfaceBase.Commands.CommandHandler.GetInstance().CommandRunningEvent += cmd => started = started ?? cmd.GetType().Name;
+
+        panel.Controls.Find("comboBoxTextContent", true)[0].Text = "A1";
+        ((Button)panel.Controls.Find("buttonCreateTag", true)[0]).PerformClick();
+        // The tag command runs beside the panel's own, which keeps the panel open.
+        return new object[] { panel.GetType().Name, started, form.OperationWindow.CurrentPanel?.GetType().Name };
+    }
+
     static object[] ShowAndCloseUndercutPanel(fmHyperDentForm form)
     {
         bool clicked = UiRunner.ClickMenu(form, "EditUndercuts");
