@@ -134,4 +134,73 @@ internal static unsafe class DentalKernel
 		NativeKernel.Set(p, "kind", kind);
 		return p;
 	}
+
+	/// <summary>
+	/// Two native values are the same when their first size bytes and the values kept for them are.
+	/// </summary>
+	public static bool SameValue(void* a, void* b, int size)
+	{
+		if (a == b)
+			return true;
+		if (a == null || b == null)
+			return false;
+		for (int i = 0; i < size; i++)
+		{
+			if (((byte*)a)[i] != ((byte*)b)[i])
+				return false;
+		}
+		string[] keys = NativeKernel.Keys(a);
+		if (keys.Length != NativeKernel.Keys(b).Length)
+			return false;
+		foreach (string key in keys)
+		{
+			if (!NativeKernel.Has(b, key) || !Equals(NativeKernel.Get<object>(a, key), NativeKernel.Get<object>(b, key)))
+				return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// A native value is empty when its size bytes are zero and nothing is kept for it.
+	/// </summary>
+	public static bool IsEmpty(void* a, int size)
+	{
+		for (int i = 0; i < size; i++)
+		{
+			if (((byte*)a)[i] != 0)
+				return false;
+		}
+		return NativeKernel.Keys(a).Length == 0;
+	}
+
+	/// <summary>
+	/// The kernel's failure answer for what only the kernel computes (geometry, calculations,
+	/// picking in the scene, machine I/O): false, null, or -1 for numbers.
+	/// </summary>
+	public static T Failure<T>()
+	{
+		Type type = typeof(T);
+		if (type == typeof(bool) || !type.IsValueType)
+			return default(T);
+		return Conv<T>(NativeKernel.Fail);
+	}
+}
+
+/// <summary>
+/// The state of a model that its permission flags answer from: a blank is loaded when one of
+/// its blank models holds a blank; a calculation runs only in the kernel (never here).
+/// </summary>
+internal static unsafe class ModelState
+{
+	public static bool BlankLoaded(void* model)
+	{
+		foreach (object o in NativeKernel.List(model, "blankmodels"))
+		{
+			if (o is Sylenix.Dental.BlankModel bm && bm.Unmanaged() != null && DentalKernel.Get<Sylenix.Dental.Blank>(bm.Unmanaged(), "Blank") != null)
+				return true;
+		}
+		return false;
+	}
+
+	public static bool Calculating(void* model) => false;
 }

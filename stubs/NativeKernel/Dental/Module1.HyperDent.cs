@@ -1,7 +1,6 @@
 /*
  * Stand-in for the native kernel: the functions the main program's wrappers call beside the
- * generated ones (Module1.Dental.cs). A draw control keeps its part and scene. A nested part may
- * be deleted unless the kernel placed it at a predefined index, which this stand-in never does.
+ * generated ones (Module1.Dental.cs). A draw control keeps its part and scene.
  */
 internal unsafe partial class Module1
 {
@@ -12,6 +11,4 @@ internal unsafe partial class Module1
 		NativeKernel.Set(p, "Scene", scene);
 		return (global::veltezo.partDrawControl*)p;
 	}
-
-	internal static bool nestedPart_deleteAllowed(global::valmebex.iRefObj* p0) => p0 != null;
 }
