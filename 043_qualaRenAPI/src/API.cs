@@ -14,13 +14,16 @@ using Sylenix.Utils;
 namespace fmHyperDent.API {
 	public enum MsgLevel {
 		InstanceName = 0,
-		UserMessage = 1
+		UserMessage = 1,
+		Error = 2
 	};
 	
 	public enum MsgSeverity {
 		Std = 0,
 		Warning = 1,
-		Error = 2
+		Error = 2,
+		Normal = Std,
+		MsgError = Error
 	};
 
 	public enum ProgressStatus {

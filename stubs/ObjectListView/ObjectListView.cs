@@ -367,7 +367,7 @@ namespace InterfaceListView
     /// <summary>
     /// A list view whose rows are model objects.
     /// </summary>
-    public class ObjectListView : ListView
+    public partial class ObjectListView : ListView
     {
         public enum CellEditActivateMode { None, SingleClick, DoubleClick, F2Only }
         public enum ColumnSelectBehaviour { None, InlineMenu, Submenu, ModelDialog }

@@ -10,6 +10,7 @@ using fmInterfaceBase.Windows.Dialogs;
 using fmInterfaceBase.AppLogic;
 
 using brasaRio.DataModels;
+using CalculationMerger = brasaRio.DataModels.CalculationMerger;
 
 using Sylenix.Dental;
 using Sylenix.Utils;

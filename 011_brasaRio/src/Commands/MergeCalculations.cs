@@ -10,6 +10,7 @@ using fmCalculationInfo;
 
 using brasaRio.UserControls;
 using brasaRio.DataModels;
+using CalculationMerger = brasaRio.DataModels.CalculationMerger;
 
 using fmInterfaceBase.Commands;
 using fmInterfaceBase.AppLogic;

@@ -11,7 +11,7 @@ using fmInterfaceBase;
 using Sylenix.Dental;
 using Sylenix.Utils;
 using fmInterfaceBase.AppLogic;
-using fmInterfaceBase.PropertyGridBasePanel;
+using static fmInterfaceBase.PropertyGridBasePanel;
 using InfoBox;
 
 namespace brasaRio.Commands

@@ -729,7 +729,7 @@ namespace brasaRio.UserControls
             this.pictureBoxMerge.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pictureBoxMerge.TabIndex = 3;
             this.pictureBoxMerge.BorderStyle = BorderStyle.FixedSingle;
-            this.pictureBoxMerge.BackColor = Color.WhiteSmoke;
+            this.pictureBoxMerge.BackColor = System.Drawing.Color.WhiteSmoke;
             // 
             // CustomTableLayoutPanelData
             // 

@@ -18,7 +18,11 @@ namespace Sylenix.Dental
     Started = 1,
     Suspended = 2,
     Resumed = 3,
-    Ended = 4
+    Ended = 4,
+    Running = Started,
+    Paused = Suspended,
+    Resuming = Resumed,
+    Finished = Ended
   }
 
   /// <summary>

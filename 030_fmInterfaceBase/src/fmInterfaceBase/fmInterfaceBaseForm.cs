@@ -23,6 +23,7 @@ namespace fmInterfaceBase
         public static Color MainMenuBackgroundColor { get; } = SystemColors.MenuBar;
 
         protected UIToolBuilder uiToolBuilder = null;
+        protected bool mHasBeenDisposed = false;
 
         private readonly WinFormsOpenGLModelView mModelView;
         private readonly CommandContext mCommandContext;

@@ -5,7 +5,7 @@ namespace landaRex
     /// <summary>
     /// Drawing helpers and colours shared by the WinForms controls.
     /// </summary>
-    public static class GraphicsUtil
+    public static partial class GraphicsUtil
     {
         /// <summary>Colour of group box captions and of separator lines.</summary>
         public static Color GroupBoxCaptionColor { get; } = SystemColors.ActiveCaption;

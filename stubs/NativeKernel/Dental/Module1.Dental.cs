@@ -976,10 +976,10 @@ internal unsafe partial class Module1
 	internal static global::veltezo.partType* wdd() => (global::veltezo.partType*)DentalKernel.New("wdd");
 	internal static global::veltezo.partType* wde() => (global::veltezo.partType*)DentalKernel.New("wde");
 	internal static global::veltezo.partType* wdf() => (global::veltezo.partType*)DentalKernel.New("wdf");
-	internal static global::veltezo.partType* wdg() => null;
+	internal static global::veltezo.partType* wdg() => (global::veltezo.partType*)DentalKernel.New("wdg");
 	internal static global::veltezo.partType* wdh() => (global::veltezo.partType*)DentalKernel.New("wdh");
 	internal static global::veltezo.partType* wdi() => (global::veltezo.partType*)DentalKernel.New("wdi");
-	internal static global::veltezo.partType* wdj() => null;
+	internal static global::veltezo.partType* wdj() => (global::veltezo.partType*)DentalKernel.New("wdj");
 	internal static global::veltezo.partType* wdk() => (global::veltezo.partType*)DentalKernel.New("wdk");
 	internal static global::veltezo.partType* wdl() => (global::veltezo.partType*)DentalKernel.New("wdl");
 	internal static global::veltezo.partType* wdm() => (global::veltezo.partType*)DentalKernel.New("wdm");

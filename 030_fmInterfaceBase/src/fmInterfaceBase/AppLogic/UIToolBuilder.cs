@@ -16,7 +16,7 @@ namespace fmInterfaceBase.AppLogic
     /// CommandEntryBuilder), Separator, Menu (label, stringid; holds further entries) and, in tool
     /// strips, RadioGroup (id; holds commands of which one is checked).
     /// </summary>
-    public class UIToolBuilder
+    public partial class UIToolBuilder
     {
         private readonly Dictionary<string, ItemGroup> mLayouts = new Dictionary<string, ItemGroup>();
         private readonly Dictionary<string, ToolStrip> mBuilt = new Dictionary<string, ToolStrip>();

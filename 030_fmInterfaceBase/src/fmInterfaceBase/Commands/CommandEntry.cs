@@ -61,14 +61,15 @@ namespace fmInterfaceBase.Commands
         }
 
         /// <summary>
-        /// The title of the command's menu item: its GetTitle where it has one, else its label.
+        /// The title of the command's menu item: its GetTitle where it has one, else its label
+        /// (a LocString or an already translated string).
         /// </summary>
         public string GetTitle(CommandContext cc)
         {
             string title = Call("GetTitle", cc) as string;
             if (!string.IsNullOrEmpty(title))
                 return title;
-            return GetLabel(cc)?.GetString() ?? CmdType.Name;
+            return GetLabel(cc)?.GetString() ?? Call("GetLabel", cc) as string ?? CmdType.Name;
         }
 
         /// <summary>
