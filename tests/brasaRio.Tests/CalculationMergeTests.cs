@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using brasaRio;
+using brasaRio.AppLogic;
+using brasaRio.Commands;
+using brasaRio.DataModels;
+using fmCalculationInfo;
+using fmInterfaceBase.Commands;
+using Xunit;
+
+/// <summary>
+/// Finished calculations written by the tests: folders holding calcinfo.xml.
+/// </summary>
+static class SampleCalculations
+{
+    public static string NewFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "brasaRio-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    /// <summary>
+    /// A calculation of one blank in "Slot 1" with parts "name:calcSuccess" on tools
+    /// "name:index" and one toolpath per successful part and tool.
+    /// </summary>
+    public static string Write(string parent, string name, string machine, string blank, string[] parts, string[] tools, bool image = false)
+    {
+        string dir = Path.Combine(parent, name);
+        Directory.CreateDirectory(dir);
+        var xml = new List<string>
+        {
+            "<?xml version=\"1.0\" encoding=\"utf-8\"?>",
+            "<calcinfo timeStamp=\"" + DateTime.Now.ToString("s") + "\" ncOutput=\"" + name + ".nc\" jobCount=\"1\">",
+            "<machinetool name=\"" + machine + "\" value=\"" + machine.ToLowerInvariant() + "\" />",
+            "<fixture name=\"Disc holder\" instanceId=\"A1\" />",
+            "<fixtureSlot index=\"0\" name=\"Slot 1\" />",
+            "<blank index=\"0\" fixtureSlotIndex=\"0\" name=\"" + blank + "\" height=\"16\" />",
+            "<ncs index=\"0\" origin=\"0 0 0\" x=\"1 0 0\" y=\"0 1 0\" z=\"0 0 1\" />",
+        };
+        int id = 1;
+        for (int p = 0; p < parts.Length; p++)
+        {
+            string[] part = parts[p].Split(':');
+            xml.Add("<part index=\"" + p + "\" blankIndex=\"0\" name=\"" + part[0] + "\" calcSuccess=\"" + part[1] + "\" />");
+            for (int t = 0; t < tools.Length && part[1] == "1"; t++)
+                xml.Add("<toolpath id=\"" + id + "\" index=\"" + (id++ - 1) + "\" name=\"Path\" partIndex=\"" + p + "\" toolIndex=\"" + tools[t].Split(':')[1] + "\" ncsIndex=\"0\" />");
+        }
+        foreach (string tool in tools)
+        {
+            string[] t = tool.Split(':');
+            xml.Add("<tool index=\"" + t[1] + "\" id=\"" + t[1] + "\" type=\"1\" name=\"" + t[0] + "\" radius=\"1\" length=\"20\" />");
+        }
+        xml.Add("</calcinfo>");
+        File.WriteAllLines(Path.Combine(dir, "calcinfo.xml"), xml);
+        if (image)
+        {
+            using (var bmp = new Bitmap(20, 10))
+                bmp.Save(Path.Combine(dir, "screen.png"));
+        }
+        return dir;
+    }
+}
+
+public class CalculationMergeTests
+{
+    /// <summary>
+    /// Main, started with -appId:, -preCheck: and the calculation path, opens the form with its
+    /// menus, lists the calculations found, checks the pre-checked ones, greys out the one on
+    /// another machine; the merge then writes the merged sketch and reports the native merge's
+    /// result in the output list, and the program ends with EXC_OK.
+    /// </summary>
+    [Fact]
+    public void Start_ListsChecksAndMergesCalculations()
+    {
+        string calcPath = SampleCalculations.NewFolder();
+        string a = SampleCalculations.Write(calcPath, "calcA", "Mill5X", "Zirconia", new[] { "Crown 11:1" }, new[] { "Ball 2.0:0" }, image: true);
+        string b = SampleCalculations.Write(calcPath, "calcB", "Mill5X", "Zirconia", new[] { "Crown 21:1" }, new[] { "Ball 2.0:0" });
+        SampleCalculations.Write(calcPath, "calcC", "Other", "PMMA", new[] { "Splint:1" }, new[] { "End 2.5:0" });
+
+        List<string> menu = new List<string>();
+        List<string> listed = null, checkedCalcs = null, output = null;
+        bool otherMachineValid = true;
+        string blankName = null;
+        int exitCode = -1;
+        Exception error = null;
+
+        EventHandler onIdle = null;
+        onIdle = (s, e) =>
+        {
+            brasaRioForm form = Globals.GetApplicationForm();
+            if (form == null || !form.Visible)
+                return;
+            Application.Idle -= onIdle;
+            try
+            {
+                foreach (ToolStripMenuItem m in form.MainMenuStrip.Items.OfType<ToolStripMenuItem>())
+                    menu.AddRange(m.DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Name));
+                listed = form.CalculationList.Objects.Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
+                checkedCalcs = ProjectLogic.GetCheckedProjectListObjects().Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
+                otherMachineValid = ProjectLogic.IsProjectValidInCollection(form.CalculationList.Objects.FindIndex(c => c.DateDirectory.EndsWith("calcC")));
+
+                blankName = form.MergeInteraction.BlankName;
+                CommandHandler.GetInstance().CommandExe(new MergeCalculations());
+                Application.DoEvents();
+                output = FindOutput(form).Items.Cast<object>().Select(o => o.ToString()).ToList();
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
+            form.CloseFormImmediately();
+        };
+
+        var thread = new Thread(() =>
+        {
+            Application.Idle += onIdle;
+            exitCode = (int)typeof(brasaRioForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] {
+                "-appId:brasaRioTest", "-s:calculationpath:" + calcPath, "-preCheck:" + a + "/;" + b } });
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(120000), "the program did not end");
+        Assert.Null(error);
+
+        Assert.Equal(0, exitCode);
+        Assert.Equal(new[] { "AddCalculationToList", "UpdateCalculationList", "OpenExplorerCalcPathCalcMerge", "MergeCalculations",
+            "ShowCalcMergeGeneralSettingsDialog", "ShowHDCalcMergeAboutDialog" }, menu);
+        Assert.Equal(new[] { "calcA", "calcB", "calcC" }, listed);
+        Assert.Equal(new[] { "calcA", "calcB" }, checkedCalcs);
+        Assert.False(otherMachineValid);
+
+        Assert.False(string.IsNullOrEmpty(blankName));
+        string mergeFolder = Directory.GetDirectories(Path.Combine(calcPath, blankName)).Single();
+        Assert.True(File.Exists(Path.Combine(mergeFolder, fmHyperDent.Commands.CreateProjectSketchFile.FileName)));
+        Assert.Contains("Calculation started...", output);
+        Assert.Contains("The calculations could not be merged.", output);
+        Assert.Equal("Calculation done.", output.Last());
+        Assert.False(brasaRio.DataModels.CalculationMerger.IsCalculationActive);
+    }
+
+    static fmInterfaceBase.ListBoxOutput FindOutput(Control control)
+    {
+        if (control is fmInterfaceBase.ListBoxOutput list)
+            return list;
+        foreach (Control child in control.Controls)
+        {
+            var found = FindOutput(child);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Parts and tools are merged by name in the order of the calculations, failed parts are
+    /// left out, and the merge indices reach the toolpaths.
+    /// </summary>
+    [Fact]
+    public void Merger_MergesPartsToolsAndMapsToolpaths()
+    {
+        string calcPath = SampleCalculations.NewFolder();
+        var a = CalculationReader.ReadCalculationFromDateDirectory(SampleCalculations.Write(calcPath, "a", "M", "Z",
+            new[] { "Crown:1", "Failed:0" }, new[] { "Ball:0", "End:1" }), false);
+        var b = CalculationReader.ReadCalculationFromDateDirectory(SampleCalculations.Write(calcPath, "b", "M", "Z",
+            new[] { "Crown:1", "Bridge:1" }, new[] { "Drill:0", "Ball:1" }), false);
+        var calcs = new List<CalculationInstance> { a, b };
+
+        List<PartCalcInfo> parts = brasaRio.DataModels.CalculationMerger.GetMergedParts(calcs);
+        List<ToolCalcInfo> tools = brasaRio.DataModels.CalculationMerger.GetMergedTools(calcs);
+        brasaRio.DataModels.CalculationMerger.AssignMappedIdxs(calcs);
+
+        Assert.Equal(new[] { "Crown", "Bridge" }, parts.Select(p => p.Name));
+        Assert.Equal(new[] { 0, 1 }, parts.Select(p => p.IndexMerge));
+        Assert.Equal(new[] { "Ball", "End", "Drill" }, tools.Select(t => t.Name));
+        ToolpathCalcInfo bridgeDrill = b.Toolpaths.Single(tp => tp.PartIndex == 1 && tp.ToolIndex == 0);
+        Assert.Equal(1, bridgeDrill.PartMergeIndex);
+        Assert.Equal(2, bridgeDrill.ToolMergeIndex);
+        // a calculation on a fixture the kernel does not know as a multi-holder gives no slot blanks
+        Assert.Empty(brasaRio.DataModels.CalculationMerger.GetMergedSlotBlanks(calcs));
+    }
+
+    [Fact]
+    public void CommandLine_ReadsAppIdAndPreCheckFolders()
+    {
+        CommandLineHandler.EvaluateCommandLineParameters(new[] { "-APPID:first", "-preCheck:/a/b/;;/c", "-appId:second", "-preCheck:", "-preCheck:d\\" },
+            out string appId, out List<string> folders);
+        Assert.Equal("second", appId);
+        Assert.Equal(new[] { "/a/b", "/c", "d" }, folders);
+
+        CommandLineHandler.EvaluateCommandLineParameters(null, out appId, out folders);
+        Assert.Null(appId);
+        Assert.Null(folders);
+    }
+}
