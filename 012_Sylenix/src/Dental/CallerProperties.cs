@@ -479,7 +479,7 @@ namespace Sylenix.Dental
 			get { return DentalKernel.Get<string>(this.mpInfo, "EntryFile"); }
 		}
 
-		public unsafe string MachinetoolName
+		public virtual unsafe string MachinetoolName
 		{
 			get { return DentalKernel.Get<string>(this.mpInfo, "MachinetoolName"); }
 		}

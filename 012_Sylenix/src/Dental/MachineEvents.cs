@@ -42,7 +42,8 @@ namespace Sylenix.Dental
 
 
     /// <summary>
-    /// Numbering is sequential, not bit flags; a status holds one value at a time.
+    /// Numbering is sequential, not bit flags; a status holds one value at a time. The status*
+    /// and eMilling* names are the connect's and the progress display's names for the same values.
     /// </summary>
     public enum MachineConnect
     {
@@ -55,7 +56,34 @@ namespace Sylenix.Dental
         Suspended = 6,
         Resumed = 7,
         Ended = 8,
-        Cancelled = 9
+        Cancelled = 9,
+        NoConnect = 10,
+        NCOutput = 11,
+        NoMachineRoot = 12,
+        Machining = 13,
+        MachiningDone = 14,
+        MachiningDoneSuccess = 15,
+        CancelError = 16,
+        CancelDone = 17,
+        FatalError = ErrorFatal,
+        statusUnknown = Unknown,
+        statusWaitingForData = WaitingForData,
+        statusError = Error,
+        statusFatalError = ErrorFatal,
+        statusStarted = Started,
+        statusPaused = Paused,
+        statusSuspended = Suspended,
+        statusResumed = Resumed,
+        statusEnded = Ended,
+        statusCancelled = Cancelled,
+        eMillingStarted = Started,
+        eMillingGenerating = NCOutput,
+        eMillingOngoing = Machining,
+        eMillingSuspended = Suspended,
+        eMillingEnded = Ended,
+        eMillingCancelled = Cancelled,
+        eMillingError = Error,
+        eMachineError = ErrorFatal
     }
 
     /// <summary>
@@ -84,7 +112,14 @@ namespace Sylenix.Dental
         /// </summary>
         Milling = 3,
 
-        Error = 4
+        Error = 4,
+
+        stateUnknown = Unknown,
+
+        /// <summary>
+        /// Waiting for data: free for a new session.
+        /// </summary>
+        FreeSession = WaitingForData
     }
 
     /// <summary>

@@ -6,11 +6,12 @@ namespace talneZo.Machine
     { unknown, initializing, waitingForData, milling, error }
 
     /// <summary>
-    /// Bit flags that can be combined. Values start at 0x10, there is no zero member, and 0x4000
-    /// and 0x8000 are not used.
+    /// Bit flags that can be combined. NO_UPDATA (0) is no flag, i.e. no status reported yet;
+    /// the flags start at 0x10, and 0x4000 and 0x8000 are not used.
     /// </summary>
     public enum MachineStatus
     {
+        NO_UPDATA = 0,
         /// <summary>
         /// Set while the machine ignores its buttons.
         /// </summary>
