@@ -908,7 +908,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe System.Collections.Generic.List<MagazineEntry> Entries
 		{
-			get { return DentalKernel.Get<System.Collections.Generic.List<MagazineEntry>>(this.Unmanaged(), "Entries"); }
+			get { return Module1.toolMagazine_entries(this.Unmanaged()); }
 		}
 	}
 

@@ -2,7 +2,7 @@
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class MachineConnectManager
+  public sealed partial class MachineConnectManager
   {
     // ---------------------------------------------------------------------------	
     public MachineConnectManager()

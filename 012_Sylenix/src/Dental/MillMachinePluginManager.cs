@@ -8,7 +8,7 @@ using System.Security.Permissions;
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class MillMachinePluginManager
+  public sealed partial class MillMachinePluginManager
     : IDisposable
   {
     public MillMachinePluginManager()

@@ -8,7 +8,7 @@ using Sylenix.Utils;
 namespace Sylenix.Dental
 {
   // ---------------------------------------------------------------------------	
-  public sealed class MillMachineProcess
+  public sealed partial class MillMachineProcess
     : WrappedUnmanaged
   {
     [HandleProcessCorruptedStateExceptions]

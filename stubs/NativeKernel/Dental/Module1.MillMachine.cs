@@ -1,0 +1,254 @@
+/*
+ * Stand-in for the milling machine, a device reached through a vendor plug-in behind
+ * Sylenix.Dental's mill-machine API. The plug-in manager offers one machine interface
+ * ("Virtual machine interface") with one machine ("VirtualMill"). Name, firmware, serial, state,
+ * status and tool magazine are values kept here that the code reads and that its calls set
+ * (Initialize connects the machine: state WaitingForData; a transferred tool configuration
+ * becomes the magazine). A started job is taken and reported running (Machining); its progress is
+ * the time passed since the start, which the code polls; cancel stops it (CancelDone). Nothing is
+ * milled, so a job does not end by itself. The NC output administration (NcDatabaseManager)
+ * holds the entries the kernel recorded: none here.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Sylenix.Dental;
+
+internal unsafe partial class Module1
+{
+	private const string VirtualMachineName = "VirtualMill";
+
+	private static void* virtualMachineApi()
+	{
+		void* api = DentalKernel.Singleton("millMachineAPI");
+		if (!NativeKernel.Has(api, "InterfaceName"))
+		{
+			NativeKernel.Set(api, "InterfaceName", "Virtual machine interface");
+			NativeKernel.Set(api, "APIVersion", "1.0");
+			NativeKernel.Set(api, "MachineCount", 1);
+			void* machine = DentalKernel.Singleton("millMachine");
+			NativeKernel.Set(machine, "Name", VirtualMachineName);
+			NativeKernel.Set(machine, "Firmware", "1.0.0");
+			NativeKernel.Set(machine, "Serial", "VM-0001");
+			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Unknown);
+			NativeKernel.Set(machine, "Status", 0u);
+		}
+		return api;
+	}
+
+	/// <summary>
+	/// The machine of the name; null for a machine the interface does not offer.
+	/// </summary>
+	private static void* virtualMachine(string name)
+	{
+		virtualMachineApi();
+		return name == VirtualMachineName ? DentalKernel.Singleton("millMachine") : null;
+	}
+
+	private static List<MagazineEntry> machineToolStock(void* machine)
+	{
+		return NativeKernel.Get<List<MagazineEntry>>(machine, "ToolStock", null) ?? new List<MagazineEntry>();
+	}
+
+	private static MagazineEntry machineTool(void* machine, string toolName)
+	{
+		return machine == null ? null : machineToolStock(machine).Find(e => e.Name == toolName);
+	}
+
+	internal static IntPtr[] millMachinePluginManager_getAllAvailableAPIs() => new[] { (IntPtr)virtualMachineApi() };
+
+	internal static IntPtr machineConnectManager_getAPIFromMachineName(string machineToolName) => string.IsNullOrEmpty(machineToolName) ? IntPtr.Zero : (IntPtr)virtualMachineApi();
+
+	internal static void millMachineAPI_initialize(void* api)
+	{
+		void* machine = virtualMachine(VirtualMachineName);
+		if (NativeKernel.Get(machine, "State", global::Sylenix.Dental.MachineState.Unknown) == global::Sylenix.Dental.MachineState.Unknown)
+			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.WaitingForData);
+	}
+
+	internal static string millMachineAPI_getMachineName(void* api, int index) => index == 0 ? VirtualMachineName : null;
+
+	internal static string millMachineAPI_getValue(void* api, string machineName, string key) => NativeKernel.Get<string>(virtualMachine(machineName), key, null);
+
+	internal static global::Sylenix.Dental.MachineState millMachineAPI_getMachineState(void* api, string machineName)
+	{
+		return NativeKernel.Get(virtualMachine(machineName), "State", global::Sylenix.Dental.MachineState.Unknown);
+	}
+
+	internal static uint millMachineAPI_getMachineStatus(void* api, string machineName) => NativeKernel.Get(virtualMachine(machineName), "Status", 0u);
+
+	/// <summary>
+	/// The names of the status bits set.
+	/// </summary>
+	internal static List<string> millMachineAPI_machineStatusToString(void* api, string machineName)
+	{
+		uint status = millMachineAPI_getMachineStatus(api, machineName);
+		List<string> names = new List<string>();
+		foreach (global::Sylenix.Dental.MachineStatus flag in Enum.GetValues(typeof(global::Sylenix.Dental.MachineStatus)))
+		{
+			if ((status & (uint)flag) != 0)
+				names.Add(flag.ToString());
+		}
+		return names;
+	}
+
+	internal static void millMachineAPI_getMillProgress(void* api, string machineName, out string currentMillPath, out TimeSpan timePassed, out TimeSpan timeRemain)
+	{
+		void* machine = virtualMachine(machineName);
+		currentMillPath = NativeKernel.Get<string>(machine, "JobFile", null);
+		timePassed = currentMillPath == null ? TimeSpan.Zero : DateTime.Now - NativeKernel.Get(machine, "JobStart", DateTime.Now);
+		timeRemain = TimeSpan.Zero;
+	}
+
+	/// <summary>
+	/// The tool in the magazine slot (0 = position 1).
+	/// </summary>
+	internal static string millMachineAPI_getToolName(void* api, string machineName, int slot)
+	{
+		void* machine = virtualMachine(machineName);
+		MagazineEntry entry = machine == null ? null : machineToolStock(machine).Find(e => e.Position == slot + 1);
+		return entry?.Name;
+	}
+
+	internal static ulong millMachineAPI_getToolReplaceTime(void* api, string machineName, string toolName) => machineTool(virtualMachine(machineName), toolName)?.MaxLifeTimeMinutes ?? 0u;
+
+	internal static ulong millMachineAPI_getToolWorkTime(void* api, string machineName, string toolName) => machineTool(virtualMachine(machineName), toolName)?.WorkTimeMinutes ?? 0u;
+
+	internal static List<MagazineEntry> millMachineAPI_getToolStock(void* api, string machineName)
+	{
+		void* machine = virtualMachine(machineName);
+		return machine == null ? null : new List<MagazineEntry>(machineToolStock(machine));
+	}
+
+	/// <summary>
+	/// The machine takes a tool configuration while it waits for data.
+	/// </summary>
+	internal static bool millMachineAPI_transferToolConfig(void* api, string machineName, List<MagazineEntry> entries)
+	{
+		void* machine = virtualMachine(machineName);
+		if (machine == null || entries == null || millMachineAPI_getMachineState(api, machineName) != global::Sylenix.Dental.MachineState.WaitingForData)
+			return false;
+		NativeKernel.Set(machine, "ToolStock", new List<MagazineEntry>(entries));
+		DentalKernel.Raise(api, "raise_MachineDataChanged");
+		return true;
+	}
+
+	/// <summary>
+	/// The virtual machine has no control panel program.
+	/// </summary>
+	internal static bool millMachineAPI_openVPanel(void* api, string machineName) => false;
+
+	internal static void millMachineAPI_collectAPIdata(void* api) => DentalKernel.Raise(api, "raise_MachineDataChanged");
+
+	internal static global::veltezo.machineConnect* machineConnect_new(void* api, string machineName)
+	{
+		void* connect = DentalKernel.New("machineConnect");
+		NativeKernel.Set(connect, "MachineName", machineName);
+		return (global::veltezo.machineConnect*)connect;
+	}
+
+	internal static void machineConnect_setMachineProcess(global::veltezo.machineConnect* connect, MillMachineProcess process) => NativeKernel.Set(connect, "MachineProcess", process);
+
+	internal static void machineConnect_setValue(global::veltezo.machineConnect* connect, string key, object value) => DentalKernel.Set(connect, key, value);
+
+	internal static object machineConnect_getValue(global::veltezo.machineConnect* connect, string key) => NativeKernel.Get<object>(connect, key, null);
+
+	private static void* connectMachine(global::veltezo.machineConnect* connect) => virtualMachine(NativeKernel.Get<string>(connect, "MachineName", null));
+
+	/// <summary>
+	/// Readies the connect for the calculation: its data are there when the NC info file is.
+	/// </summary>
+	internal static void machineConnect_initProcess(global::veltezo.machineConnect* connect, string ncInfoFile)
+	{
+		if (ncInfoFile != null)
+			NativeKernel.Set(connect, "NcInfoFile", ncInfoFile);
+		string file = NativeKernel.Get<string>(connect, "NcInfoFile", null);
+		NativeKernel.Set(connect, "CalcDataExists", file != null && File.Exists(file));
+		NativeKernel.Set(connect, "CalcStatusFailed", false);
+		NativeKernel.Set(connect, "IsFinished", false);
+	}
+
+	/// <summary>
+	/// While the calculation writes its progress file its data are not complete.
+	/// </summary>
+	internal static void machineConnect_ncCalculationStatusChanged(global::veltezo.machineConnect* connect, bool inProgress, string ncInfoFile)
+	{
+		NativeKernel.Set(connect, "CalcDataExists", !inProgress && ncInfoFile != null && File.Exists(ncInfoFile));
+		DentalKernel.Raise(connect, "raise_MachineDataChanged");
+	}
+
+	/// <summary>
+	/// The machine takes the job when it waits for data; else the connect reports no connection.
+	/// </summary>
+	internal static void machineConnect_startProcess(global::veltezo.machineConnect* connect, string ncInfoFile)
+	{
+		void* machine = connectMachine(connect);
+		if (machine == null || NativeKernel.Get(machine, "State", global::Sylenix.Dental.MachineState.Unknown) != global::Sylenix.Dental.MachineState.WaitingForData)
+		{
+			DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.NoConnect);
+			return;
+		}
+		NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Milling);
+		NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.MotorOperating);
+		NativeKernel.Set(machine, "JobFile", ncInfoFile);
+		NativeKernel.Set(machine, "JobStart", DateTime.Now);
+		NativeKernel.Set(connect, "NcInfoFile", ncInfoFile);
+		NativeKernel.Set(connect, "ProcessStarted", true);
+		NativeKernel.Set(connect, "IsRunning", true);
+		NativeKernel.Set(connect, "IsFinished", false);
+		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.Machining);
+	}
+
+	internal static void machineConnect_cancelProcess(global::veltezo.machineConnect* connect)
+	{
+		if (!NativeKernel.Get(connect, "ProcessStarted", false))
+			return;
+		void* machine = connectMachine(connect);
+		if (machine != null)
+		{
+			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.WaitingForData);
+			NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.JobCanceled);
+			NativeKernel.Remove(machine, "JobFile");
+		}
+		NativeKernel.Set(connect, "ProcessStarted", false);
+		NativeKernel.Set(connect, "IsRunning", false);
+		NativeKernel.Set(connect, "IsFinished", true);
+		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.CancelDone);
+	}
+
+	internal static global::Sylenix.Dental.MachineState machineConnect_getMachineState(global::veltezo.machineConnect* connect)
+	{
+		return NativeKernel.Get(connectMachine(connect), "State", global::Sylenix.Dental.MachineState.Unknown);
+	}
+
+	/// <summary>
+	/// The names of the error bits of the machine's status.
+	/// </summary>
+	internal static List<string> machineConnect_machineErrorToString(global::veltezo.machineConnect* connect)
+	{
+		uint status = NativeKernel.Get(connectMachine(connect), "Status", 0u);
+		List<string> errors = new List<string>();
+		if ((status & (uint)global::Sylenix.Dental.MachineStatus.SystemError) != 0)
+			errors.Add(global::Sylenix.Dental.MachineStatus.SystemError.ToString());
+		if ((status & (uint)global::Sylenix.Dental.MachineStatus.FatalError) != 0)
+			errors.Add(global::Sylenix.Dental.MachineStatus.FatalError.ToString());
+		return errors;
+	}
+
+	internal static global::Sylenix.Dental.NcDatabaseManagerItem[] ncDatabaseManager_getAll() => new global::Sylenix.Dental.NcDatabaseManagerItem[0];
+
+	internal static bool ncDatabaseManager_removeModelDatabase(string databaseFile) => false;
+
+	internal static bool ncDatabaseManager_moveModelDatabaseToMachined(string ncInfoFile) => false;
+
+	internal static global::veltezo.ncDatabaseManagerItem* ncDatabaseManagerItem_copy(global::veltezo.ncDatabaseManagerItem* item)
+	{
+		return item == null ? null : (global::veltezo.ncDatabaseManagerItem*)NativeKernel.Copy(DentalKernel.New("ncDatabaseManagerItem"), item);
+	}
+
+	internal static object ncDatabaseManagerItem_getValue(global::veltezo.ncDatabaseManagerItem* item, string key) => item == null ? null : NativeKernel.Get<object>(item, key, null);
+
+	internal static void* magazineEntry_new() => DentalKernel.New("magazineEntry");
+
+	internal static List<MagazineEntry> toolMagazine_entries(void* magazine) => magazine == null ? null : NativeKernel.List(magazine, "entries").ConvertAll(o => (MagazineEntry)o);
+}
