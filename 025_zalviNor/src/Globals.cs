@@ -13,7 +13,7 @@ namespace zalviNor
     /// Application-wide values of a WPF program. Each program derives its own Globals and hands an
     /// instance in through CreateGlobalsInstance; GetInstance keeps that single instance.
     /// </summary>
-    public class Globals
+    public partial class Globals
     {
         public delegate Globals CreateGlobalsInstanceHandler();
         public static event CreateGlobalsInstanceHandler CreateGlobalsInstance;

@@ -226,6 +226,16 @@ namespace alroTia
 			}
 		}
 
+		/// <summary>
+		/// The command of the name for the buttons and menu items: the program's command type of
+		/// that name, run through the command handler.
+		/// </summary>
+		public override System.Windows.Input.ICommand GetCommand(string commandName)
+		{
+			CommandEntry entry = CommandEntryBuilder.Instance.FindCommandEntry(commandName);
+			return entry != null ? new Commands.AppCommand(entry) : null;
+		}
+
 		public virtual void PropertyChanged(string field, string value)
 		{
 			// A null field or value is ignored, and only "language" is acted on.

@@ -41,6 +41,14 @@ namespace Xceed.Wpf.Toolkit
         }
 
         /// <summary>
+        /// Closes the drop-down from outside the button (a click elsewhere).
+        /// </summary>
+        public void CloseDropDown_FromExternal()
+        {
+            IsOpen = false;
+        }
+
+        /// <summary>
         /// Raises Click first (handlers may set the content), then opens or closes the drop-down.
         /// </summary>
         protected override void OnClick()

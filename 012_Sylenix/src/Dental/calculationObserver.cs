@@ -6,7 +6,8 @@ namespace Sylenix.Dental{
   {
     None = 0,
     Partial = 1,
-    Complete = 2
+    Complete = 2,
+    Success = Complete
   }
 
   public delegate void CalculationStatusChangedHandler(object pSender, CalculationStatus status);

@@ -7,7 +7,10 @@ namespace Sylenix.Dental
     Started = 1,
     Suspended = 2,
     Resumed = 3,
-    Ended = 4
+    Ended = 4,
+    InProgress = Started,
+    Waiting = Suspended,
+    Ready = Ended
   }
 
  

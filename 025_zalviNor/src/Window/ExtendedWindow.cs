@@ -11,7 +11,7 @@ namespace zalviNor.Window
     /// closing question (ClosingProcess), translation on language change and access to the window
     /// procedure.
     /// </summary>
-    public class ExtendedWindow : System.Windows.Window
+    public partial class ExtendedWindow : System.Windows.Window
     {
         public delegate void ExtendedWindowLoadedHandler(ExtendedWindow sender);
 

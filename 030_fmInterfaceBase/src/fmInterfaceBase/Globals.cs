@@ -275,6 +275,21 @@ namespace fmInterfaceBase
         }
 
         /// <summary>
+        /// The overlay's variant of the file name from the first of the folders that holds one,
+        /// else the name itself.
+        /// </summary>
+        public static string GetOverlayIconName(System.Collections.Generic.IEnumerable<string> folders, string fileName)
+        {
+            foreach (string folder in folders ?? new string[0])
+            {
+                string name = GetOverlayIconName(folder, fileName);
+                if (name != fileName)
+                    return name;
+            }
+            return fileName;
+        }
+
+        /// <summary>
         /// Overlay (branding) the images are chosen for; empty for the standard images.
         /// </summary>
         public static string OverlayId { get; set; } = string.Empty;

@@ -1,6 +1,7 @@
 using fmInterfaceBase.Commands;
 using zalviNor.Utilities;
 using System;
+using landaRex;
 
 namespace alroTia.Commands
 {

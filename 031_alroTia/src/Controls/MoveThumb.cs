@@ -44,7 +44,7 @@ namespace alroTia.Controls
         /// Returns the margin after a drag, held at least 10 units from the window edges. A null
         /// element gives a zero Thickness. A null window returns the margin unchanged.
         /// </summary>
-        public static Thickness GetThumbChange(double horizontalChange, double verticalChange, FrameworkElement movedElement, Window wndCanvas)
+        public static Thickness GetThumbChange(double horizontalChange, double verticalChange, FrameworkElement movedElement, System.Windows.Window wndCanvas)
         {
             if (movedElement == null)
                 return new Thickness();

@@ -82,7 +82,7 @@ namespace alroTia.Controls
 			{
 				// Any failure, including a bad preference type, is shown to the user as an error
 				// box instead of being thrown out of Loaded.
-				CustomMessageBox.ShowMessageBox(exc.Message, MultiLanguageUtil.TranslateStringID("Msg_Title_Error", "Error"),
+				CustomMessageBox.ShowMessageBox(exc.Message, zalviNor.Utilities.MultiLanguageUtil.TranslateStringID("Msg_Title_Error", "Error"),
 												  InformationBoxButtons.OK, InformationBoxIcon.Error);
 			}
 		}

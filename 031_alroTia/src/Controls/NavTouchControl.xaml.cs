@@ -58,10 +58,10 @@ namespace alroTia.Controls
 
 			// The scene is looked up on every delta, so the drag does nothing while no main
 			// window, model view or controller exists.
-			Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
+			System.Windows.Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
 			var appWindow = window == null ? null : window as fmAppWindow;
 			IController con = (appWindow != null) && appWindow.ModelView != null ? appWindow.ModelView.Controller : null;
-			ModelScene3d scene = (con != null) ? con.Scene : null;
+			ModelScene3d scene = (con != null) ? con.Scene as ModelScene3d : null;
 
 			if(scene == null)
 				return;
@@ -102,10 +102,10 @@ namespace alroTia.Controls
 		{
 			Vector t = e.DeltaManipulation.Translation; // Translation manipulation.
 
-			Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
+			System.Windows.Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
 			var appWindow = window == null ? null : window as fmAppWindow;
 			IController con = (appWindow != null) && appWindow.ModelView != null ? appWindow.ModelView.Controller : null;
-			ModelScene3d scene = (con != null) ? con.Scene : null;
+			ModelScene3d scene = (con != null) ? con.Scene as ModelScene3d : null;
 
 			if(scene == null)
 				return;
@@ -146,10 +146,10 @@ namespace alroTia.Controls
 		{
 			Vector t = e.DeltaManipulation.Translation; // Translation manipulation.
 
-			Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
+			System.Windows.Window window = Globals.GetInstance() == null ? null : Globals.GetInstance().GetMainAppWindow();
 			var appWindow = window == null ? null : window as fmAppWindow;
 			IController con = (appWindow != null) && appWindow.ModelView != null ? appWindow.ModelView.Controller : null;
-			ModelScene3d scene = (con != null) ? con.Scene : null;
+			ModelScene3d scene = (con != null) ? con.Scene as ModelScene3d : null;
 
 			if(scene == null)
 				return;

@@ -33,7 +33,7 @@ namespace alroTia.Controls
       this.Loaded -= this.OnLoaded;
 
       // Attach event listener to the parent window on closing.
-      Window parent = Window.GetWindow(this);
+      System.Windows.Window parent = System.Windows.Window.GetWindow(this);
       parent.Closing += this.OnClosing;
 
       this.categoryList.Style = Globals.GetInstance().GetResource("ListViewListTemplate") as Style;
@@ -70,7 +70,7 @@ namespace alroTia.Controls
         this.ViewModel.OnClosing();
 
       // Remove event listener
-      Window parent = Window.GetWindow(this);
+      System.Windows.Window parent = System.Windows.Window.GetWindow(this);
       parent.Closing -= this.OnClosing;
     }
     #endregion

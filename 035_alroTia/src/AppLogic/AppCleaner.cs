@@ -60,7 +60,7 @@ namespace alroTia.AppLogic
 			if (app != null)
 			{
 				// Saving application settings
-				log.Log_Debug($"{nameof(App)}(...) - finally-block(...) - saving app settings");
+				log.Log_Debug($"App(...) - finally-block(...) - saving app settings");
 				// Saving and DeInitialize each have their own try, so a failed save still lets
 				// DeInitialize run. Errors are logged and shown, never rethrown.
 				try
@@ -69,7 +69,7 @@ namespace alroTia.AppLogic
 				}
 				catch (Exception ex)
 				{
-					log.Log_Debug($"{nameof(App)}(...) - finally-block(...) - saving globals ended with error: " + ex.Message);
+					log.Log_Debug($"App(...) - finally-block(...) - saving globals ended with error: " + ex.Message);
 					CustomMessageBox.ShowMessageBox(ex.Message, MultiLanguageUtil.TranslateStringID("Msg_Title_Error", "Error"),
 					InformationBoxButtons.OK, InformationBoxIcon.Error);
 				}
@@ -77,12 +77,12 @@ namespace alroTia.AppLogic
 				// Like resource clean-or-close implementations in application DeInitialize function
 				try
 				{
-					log.Log_Debug($"{nameof(App)}(...) - finally-block(...) - DeInitialize");
+					log.Log_Debug($"App(...) - finally-block(...) - DeInitialize");
 					app.DeInitialize();
 				}
 				catch (Exception ex)
 				{
-					log.Log_Debug($"{nameof(App)}(...) - finally-block(...) - final release ended with error: " + ex.Message);
+					log.Log_Debug($"App(...) - finally-block(...) - final release ended with error: " + ex.Message);
 					CustomMessageBox.ShowMessageBox(ex.Message, MultiLanguageUtil.TranslateStringID("Msg_Title_Error", "Error"),
 					InformationBoxButtons.OK, InformationBoxIcon.Error);
 				}

@@ -514,7 +514,7 @@ namespace alroTia.DataBinding
 
                 // The value must be an RgbColor, otherwise the cast throws. Alpha is not used.
                 var val = (RgbColor)value;
-                colorPicker.SelectedColor = Color.FromRgb(val.Red, val.Green, val.Blue);
+                colorPicker.SelectedColor = System.Windows.Media.Color.FromRgb(val.Red, val.Green, val.Blue);
                 // Attached after SelectedColor is set, so the initial colour is not written back.
                 colorPicker.SelectedColorChanged += OnSelectedColorChanged;
 
@@ -855,7 +855,7 @@ namespace alroTia.DataBinding
             SetValue(propInfo.Name, enumItemBox.Value);
         }
 
-        void OnSelectedColorChanged(object sender, RoutedPropertyChangedEventArgs<Color> e)
+        void OnSelectedColorChanged(object sender, RoutedPropertyChangedEventArgs<System.Windows.Media.Color> e)
         {
             var newVal = e.NewValue;
 

@@ -26,7 +26,7 @@ namespace zalviNor.Controls.UserControls
         private readonly Border mImageBorder = new Border { HorizontalAlignment = HorizontalAlignment.Center };
         private readonly TextBlock mText = new TextBlock { HorizontalAlignment = HorizontalAlignment.Center, TextAlignment = TextAlignment.Center, TextWrapping = TextWrapping.Wrap };
         private string mImageSrc;
-        private bool mUserExtended;
+        private bool? mUserExtended;
         private bool mImageDynamicSizing = true;
         private bool mUseImageBackground = true;
         private MenuItem mLevelMenuItem;
@@ -136,7 +136,24 @@ namespace zalviNor.Controls.UserControls
             }
         }
 
-        public string CommandName { get; set; }
+        private string mCommandName;
+
+        /// <summary>
+        /// The name of the command the button runs; setting it takes the program's command of
+        /// that name unless the button has one.
+        /// </summary>
+        public string CommandName
+        {
+            get { return mCommandName; }
+            set
+            {
+                mCommandName = value;
+                if (Command == null && !string.IsNullOrEmpty(value))
+                {
+                    Command = Globals.GetInstance()?.GetCommand(value);
+                }
+            }
+        }
 
         /// <summary>
         /// The button is shown only when its command can be shown.
@@ -175,9 +192,10 @@ namespace zalviNor.Controls.UserControls
         public bool InitMode { get; set; }
 
         /// <summary>
-        /// The level the user chose; a change is reported through UserExtendedChanged.
+        /// The level the user chose (null: the default level, Extended); a change is reported
+        /// through UserExtendedChanged.
         /// </summary>
-        public bool UserExtended
+        public bool? UserExtended
         {
             get { return mUserExtended; }
             set
@@ -190,12 +208,12 @@ namespace zalviNor.Controls.UserControls
                 UpdateLevelContextMenu();
                 if (!InitMode)
                 {
-                    UserExtendedChanged?.Invoke(this, value);
+                    UserExtendedChanged?.Invoke(this, IsSecondLevel);
                 }
             }
         }
 
-        public bool IsSecondLevel { get { return UserExtended; } }
+        public bool IsSecondLevel { get { return UserExtended ?? Extended; } }
 
         /// <summary>
         /// Context menu to move the button between the toolbar and the second level, or to reset
@@ -242,7 +260,7 @@ namespace zalviNor.Controls.UserControls
         {
             if (mLevelMenuItem != null)
             {
-                mLevelMenuItem.IsChecked = UserExtended;
+                mLevelMenuItem.IsChecked = IsSecondLevel;
             }
         }
     }

@@ -10,7 +10,7 @@ namespace fmInterfaceBase.Commands
     /// calling FireCommandEnded (at once for an instant command, later for an interactive one that
     /// works through the mouse and key handlers), and the handler then runs PostExecute.
     /// </summary>
-    public class Command : IDisposable
+    public partial class Command : IDisposable
     {
         public delegate void CommandEndedHandler(Command which);
 

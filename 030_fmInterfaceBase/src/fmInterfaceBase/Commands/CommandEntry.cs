@@ -10,7 +10,7 @@ namespace fmInterfaceBase.Commands
     /// A command type as menus and tool bars see it: its static label, icon name and
     /// can-be-executed test (found by reflection and cached), and a way to run a new instance.
     /// </summary>
-    public class CommandEntry
+    public partial class CommandEntry
     {
         public Type CmdType { get; }
 

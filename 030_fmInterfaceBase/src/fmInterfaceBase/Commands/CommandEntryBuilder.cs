@@ -10,7 +10,7 @@ namespace fmInterfaceBase.Commands
     /// <summary>
     /// factory class to create the command entry entities
     /// </summary>
-    public class CommandEntryBuilder
+    public partial class CommandEntryBuilder
     {
         #region singleton implementation
 

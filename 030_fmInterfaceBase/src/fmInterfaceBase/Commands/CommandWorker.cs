@@ -5,7 +5,7 @@ namespace fmInterfaceBase.Commands
     /// <summary>
     /// Background worker of a command. CancelWorker only sets the flag that the work loop checks.
     /// </summary>
-    public class CommandWorker : BackgroundWorker
+    public partial class CommandWorker : BackgroundWorker
     {
         public CommandWorker()
         {

@@ -13,6 +13,16 @@ namespace fmInterfaceBase.Interaction
             X = x;
             Y = y;
         }
+
+        public Point(double x, double y)
+            : this((int)x, (int)y)
+        {
+        }
+
+        public static implicit operator System.Drawing.Point(Point p)
+        {
+            return new System.Drawing.Point(p.X, p.Y);
+        }
     }
 
     /// <summary>

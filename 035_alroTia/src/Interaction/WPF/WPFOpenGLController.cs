@@ -640,8 +640,8 @@ namespace alroTia.Interaction.WPF
                     if (mPivotPoint == null)
                     {
                         mPivotPoint = mScene.CurrentViewCentre();
-                        System.Windows.Point p = mGestureDetector.OriginFirst;
-                        object obj = mScene.PickSelect((uint)p.X, (uint)p.Y, 4);
+                        System.Windows.Point pPick = mGestureDetector.OriginFirst;
+                        object obj = mScene.PickSelect((uint)pPick.X, (uint)pPick.Y, 4);
                         if (obj != null)
                         {
                             BoundingBox3d bb = GraphicViewUtilities.GetBoundingBoxFromObject(Globals.GetInstance().GetCommandContext(), obj);
@@ -689,8 +689,8 @@ namespace alroTia.Interaction.WPF
                     if (mPivotPoint == null)
                     {
                         mPivotPoint = mScene.CurrentViewCentre();
-                        System.Windows.Point p = mGestureDetector.OriginCombined;
-                        object obj = mScene.PickSelect((uint)p.X, (uint)p.Y, 4);
+                        System.Windows.Point pPick = mGestureDetector.OriginCombined;
+                        object obj = mScene.PickSelect((uint)pPick.X, (uint)pPick.Y, 4);
                         if (obj != null)
                         {
                             BoundingBox3d bb = GraphicViewUtilities.GetBoundingBoxFromObject(Globals.GetInstance().GetCommandContext(), obj);
@@ -713,8 +713,8 @@ namespace alroTia.Interaction.WPF
                     if (mPivotPoint == null)
                     {
                         mPivotPoint = mScene.CurrentViewCentre();
-                        System.Windows.Point p = mGestureDetector.OriginFirst;
-                        object obj = mScene.PickSelect((uint)p.X, (uint)p.Y, 4);
+                        System.Windows.Point pPick = mGestureDetector.OriginFirst;
+                        object obj = mScene.PickSelect((uint)pPick.X, (uint)pPick.Y, 4);
                         if (obj != null)
                         {
                             BoundingBox3d bb = GraphicViewUtilities.GetBoundingBoxFromObject(Globals.GetInstance().GetCommandContext(), obj);

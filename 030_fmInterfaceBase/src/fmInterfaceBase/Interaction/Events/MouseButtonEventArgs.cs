@@ -19,6 +19,15 @@ namespace fmInterfaceBase.Interaction.Events
             ButtonState = buttonState;
             Clicks = clicks;
         }
+
+        /// <summary>
+        /// The event of a button that went down (or up, when isUp is set) at the position.
+        /// </summary>
+        public MouseButtonEventArgs(bool isUp, MouseButtons changedButton, int clicks, Point pos,
+            MouseButtonStates left, MouseButtonStates right, MouseButtonStates middle)
+            : this(pos, left, right, middle, changedButton, isUp ? MouseButtonStates.Released : MouseButtonStates.Pressed, clicks)
+        {
+        }
     }
 
     /// <summary>
@@ -43,6 +52,16 @@ namespace fmInterfaceBase.Interaction.Events
         public Keys Key { get; }
         public ModifierKeys Modifiers { get; }
         public bool Handled { get; set; }
+
+        /// <summary>
+        /// Answers whether a modifier key is held now; the view that knows the keyboard sets it.
+        /// </summary>
+        public static event IsModifierPressedHandler IsModifierPressedEvent;
+
+        public static bool IsModifierPressed(ModifierKeys modifiers)
+        {
+            return IsModifierPressedEvent?.Invoke(modifiers) ?? false;
+        }
 
         public KeyEventArgs(Keys key, ModifierKeys modifiers)
         {

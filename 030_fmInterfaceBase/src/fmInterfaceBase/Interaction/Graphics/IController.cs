@@ -21,6 +21,11 @@ namespace fmInterfaceBase.Interaction.Graphics
 
         event SceneDrawHandler SceneDraw;
 
+        /// <summary>
+        /// The cursor moved over the view (whether or not a command handled the move).
+        /// </summary>
+        event MouseMoveInfoHandler MouseInfoMove;
+
         void MouseDown(object sender, MouseButtonEventArgs e);
         void MouseUp(object sender, MouseButtonEventArgs e);
         void MouseDblClick(object sender, MouseButtonEventArgs e);
@@ -34,5 +39,15 @@ namespace fmInterfaceBase.Interaction.Graphics
         /// Marks the scene for redrawing.
         /// </summary>
         void SceneInvalid();
+
+        /// <summary>
+        /// The handlers of the running command for the view's mouse and keys.
+        /// </summary>
+        Navigation.INavigationStack NavStack { get; }
+
+        /// <summary>
+        /// Paints the scene at the size offscreen (for screen shots).
+        /// </summary>
+        void PaintOffscreen(Size size);
     }
 }

@@ -49,5 +49,12 @@ namespace fmInterfaceBase.Interaction.Navigation
         /// The mouse position in the model view and the button states at this moment.
         /// </summary>
         public abstract MouseEventArgs GetMouseMoveEventArgs(CommandContext cc);
+
+        /// <summary>
+        /// A rotation or pan of the view has ended (the button went up or the cursor left).
+        /// </summary>
+        public virtual void NavigationEnded()
+        {
+        }
     }
 }

@@ -299,6 +299,7 @@ namespace fmInterfaceBase.Interaction.WinForms
             public bool HasNavigated { get; private set; }
 
             public event SceneDrawHandler SceneDraw;
+            public event MouseMoveInfoHandler MouseInfoMove;
 
             public void MouseDown(object sender, MouseButtonEventArgs e)
             {
@@ -318,6 +319,7 @@ namespace fmInterfaceBase.Interaction.WinForms
 
             public void MouseMoveInfo(object sender, Events.MouseEventArgs e)
             {
+                MouseInfoMove?.Invoke(sender, e);
                 if (!mNavigating || Scene == null)
                     return;
                 if (mView.RotateMouseKeyBinding != null && mView.RotateMouseKeyBinding.CheckMouseKey(e)
@@ -353,6 +355,18 @@ namespace fmInterfaceBase.Interaction.WinForms
                 mView.Selection.Clear();
                 mView.Selection.Add(obj);
                 SceneInvalid();
+            }
+
+            public INavigationStack NavStack => mView.NavigationStack;
+
+            public void PaintOffscreen(Interaction.Size size)
+            {
+                if (Scene == null || size.Width <= 0 || size.Height <= 0)
+                    return;
+                Scene.RenderBefore();
+                Scene.SetupForPainting(size.Width, size.Height);
+                Scene.Draw();
+                Scene.RenderAfter();
             }
 
             public void SceneInvalid()
