@@ -13,7 +13,7 @@ namespace alroTia.UserInterface
     {
         private static UserInterfaceBuilder mInstance;
 
-        private readonly MenuSettings mMenuSettings = new MenuSettings();
+        private MenuSettings mMenuSettings;
 
         public static UserInterfaceBuilder GetInstance()
         {
@@ -26,10 +26,11 @@ namespace alroTia.UserInterface
 
         /// <summary>
         /// The UI component folder below config/, ending in a separator (empty: config/ itself).
+        /// The menu settings are read by Init.
         /// </summary>
         public string UIComponentPath { get; private set; } = string.Empty;
 
-        public Dictionary<string, MenuSet> MenuSets { get { return mMenuSettings.MenuSets; } }
+        public Dictionary<string, MenuSet> MenuSets { get { return mMenuSettings?.MenuSets; } }
 
         /// <summary>
         /// Reads the menu settings of the UI component folder (base, overlay and the user's file).
@@ -37,27 +38,31 @@ namespace alroTia.UserInterface
         public void Init(string uiComponentPath)
         {
             UIComponentPath = uiComponentPath ?? string.Empty;
+            if (mMenuSettings == null)
+            {
+                mMenuSettings = new MenuSettings();
+            }
             mMenuSettings.ReadMenuSettings(UIComponentPath);
         }
 
         public FrameworkElement GetToolbarForSet(string id)
         {
-            return mMenuSettings.GetToolbarForSet(id);
+            return mMenuSettings?.GetToolbarForSet(id);
         }
 
         public List<UIElement> GetToolbarsForPage(string id)
         {
-            return mMenuSettings.GetToolbarsForPage(id);
+            return mMenuSettings?.GetToolbarsForPage(id);
         }
 
         public FrameworkElement GetBasicToolbar(string id)
         {
-            return mMenuSettings.GetBasicToolbar(id);
+            return mMenuSettings?.GetBasicToolbar(id);
         }
 
         public bool HasChangesToolbarsForPage(string id)
         {
-            return mMenuSettings.HasChangesToolbarsForPage(id);
+            return mMenuSettings?.HasChangesToolbarsForPage(id) ?? false;
         }
 
         /// <summary>
@@ -73,8 +78,8 @@ namespace alroTia.UserInterface
         /// </summary>
         public void Destroy()
         {
-            mMenuSettings.SaveUserSettings();
-            mMenuSettings.Destroy();
+            mMenuSettings?.SaveUserSettings();
+            mMenuSettings?.Destroy();
         }
     }
 }
