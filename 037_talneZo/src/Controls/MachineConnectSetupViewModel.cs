@@ -545,7 +545,7 @@ namespace talneZo.Controls
             // in a free session. The "== true" also treats a missing API as not supported.
             CanTransfer =
                 (SelectedItem?.MachineConnect?.MachineAPI?.ToolSetupSupported) == true &&
-                (ConnectInstance?.MachineProcess?.GetMachineState() == MachineState.FreeSession);
+                (ConnectInstance?.MachineProcess?.GetMachineState() == Sylenix.Dental.MachineState.FreeSession);
 
             if (SelectedItem != null)
             {

@@ -28,7 +28,7 @@ namespace talneZo.Controls
     /// CanCancelJob flags. It subscribes to the MachineProcessHandler singleton and its APIs in
     /// OnLoadedFirst, and only OnClosing detaches those handlers, so the two calls must be paired.
     /// </summary>
-    public class MachineConnectViewModel : INotifyPropertyChanged
+    public partial class MachineConnectViewModel : INotifyPropertyChanged
     {
         public delegate void PageFocusRequestHandler(string pageId);
         public event PageFocusRequestHandler PageFocusRequestEvent;

@@ -599,13 +599,13 @@ namespace talneZo.Machine
                     {
                         LocString locStr4 = new LocString("Form_MachConnect_Setup_CancelNamedQuestion", "Job was cancelled on machine '[name]'. Do you wish to continue the process?");
                         locStr4.InsertParameter("name", machCon.MachineName);
-                        LocString button1 = new LocString("General_Continue", "Continue");
+                        LocString button4 = new LocString("General_Continue", "Continue");
                         LocString button2 = new LocString("General_Cancel", "Cancel");
 
                         #region Non-Modal MessageBox
                         CreateMessage(MessageItemType.QuestionYesNoCancel, locStr4.GetString(),
                             new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button1.GetString()),
+                                new MessageOption(MessageItemIcon.OK, button4.GetString()),
                                 new MessageOption(MessageItemIcon.Cancel, button2.GetString()),
                             }, machCon);
                         #endregion
@@ -619,12 +619,12 @@ namespace talneZo.Machine
                     {
                         LocString locStr5 = new LocString("Form_MachConnect_Status_CancelledNamed", "Process cancelled on machine '[name]'.");
                         locStr5.InsertParameter("name", machCon.MachineName);
-                        LocString button1 = new LocString("General_OK", "OK");
+                        LocString button5 = new LocString("General_OK", "OK");
 
                         #region Non-Modal MessageBox
                         CreateMessage(MessageItemType.QuestionYesNoCancel, locStr5.GetString(),
                             new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button1.GetString()),
+                                new MessageOption(MessageItemIcon.OK, button5.GetString()),
                             }, machCon);
                         #endregion
                     }

@@ -47,7 +47,7 @@ namespace talneZo.Machine
 
                     machine.Firmware = api.GetFirmwareVer(machineName);
                     machine.Serial = api.GetSerialNumber(machineName);
-                    machine.State = api.GetMachineState(machineName);
+                    machine.State = (MachineState)api.GetMachineState(machineName);
                     machine.Status = (MachineStatus)api.GetMachineStatus(machineName);
 
                     // Non-empty parts are joined with "; ". For example, ["Idle", "", "Door open"]

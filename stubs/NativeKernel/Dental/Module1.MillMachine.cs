@@ -5,7 +5,8 @@
  * status and tool magazine are values kept here that the code reads and that its calls set
  * (Initialize connects the machine: state WaitingForData; a transferred tool configuration
  * becomes the magazine). A started job is taken and reported running (Machining); its progress is
- * the time passed since the start, which the code polls; cancel stops it (CancelDone). Nothing is
+ * the time passed since the start, which the code polls; cancel stops it (CancelDone). A job
+ * without its NC info file gives the machine no data: it reports a system error. Nothing is
  * milled, so a job does not end by itself. The NC output administration (NcDatabaseManager)
  * holds the entries the kernel recorded: none here.
  */
@@ -179,6 +180,8 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// The machine takes the job when it waits for data; else the connect reports no connection.
+	/// A job whose NC info file is missing gives the machine no data: it reports a system error
+	/// and the connect waits for the error to be solved (or the job cancelled).
 	/// </summary>
 	internal static void machineConnect_startProcess(global::veltezo.machineConnect* connect, string ncInfoFile)
 	{
@@ -188,12 +191,20 @@ internal unsafe partial class Module1
 			DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.NoConnect);
 			return;
 		}
+		NativeKernel.Set(connect, "ProcessStarted", true);
+		if (ncInfoFile == null || !File.Exists(ncInfoFile))
+		{
+			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Error);
+			NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.SystemError);
+			DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.Error);
+			NativeKernel.Set(connect, "WaitForErrorSolved", true);
+			return;
+		}
 		NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Milling);
 		NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.MotorOperating);
 		NativeKernel.Set(machine, "JobFile", ncInfoFile);
 		NativeKernel.Set(machine, "JobStart", DateTime.Now);
 		NativeKernel.Set(connect, "NcInfoFile", ncInfoFile);
-		NativeKernel.Set(connect, "ProcessStarted", true);
 		NativeKernel.Set(connect, "IsRunning", true);
 		NativeKernel.Set(connect, "IsFinished", false);
 		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.Machining);
@@ -212,6 +223,7 @@ internal unsafe partial class Module1
 		}
 		NativeKernel.Set(connect, "ProcessStarted", false);
 		NativeKernel.Set(connect, "IsRunning", false);
+		NativeKernel.Set(connect, "WaitForErrorSolved", false);
 		NativeKernel.Set(connect, "IsFinished", true);
 		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.CancelDone);
 	}

@@ -9,7 +9,7 @@ namespace zalviNor.Controls.UserControls
     /// <summary>
     /// A column of page buttons beside a content area; a page button shows its page.
     /// </summary>
-    public class ToolbarPagePanel : UserControl
+    public partial class ToolbarPagePanel : UserControl
     {
         public enum ToolbarSide
         {
