@@ -757,19 +757,19 @@ internal unsafe partial class Module1
 	internal static bool g_velteZo_dll_MillMachineConnect_CalcDataExists(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CalcDataExists");
 	internal static bool g_velteZo_dll_MillMachineConnect_CalcStatusFailed(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CalcStatusFailed");
 	internal static bool g_velteZo_dll_MillMachineConnect_CanBeQueued(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "CanBeQueued");
-	internal static void g_velteZo_dll_MillMachineConnect_CancelProcess(global::veltezo.machineConnect* p0) { }
+	internal static void g_velteZo_dll_MillMachineConnect_CancelProcess(global::veltezo.machineConnect* p0) => machineConnect_cancelProcess(p0);
 	internal static void g_velteZo_dll_MillMachineConnect_ConfirmToolStockConfig(global::veltezo.machineConnect* p0) { }
 	internal static bool g_velteZo_dll_MillMachineConnect_IsFinished(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsFinished");
 	internal static bool g_velteZo_dll_MillMachineConnect_IsInProcess(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsInProcess");
 	internal static bool g_velteZo_dll_MillMachineConnect_IsOnMachine(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsOnMachine");
 	internal static bool g_velteZo_dll_MillMachineConnect_IsRunning(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "IsRunning");
 	internal static bool g_velteZo_dll_MillMachineConnect_ProcessStarted(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "ProcessStarted");
-	internal static void g_velteZo_dll_MillMachineConnect_ResetProcess(global::veltezo.machineConnect* p0) { }
+	internal static void g_velteZo_dll_MillMachineConnect_ResetProcess(global::veltezo.machineConnect* p0) => machineConnect_resetProcess(p0);
 	internal static void g_velteZo_dll_MillMachineConnect_SetIsInProcess(global::veltezo.machineConnect* p0, bool p1) => DentalKernel.Set(p0, "IsInProcess", p1);
 	internal static void g_velteZo_dll_MillMachineConnect_SetIsOnMachine(global::veltezo.machineConnect* p0, bool p1) => DentalKernel.Set(p0, "IsOnMachine", p1);
-	internal static void g_velteZo_dll_MillMachineConnect_StartProcess(global::veltezo.machineConnect* p0) { }
+	internal static void g_velteZo_dll_MillMachineConnect_StartProcess(global::veltezo.machineConnect* p0) => machineConnect_startProcess(p0, NativeKernel.Get<string>(p0, "NcInfoFile", null));
 	internal static void g_velteZo_dll_MillMachineConnect_StopProcess(global::veltezo.machineConnect* p0) { }
-	internal static bool g_velteZo_dll_MillMachineConnect_TryCancelJob(global::veltezo.machineConnect* p0) => false;
+	internal static bool g_velteZo_dll_MillMachineConnect_TryCancelJob(global::veltezo.machineConnect* p0) => machineConnect_tryCancelJob(p0);
 	internal static bool g_velteZo_dll_MillMachineConnect_WaitForErrorSolved(global::veltezo.machineConnect* p0) => DentalKernel.Get<bool>(p0, "WaitForErrorSolved");
 	internal static global::veltezo.millMachinePluginManager* g_velteZo_dll_MillMachinePluginManager_MillMachinePluginManager() => null;
 	internal static void g_velteZo_dll_MillMachinePluginManager_Release(void* p0) { }

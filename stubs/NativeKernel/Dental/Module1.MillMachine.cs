@@ -228,6 +228,24 @@ internal unsafe partial class Module1
 		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.CancelDone);
 	}
 
+	/// <summary>
+	/// Cancels the job when the machine runs it; false when there is none.
+	/// </summary>
+	internal static bool machineConnect_tryCancelJob(global::veltezo.machineConnect* connect)
+	{
+		bool started = NativeKernel.Get(connect, "ProcessStarted", false);
+		machineConnect_cancelProcess(connect);
+		return started;
+	}
+
+	internal static void machineConnect_resetProcess(global::veltezo.machineConnect* connect)
+	{
+		NativeKernel.Set(connect, "ProcessStarted", false);
+		NativeKernel.Set(connect, "IsRunning", false);
+		NativeKernel.Set(connect, "IsFinished", false);
+		NativeKernel.Set(connect, "WaitForErrorSolved", false);
+	}
+
 	internal static global::Sylenix.Dental.MachineState machineConnect_getMachineState(global::veltezo.machineConnect* connect)
 	{
 		return NativeKernel.Get(connectMachine(connect), "State", global::Sylenix.Dental.MachineState.Unknown);

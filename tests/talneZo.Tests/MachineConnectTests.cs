@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Sylenix.Dental;
+using talneZo.AppLogic;
+using talneZo.Calculation;
+using talneZo.DataBinding;
+using talneZo.Machine;
+using MachineState = Sylenix.Dental.MachineState;
+using zalviNor.Controls.UserControls;
+using Xunit;
+
+// The machine handler, the virtual machine and the application object are process-wide.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class MachineConnectTests
+{
+    static string TempFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "talneZo-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    static MillMachineAPI ConnectedApi()
+    {
+        MillMachineAPI api = MillMachinePluginManager.GetAllAvailableAPIs().Single();
+        api.Initialize();
+        return api;
+    }
+
+    [Fact]
+    public void CommandLine_FindsFlagsIgnoringCase()
+    {
+        // The runner is started with -noshadow (test.sh, README).
+        Assert.True(CommandLineHandler.IsCommandLineParamExisting("-NoShadow"));
+        Assert.False(CommandLineHandler.IsCommandLineParamExisting("-messagebardemo"));
+        Assert.False(CommandLineHandler.IsCommandLineParamExisting("-noshado"));
+        string value = "x";
+        Assert.False(CommandLineHandler.GetCommandLineValue("-appid:", ref value));
+        Assert.Null(value);
+    }
+
+    /// <summary>
+    /// Two calculations for the one machine: the first is started on it, the second waits in the
+    /// machine's queue; cancelling the first ends it with a message and starts the second.
+    /// </summary>
+    [Fact]
+    public void ProcessHandler_QueuesPerMachineAndStartsTheNextAfterCancel()
+    {
+        string folder = TempFolder();
+        string ncA = Path.Combine(folder, "a.calcxml"), ncB = Path.Combine(folder, "b.calcxml");
+        File.WriteAllText(ncA, "<nc/>");
+        File.WriteAllText(ncB, "<nc/>");
+        MillMachineAPI api = ConnectedApi();
+        var first = new MachineConnectItem("VirtualMill", api);
+        var second = new MachineConnectItem("VirtualMill", api);
+        var messages = new List<string>();
+        var statuses = new List<MachineConnect>();
+        MachineProcessHandler handler = MachineProcessHandler.Instance;
+        MachineProcessHandler.MessageRequiredHandler onMessage = (type, message, options, id) => messages.Add(message);
+        MachineProcessHandler.MachineConnectStatusChangedHandler onStatus = (connect, status) => statuses.Add(status);
+        handler.MessageRequired += onMessage;
+        handler.MachineConnectStatusChanged += onStatus;
+        try
+        {
+            first.ProcessStarted();
+            second.ProcessStarted();
+            handler.StartProcessForConnect(first.MachineConnect, ncA);
+            handler.StartProcessForConnect(second.MachineConnect, ncB);
+
+            Assert.True(first.MachineConnect.IsOnMachine);
+            Assert.True(first.MachineConnect.ProcessStarted);
+            Assert.False(second.MachineConnect.ProcessStarted);
+            Assert.True(second.MachineConnect.IsInProcess);
+            Assert.Equal(MachineState.Milling, api.GetMachineState("VirtualMill"));
+            api.GetMillProgress("VirtualMill", out string job, out TimeSpan passed, out TimeSpan remain);
+            Assert.Equal(ncA, job);
+
+            first.MachineConnect.CancelProcess();
+
+            Assert.Contains(MachineConnect.CancelDone, statuses);
+            Assert.Contains("Process cancelled on machine 'VirtualMill'.", messages);
+            Assert.False(first.MachineConnect.IsInProcess);
+            Assert.True(second.MachineConnect.IsOnMachine);
+            Assert.True(second.MachineConnect.ProcessStarted);
+            api.GetMillProgress("VirtualMill", out job, out passed, out remain);
+            Assert.Equal(ncB, job);
+
+            second.MachineConnect.CancelProcess();
+            Assert.False(handler.MachineHasActiveProcess(second.MachineConnect));
+        }
+        finally
+        {
+            handler.MessageRequired -= onMessage;
+            handler.MachineConnectStatusChanged -= onStatus;
+            first.ProcessEnded();
+            second.ProcessEnded();
+        }
+    }
+
+    /// <summary>
+    /// A job whose NC info file is missing gives the machine no data: its error is shown with
+    /// the machine's error names, and the message offers to cancel the process.
+    /// </summary>
+    [Fact]
+    public void ProcessHandler_ShowsTheMachineError()
+    {
+        MillMachineAPI api = ConnectedApi();
+        var item = new MachineConnectItem("VirtualMill", api);
+        var messages = new List<Tuple<MessageItemType, string>>();
+        MachineProcessHandler handler = MachineProcessHandler.Instance;
+        MachineProcessHandler.MessageRequiredHandler onMessage = (type, message, options, id) => messages.Add(Tuple.Create(type, message));
+        handler.MessageRequired += onMessage;
+        try
+        {
+            item.ProcessStarted();
+            handler.StartProcessForConnect(item.MachineConnect, Path.Combine(TempFolder(), "missing.calcxml"));
+
+            var error = messages.Single();
+            Assert.Equal(MessageItemType.MachineConnectEndedError, error.Item1);
+            Assert.Equal("Please fix the machine error on 'VirtualMill' to continue.\nSystemError", error.Item2);
+
+            item.MachineConnect.CancelProcess();
+            Assert.Equal(MachineState.WaitingForData, api.GetMachineState("VirtualMill"));
+        }
+        finally
+        {
+            handler.MessageRequired -= onMessage;
+            item.MachineConnect.CancelProcess();
+            item.ProcessEnded();
+            handler.RemoveProcessFromConnect(item.MachineConnect);
+        }
+    }
+
+    /// <summary>
+    /// The machine takes a tool configuration while it waits for data; the magazine is then read
+    /// back by position, and a tool past its replace time counts as worn.
+    /// </summary>
+    [Fact]
+    public void ToolMagazine_TransferredConfigurationIsTheMachinesStock()
+    {
+        MillMachineAPI api = ConnectedApi();
+        var item = new MachineConnectItem("VirtualMill", api);
+        MagazineEntry worn = MagazineEntry.Create("Ball 1.0", 2, 7, 1, 0.5, 18, TimeSpan.Zero, TimeSpan.Zero, 60u, 75u);
+        MagazineEntry fresh = MagazineEntry.Create("End 2.5", 1, 5, 0, 1.25, 22, TimeSpan.Zero, TimeSpan.Zero, 60u, 10u);
+
+        Assert.True(item.TryTransferToolConfig(new List<MagazineEntry> { fresh, worn }));
+
+        List<MagazineEntryItem> stock = item.ToolStock;
+        Assert.Equal(new[] { "End 2.5", "Ball 1.0" }, stock.Select(e => e.Name));
+        Assert.Equal("Ball 1.0", api.GetToolName("VirtualMill", 1));
+        Assert.True(item.GetToolWorkTime("Ball 1.0") > item.GetToolReplaceTime("Ball 1.0"));
+        Assert.False(item.GetToolWorkTime("End 2.5") > item.GetToolReplaceTime("End 2.5"));
+        Assert.False(stock[0].IsExtendedEmpty);
+    }
+
+    /// <summary>
+    /// The snapshot of the machine interface is written as machInfo_*.xml with the machine's
+    /// values and tools.
+    /// </summary>
+    [Fact]
+    public void MachineWriter_WritesTheMachineStateSnapshot()
+    {
+        string folder = TempFolder();
+        MillMachineAPI api = ConnectedApi();
+        MachineWriter.SetDirectory();
+        VirtualAPI.Instance.CheckLogging(folder, api);
+
+        string file = Directory.GetFiles(folder, "machInfo_*.xml", SearchOption.AllDirectories).Single();
+        var doc = new System.Xml.XmlDocument();
+        doc.Load(file);
+        System.Xml.XmlElement machine = (System.Xml.XmlElement)doc.SelectSingleNode("/VirtualAPI/Machines/Machine");
+        Assert.Equal("VirtualMill", machine.GetAttribute("Name"));
+        Assert.Equal("VM-0001", machine.GetAttribute("Serial"));
+        Assert.Equal(((int)api.GetMachineState("VirtualMill")).ToString(), machine.GetAttribute("State"));
+    }
+
+    /// <summary>
+    /// NC info and progress files are reported when written and when deleted; other files are not.
+    /// </summary>
+    [Fact]
+    public void ProcessFileWatcher_ReportsNcInfoAndProgressFiles()
+    {
+        string folder = TempFolder();
+        var changed = new List<string>();
+        var deleted = new List<string>();
+        using (var watcher = new ProcessFileWatcher(folder))
+        {
+            watcher.NcInfoFileChanged += f => { lock (changed) changed.Add(Path.GetFileName(f)); };
+            watcher.NcInfoFileDeleted += f => { lock (deleted) deleted.Add(Path.GetFileName(f)); };
+            File.WriteAllText(Path.Combine(folder, "job.calcxml.progress"), "10");
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "x");
+            File.Delete(Path.Combine(folder, "job.calcxml.progress"));
+            for (int i = 0; i < 50 && deleted.Count == 0; i++)
+                Thread.Sleep(100);
+        }
+        lock (changed)
+        {
+            Assert.Contains("job.calcxml.progress", changed);
+            Assert.DoesNotContain("notes.txt", changed);
+        }
+        Assert.Contains("job.calcxml.progress", deleted);
+    }
+}
