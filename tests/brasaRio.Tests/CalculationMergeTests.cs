@@ -72,8 +72,9 @@ public class CalculationMergeTests
     /// <summary>
     /// Main, started with -appId:, -preCheck: and the calculation path, opens the form with its
     /// menus, lists the calculations found, checks the pre-checked ones, greys out the one on
-    /// another machine; the merge then writes the merged sketch and reports the native merge's
-    /// result in the output list, and the program ends with EXC_OK.
+    /// another machine and shows a selected calculation's parts; the merge then writes the merged
+    /// sketch and reports the native merge's result in the output list; the about and settings
+    /// dialogs open; the program ends with EXC_OK.
     /// </summary>
     [Fact]
     public void Start_ListsChecksAndMergesCalculations()
@@ -90,6 +91,16 @@ public class CalculationMergeTests
         int exitCode = -1;
         Exception error = null;
 
+        var dialogTexts = new List<string>();
+        List<string> shownParts = null;
+        EventHandler answerDialogs = (s, e) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                dialogTexts.Add(string.Join(" ", Texts(dialog)));
+                dialog.DialogResult = DialogResult.Cancel;
+            }
+        };
         EventHandler onIdle = null;
         onIdle = (s, e) =>
         {
@@ -97,29 +108,41 @@ public class CalculationMergeTests
             if (form == null || !form.Visible)
                 return;
             Application.Idle -= onIdle;
-            try
+            form.BeginInvoke((Action)(() =>
             {
-                foreach (ToolStripMenuItem m in form.MainMenuStrip.Items.OfType<ToolStripMenuItem>())
-                    menu.AddRange(m.DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Name));
-                listed = form.CalculationList.Objects.Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
-                checkedCalcs = ProjectLogic.GetCheckedProjectListObjects().Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
-                otherMachineValid = ProjectLogic.IsProjectValidInCollection(form.CalculationList.Objects.FindIndex(c => c.DateDirectory.EndsWith("calcC")));
+                try
+                {
+                    foreach (ToolStripMenuItem m in form.MainMenuStrip.Items.OfType<ToolStripMenuItem>())
+                        menu.AddRange(m.DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Name));
+                    listed = form.CalculationList.Objects.Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
+                    checkedCalcs = ProjectLogic.GetCheckedProjectListObjects().Select(c => Path.GetFileName(c.DateDirectory)).OrderBy(n => n).ToList();
+                    otherMachineValid = ProjectLogic.IsProjectValidInCollection(form.CalculationList.Objects.FindIndex(c => c.DateDirectory.EndsWith("calcC")));
 
-                blankName = form.MergeInteraction.BlankName;
-                CommandHandler.GetInstance().CommandExe(new MergeCalculations());
-                Application.DoEvents();
-                output = FindOutput(form).Items.Cast<object>().Select(o => o.ToString()).ToList();
-            }
-            catch (Exception ex)
-            {
-                error = ex;
-            }
-            form.CloseFormImmediately();
+                    form.CalculationList.ClearSelection();
+                    form.CalculationList.SelectDataRow(form.CalculationList.Objects.Single(c => c.DateDirectory.EndsWith("calcA")), true);
+                    shownParts = Find<InterfaceListView.ObjectListView>(Find<brasaRio.UserControls.CalcSelectionInfo>(form).Single())
+                        .SelectMany(l => l.Items.Cast<ListViewItem>()).SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()).Select(si => si.Text).ToList();
+
+                    blankName = form.MergeInteraction.BlankName;
+                    CommandHandler.GetInstance().CommandExe(new MergeCalculations());
+                    Application.DoEvents();
+                    output = Find<fmInterfaceBase.ListBoxOutput>(form).Single().Items.Cast<object>().Select(o => o.ToString()).ToList();
+
+                    CommandHandler.GetInstance().CommandExe(new ShowHDCalcMergeAboutDialog());
+                    CommandHandler.GetInstance().CommandExe(new ShowCalcMergeGeneralSettingsDialog());
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                form.CloseFormImmediately();
+            }));
         };
 
         var thread = new Thread(() =>
         {
             Application.Idle += onIdle;
+            Application.Idle += answerDialogs;
             exitCode = (int)typeof(brasaRioForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] {
                 "-appId:brasaRioTest", "-s:calculationpath:" + calcPath, "-preCheck:" + a + "/;" + b } });
         });
@@ -142,19 +165,30 @@ public class CalculationMergeTests
         Assert.Contains("The calculations could not be merged.", output);
         Assert.Equal("Calculation done.", output.Last());
         Assert.False(brasaRio.DataModels.CalculationMerger.IsCalculationActive);
+
+        Assert.Contains("Crown 11", shownParts);
+        Assert.DoesNotContain("Crown 21", shownParts);
+        Assert.Equal(2, dialogTexts.Count);
+        Assert.Contains("Calculation Merge", dialogTexts[0]);
+        Assert.Contains("Version: 1.0.0", dialogTexts[0]);
+        Assert.Contains("General settings", dialogTexts[1]);
     }
 
-    static fmInterfaceBase.ListBoxOutput FindOutput(Control control)
+    static IEnumerable<T> Find<T>(Control control) where T : Control
     {
-        if (control is fmInterfaceBase.ListBoxOutput list)
-            return list;
+        if (control is T found)
+            yield return found;
         foreach (Control child in control.Controls)
-        {
-            var found = FindOutput(child);
-            if (found != null)
-                return found;
-        }
-        return null;
+            foreach (T inner in Find<T>(child))
+                yield return inner;
+    }
+
+    static IEnumerable<string> Texts(Control control)
+    {
+        yield return control.Text;
+        foreach (Control child in control.Controls)
+            foreach (string text in Texts(child))
+                yield return text;
     }
 
     /// <summary>
