@@ -1,7 +1,8 @@
 /*
  * Stand-in for the milling machine, a device reached through a vendor plug-in behind
  * Sylenix.Dental's mill-machine API. The plug-in manager offers one machine interface
- * ("Virtual machine interface") with one machine ("VirtualMill"). Name, firmware, serial, state,
+ * ("Virtual machine interface") with one machine ("VirtualMill"); it serves calculations of any
+ * machine tool. Name, firmware, serial, state,
  * status and tool magazine are values kept here that the code reads and that its calls set
  * (Initialize connects the machine: state WaitingForData; a transferred tool configuration
  * becomes the magazine). A started job is taken and reported running (Machining); its progress is
