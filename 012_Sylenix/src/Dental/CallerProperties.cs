@@ -479,7 +479,7 @@ namespace Sylenix.Dental
 			get { return veltezo.Module1.ncDatabaseManagerItem_entryFile(this.mpInfo); }
 		}
 
-		public unsafe string MachinetoolName
+		public virtual unsafe string MachinetoolName
 		{
 			get { return veltezo.Module1.ncDatabaseManagerItem_machinetoolName(this.mpInfo); }
 		}

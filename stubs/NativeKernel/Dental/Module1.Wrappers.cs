@@ -324,10 +324,10 @@ namespace veltezo
 		public static Sylenix.Geo.BoundingBox3d millBoundary_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static Properties millBoundary_commonProperties(void* p0) => DentalKernel.Failure<Properties>();
 		public static string millBoundary_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
-		public static string millMachineAPI_aPIVersion(void* p0) => DentalKernel.Failure<string>();
-		public static int millMachineAPI_machineCount(void* p0) => DentalKernel.Failure<int>();
-		public static string millMachineConnect_machineName(void* p0) => DentalKernel.Failure<string>();
-		public static MillMachineProcess millMachineConnect_machineProcess(void* p0) => DentalKernel.Failure<MillMachineProcess>();
+		public static string millMachineAPI_aPIVersion(void* p0) => DentalKernel.Get<string>(p0, "APIVersion");
+		public static int millMachineAPI_machineCount(void* p0) => DentalKernel.Get<int>(p0, "MachineCount");
+		public static string millMachineConnect_machineName(void* p0) => DentalKernel.Get<string>(p0, "MachineName");
+		public static MillMachineProcess millMachineConnect_machineProcess(void* p0) => DentalKernel.Get<MillMachineProcess>(p0, "MachineProcess");
 		public static System.TimeSpan millMachineConnect_timeJobsOverall(void* p0) => DentalKernel.Failure<System.TimeSpan>();
 		public static string millStrategy_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static string millStrategyJob_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
