@@ -19,6 +19,7 @@ namespace fmHyperDent.API {
 	
 	public enum MsgSeverity {
 		Std = 0,
+		Info = Std,
 		Warning = 1,
 		Error = 2
 	};
@@ -26,10 +27,13 @@ namespace fmHyperDent.API {
 	public enum ProgressStatus {
 		Progressing = 0,
 		DoneWithError = 1,
-		DoneWithSuccess = 2
+		DoneWithSuccess = 2,
+		Undefined = -1,
+		Running = Progressing,
+		Done = DoneWithSuccess
 	};
 
-	public class API {
+	public partial class API {
 
 		string mName;
 
@@ -571,7 +575,7 @@ namespace fmHyperDent.API {
 
 	}
 
-	public sealed class HyperDentInstance {
+	public sealed partial class HyperDentInstance {
 
 		Mutex mtx;
 
@@ -812,12 +816,13 @@ namespace fmHyperDent.API {
 			}
 		}
 
-		public void SaveProject() {
+		public bool SaveProject() {
 			try {
-				API.rvToXmlNode(mApi.SendMessage(mPipeName, "<saveproject/>"));
+				return IsSuccess(API.rvToXmlNode(mApi.SendMessage(mPipeName, "<saveproject/>")), null);
 			} catch (Exception exc) {
 				var msg = exc.Message; 
 			}
+			return false;
 		}
 
 		public void SaveProjectCopy(String path) {
@@ -831,12 +836,13 @@ namespace fmHyperDent.API {
 
 
 
-		public void CloseInstance() {
+		public bool CloseInstance() {
 			try {
-				API.rvToXmlNode(mApi.SendMessage(mPipeName, "<close/>"));
+				return IsSuccess(API.rvToXmlNode(mApi.SendMessage(mPipeName, "<close/>")), null);
 			} catch (Exception exc) {
 				var msg = exc.Message; 
 			}
+			return false;
 		}
 
 		public void SetSetting(String key, String value) {

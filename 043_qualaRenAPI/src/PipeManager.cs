@@ -28,6 +28,8 @@ namespace zennoVik.PipeServer {
 			mPipeName = pipeName;
 		}
 
+		public string PipeName => mPipeName;
+
 		/// <summary>
 		/// Starts the server thread on the pipe.
 		/// </summary>

@@ -1,9 +1,9 @@
 namespace Sylenix.Utils
 {
     /// <summary>
-    /// Has no members; it exists only as a type name.
+    /// Reads the streams of a compound document such as a project file.
     /// </summary>
-    public sealed class CompoundDocUtils
+    public sealed partial class CompoundDocUtils
     {
         
     }
