@@ -34,6 +34,7 @@ using System.Windows.Markup;
 using System.Windows.Threading;
 using wf = System.Windows.Forms;
 using xint = fmInterfaceBase;
+using Application = System.Windows.Application;
 
 namespace valleDex
 {

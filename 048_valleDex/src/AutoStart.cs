@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Sylenix.Utils;
 using Microsoft.Win32;
+using Registry = Microsoft.Win32.Registry;
 using landaRex;
 
 namespace valleDex

@@ -24,7 +24,7 @@ namespace valleDex
   /// Application-wide settings and paths for the garraren, reached through the base
   /// singleton.
   /// </summary>
-  public sealed class Globals : alroTia.Globals
+  public sealed partial class Globals : alroTia.Globals
   {
     public static Globals Create()
     {

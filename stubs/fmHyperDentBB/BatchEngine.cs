@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -22,6 +23,9 @@ using fmHyperDent.API;
 using OpenMcdf;
 using Sylenix.Utils;
 using zennoVik.PipeServer;
+
+// The engine version that the production center compares with the version a batch names.
+[assembly: AssemblyFileVersion("1.0.0.0")]
 
 namespace fmHyperDentBB
 {

@@ -10,7 +10,7 @@ namespace landaRex
 {
   //===============================================================================================
 
-  public class ClipboardUtil
+  public partial class ClipboardUtil
   {
     //===============================================================================================
     //http://stackoverflow.com/questions/1058073/clipboard-copy-and-paste-a-byte-file-using-c-sharp

@@ -1,4 +1,5 @@
 using valleDex.Model;
+using landaRex;
 using zalviNor.Settings;
 using zalviNor.Utilities;
 using System.ComponentModel;

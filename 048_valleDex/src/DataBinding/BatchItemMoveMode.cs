@@ -4,6 +4,7 @@ namespace valleDex.DataBinding {
     /// </summary>
     public enum BatchItemMoveMode {
         Undefined,
+        None = Undefined,
         Down,
         ToBottom,
         ToTop,

@@ -1,0 +1,108 @@
+using System.Collections.Specialized;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using valleDex.DataBinding;
+using valleDex.Model;
+
+namespace valleDex.AppLogic
+{
+  public enum BatchProcessorState
+  {
+    Undefined,
+    Playing,
+    Paused
+  }
+
+  /// <summary>
+  /// Works through the in-queue: while playing, the pending batch with the lowest sort index is
+  /// processed as soon as no other batch is processing. Pausing lets a running batch finish.
+  /// </summary>
+  public static class BatchProcessor
+  {
+    public delegate void StateChangedEvent(BatchProcessorState state);
+    public delegate void RunningProcessesCountChangedEvent(int runningProcessesCount);
+    public delegate void BatchFinishedEvent(BatchItem batchItem);
+
+    public static event StateChangedEvent StateChanged;
+    public static event RunningProcessesCountChangedEvent RunningProcessesCountChanged;
+    public static event BatchFinishedEvent BatchFinished;
+
+    private static BatchProcessorState sState = BatchProcessorState.Paused;
+
+    static BatchProcessor()
+    {
+      BatchItems.CollectionChanged += OnCollectionChanged;
+    }
+
+    public static ObservableCollection<BatchItem> BatchItems { get; } = new ObservableCollection<BatchItem>();
+
+    public static BatchProcessorState State
+    {
+      get => sState;
+      private set
+      {
+        if (sState == value)
+          return;
+        sState = value;
+        StateChanged?.Invoke(value);
+      }
+    }
+
+    public static int RunningProcessesCount => BatchItems.Count(b => b.Status == ProcessingStatus.Processing);
+
+    public static void Play()
+    {
+      State = BatchProcessorState.Playing;
+      ProcessNext();
+    }
+
+    public static void Pause()
+    {
+      State = BatchProcessorState.Paused;
+    }
+
+    private static void ProcessNext()
+    {
+      if (State != BatchProcessorState.Playing || RunningProcessesCount > 0)
+        return;
+
+      BatchItem next = BatchItems.Where(b => b.ProcessCommand.CanExecute(null)).OrderBy(b => b.SortIndex).FirstOrDefault();
+      next?.ProcessCommand.Execute(null);
+    }
+
+    private static void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+    {
+      e.OldItems?.OfType<BatchItem>().ToList().ForEach(b => b.PropertyChanged -= OnPropertyChanged);
+      e.NewItems?.OfType<BatchItem>().ToList().ForEach(b => b.PropertyChanged += OnPropertyChanged);
+      ProcessNext();
+    }
+
+    /// <summary>
+    /// A batch entering or leaving Processing changes the running count; one leaving it has
+    /// finished, and the next one starts.
+    /// </summary>
+    private static void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
+    {
+      BatchItem batchItem = sender as BatchItem;
+      if (batchItem == null || e.PropertyName != nameof(BatchItem.Status))
+        return;
+
+      App.Instance.Dispatch(() =>
+      {
+        if (batchItem.Status == ProcessingStatus.Processing)
+        {
+          RunningProcessesCountChanged?.Invoke(RunningProcessesCount);
+          return;
+        }
+
+        if (batchItem.Status == ProcessingStatus.Success || batchItem.Status == ProcessingStatus.Failed || batchItem.Status == ProcessingStatus.CannotProcess)
+        {
+          RunningProcessesCountChanged?.Invoke(RunningProcessesCount);
+          BatchFinished?.Invoke(batchItem);
+        }
+        ProcessNext();
+      });
+    }
+  }
+}
