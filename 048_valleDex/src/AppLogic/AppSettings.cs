@@ -27,11 +27,10 @@ namespace valleDex.AppLogic
     /// </summary>
     public static string ProductionCenterPath => Get(nameof(ProductionCenterPath), string.Empty);
 
-    public static bool AutoStart
-    {
-      get => Get(nameof(AutoStart), false);
-      set => AppGlobals.Instance()?.SetValue(nameof(AutoStart), value);
-    }
+    /// <summary>
+    /// The program starts at logon (Run entry).
+    /// </summary>
+    public static bool AutoStart => Get(nameof(AutoStart), false);
 
     /// <summary>
     /// Processing starts with the program.
