@@ -46,12 +46,13 @@ namespace valleDex.Model
       }
     }
 
+    /// <summary>
+    /// Batches change status on the processing thread too, so one save runs at a time.
+    /// </summary>
     public static void SaveToLog()
     {
-      XElement log;
       lock (sBatches)
-        log = new XElement(nameof(Batches), sBatches.Select(b => b.Serialize()));
-      log.Save(Globals.GetInstance().ActivityLogFilePath);
+        new XElement(nameof(Batches), sBatches.Select(b => b.Serialize())).Save(Globals.GetInstance().ActivityLogFilePath);
     }
 
     /// <summary>
