@@ -116,6 +116,8 @@ public class BatchEngineSessionTests
 
             Assert.False(instanceOut.SelectModels());
             Assert.False(instanceOut.OpenCalculationProject(project + ".missing"));
+            File.WriteAllText(project + ".txt", "not a project");
+            Assert.False(instanceOut.OpenCalculationProject(project + ".txt"));
             Assert.True(instanceOut.OpenCalculationProject(project));
             Assert.True(instanceOut.SelectModels());
 
@@ -146,6 +148,7 @@ public class BatchEngineSessionTests
             if (!engine.HasExited)
                 engine.Kill();
             File.Delete(project);
+            File.Delete(project + ".txt");
         }
     }
 }

@@ -22,9 +22,7 @@ namespace valleDex.AppLogic
     {
       string folder = AppSettings.ProductionCenterPath;
       Dictionary<string, FileInfo> files = Directory.Exists(folder)
-        ? new DirectoryInfo(folder).GetFiles("*" + ProjectExtension, SearchOption.TopDirectoryOnly)
-            .Where(f => f.Extension.Equals(ProjectExtension, StringComparison.OrdinalIgnoreCase))
-            .ToDictionary(f => f.FullName, StringComparer.OrdinalIgnoreCase)
+        ? new DirectoryInfo(folder).GetFiles("*" + ProjectExtension, SearchOption.TopDirectoryOnly).ToDictionary(f => f.FullName, StringComparer.OrdinalIgnoreCase)
         : new Dictionary<string, FileInfo>(StringComparer.OrdinalIgnoreCase);
 
       List<FileInfo> added = files.Values.Where(f => !mFiles.ContainsKey(f.FullName)).ToList();
