@@ -103,8 +103,10 @@ public class BatchEngineSessionTests
     {
         string project = WriteProject();
         Process engine = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fmHyperDentBB.exe"), "-overlay:ProductionCenter -ns -hidden");
-        API apiOut = new API("ProdCenterOut");
-        API apiIn = new API("ProdCenterIn");
+        // The session's two pipes, named per run so that parallel runs do not meet.
+        string run = Guid.NewGuid().ToString("N");
+        API apiOut = new API("ProdCenterOut" + run);
+        API apiIn = new API("ProdCenterIn" + run);
         try
         {
             HyperDentInstance instanceOut = Connect(apiOut, engine, false);
