@@ -72,24 +72,33 @@ namespace zennoVik.PipeServer {
 		}
 
 		private void Listen() {
+			NamedPipeServerStream server = NewServer();
 			while (!mStopped) {
-				NamedPipeServerStream server = new NamedPipeServerStream(mPipeName, PipeDirection.InOut,
-					NamedPipeServerStream.MaxAllowedServerInstances);
 				try {
 					server.WaitForConnection();
 				}
 				catch (Exception) {
 					server.Dispose();
+					server = NewServer();
 					continue;
 				}
 				if (mStopped) {
-					server.Dispose();
 					break;
 				}
+				// The next instance is open before this one is answered and closed, so the pipe
+				// never has no instance: closing the last one would drop the connections that
+				// are waiting to be accepted.
+				NamedPipeServerStream next = NewServer();
 				// A handler may itself send messages, so each connection is answered on a thread
 				// of its own and the next connection is accepted at once.
 				ThreadPool.QueueUserWorkItem(state => Answer((NamedPipeServerStream)state), server);
+				server = next;
 			}
+			server.Dispose();
+		}
+
+		private NamedPipeServerStream NewServer() {
+			return new NamedPipeServerStream(mPipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
 		}
 
 		private void Answer(NamedPipeServerStream server) {

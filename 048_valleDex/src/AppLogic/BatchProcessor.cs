@@ -17,6 +17,7 @@ namespace valleDex.AppLogic
   /// <summary>
   /// Works through the in-queue: while playing, the pending batch with the lowest sort index is
   /// processed as soon as no other batch is processing. Pausing lets a running batch finish.
+  /// Status changes come from the processing thread; the events are raised on the UI thread.
   /// </summary>
   public static class BatchProcessor
   {
@@ -62,13 +63,17 @@ namespace valleDex.AppLogic
       State = BatchProcessorState.Paused;
     }
 
-    private static void ProcessNext()
+    /// <summary>
+    /// True when a batch was started.
+    /// </summary>
+    private static bool ProcessNext()
     {
       if (State != BatchProcessorState.Playing || RunningProcessesCount > 0)
-        return;
+        return false;
 
       BatchItem next = BatchItems.Where(b => b.ProcessCommand.CanExecute(null)).OrderBy(b => b.SortIndex).FirstOrDefault();
       next?.ProcessCommand.Execute(null);
+      return next != null;
     }
 
     private static void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -96,12 +101,12 @@ namespace valleDex.AppLogic
           return;
         }
 
-        if (batchItem.Status == ProcessingStatus.Success || batchItem.Status == ProcessingStatus.Failed || batchItem.Status == ProcessingStatus.CannotProcess)
-        {
-          RunningProcessesCountChanged?.Invoke(RunningProcessesCount);
+        bool finished = batchItem.Status == ProcessingStatus.Success || batchItem.Status == ProcessingStatus.Failed || batchItem.Status == ProcessingStatus.CannotProcess;
+        if (finished)
           BatchFinished?.Invoke(batchItem);
-        }
-        ProcessNext();
+        // While the next batch starts, the count is not reported as 0 (all batches done).
+        if (!ProcessNext() && finished)
+          RunningProcessesCountChanged?.Invoke(RunningProcessesCount);
       });
     }
   }

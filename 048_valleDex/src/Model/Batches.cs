@@ -126,6 +126,7 @@ namespace valleDex.Model
           byCreation[i].SortIndex = sortIndexes[i];
         sNewBatches.Clear();
       }
+      SaveToLog();
     }
 
     public static long GetMaxSortIndex()
