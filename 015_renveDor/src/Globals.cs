@@ -4,11 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using System.Windows.Media;
 using CodeMeterTools;
 using Sylenix.Registration;
 using renveDor.Settings;
-using zalviNor.Converter;
 using zalviNor.Utilities;
 using static landaRex.CultureUtil;
 
@@ -39,11 +37,6 @@ namespace renveDor
 
         private Globals()
         {
-        }
-
-        public override ImageSource AppIcon
-        {
-            get { return ImageConverter.ConvertImage("appLicenseCenter_icon.ico"); }
         }
 
         public override List<string> ImagesPath

@@ -117,6 +117,8 @@ namespace Sylenix.Registration
       // document instead of a previous reply.
       this.document = doc;
       doc.Load(stream2);
+      // Closing the answer frees its connection for the next call.
+      stream2.Close();
 
       // The export script writes a CSV file on the server. After its reply arrives, the file is
       // fetched to the local path given in the second value.
