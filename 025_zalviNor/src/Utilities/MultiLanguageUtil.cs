@@ -9,7 +9,7 @@ namespace zalviNor.Utilities
     /// Translation of string IDs for the WPF programs. The lookup itself is the one of
     /// Sylenix.Utils.LocString; this class sets its language file and keeps the selected language.
     /// </summary>
-    public static class MultiLanguageUtil
+    public static partial class MultiLanguageUtil
     {
         private static string sLanguagePath = string.Empty;
         private static string sLanguageFile = string.Empty;
