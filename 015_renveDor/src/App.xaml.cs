@@ -65,8 +65,10 @@ namespace renveDor {
                 return;
             }
 
+            // With -hidden the program ends before the window appears.
             if (CommandLineHandler.GetInstance().Hidden) {
                 Shutdown(CommandLineHandler.GetInstance().LastReturnCode);
+                return;
             }
 
             try {
