@@ -39,16 +39,6 @@ namespace renveDor
         {
         }
 
-        public override List<string> ImagesPath
-        {
-            get
-            {
-                List<string> result = base.ImagesPath;
-                result.Add(@"..\..\config\Images\LicenseCenter\");
-                return result;
-            }
-        }
-
         public override string TranslatedAppName
         {
             get { return MultiLanguageUtil.TranslateStringID("LicCenter_AppName", "SelneFen"); }
