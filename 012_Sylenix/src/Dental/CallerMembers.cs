@@ -6,10 +6,10 @@ using Sylenix.Utils;
 
 namespace Sylenix.Dental
 {
-	// Members the main program (020/029/044) and fmInterfaceBase (030) call on the dental
-	// wrappers. Values and lists live with the native objects (NativeKernel), so what is created
-	// here is found again through the wrappers' getters and lists; what only the kernel computes
-	// (geometry, nesting, suggestions, file formats) answers with the kernel's failure return.
+	// Members the main program and its interface library call on the dental wrappers. Values
+	// and lists live with the native objects, so what is created here is found again through the
+	// wrappers' getters and lists; what only the kernel computes (geometry, nesting, suggestions)
+	// answers with the kernel's failure return.
 
 	public partial class DomainObject
 	{
@@ -19,7 +19,7 @@ namespace Sylenix.Dental
 		internal static unsafe T CreateNative<T>(string kind) where T : DomainObject, new()
 		{
 			T obj = new T();
-			obj.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New(kind));
+			obj.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.domainObject_create(kind));
 			return obj;
 		}
 	}
@@ -31,8 +31,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Properties Clone()
 		{
-			Properties copy = DomainObject.CreateNative<Properties>(NativeKernel.Get<string>(this.Unmanaged(), "kind", "properties"));
-			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
+			Properties copy = DomainObject.CreateNative<Properties>(veltezo.Module1.properties_kind(this.Unmanaged()));
+			veltezo.Module1.properties_copy(copy.Unmanaged(), this.Unmanaged());
 			return copy;
 		}
 
@@ -41,21 +41,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void StartTransaction()
 		{
-			if (this.Unmanaged() == null)
-				return;
-			Dictionary<string, object> saved = new Dictionary<string, object>();
-			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
-			{
-				if (key != "transaction")
-					saved[key] = NativeKernel.Get<object>(this.Unmanaged(), key);
-			}
-			NativeKernel.Set(this.Unmanaged(), "transaction", saved);
+			veltezo.Module1.properties_startTransaction(this.Unmanaged());
 		}
 
 		public unsafe void CommitTransaction()
 		{
-			if (this.Unmanaged() != null)
-				NativeKernel.Remove(this.Unmanaged(), "transaction");
+			veltezo.Module1.properties_commitTransaction(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -63,20 +54,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void RollbackTransaction()
 		{
-			Dictionary<string, object> saved = this.Unmanaged() == null ? null : NativeKernel.Get<Dictionary<string, object>>(this.Unmanaged(), "transaction", null);
-			if (saved == null)
-				return;
-			NativeKernel.Remove(this.Unmanaged(), "transaction");
-			foreach (string key in new List<string>(NativeKernel.Keys(this.Unmanaged())))
-			{
-				if (!saved.ContainsKey(key))
-					NativeKernel.Remove(this.Unmanaged(), key);
-			}
-			foreach (KeyValuePair<string, object> entry in saved)
-			{
-				if (!Equals(NativeKernel.Get<object>(this.Unmanaged(), entry.Key), entry.Value))
-					DentalKernel.Set(this.Unmanaged(), entry.Key, entry.Value);
-			}
+			veltezo.Module1.properties_rollbackTransaction(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -84,10 +62,9 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void SetPropertyDisabled(string n, [MarshalAs(UnmanagedType.U1)] bool disabled)
 		{
-			IntPtr info = this.Unmanaged() == null ? IntPtr.Zero : NativeKernel.Get(this.Unmanaged(), "info:" + n, IntPtr.Zero);
-			if (info != IntPtr.Zero)
-				NativeKernel.Set((void*)info, "isDisabled", disabled);
+			veltezo.Module1.properties_setPropertyDisabled(this.Unmanaged(), n, disabled);
 		}
+
 	}
 
 	public sealed partial class PropertyInfo
@@ -134,8 +111,7 @@ namespace Sylenix.Dental
 			DomainObject dObj = obj as DomainObject;
 			if (dObj == null || dObj.Unmanaged() == null || this.Unmanaged() == null)
 				return null;
-			string key = "presentation:" + ((IntPtr)dObj.Unmanaged()).ToInt64();
-			Presentation presentation = NativeKernel.Get<Presentation>(this.Unmanaged(), key, null);
+			Presentation presentation = veltezo.Module1.modelScene_presentation(this.Unmanaged(), dObj.Unmanaged());
 			if (presentation == null)
 			{
 				if (obj is NestedPart)
@@ -146,11 +122,11 @@ namespace Sylenix.Dental
 					presentation = new ScrewChannelPresentation();
 				else
 					presentation = new Presentation();
-				presentation.bind(DentalKernel.New("presentation"));
-				NativeKernel.Set(presentation.Unmanaged(), "Object", obj);
-				NativeKernel.Set(presentation.Unmanaged(), "ObjectToWorldTransformation", new Matrix3d());
-				NativeKernel.Set(presentation.Unmanaged(), "WorldToObjectTransformation", new Matrix3d());
-				NativeKernel.Set(this.Unmanaged(), key, presentation);
+				presentation.bind(veltezo.Module1.presentation_create());
+				veltezo.Module1.presentation_setObject(presentation.Unmanaged(), obj);
+				veltezo.Module1.presentation_setObjectToWorldTransformation(presentation.Unmanaged(), new Matrix3d());
+				veltezo.Module1.presentation_setWorldToObjectTransformation(presentation.Unmanaged(), new Matrix3d());
+				veltezo.Module1.modelScene_setPresentation(this.Unmanaged(), dObj.Unmanaged(), presentation);
 			}
 			return presentation;
 		}
@@ -175,10 +151,12 @@ namespace Sylenix.Dental
 			if (blankModel == null || string.IsNullOrEmpty(fileName))
 				return null;
 			Part part = new Part(fileName);
-			part.Name = partName;
+			if (part.Mesh == null)
+				return null;
+			part.Name = partName ?? System.IO.Path.GetFileNameWithoutExtension(fileName);
 			NestedPart nestedPart = blankModel.AddPart(part);
 			if (nestedPart != null)
-				NativeKernel.Set(nestedPart.Unmanaged(), "SlotPosition", slotPosition);
+				veltezo.Module1.nestedPart_setSlotPosition(nestedPart.Unmanaged(), slotPosition);
 			return nestedPart;
 		}
 	}
@@ -229,21 +207,21 @@ namespace Sylenix.Dental
 			{
 				if (this.Unmanaged() == null)
 					return null;
-				Properties props = NativeKernel.Get<Properties>(this.Unmanaged(), "Properties", null);
+				Properties props = veltezo.Module1.fixtureType_properties(this.Unmanaged());
 				if (props == null)
-					NativeKernel.Set(this.Unmanaged(), "Properties", props = CreateNative<Properties>("fixtureTypeProperties"));
+					veltezo.Module1.fixtureType_setProperties(this.Unmanaged(), props = CreateNative<Properties>("fixtureTypeProperties"));
 				return props;
 			}
 		}
 
 		public unsafe FixtureSlotInfo GetFixtureSlotInfo(uint index)
 		{
-			return DentalKernel.Item<FixtureSlotInfo>(this.Unmanaged(), "slotInfos", (int)index);
+			return veltezo.Module1.fixtureType_slotInfo(this.Unmanaged(), index);
 		}
 
 		public unsafe string SlotThumbnailFile(int slot)
 		{
-			return DentalKernel.Get<string>(this.Unmanaged(), "SlotThumbnailFile" + slot) ?? string.Empty;
+			return veltezo.Module1.fixtureType_slotThumbnailFile(this.Unmanaged(), slot) ?? string.Empty;
 		}
 
 		/// <summary>
@@ -251,7 +229,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Vector3d CalculateFixtureDisplacementFromBlankDisplacement(uint slot, Vector3d blankDisplacement)
 		{
-			Matrix3d slotToFixture = DentalKernel.Get<Matrix3d>(this.Unmanaged(), "SlotToFixture" + slot);
+			Matrix3d slotToFixture = veltezo.Module1.fixtureType_slotToFixture(this.Unmanaged(), slot);
 			if (blankDisplacement == null)
 				return null;
 			return slotToFixture == null ? new Vector3d(blankDisplacement.X, blankDisplacement.Y, blankDisplacement.Z) : slotToFixture * blankDisplacement;
@@ -270,21 +248,21 @@ namespace Sylenix.Dental
 			warningText = string.Empty;
 			if (fixtureType == null || fixtureType.Unmanaged() == null)
 				return;
-			Dictionary<int, SlotAdjust> saved = NativeKernel.Get<Dictionary<int, SlotAdjust>>(fixtureType.Unmanaged(), "SlotAdjustments", null);
+			Dictionary<int, SlotAdjust> saved = veltezo.Module1.fixtureType_slotAdjustments(fixtureType.Unmanaged());
 			if (saved != null && slotAdjustments != null)
 			{
 				foreach (KeyValuePair<int, SlotAdjust> entry in saved)
 					slotAdjustments[entry.Key] = entry.Value;
 			}
-			fixtureAdjust = NativeKernel.Get<FixtureAdjust>(fixtureType.Unmanaged(), "FixtureAdjust", null);
+			fixtureAdjust = veltezo.Module1.fixtureType_fixtureAdjust(fixtureType.Unmanaged());
 		}
 
 		public static unsafe void SaveUserAdjustments(FixtureType fixtureType, Dictionary<int, SlotAdjust> slotAdjustments, FixtureAdjust fixtureAdjust)
 		{
 			if (fixtureType == null || fixtureType.Unmanaged() == null)
 				return;
-			DentalKernel.Set(fixtureType.Unmanaged(), "SlotAdjustments", slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
-			DentalKernel.Set(fixtureType.Unmanaged(), "FixtureAdjust", fixtureAdjust);
+			veltezo.Module1.fixtureType_setSlotAdjustments(fixtureType.Unmanaged(), slotAdjustments == null ? null : new Dictionary<int, SlotAdjust>(slotAdjustments));
+			veltezo.Module1.fixtureType_setFixtureAdjust(fixtureType.Unmanaged(), fixtureAdjust);
 		}
 	}
 
@@ -292,7 +270,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe Machinetool[] GetMachinetools()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("machinetoolSet"), "items").ConvertAll(o => (Machinetool)o).ToArray();
+			return veltezo.Module1.machinetoolSet_items().ConvertAll(o => (Machinetool)o).ToArray();
 		}
 	}
 
@@ -300,7 +278,7 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LSMachineType[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("lsMachineTypeSet"), "items").ConvertAll(o => (LSMachineType)o).ToArray();
+			return veltezo.Module1.lsMachineTypeSet_items().ConvertAll(o => (LSMachineType)o).ToArray();
 		}
 	}
 
@@ -311,7 +289,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Material[] GetAllValidForSelection()
 		{
-			return Array.FindAll(GetAll(), m => !DentalKernel.Get<bool>(m.Unmanaged(), "Hidden"));
+			return Array.FindAll(GetAll(), m => !veltezo.Module1.material_hidden(m.Unmanaged()));
 		}
 
 		/// <summary>
@@ -320,24 +298,22 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsExternalCodeValid(string code)
 		{
-			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => DentalKernel.Get<string>(m.Unmanaged(), "ExternalCode") == code);
+			return !string.IsNullOrEmpty(code) && Array.Exists(GetAll(), m => veltezo.Module1.material_externalCode(m.Unmanaged()) == code);
 		}
 	}
 
 	public partial class BlankTypeSet
 	{
-		// Decoding a case code is the kernel's: no code is resolved.
-
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetExternalTypeCodeFromCaseCode(string caseCode, ref string typeCode)
+		public unsafe bool GetExternalTypeCodeFromCaseCode(string caseCode, ref string typeCode)
 		{
-			return false;
+			return veltezo.Module1.blankTypeSet_getExternalTypeCodeFromCaseCode(this.mpInstance, caseCode, ref typeCode);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetExternalIdCodeFromCaseCode(string caseCode, ref string idCode)
+		public unsafe bool GetExternalIdCodeFromCaseCode(string caseCode, ref string idCode)
 		{
-			return false;
+			return veltezo.Module1.blankTypeSet_getExternalIdCodeFromCaseCode(this.mpInstance, caseCode, ref idCode);
 		}
 	}
 
@@ -345,7 +321,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe void AddAdditionalData(string key, string value)
 		{
-			DentalKernel.Set(this.Unmanaged(), "additionalData:" + key, value);
+			veltezo.Module1.blank_addAdditionalData(this.Unmanaged(), key, value);
 		}
 
 		/// <summary>
@@ -355,7 +331,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool NameValidationRequired(string blankName)
 		{
-			return false;
+			return veltezo.Module1.blank_nameValidationRequired(blankName);
 		}
 
 		/// <summary>
@@ -368,21 +344,19 @@ namespace Sylenix.Dental
 			return !string.IsNullOrWhiteSpace(blankName) && blankName.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) < 0;
 		}
 
-		// The scale factors coded into the blank codes are decoded by the kernel.
-
 		public static double ScaleFactorXFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 0);
 		}
 
 		public static double ScaleFactorYFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 1);
 		}
 
 		public static double ScaleFactorZFromBlankCodes(string code, string name)
 		{
-			return NativeKernel.Fail;
+			return veltezo.Module1.blank_scaleFactorFromBlankCodes(code, name, 2);
 		}
 	}
 
@@ -391,7 +365,7 @@ namespace Sylenix.Dental
 		public unsafe bool IsPrefabAbutmentBlank
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "IsPrefabAbutmentBlank"); }
+			get { return veltezo.Module1.blankGeometry_isPrefabAbutmentBlank(this.Unmanaged()); }
 		}
 	}
 
@@ -403,7 +377,7 @@ namespace Sylenix.Dental
 			mapping.Name = name;
 			mapping.Number = number;
 			mapping.Type = type;
-			DentalKernel.Add(set(), "items", mapping);
+			veltezo.Module1.categoryMappingSet_addItems(set(), mapping);
 			return mapping;
 		}
 	}
@@ -425,8 +399,8 @@ namespace Sylenix.Dental
 			profile.SupportPlateThickness = supportPlateThickness;
 			profile.AddBaseConnectors = addBaseConnectors;
 			profile.Mat = material;
-			DentalKernel.Set(profile.Unmanaged(), "Material", material);
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.profile_setMaterial(profile.Unmanaged(), material);
+			veltezo.Module1.sinterFrameProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -451,7 +425,7 @@ namespace Sylenix.Dental
 			profile.IntrusionDistance = intrusionDistance;
 			profile.ConeHeight = coneHeight;
 			profile.Mat = material;
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.barProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -480,7 +454,7 @@ namespace Sylenix.Dental
 			profile.DistToPrep = distToPrep;
 			profile.IsActive = isActive;
 			profile.Mat = material;
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.labeledTagProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -511,7 +485,7 @@ namespace Sylenix.Dental
 				profile.DistToPrep = parameters.DistToPrep;
 				profile.PinSegmentAngle = parameters.PinSegmentAngle;
 			}
-			DentalKernel.Add(set(), "items", profile);
+			veltezo.Module1.slmSupportStructureProfileSet_addItems(set(), profile);
 			return profile;
 		}
 	}
@@ -522,7 +496,7 @@ namespace Sylenix.Dental
 		{
 			BlankColorScheme scheme = DomainObject.CreateNative<BlankColorScheme>("blankColorScheme");
 			scheme.Name = name;
-			DentalKernel.Add(set(), "items", scheme);
+			veltezo.Module1.blankColorSchemeSet_addItems(set(), scheme);
 			return scheme;
 		}
 	}
@@ -543,11 +517,8 @@ namespace Sylenix.Dental
 
 		public unsafe void InsertLayer(BlankColorSchemeLayer layer, int index)
 		{
-			List<object> layers = NativeKernel.List(blankColorScheme(), "layers");
-			if (layer == null || index < 0 || index > layers.Count)
-				return;
-			layers.Insert(index, layer);
-			DentalKernel.Raise(blankColorScheme(), "raise_ObjectAdded", layer);
+			if (layer != null)
+				veltezo.Module1.blankColorScheme_insertLayer(blankColorScheme(), layer, index);
 		}
 	}
 
@@ -555,7 +526,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorGenerationProfile[] GetAllConnectorGenerationProfiles()
 		{
-			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (ConnectorGenerationProfile)o).ToArray();
+			return veltezo.Module1.connectorProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (ConnectorGenerationProfile)o).ToArray();
 		}
 	}
 
@@ -563,7 +534,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe SLMSupportStructureGenerationProfile[] GetAllSLMSupportStructureGenerationProfiles()
 		{
-			return NativeKernel.List(this.Unmanaged(), "generationProfiles").ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
+			return veltezo.Module1.slmSupportStructureProfile_generationProfiles(this.Unmanaged()).ConvertAll(o => (SLMSupportStructureGenerationProfile)o).ToArray();
 		}
 	}
 
@@ -574,12 +545,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe SLMSupportStructureParams GetDefaultParams()
 		{
-			return DentalKernel.Get<SLMSupportStructureParams>(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams") ?? new SLMSupportStructureParams();
+			return veltezo.Module1.slmSupportStructures_defaultParams() ?? new SLMSupportStructureParams();
 		}
 
 		public static unsafe void SetDefaultParams(SLMSupportStructureParams parameters)
 		{
-			DentalKernel.Set(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams", parameters);
+			veltezo.Module1.slmSupportStructures_setDefaultParams(parameters);
 		}
 	}
 
@@ -587,12 +558,12 @@ namespace Sylenix.Dental
 	{
 		public static unsafe LabeledTagParams GetDefaultParams()
 		{
-			return DentalKernel.Get<LabeledTagParams>(DentalKernel.Singleton("labeledTags"), "DefaultParams") ?? new LabeledTagParams();
+			return veltezo.Module1.labeledTags_defaultParams() ?? new LabeledTagParams();
 		}
 
 		public static unsafe void SetDefaultParams(LabeledTagParams parameters)
 		{
-			DentalKernel.Set(DentalKernel.Singleton("labeledTags"), "DefaultParams", parameters);
+			veltezo.Module1.labeledTags_setDefaultParams(parameters);
 		}
 	}
 
@@ -601,10 +572,9 @@ namespace Sylenix.Dental
 		public static unsafe ToolMagazine Create(string name, List<MagazineEntry> entries)
 		{
 			ToolMagazine magazine = new ToolMagazine();
-			magazine.SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("toolMagazine"));
+			magazine.SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.toolMagazine_create());
 			magazine.Name = name;
-			if (entries != null)
-				NativeKernel.List(magazine.Unmanaged(), "entries").AddRange(entries);
+			veltezo.Module1.toolMagazine_setEntries(magazine.Unmanaged(), entries == null ? new List<MagazineEntry>() : new List<MagazineEntry>(entries));
 			return magazine;
 		}
 	}
@@ -613,19 +583,19 @@ namespace Sylenix.Dental
 	{
 		private static unsafe void* profiles()
 		{
-			return DentalKernel.Singleton("millStrategyProfileSet");
+			return veltezo.Module1.millStrategyProfileSet_instance();
 		}
 
 		public unsafe void Add(MillStrategyProfile profile)
 		{
-			if (profile != null && !NativeKernel.List(profiles(), "items").Contains(profile))
-				DentalKernel.Add(profiles(), "items", profile);
+			if (profile != null && !veltezo.Module1.millStrategyProfileSet_items(profiles()).Contains(profile))
+				veltezo.Module1.millStrategyProfileSet_addItems(profiles(), profile);
 		}
 
 		public unsafe void Remove(MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => ((object[])d)[4] == (object)profile);
-			DentalKernel.Remove(profiles(), "items", profile);
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => ((object[])d)[4] == (object)profile);
+			veltezo.Module1.millStrategyProfileSet_removeItems(profiles(), profile);
 		}
 
 		/// <summary>
@@ -651,7 +621,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsADefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
 		{
-			return profile != null && NativeKernel.List(profiles(), "defaults").Exists(d => isDefault(d, level, templateType, material, machinetool, profile));
+			return profile != null && veltezo.Module1.millStrategyProfileSet_defaults(profiles()).Exists(d => isDefault(d, level, templateType, material, machinetool, profile));
 		}
 
 		/// <summary>
@@ -661,14 +631,14 @@ namespace Sylenix.Dental
 		{
 			if (profile == null)
 				return;
-			List<object> defaults = NativeKernel.List(profiles(), "defaults");
+			List<object> defaults = veltezo.Module1.millStrategyProfileSet_defaults(profiles());
 			defaults.RemoveAll(d => isDefault(d, level, templateType, material, machinetool, null));
 			defaults.Add(new object[] { level, templateType, material, machinetool, profile });
 		}
 
 		public unsafe void RemoveAsDefault(DefaultLevel level, MillTemplateType templateType, Material material, Machinetool machinetool, MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => isDefault(d, level, templateType, material, machinetool, profile));
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => isDefault(d, level, templateType, material, machinetool, profile));
 		}
 
 		/// <summary>
@@ -677,7 +647,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void RemoveAsDefault(DefaultLevel level, MillStrategyProfile profile)
 		{
-			NativeKernel.List(profiles(), "defaults").RemoveAll(d => (DefaultLevel)((object[])d)[0] == level && ((object[])d)[4] == (object)profile);
+			veltezo.Module1.millStrategyProfileSet_defaults(profiles()).RemoveAll(d => (DefaultLevel)((object[])d)[0] == level && ((object[])d)[4] == (object)profile);
 		}
 	}
 
@@ -689,18 +659,18 @@ namespace Sylenix.Dental
 
 		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("millStrategyProfile"));
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.millStrategyProfile_create());
 			if (baseProfile != null && baseProfile.Unmanaged() != null)
-				NativeKernel.Copy(this.Unmanaged(), baseProfile.Unmanaged());
-			NativeKernel.Set(this.Unmanaged(), "ID", Guid.NewGuid().ToString());
-			NativeKernel.Set(this.Unmanaged(), "BaseProfile", baseProfile);
-			NativeKernel.Set(this.Unmanaged(), "Level", level);
+				veltezo.Module1.millStrategyProfile_copy(this.Unmanaged(), baseProfile.Unmanaged());
+			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), Guid.NewGuid().ToString());
+			veltezo.Module1.millStrategyProfile_setBaseProfile(this.Unmanaged(), baseProfile);
+			veltezo.Module1.millStrategyProfile_setLevel(this.Unmanaged(), level);
 			Name = name;
 		}
 
 		public unsafe MillStrategyProfile(string name, MillStrategyProfile baseProfile, ProfileLevel level, MillStrategy strategy) : this(name, baseProfile, level)
 		{
-			NativeKernel.Set(this.Unmanaged(), "MillingStrategyForAssign", strategy);
+			veltezo.Module1.millStrategyProfile_setMillingStrategyForAssign(this.Unmanaged(), strategy);
 			AssignOverridden(strategy, false);
 		}
 
@@ -709,10 +679,10 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe MillStrategyProfile Clone(MillStrategy strategy)
 		{
-			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, DentalKernel.Get<ProfileLevel>(this.Unmanaged(), "Level"));
+			MillStrategyProfile copy = new MillStrategyProfile(Name, BaseProfile, veltezo.Module1.millStrategyProfile_level(this.Unmanaged()));
 			string id = copy.ID;
-			NativeKernel.Copy(copy.Unmanaged(), this.Unmanaged());
-			NativeKernel.Set(copy.Unmanaged(), "ID", id);
+			veltezo.Module1.millStrategyProfile_copy(copy.Unmanaged(), this.Unmanaged());
+			veltezo.Module1.millStrategyProfile_setID(copy.Unmanaged(), id);
 			if (strategy != null)
 				copy.AssignOverridden(strategy, false);
 			return copy;
@@ -726,15 +696,15 @@ namespace Sylenix.Dental
 			if (other == null || other.Unmanaged() == null || this.Unmanaged() == null)
 				return;
 			string id = ID;
-			NativeKernel.Copy(this.Unmanaged(), other.Unmanaged());
-			NativeKernel.Set(this.Unmanaged(), "ID", id);
+			veltezo.Module1.millStrategyProfile_copy(this.Unmanaged(), other.Unmanaged());
+			veltezo.Module1.millStrategyProfile_setID(this.Unmanaged(), id);
 			if (strategy != null)
 				AssignOverridden(strategy, false);
 		}
 
 		public unsafe void RemoveAllTypeFilters()
 		{
-			NativeKernel.List(this.Unmanaged(), "typeFilters").Clear();
+			veltezo.Module1.millStrategyProfile_typeFilters(this.Unmanaged()).Clear();
 		}
 
 		/// <summary>
@@ -742,12 +712,12 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe Machinetool[] GetAllMachinetoolFilters()
 		{
-			return NativeKernel.List(this.Unmanaged(), "machinetoolFilters").ConvertAll(o => (Machinetool)o).ToArray();
+			return veltezo.Module1.millStrategyProfile_machinetoolFilters(this.Unmanaged()).ConvertAll(o => (Machinetool)o).ToArray();
 		}
 
 		public unsafe void RemoveTypeFilter(MillTemplateType templateType)
 		{
-			NativeKernel.List(this.Unmanaged(), "typeFilters").RemoveAll(t => Equals(t, templateType));
+			veltezo.Module1.millStrategyProfile_typeFilters(this.Unmanaged()).RemoveAll(t => Equals(t, templateType));
 		}
 	}
 
@@ -759,7 +729,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidFor(MillTemplateType templateType)
 		{
-			List<object> filters = NativeKernel.List(millStrategy(), "typeFilters");
+			List<object> filters = veltezo.Module1.millStrategy_typeFilters(millStrategy());
 			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
 		}
 
@@ -775,7 +745,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsValidFor(MillTemplateType templateType)
 		{
-			List<object> filters = NativeKernel.List(this.Unmanaged(), "typeFilters");
+			List<object> filters = veltezo.Module1.millTemplateJob_typeFilters(this.Unmanaged());
 			return filters.Count == 0 || filters.Exists(t => Equals(t, templateType));
 		}
 	}
@@ -784,7 +754,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe UserPartType[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("userPartTypeSet"), "items").ConvertAll(o => (UserPartType)o).ToArray();
+			return veltezo.Module1.userPartTypeSet_items().ConvertAll(o => (UserPartType)o).ToArray();
 		}
 
 		/// <summary>
@@ -815,7 +785,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe PartInformation[] GetAll()
 		{
-			return NativeKernel.List(DentalKernel.Singleton("partInformationSet"), "items").ConvertAll(o => (PartInformation)o).ToArray();
+			return veltezo.Module1.partInformationSet_items().ConvertAll(o => (PartInformation)o).ToArray();
 		}
 
 		/// <summary>
@@ -841,9 +811,9 @@ namespace Sylenix.Dental
 		/// The export file is written by the kernel: nothing is exported.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ExportObject(WrappedUnmanaged obj)
+		public unsafe bool ExportObject(WrappedUnmanaged obj)
 		{
-			return false;
+			return veltezo.Module1.hDDBExport_exportObject(this.Unmanaged(), obj);
 		}
 	}
 
@@ -856,21 +826,21 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ContainsAnything(bool useMaterial, object material, bool useColor, bool useGeometry, object geometry, bool useHeight, double minHeight, double maxHeight, bool useFixture, object fixture, bool useName, string name, bool b12, bool b13, bool b14, bool b15, bool b16)
 		{
-			return NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items").Count > 0;
+			return veltezo.Module1.modelDatabaseManager_items().Count > 0;
 		}
 
 		/// <summary>
 		/// The next generation of the blank model's project is made by the kernel.
 		/// </summary>
-		public ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
+		public unsafe ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
 		{
-			return null;
+			return veltezo.Module1.modelDatabaseManager_getNextGenModelDatabase(this.Unmanaged(), blankModel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool UpdateModelDatabase(string filename)
+		public unsafe bool UpdateModelDatabase(string filename)
 		{
-			return false;
+			return veltezo.Module1.modelDatabaseManager_updateModelDatabase(this.Unmanaged(), filename);
 		}
 	}
 
@@ -882,7 +852,7 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool WriteInfoFile(BlankModel blankModel, string saveName, string originalFile)
 		{
-			return false;
+			return veltezo.Module1.modelDatabase_writeInfoFile(blankModel, saveName, originalFile);
 		}
 	}
 
@@ -890,16 +860,16 @@ namespace Sylenix.Dental
 	{
 		public unsafe ModelDatabaseInfo(string databaseFile)
 		{
-			mpInfo = (veltezo.modelDatabaseInfo*)DentalKernel.New("modelDatabaseInfo");
-			NativeKernel.Set(mpInfo, "DatabaseFile", databaseFile);
+			mpInfo = (veltezo.modelDatabaseInfo*)veltezo.Module1.modelDatabaseInfo_create();
+			veltezo.Module1.modelDatabaseInfo_setDatabaseFile(mpInfo, databaseFile);
 		}
 
 		/// <summary>
 		/// The thumbnail is read from the project file by the kernel.
 		/// </summary>
-		public System.Drawing.Bitmap ExtractThumbnail()
+		public unsafe System.Drawing.Bitmap ExtractThumbnail()
 		{
-			return null;
+			return veltezo.Module1.modelDatabaseInfo_extractThumbnail(this.mpInfo);
 		}
 	}
 
@@ -907,11 +877,11 @@ namespace Sylenix.Dental
 	{
 		public unsafe PartExporter(BlankModel model, NestedPart part, string exportScript, string exportFolder)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("partExporter"));
-			NativeKernel.Set(this.Unmanaged(), "Model", model);
-			NativeKernel.Set(this.Unmanaged(), "Part", part);
-			NativeKernel.Set(this.Unmanaged(), "ExportScript", exportScript);
-			NativeKernel.Set(this.Unmanaged(), "ExportFolder", exportFolder);
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.partExporter_create());
+			veltezo.Module1.partExporter_setModel(this.Unmanaged(), model);
+			veltezo.Module1.partExporter_setPart(this.Unmanaged(), part);
+			veltezo.Module1.partExporter_setExportScript(this.Unmanaged(), exportScript);
+			veltezo.Module1.partExporter_setExportFolder(this.Unmanaged(), exportFolder);
 		}
 	}
 
@@ -928,9 +898,9 @@ namespace Sylenix.Dental
 		/// Writes the part's geometry; the file format is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool DoSave(string filePath)
+		public unsafe bool DoSave(string filePath)
 		{
-			return false;
+			return veltezo.Module1.partSaver_doSave(this.Unmanaged(), filePath);
 		}
 	}
 
@@ -942,7 +912,7 @@ namespace Sylenix.Dental
 		public unsafe void RemoveAllInvalidReferences()
 		{
 			if (this.Unmanaged() != null)
-				NativeKernel.List(this.Unmanaged(), "items").RemoveAll(i => !System.IO.File.Exists(DentalKernel.Get<string>(((WrappedUnmanaged)i).Unmanaged(), "FileName")));
+				veltezo.Module1.partStatusManager_removeAllInvalidReferences(this.Unmanaged());
 		}
 	}
 
@@ -952,9 +922,9 @@ namespace Sylenix.Dental
 		/// The areas are found by the kernel's mesh analysis.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool Calculate(NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject)
+		public unsafe bool Calculate(NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject)
 		{
-			return false;
+			return veltezo.Module1.autoUDAs_calculate(this.Unmanaged(), part, partToWorld, worldToObject);
 		}
 	}
 
@@ -985,9 +955,9 @@ namespace Sylenix.Dental
 		{
 			if (nestedPart == null || model() == null)
 				return null;
-			if (!NativeKernel.List(model(), "parts").Contains(nestedPart))
-				DentalKernel.Add(model(), "parts", nestedPart);
-			NativeKernel.Set(nestedPart.Unmanaged(), "BlankModel", this);
+			if (!veltezo.Module1.blankModel_parts(model()).Contains(nestedPart))
+				veltezo.Module1.blankModel_addParts(model(), nestedPart);
+			veltezo.Module1.nestedPart_setBlankModel(nestedPart.Unmanaged(), this);
 			return nestedPart;
 		}
 
@@ -996,8 +966,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe void UnlinkNestedPart(NestedPart nestedPart)
 		{
-			if (nestedPart != null && DentalKernel.Remove(model(), "parts", nestedPart) && DentalKernel.Get<BlankModel>(nestedPart.Unmanaged(), "BlankModel") == this)
-				NativeKernel.Remove(nestedPart.Unmanaged(), "BlankModel");
+			if (nestedPart != null && veltezo.Module1.blankModel_removeParts(model(), nestedPart) && veltezo.Module1.nestedPart_blankModel(nestedPart.Unmanaged()) == this)
+				veltezo.Module1.nestedPart_clearBlankModel(nestedPart.Unmanaged());
 		}
 
 		/// <summary>
@@ -1007,13 +977,13 @@ namespace Sylenix.Dental
 		{
 			if (model() == null)
 				return null;
-			AutonestingModule module = DentalKernel.Get<AutonestingModule>(model(), "AutonestingModule");
+			AutonestingModule module = veltezo.Module1.blankModel_autonestingModule(model());
 			if (module == null)
 			{
 				module = new AutonestingModule();
-				module.bind(DentalKernel.New("autonestingModule"));
-				NativeKernel.Set(module.Unmanaged(), "BlankModel", this);
-				NativeKernel.Set(model(), "AutonestingModule", module);
+				module.bind(veltezo.Module1.autonestingModule_create());
+				veltezo.Module1.autonestingModule_setBlankModel(module.Unmanaged(), this);
+				veltezo.Module1.blankModel_setAutonestingModule(model(), module);
 			}
 			return module;
 		}
@@ -1023,25 +993,25 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe int GetBlankZRotation()
 		{
-			return DentalKernel.Get<int>(model(), "BlankZRotation");
+			return veltezo.Module1.blankModel_blankZRotation(model());
 		}
 
 		public unsafe void SetBlankZRotation(int degrees)
 		{
-			DentalKernel.Set(model(), "BlankZRotation", degrees);
+			veltezo.Module1.blankModel_setBlankZRotation(model(), degrees);
 		}
 
 		// The remaining blank geometry is the kernel's mesh work.
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool CanCreateRemainigGeo()
+		public unsafe bool CanCreateRemainigGeo()
 		{
-			return false;
+			return veltezo.Module1.blankModel_canCreateRemainigGeo(this.Unmanaged());
 		}
 
-		public BlankModel CreateRemainGeoModel(string generationName)
+		public unsafe BlankModel CreateRemainGeoModel(string generationName)
 		{
-			return null;
+			return veltezo.Module1.blankModel_createRemainGeoModel(this.Unmanaged(), generationName);
 		}
 	}
 
@@ -1049,12 +1019,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe string CodeId()
 		{
-			return DentalKernel.Get<string>(part(), "CodeId") ?? string.Empty;
+			return veltezo.Module1.part_codeId(part()) ?? string.Empty;
 		}
 
 		public unsafe void SetCodeId(string codeId)
 		{
-			DentalKernel.Set(part(), "CodeId", codeId);
+			veltezo.Module1.part_setCodeId(part(), codeId);
 		}
 
 		/// <summary>
@@ -1067,17 +1037,17 @@ namespace Sylenix.Dental
 
 		public unsafe FeatureCurve[] GetFeatureCurves()
 		{
-			return NativeKernel.List(part(), "featurecurves").ConvertAll(o => (FeatureCurve)o).ToArray();
+			return veltezo.Module1.part_featurecurves(part()).ConvertAll(o => (FeatureCurve)o).ToArray();
 		}
 
 		public unsafe FeatureCurve CreateFeatureCurve(Vector3d up, Polyline3d polyline, FeatureCurveType type)
 		{
 			FeatureCurve curve = DomainObject.CreateNative<FeatureCurve>("featureCurve");
-			NativeKernel.Set(curve.Unmanaged(), "Up", up);
-			NativeKernel.Set(curve.Unmanaged(), "Polyline", polyline);
-			NativeKernel.Set(curve.Unmanaged(), "Type", type);
-			NativeKernel.Set(curve.Unmanaged(), "Part", this);
-			DentalKernel.Add(part(), "featurecurves", curve);
+			veltezo.Module1.featureCurve_setUp(curve.Unmanaged(), up);
+			veltezo.Module1.featureCurve_setPolyline(curve.Unmanaged(), polyline);
+			veltezo.Module1.featureCurve_setType(curve.Unmanaged(), type);
+			veltezo.Module1.featureCurve_setPart(curve.Unmanaged(), this);
+			veltezo.Module1.part_addFeaturecurves(part(), curve);
 			return curve;
 		}
 	}
@@ -1096,65 +1066,54 @@ namespace Sylenix.Dental
 		{
 			get
 			{
-				BlankModel blankModel = DentalKernel.Get<BlankModel>(nestedPart(), "BlankModel");
+				BlankModel blankModel = veltezo.Module1.nestedPart_blankModel(nestedPart());
 				return blankModel == null ? null : blankModel.GetBlank();
 			}
 		}
 
 		public unsafe Vector3d GetScaleCorrection()
 		{
-			return DentalKernel.Get<Vector3d>(nestedPart(), "ScaleCorrection");
+			return veltezo.Module1.nestedPart_scaleCorrection(nestedPart());
 		}
 
 		public unsafe void SetScaleCorrection(double x, double y, double z)
 		{
-			DentalKernel.Set(nestedPart(), "ScaleCorrection", new Vector3d(x, y, z));
+			veltezo.Module1.nestedPart_setScaleCorrection(nestedPart(), new Vector3d(x, y, z));
 		}
 
 		public unsafe void SetToolPathsExist([MarshalAs(UnmanagedType.U1)] bool exist)
 		{
-			DentalKernel.Set(nestedPart(), "ToolPathsExist", exist);
+			veltezo.Module1.nestedPart_setToolPathsExist(nestedPart(), exist);
 		}
 
 		public unsafe void DeleteBuccalDir()
 		{
-			if (NativeKernel.Has(nestedPart(), "BuccalDir"))
-				DentalKernel.Set(nestedPart(), "BuccalDir", null);
+			if (veltezo.Module1.nestedPart_hasBuccalDir(nestedPart()))
+				veltezo.Module1.nestedPart_setBuccalDir(nestedPart(), null);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool IsScrewChannelManipulated(ScrewChannel screwChannel)
 		{
-			return screwChannel != null && DentalKernel.Get<bool>(screwChannel.Unmanaged(), "Manipulated");
+			return screwChannel != null && veltezo.Module1.screwChannel_manipulated(screwChannel.Unmanaged());
 		}
 
 		public unsafe Connector CreateSingleConnector(BlankModel blankModel, Point3d anchorPos, Point3d endPos, [MarshalAs(UnmanagedType.U1)] bool userDefined, double diameter, double angle, double width, double millingCutPercentage, double millingCutObjectDist, [MarshalAs(UnmanagedType.U1)] bool blankDependent)
 		{
 			Connector connector = DomainObject.CreateNative<Connector>("connector");
-			void* c = connector.Unmanaged();
-			NativeKernel.Set(c, "NestedPart", this);
-			NativeKernel.Set(c, "BlankModel", blankModel);
-			NativeKernel.Set(c, "AnchorPos", anchorPos);
-			NativeKernel.Set(c, "EndPos", endPos);
-			NativeKernel.Set(c, "UserDefined", userDefined);
-			NativeKernel.Set(c, "Diameter", diameter);
-			NativeKernel.Set(c, "Angle", angle);
-			NativeKernel.Set(c, "Width", width);
-			NativeKernel.Set(c, "MillingCutPercentage", millingCutPercentage);
-			NativeKernel.Set(c, "MillingCutObjectDist", millingCutObjectDist);
-			NativeKernel.Set(c, "BlankDependent", blankDependent);
-			DentalKernel.Add(nestedPart(), "connectors", connector);
+			veltezo.Module1.connector_init(connector.Unmanaged(), this, blankModel, anchorPos, endPos, userDefined, diameter, angle, width, millingCutPercentage, millingCutObjectDist, blankDependent);
+			veltezo.Module1.nestedPart_addConnectors(nestedPart(), connector);
 			return connector;
 		}
 
 		public unsafe SinterPin CreateSinterPin(Point3d position, double diameter, double angle)
 		{
 			SinterPin pin = DomainObject.CreateNative<SinterPin>("sinterPin");
-			NativeKernel.Set(pin.Unmanaged(), "NestedPart", this);
-			NativeKernel.Set(pin.Unmanaged(), "Position", position);
-			NativeKernel.Set(pin.Unmanaged(), "Diameter", diameter);
-			NativeKernel.Set(pin.Unmanaged(), "Angle", angle);
-			DentalKernel.Add(nestedPart(), "sinterpins", pin);
+			veltezo.Module1.sinterPin_setNestedPart(pin.Unmanaged(), this);
+			veltezo.Module1.sinterPin_setPosition(pin.Unmanaged(), position);
+			veltezo.Module1.sinterPin_setDiameter(pin.Unmanaged(), diameter);
+			veltezo.Module1.sinterPin_setAngle(pin.Unmanaged(), angle);
+			veltezo.Module1.nestedPart_addSinterpins(nestedPart(), pin);
 			return pin;
 		}
 
@@ -1169,15 +1128,8 @@ namespace Sylenix.Dental
 			if (outline == null)
 				return null;
 			PartTag tag = DomainObject.CreateNative<PartTag>("tag");
-			void* t = tag.Unmanaged();
-			NativeKernel.Set(t, "NestedPart", this);
-			NativeKernel.Set(t, "Outline", outline);
-			NativeKernel.Set(t, "Text", parameters.Text);
-			NativeKernel.Set(t, "FontType", parameters.FontType);
-			NativeKernel.Set(t, "TextHeight", parameters.TextHeight);
-			NativeKernel.Set(t, "OutlineClosed", parameters.OutlineClosed);
-			NativeKernel.Set(t, "Occlusal", parameters.Occlusal);
-			DentalKernel.Add(nestedPart(), "tags", tag);
+			veltezo.Module1.partTag_init(tag.Unmanaged(), this, outline, parameters.Text, parameters.FontType, parameters.TextHeight, parameters.OutlineClosed, parameters.Occlusal);
+			veltezo.Module1.nestedPart_addTags(nestedPart(), tag);
 			return tag;
 		}
 
@@ -1187,20 +1139,8 @@ namespace Sylenix.Dental
 		public unsafe SinterFrame CreateSinterFrame(SinterFrameSide side, double wallHeight, [MarshalAs(UnmanagedType.U1)] bool wallTopAlignPart, double wallTopOffset, double wallCenterOffset, double wallThickness, double baseThickness, double baseExtendedWidth, double supportPlateThickness, [MarshalAs(UnmanagedType.U1)] bool addBaseConnectors, ref int debugSegmentationIndex)
 		{
 			SinterFrame frame = DomainObject.CreateNative<SinterFrame>("sinterFrame");
-			void* f = frame.Unmanaged();
-			NativeKernel.Set(f, "NestedPart", this);
-			NativeKernel.Set(f, "Side", side);
-			NativeKernel.Set(f, "WallHeight", wallHeight);
-			NativeKernel.Set(f, "WallTopAlignPart", wallTopAlignPart);
-			NativeKernel.Set(f, "WallTopOffset", wallTopOffset);
-			NativeKernel.Set(f, "WallCenterOffset", wallCenterOffset);
-			NativeKernel.Set(f, "WallThickness", wallThickness);
-			NativeKernel.Set(f, "BaseThickness", baseThickness);
-			NativeKernel.Set(f, "BaseExtendedWidth", baseExtendedWidth);
-			NativeKernel.Set(f, "SupportPlateThickness", supportPlateThickness);
-			NativeKernel.Set(f, "AddBaseConnectors", addBaseConnectors);
-			DentalKernel.Set(nestedPart(), "SFrame", frame);
-			DentalKernel.Raise(nestedPart(), "raise_ObjectAdded", frame);
+			veltezo.Module1.sinterFrame_init(frame.Unmanaged(), this, side, wallHeight, wallTopAlignPart, wallTopOffset, wallCenterOffset, wallThickness, baseThickness, baseExtendedWidth, supportPlateThickness, addBaseConnectors);
+			veltezo.Module1.nestedPart_addSinterFrame(nestedPart(), frame);
 			return frame;
 		}
 
@@ -1212,118 +1152,117 @@ namespace Sylenix.Dental
 			if (Part == null || prepLines == null || prepLines.Count == 0)
 				return null;
 			ScrewChannel channel = DomainObject.CreateNative<ScrewChannel>("screwChannel");
-			NativeKernel.Set(channel.Unmanaged(), "NestedPart", this);
-			NativeKernel.Set(channel.Unmanaged(), "PrepLines", prepLines.ToArray());
-			DentalKernel.Add(Part.Unmanaged(), "screwchannels", channel);
+			veltezo.Module1.screwChannel_setNestedPart(channel.Unmanaged(), this);
+			veltezo.Module1.screwChannel_setPrepLines(channel.Unmanaged(), prepLines.ToArray());
+			veltezo.Module1.part_addScrewchannels(Part.Unmanaged(), channel);
 			return channel;
 		}
 
 		// The kernel's geometry: projections onto the mesh, inclination and screw channel
 		// optimisation, slicing. Each answers with the kernel's failure.
 
-		public PrepLine CreateProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLineType type, [MarshalAs(UnmanagedType.U1)] bool closed, [MarshalAs(UnmanagedType.U1)] bool freeHand)
+		public unsafe PrepLine CreateProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLineType type, [MarshalAs(UnmanagedType.U1)] bool closed, [MarshalAs(UnmanagedType.U1)] bool freeHand)
 		{
-			return null;
+			return veltezo.Module1.nestedPart_createProjectedPrepLine(this.Unmanaged(), direction, polyline, type, closed, freeHand);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLine prepLine)
+		public unsafe bool ModifyProjectedPrepLine(Vector3d direction, Polyline3d polyline, PrepLine prepLine)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyProjectedPrepLine(this.Unmanaged(), direction, polyline, prepLine);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		public unsafe bool ModifyFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyFeatureCurve(this.Unmanaged(), direction, polyline, featureCurve);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ModifyProjectedFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
+		public unsafe bool ModifyProjectedFeatureCurve(Vector3d direction, Polyline3d polyline, FeatureCurve featureCurve)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_modifyProjectedFeatureCurve(this.Unmanaged(), direction, polyline, featureCurve);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool OptimizeInclinationsFor(Vector3d axis)
+		public unsafe bool OptimizeInclinationsFor(Vector3d axis)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_optimizeInclinationsFor(this.Unmanaged(), axis);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MinimizeAnglesWithRotationZ(double angleLimit)
+		public unsafe bool MinimizeAnglesWithRotationZ(double angleLimit)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_minimizeAnglesWithRotationZ(this.Unmanaged(), angleLimit);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MinimizeRequiredHeight()
+		public unsafe bool MinimizeRequiredHeight()
 		{
-			return false;
+			return veltezo.Module1.nestedPart_minimizeRequiredHeight(this.Unmanaged());
 		}
 
 		/// <summary>
 		/// The point where the view ray meets the part's surface.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool GetSurfacePoint(Point3d rayOrigin, Vector3d rayDirection, out Point3d point)
+		public unsafe bool GetSurfacePoint(Point3d rayOrigin, Vector3d rayDirection, out Point3d point)
 		{
-			point = new Point3d(0, 0, 0);
-			return false;
+			return veltezo.Module1.nestedPart_getSurfacePoint(this.Unmanaged(), rayOrigin, rayDirection, out point);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ResetScrewChannel(ScrewChannel screwChannel)
+		public unsafe bool ResetScrewChannel(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_resetScrewChannel(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool StraightScrewChannel(ScrewChannel screwChannel)
+		public unsafe bool StraightScrewChannel(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_straightScrewChannel(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MaxDeflectionAngle(ScrewChannel screwChannel)
+		public unsafe bool MaxDeflectionAngle(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_maxDeflectionAngle(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ScrewChannelByDeflectionParams(ScrewChannel screwChannel)
+		public unsafe bool ScrewChannelByDeflectionParams(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_screwChannelByDeflectionParams(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MergeScrewChannels(List<ScrewChannel> screwChannels)
+		public unsafe bool MergeScrewChannels(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_mergeScrewChannels(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool InvertScrewChannelDirection(List<ScrewChannel> screwChannels)
+		public unsafe bool InvertScrewChannelDirection(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_invertScrewChannelDirection(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SeparateScrewChannel(List<ScrewChannel> screwChannels)
+		public unsafe bool SeparateScrewChannel(List<ScrewChannel> screwChannels)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_separateScrewChannel(this.Unmanaged(), screwChannels);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool CalcInitialDeflectionParams(ScrewChannel screwChannel)
+		public unsafe bool CalcInitialDeflectionParams(ScrewChannel screwChannel)
 		{
-			return false;
+			return veltezo.Module1.nestedPart_calcInitialDeflectionParams(this.Unmanaged(), screwChannel);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SliceMesh()
+		public unsafe bool SliceMesh()
 		{
-			return false;
+			return veltezo.Module1.nestedPart_sliceMesh(this.Unmanaged());
 		}
 	}
 
@@ -1339,27 +1278,27 @@ namespace Sylenix.Dental
 
 		public unsafe ScrewChannelThread Thread
 		{
-			get { return DentalKernel.Get<ScrewChannelThread>(screwChannel(), "Thread"); }
-			set { DentalKernel.Set(screwChannel(), "Thread", value); }
+			get { return veltezo.Module1.screwChannel_thread(screwChannel()); }
+			set { veltezo.Module1.screwChannel_setThread(screwChannel(), value); }
 		}
 
 		public unsafe MillBoundary[] GetAllPlaneBoundaries()
 		{
-			return NativeKernel.List(screwChannel(), "planes").ConvertAll(o => (MillBoundary)o).ToArray();
+			return veltezo.Module1.screwChannel_planes(screwChannel()).ConvertAll(o => (MillBoundary)o).ToArray();
 		}
 
 		public unsafe ImplantInterfaceCorner[] GetAllCorners()
 		{
-			return NativeKernel.List(screwChannel(), "corners").ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
+			return veltezo.Module1.screwChannel_corners(screwChannel()).ConvertAll(o => (ImplantInterfaceCorner)o).ToArray();
 		}
 
 		/// <summary>
 		/// Moving the external geometry along or about the channel axis is the kernel's mesh work.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool MoveExternalGeometry(MoveMode mode, double amount)
+		public unsafe bool MoveExternalGeometry(MoveMode mode, double amount)
 		{
-			return false;
+			return veltezo.Module1.screwChannel_moveExternalGeometry(this.Unmanaged(), mode, amount);
 		}
 	}
 
@@ -1367,7 +1306,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe MillTemplateJob Template
 		{
-			get { return DentalKernel.Get<MillTemplateJob>(this.Unmanaged(), "Template"); }
+			get { return veltezo.Module1.millStrategyJob_template(this.Unmanaged()); }
 		}
 	}
 
@@ -1388,11 +1327,11 @@ namespace Sylenix.Dental
 	{
 		public unsafe ScrewChannelThread(string name, double nominalDiameter, double coreDiameter, double pitch)
 		{
-			SetUnmanaged((valmebex.iRefObj*)DentalKernel.New("screwChannelThread"));
-			NativeKernel.Set(this.Unmanaged(), "Name", name);
-			NativeKernel.Set(this.Unmanaged(), "NominalDiameter", nominalDiameter);
-			NativeKernel.Set(this.Unmanaged(), "CoreDiameter", coreDiameter);
-			NativeKernel.Set(this.Unmanaged(), "Pitch", pitch);
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.screwChannelThread_create());
+			veltezo.Module1.screwChannelThread_keepName(this.Unmanaged(), name);
+			veltezo.Module1.screwChannelThread_setNominalDiameter(this.Unmanaged(), nominalDiameter);
+			veltezo.Module1.screwChannelThread_setCoreDiameter(this.Unmanaged(), coreDiameter);
+			veltezo.Module1.screwChannelThread_setPitch(this.Unmanaged(), pitch);
 		}
 	}
 
@@ -1404,8 +1343,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		private unsafe double scaled(string key, Matrix3d toWorld)
 		{
-			double value = DentalKernel.Get<double>(mScrewChannel.screwChannel(), key);
-			Vector3d axis = DentalKernel.Get<Vector3d>(mScrewChannel.screwChannel(), "Direction") ?? new Vector3d(0, 0, 1);
+			double value = veltezo.Module1.screwChannel_length(mScrewChannel.screwChannel(), key);
+			Vector3d axis = veltezo.Module1.screwChannel_direction(mScrewChannel.screwChannel()) ?? new Vector3d(0, 0, 1);
 			if (toWorld == null || axis.Length == 0)
 				return value;
 			return value * (toWorld * axis.Normalized()).Length;
@@ -1438,9 +1377,9 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The surface's outline as a polyline: sampled by the kernel.
 		/// </summary>
-		public Polyline3d ToPolyline([MarshalAs(UnmanagedType.U1)] bool openCurve, double tolerance)
+		public unsafe Polyline3d ToPolyline([MarshalAs(UnmanagedType.U1)] bool openCurve, double tolerance)
 		{
-			return null;
+			return veltezo.Module1.workingSurface_toPolyline(this.Unmanaged(), openCurve, tolerance);
 		}
 	}
 
@@ -1448,35 +1387,35 @@ namespace Sylenix.Dental
 	{
 		public unsafe void SetAvailableBlankTypes(BlankType[] blankTypes)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "AvailableBlankTypes", blankTypes);
+			veltezo.Module1.suggestBlankType_setAvailableBlankTypes(mpSuggestBlankType, blankTypes);
 		}
 
 		public unsafe void SetSelectedParts(Part[] parts)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedParts", parts);
+			veltezo.Module1.suggestBlankType_setSelectedParts(mpSuggestBlankType, parts);
 		}
 
 		public unsafe void SetSelectedMachinetool(Machinetool machinetool)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedMachinetool", machinetool);
+			veltezo.Module1.suggestBlankType_setSelectedMachinetool(mpSuggestBlankType, machinetool);
 		}
 
 		public unsafe void SetSelectedFixture(Fixture fixture, int slot)
 		{
-			NativeKernel.Set(mpSuggestBlankType, "SelectedFixture", fixture);
-			NativeKernel.Set(mpSuggestBlankType, "SelectedSlot", slot);
+			veltezo.Module1.suggestBlankType_setSelectedFixture(mpSuggestBlankType, fixture);
+			veltezo.Module1.suggestBlankType_setSelectedSlot(mpSuggestBlankType, slot);
 		}
 
 		// Which blank types fit the parts is the kernel's suggestion.
 
-		public BlankType[] GetPossibleBlankTypes()
+		public unsafe BlankType[] GetPossibleBlankTypes()
 		{
-			return null;
+			return veltezo.Module1.suggestBlankType_getPossibleBlankTypes(this.mpSuggestBlankType);
 		}
 
-		public BlankType GetSuggestedBlankType()
+		public unsafe BlankType GetSuggestedBlankType()
 		{
-			return null;
+			return veltezo.Module1.suggestBlankType_getSuggestedBlankType(this.mpSuggestBlankType);
 		}
 	}
 
@@ -1484,31 +1423,31 @@ namespace Sylenix.Dental
 	{
 		public unsafe void SetSelectedBlankType(BlankType blankType)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedBlankType", blankType);
+			veltezo.Module1.suggestPartPositions_setSelectedBlankType(mpSuggestPartPositions, blankType);
 		}
 
 		public unsafe void SetSelectedScaleInfo(double x, double y, double z)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedScaleInfo", new Vector3d(x, y, z));
+			veltezo.Module1.suggestPartPositions_setSelectedScaleInfo(mpSuggestPartPositions, new Vector3d(x, y, z));
 		}
 
 		public unsafe void SetSelectedParts(NestedPart[] parts)
 		{
-			NativeKernel.Set(mpSuggestPartPositions, "SelectedParts", parts);
+			veltezo.Module1.suggestPartPositions_setSelectedParts(mpSuggestPartPositions, parts);
 		}
 
 		// The positions are the kernel's suggestion.
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ApplyMoveToBlankCenter(Matrix3d view)
+		public unsafe bool ApplyMoveToBlankCenter(Matrix3d view)
 		{
-			return false;
+			return veltezo.Module1.suggestPartPositions_applyMoveToBlankCenter(this.mpSuggestPartPositions, view);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ApplyZPosSuggestion()
+		public unsafe bool ApplyZPosSuggestion()
 		{
-			return false;
+			return veltezo.Module1.suggestPartPositions_applyZPosSuggestion(this.mpSuggestPartPositions);
 		}
 	}
 
@@ -1526,7 +1465,7 @@ namespace Sylenix.Dental
 				if (part == null)
 					continue;
 				foreach (Connector connector in part.GetConnectors())
-					DentalKernel.Remove(part.Unmanaged(), "connectors", connector);
+					veltezo.Module1.part_removeConnectors(part.Unmanaged(), connector);
 			}
 		}
 
@@ -1534,9 +1473,9 @@ namespace Sylenix.Dental
 		/// Placing connectors is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetAllConnectors(BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles)
+		public unsafe bool SetAllConnectors(BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles)
 		{
-			return false;
+			return veltezo.Module1.suggestConnectors_setAllConnectors(this.mpSuggestConnectors, blank, parts, parameters, profiles);
 		}
 	}
 
@@ -1546,9 +1485,9 @@ namespace Sylenix.Dental
 		/// Placing support structures is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetSupportStructures(BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles)
+		public unsafe bool SetSupportStructures(BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles)
 		{
-			return false;
+			return veltezo.Module1.suggestSupportStructure_setSupportStructures(this.mpSuggestSupportStructure, blank, parts, parameters, profiles);
 		}
 	}
 
@@ -1558,10 +1497,10 @@ namespace Sylenix.Dental
 	{
 		public unsafe ScrewChannelEditControl(NestedPart part, ScrewChannel screwChannel, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.screwChannelEditControl*)DentalKernel.New("screwChannelEditControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "ScrewChannel", screwChannel);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.screwChannelEditControl*)veltezo.Module1.screwChannelEditControl_create();
+			veltezo.Module1.screwChannelEditControl_setNestedPart(mpControl, part);
+			veltezo.Module1.screwChannelEditControl_setScrewChannel(mpControl, screwChannel);
+			veltezo.Module1.screwChannelEditControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1569,15 +1508,15 @@ namespace Sylenix.Dental
 	{
 		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part)
 		{
-			mpControl = (veltezo.workingSurfaceEditControl*)DentalKernel.New("workingSurfaceEditControl");
-			NativeKernel.Set(mpControl, "Surface", surface);
-			NativeKernel.Set(mpControl, "Scene", scene);
-			NativeKernel.Set(mpControl, "NestedPart", part);
+			mpControl = (veltezo.workingSurfaceEditControl*)veltezo.Module1.workingSurfaceEditControl_create();
+			veltezo.Module1.workingSurfaceEditControl_setSurface(mpControl, surface);
+			veltezo.Module1.workingSurfaceEditControl_setScene(mpControl, scene);
+			veltezo.Module1.workingSurfaceEditControl_setNestedPart(mpControl, part);
 		}
 
 		public unsafe WorkingSurfaceEditControl(WorkingSurface surface, Sylenix.Graphics.Scene scene, NestedPart part, DomainObject curve) : this(surface, scene, part)
 		{
-			NativeKernel.Set(mpControl, "Curve", curve);
+			veltezo.Module1.workingSurfaceEditControl_setCurve(mpControl, curve);
 		}
 	}
 
@@ -1585,10 +1524,10 @@ namespace Sylenix.Dental
 	{
 		public unsafe PreplineEditControl(NestedPart part, PrepLine prepLine, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.preplineEditControl*)DentalKernel.New("preplineEditControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "PrepLine", prepLine);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.preplineEditControl*)veltezo.Module1.preplineEditControl_create();
+			veltezo.Module1.preplineEditControl_setNestedPart(mpControl, part);
+			veltezo.Module1.preplineEditControl_setPrepLine(mpControl, prepLine);
+			veltezo.Module1.preplineEditControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1596,9 +1535,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe BarSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.barSetControl*)DentalKernel.New("barSetControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.barSetControl*)veltezo.Module1.barSetControl_create();
+			veltezo.Module1.barSetControl_setNestedPart(mpControl, part);
+			veltezo.Module1.barSetControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1606,9 +1545,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe BuccalDirSetControl(NestedPart part, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (veltezo.buccalDirSetControl*)DentalKernel.New("buccalDirSetControl");
-			NativeKernel.Set(mpControl, "NestedPart", part);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (veltezo.buccalDirSetControl*)veltezo.Module1.buccalDirSetControl_create();
+			veltezo.Module1.buccalDirSetControl_setNestedPart(mpControl, part);
+			veltezo.Module1.buccalDirSetControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1616,9 +1555,9 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorMoveControl(Connector connector, Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (fmdental.connectorMoveControl*)DentalKernel.New("connectorMoveControl");
-			NativeKernel.Set(mpControl, "Connector", connector);
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (fmdental.connectorMoveControl*)veltezo.Module1.connectorMoveControl_create();
+			veltezo.Module1.connectorMoveControl_setConnector(mpControl, connector);
+			veltezo.Module1.connectorMoveControl_setScene(mpControl, scene);
 		}
 	}
 
@@ -1626,17 +1565,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe ConnectorSetManualControl(Sylenix.Graphics.Scene scene)
 		{
-			mpControl = (fmdental.connectorSetManualControl*)DentalKernel.New("connectorSetManualControl");
-			NativeKernel.Set(mpControl, "Scene", scene);
+			mpControl = (fmdental.connectorSetManualControl*)veltezo.Module1.connectorSetManualControl_create();
+			veltezo.Module1.connectorSetManualControl_setScene(mpControl, scene);
 		}
 
 		/// <summary>
 		/// Picking the connector's ends on the mesh under the cursor is the kernel's.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SetConnectorManual(uint x, uint y, uint selSize)
+		public unsafe bool SetConnectorManual(uint x, uint y, uint selSize)
 		{
-			return false;
+			return veltezo.Module1.connectorSetManualControl_setConnectorManual(this.mpControl, x, y, selSize);
 		}
 	}
 }

@@ -33,8 +33,8 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe IPartType Type
 		{
-			get { return DentalKernel.Get<IPartType>(this.Unmanaged(), "Type"); }
-			set { DentalKernel.Set(this.Unmanaged(), "Type", value); }
+			get { return veltezo.Module1.connectorGenerationProfile_type(this.Unmanaged()); }
+			set { veltezo.Module1.connectorGenerationProfile_setType(this.Unmanaged(), value); }
 		}
 	}
 
@@ -42,8 +42,8 @@ namespace Sylenix.Dental
 	{
 		public unsafe IPartType Type
 		{
-			get { return DentalKernel.Get<IPartType>(part(), "Type"); }
-			set { DentalKernel.Set(part(), "Type", value); }
+			get { return veltezo.Module1.part_type(part()); }
+			set { veltezo.Module1.part_setType(part(), value); }
 		}
 	}
 
@@ -94,7 +94,7 @@ namespace Sylenix.Dental
 	{
 		public unsafe NestedPart NestedPart
 		{
-			get { return DentalKernel.Get<NestedPart>(this.Unmanaged(), "NestedPart"); }
+			get { return veltezo.Module1.partInfoEntity_nestedPart(this.Unmanaged()); }
 		}
 	}
 
@@ -106,8 +106,8 @@ namespace Sylenix.Dental
 		public static unsafe BlankModelComparable CreateComparableFromBlankModel(BlankModel blankModel, NestedPart[] selected)
 		{
 			BlankModelComparable comparable = new BlankModelComparable();
-			NativeKernel.Set(comparable.mpBlankComparable, "BlankModel", blankModel);
-			NativeKernel.Set(comparable.mpBlankComparable, "Parts", selected);
+			veltezo.Module1.blankComparable_setBlankModel(comparable.mpBlankComparable, blankModel);
+			veltezo.Module1.blankComparable_setParts(comparable.mpBlankComparable, selected);
 			return comparable;
 		}
 	}
@@ -133,11 +133,8 @@ namespace Sylenix.Dental
 		{
 			if (strategy == null || this.Unmanaged() == null)
 				return;
-			foreach (string key in NativeKernel.Keys(this.Unmanaged()))
-			{
-				if (key.StartsWith("overwrite:"))
-					strategy.SetValue(key.Substring(10), NativeKernel.Get<object>(this.Unmanaged(), key), true, false);
-			}
+			foreach (KeyValuePair<string, object> entry in veltezo.Module1.millStrategyProfile_overwrites(this.Unmanaged()))
+				strategy.SetValue(entry.Key, entry.Value, true, false);
 		}
 	}
 
@@ -149,26 +146,18 @@ namespace Sylenix.Dental
 	{
 		public unsafe string[] GetProperties()
 		{
-			List<string> names = new List<string>();
-			foreach (string key in NativeKernel.Keys(millStrategy()))
-			{
-				if (key.StartsWith("info:"))
-					names.Add(key.Substring(5));
-			}
-			return names.ToArray();
+			return veltezo.Module1.millStrategy_propertyNames(millStrategy());
 		}
 
 		public unsafe PropertyInfo GetInfo(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
-			IntPtr info = millStrategy() == null ? IntPtr.Zero : NativeKernel.Get(millStrategy(), "info:" + n, IntPtr.Zero);
-			return info == IntPtr.Zero ? null : new PropertyInfo((fmdental.propertyInfo*)info);
+			fmdental.propertyInfo* info = veltezo.Module1.millStrategy_propertyInfo(millStrategy(), n);
+			return info == null ? null : new PropertyInfo(info);
 		}
 
 		public unsafe object GetValue(string n, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool inherited)
 		{
-			if (overwrite && NativeKernel.Has(millStrategy(), "overwrite:" + n))
-				return NativeKernel.Get<object>(millStrategy(), "overwrite:" + n);
-			return DentalKernel.Get<object>(millStrategy(), n);
+			return veltezo.Module1.millStrategy_value(millStrategy(), n, overwrite);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -179,7 +168,7 @@ namespace Sylenix.Dental
 			PropertyInfo info = GetInfo(n, false, false);
 			if (info != null && info.IsConstant)
 				return false;
-			DentalKernel.Set(millStrategy(), overwrite ? "overwrite:" + n : n, o);
+			veltezo.Module1.millStrategy_setValue(millStrategy(), n, o, overwrite);
 			return true;
 		}
 
@@ -188,28 +177,23 @@ namespace Sylenix.Dental
 		/// </summary>
 		public unsafe bool IsEqualToBaseProfile([MarshalAs(UnmanagedType.U1)] bool ignoreJobs)
 		{
-			MillStrategyProfile baseProfile = DentalKernel.Get<MillStrategyProfile>(millStrategy(), "BaseProfile");
+			MillStrategyProfile baseProfile = veltezo.Module1.millStrategy_baseProfile(millStrategy());
 			if (baseProfile == null)
 				return false;
-			foreach (string key in NativeKernel.Keys(millStrategy()))
-			{
-				if (key.StartsWith("overwrite:") && !Equals(NativeKernel.Get<object>(millStrategy(), key), NativeKernel.Get<object>(baseProfile.Unmanaged(), key)))
-					return false;
-			}
-			return true;
+			return veltezo.Module1.millStrategy_overwritesEqual(millStrategy(), baseProfile.Unmanaged());
 		}
 
 		private unsafe void setupObserver()
 		{
 			this.mpObserver = (millstrategyObserver*)Module1.@new(8UL);
-			NativeKernel.Observe(millStrategy(), this.mpObserver, this);
+			Module1.AttachObserver(millStrategy(), this.mpObserver, this);
 		}
 
 		private unsafe void checkObserverRequired()
 		{
 			if (this.mpObserver == null || this.mpPropinfoChanged != null)
 				return;
-			NativeKernel.Unobserve(millStrategy(), this.mpObserver);
+			Module1.DetachObserver(millStrategy(), this.mpObserver);
 			Module1.delete(this.mpObserver, 8UL);
 			this.mpObserver = null;
 		}
@@ -230,7 +214,7 @@ namespace Sylenix.Dental
 				if (millStrategy() == null)
 					return null;
 				fmdental.objectMessages* m = Module1.MessagesOf(millStrategy());
-				return NativeKernel.GetWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
+				return Module1.GetManagedWrapper(m) as ObjectMessages ?? new ObjectMessages(m);
 			}
 		}
 	}
@@ -240,36 +224,36 @@ namespace Sylenix.Dental
 		/// <summary>
 		/// The project database of the file; nothing is read until a model is loaded or saved.
 		/// </summary>
-		public unsafe ModelDatabase(string filename) : base((valmebex.iRefObj*)DentalKernel.New("modelDatabase"), true)
+		public unsafe ModelDatabase(string filename) : base((valmebex.iRefObj*)veltezo.Module1.modelDatabase_create(), true)
 		{
-			NativeKernel.Set(this.Unmanaged(), "Filename", filename);
+			veltezo.Module1.modelDatabase_setFilename(this.Unmanaged(), filename);
 		}
 
 		public unsafe string Filename
 		{
-			get { return DentalKernel.Get<string>(this.Unmanaged(), "Filename"); }
+			get { return veltezo.Module1.modelDatabase_filename(this.Unmanaged()); }
 		}
 	}
 }
 
 namespace Sylenix.Dental
 {
-	// Members the 040 copy holds and callers use; here over the kernel's values and lists.
+	// Members callers use; over the kernel's values and lists.
 
 	public sealed partial class NestedPartPresentation
 	{
 		public unsafe bool DrawResultMesh
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(partPresentation3d(), "DrawResultMesh"); }
+			get { return veltezo.Module1.nestedPartPresentation_drawResultMesh(partPresentation3d()); }
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { DentalKernel.Set(partPresentation3d(), "DrawResultMesh", value); }
+			set { veltezo.Module1.nestedPartPresentation_setDrawResultMesh(partPresentation3d(), value); }
 		}
 
 		public unsafe double Transparency
 		{
-			get { return DentalKernel.Get<double>(partPresentation3d(), "Transparency"); }
-			set { DentalKernel.Set(partPresentation3d(), "Transparency", value); }
+			get { return veltezo.Module1.nestedPartPresentation_transparency(partPresentation3d()); }
+			set { veltezo.Module1.nestedPartPresentation_setTransparency(partPresentation3d(), value); }
 		}
 	}
 
@@ -277,17 +261,17 @@ namespace Sylenix.Dental
 	{
 		public unsafe int CountCylinders
 		{
-			get { return NativeKernel.List(screwChannel(), "cylinders").Count; }
+			get { return veltezo.Module1.screwChannel_cylinders(screwChannel()).Count; }
 		}
 
 		public unsafe int PlaneCount
 		{
-			get { return NativeKernel.List(screwChannel(), "planes").Count; }
+			get { return veltezo.Module1.screwChannel_planes(screwChannel()).Count; }
 		}
 
 		public unsafe int CornerCount
 		{
-			get { return NativeKernel.List(screwChannel(), "corners").Count; }
+			get { return veltezo.Module1.screwChannel_corners(screwChannel()).Count; }
 		}
 	}
 
@@ -295,12 +279,12 @@ namespace Sylenix.Dental
 	{
 		public unsafe uint CountPrepLines()
 		{
-			return (uint)NativeKernel.List(part(), "preplines").Count;
+			return (uint)veltezo.Module1.part_preplines(part()).Count;
 		}
 
 		public unsafe uint CountScrewChannels()
 		{
-			return (uint)NativeKernel.List(part(), "screwchannels").Count;
+			return (uint)veltezo.Module1.part_screwchannels(part()).Count;
 		}
 	}
 
@@ -309,7 +293,7 @@ namespace Sylenix.Dental
 		public unsafe bool PartInQueueEnabled
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
-			get { return DentalKernel.Get<bool>(this.Unmanaged(), "PartInQueueEnabled"); }
+			get { return veltezo.Module1.partStatusManager_partInQueueEnabled(this.Unmanaged()); }
 		}
 	}
 }

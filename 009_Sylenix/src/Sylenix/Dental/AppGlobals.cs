@@ -47,10 +47,7 @@ namespace Sylenix.Dental
 
 		private unsafe Dictionary<string, string> undefinedValues()
 		{
-			Dictionary<string, string> values = NativeKernel.Get<Dictionary<string, string>>(this.Unmanaged(), "undefinedValues");
-			if (values == null)
-				NativeKernel.Set(this.Unmanaged(), "undefinedValues", values = new Dictionary<string, string>());
-			return values;
+			return Module1.AppGlobalsUndefinedValues(this.Unmanaged());
 		}
 
 		/// <summary>
@@ -131,8 +128,8 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// Builds the settings from their definitions; a relative directory default is taken from
-		/// the config folder.
+		/// Builds the settings from their definitions; a relative directory or url default is taken
+		/// from the config folder.
 		/// </summary>
 		internal static unsafe AppGlobals Create(string definitionsFile)
 		{
@@ -147,21 +144,19 @@ namespace Sylenix.Dental
 				string text = e.InnerText;
 				if (e.GetAttribute("customType") == "directory" && text.Length > 0 && !Path.IsPathRooted(text))
 					text = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(definitionsFile), text));
+				// a relative url names a file or folder of the config folder (a file URL)
+				if (e.GetAttribute("customType") == "url" && text.Length > 0 && !Uri.IsWellFormedUriString(text, UriKind.Absolute))
+					text = new Uri(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(definitionsFile), text))).AbsoluteUri.TrimEnd('/') + (text.EndsWith("/") ? "/" : string.Empty);
 				object value = parse(type, text);
 				if (value == null)
 					throw new FormatException(definitionsFile + ": " + name);
-				fmdental.propertyInfo* info = (fmdental.propertyInfo*)Module1.@new(160UL);
-				NativeKernel.Set(info, "name", name);
-				NativeKernel.Set(info, "type", type);
-				NativeKernel.Set(info, "default", value);
+				Dictionary<string, string> texts = new Dictionary<string, string>();
 				foreach (string key in new[] { "customType", "label", "description", "category", "unit" })
 				{
 					if (e.HasAttribute(key))
-						NativeKernel.Set(info, key, e.GetAttribute(key));
+						texts[key] = e.GetAttribute(key);
 				}
-				NativeKernel.Set(info, "isConstant", e.GetAttribute("constant") == "true");
-				NativeKernel.Set(globals.Unmanaged(), "info:" + name, (IntPtr)info);
-				NativeKernel.Set(globals.Unmanaged(), name, value);
+				Module1.AppGlobalsDefine(globals.Unmanaged(), name, type, value, texts, e.GetAttribute("constant") == "true");
 			}
 			sInstance = globals;
 			return globals;
@@ -187,7 +182,7 @@ namespace Sylenix.Dental
 					object value = parse(info.Type, node.InnerText);
 					if (value == null)
 						throw new FormatException(file + ": " + node.Name);
-					NativeKernel.Set(this.Unmanaged(), node.Name, value);
+					Module1.AppGlobalsSetValue(this.Unmanaged(), node.Name, value);
 				}
 			}
 		}
