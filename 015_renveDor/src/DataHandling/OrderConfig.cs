@@ -38,7 +38,7 @@ namespace renveDor.DataHandling
             return mInstance;
         }
 
-        internal static OrderConfig Read(string path)
+        public static OrderConfig Read(string path)
         {
             if (!File.Exists(path))
                 return null;
@@ -72,7 +72,7 @@ namespace renveDor.DataHandling
             Process.Start(BuildOrderUrl(dongle, ticketIDs, customer));
         }
 
-        internal string BuildOrderUrl(string dongle, List<string> ticketIDs, CRMData customer)
+        public string BuildOrderUrl(string dongle, List<string> ticketIDs, CRMData customer)
         {
             return OrderUrl + (OrderUrl.Contains("?") ? "&" : "?")
                 + "dongle=" + Uri.EscapeDataString(dongle ?? string.Empty)
