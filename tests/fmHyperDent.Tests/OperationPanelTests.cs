@@ -39,6 +39,73 @@ public class OperationPanelTests
         }
     }
 
+    [Fact]
+    public void ThePartTypePanelGivesTheSelectedPartTheChosenType()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(ChangeTypeInPanel);
+
+            Assert.Equal(new object[] { "Coping", "Onlay" }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
+    public void TheIntendedPropertiesPanelGivesTheSelectedPartItsColour()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(SetIntendedColour);
+
+            Assert.Equal(new object[] { "", "A2" }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] SetIntendedColour(fmHyperDentForm form)
+    {
+        Sylenix.Dental.NestedPart part = SelectLoadedPart(form);
+        UiRunner.ClickMenu(form, "ShowOperationIntendedProperties");
+        OperationBasePanel panel = form.OperationWindow.CurrentPanel;
+
+        Control colour = panel.Controls.Find("textBoxColor", true)[0];
+        string shown = colour.Text;
+        colour.Text = "A2";
+        ((Button)panel.Controls.Find("buttonAccept", true)[0]).PerformClick();
+        return new object[] { shown, part.Part.IntendedColor };
+    }
+
+    static Sylenix.Dental.NestedPart SelectLoadedPart(fmHyperDentForm form)
+    {
+        Sylenix.Dental.NestedPart part = UiRunner.LoadPart(form, Sylenix.Dental.PartType.Coping());
+        fmInterfaceBase.Globals.GetCommandContext().Selection.Clear();
+        fmInterfaceBase.Globals.GetCommandContext().Selection.Add(part);
+        form.UpdateUIBuilder();
+        return part;
+    }
+
+    static object[] ChangeTypeInPanel(fmHyperDentForm form)
+    {
+        Sylenix.Dental.NestedPart part = SelectLoadedPart(form);
+        UiRunner.ClickMenu(form, "ShowOperationPartType");
+        OperationBasePanel panel = form.OperationWindow.CurrentPanel;
+
+        var types = (fmHyperDent.Dialogs.Object.ObjectTypeListView)panel.Controls.Find("objectTypeListView", true)[0];
+        string preselected = types.SelectedObject?.ToString();
+        types.SelectedObject = Sylenix.Dental.PartType.Onlay();
+        ((Button)panel.Controls.Find("buttonAccept", true)[0]).PerformClick();
+        return new object[] { preselected, part.Part.Type?.ToString() };
+    }
+
     static object[] CreateTagFromPanel(fmHyperDentForm form)
     {
         UiRunner.LoadPart(form, Sylenix.Dental.PartType.Crown());

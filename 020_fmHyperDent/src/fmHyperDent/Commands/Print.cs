@@ -25,12 +25,30 @@ namespace fmHyperDent.Commands
         /// does nothing.
         /// </summary>
         protected fmPrintDocument.HDProjectPrintDocument mPrintDocument = null;
+        private System.Drawing.Printing.PrintController mDocumentPrintController = null;
 
         public PrintBase()
         {
             fmHyperDentForm form = fmHyperDent.Globals.GetApplicationForm();
             if ( form != null )
                 mPrintDocument = form.PrintDocument;
+            mDocumentPrintController = mPrintDocument?.PrintController;
+        }
+
+        /// <summary>
+        /// Prints the document. The print dialog may hand the document a controller of its own
+        /// for this print; the shared document gets its own controller back afterwards.
+        /// </summary>
+        protected void PrintDocument()
+        {
+            try
+            {
+                mPrintDocument.Print();
+            }
+            finally
+            {
+                mPrintDocument.PrintController = mDocumentPrintController;
+            }
         }
 
         /// <summary>
@@ -269,7 +287,7 @@ namespace fmHyperDent.Commands
                         {
                             // Printing starts only after the user confirms the dialog; cancelling
                             // leaves the document filled but unprinted.
-                            mPrintDocument.Print();
+                            PrintDocument();
                             this.commandMessage.MessageType = CommandMessage.MessageTypeEnum.AllPartsProcessed;
                         }
                     }
@@ -380,7 +398,7 @@ namespace fmHyperDent.Commands
                         oDialog.Document = mPrintDocument;
                         if ( DialogUtil.ShowModalDialog( oDialog, fmHyperDent.Globals.GetApplicationForm() ) == System.Windows.Forms.DialogResult.OK )
                         {
-                            mPrintDocument.Print();
+                            PrintDocument();
                             this.commandMessage.MessageType = CommandMessage.MessageTypeEnum.AllPartsProcessed;
                         }
                     }
@@ -547,7 +565,7 @@ namespace fmHyperDent.Commands
                         oDialog.Document = mPrintDocument;
                         if ( DialogUtil.ShowModalDialog( oDialog, fmHyperDent.Globals.GetApplicationForm() ) == System.Windows.Forms.DialogResult.OK )
                         {
-                            mPrintDocument.Print();
+                            PrintDocument();
                             this.commandMessage.MessageType = CommandMessage.MessageTypeEnum.AllPartsProcessed;
                         }
                     }
