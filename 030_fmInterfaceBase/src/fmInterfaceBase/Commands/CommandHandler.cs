@@ -54,7 +54,7 @@ namespace fmInterfaceBase.Commands
 
         /// <summary>
         /// Runs the command. Returns false when it was refused, its PreExecute failed or its
-        /// Execute reported failure.
+        /// Execute returned false.
         /// </summary>
         public bool CommandExe(Command command)
         {
@@ -117,11 +117,8 @@ namespace fmInterfaceBase.Commands
                 throw;
             }
 
-            // A command that failed without ending itself is ended here; a command that
-            // succeeded without ending keeps running (interactive commands).
-            if (!result)
-                CommandEnded(command);
-
+            // The command keeps running until it ends itself (FireCommandEnded); interactive
+            // commands return false from Execute and end in their mouse handlers.
             return result;
         }
 
