@@ -118,3 +118,33 @@ namespace Sylenix.Dental
 		}
 	}
 }
+
+namespace Sylenix.Dental
+{
+	public partial class DomainModel
+	{
+		/// <summary>
+		/// Adds the part to the model's first blank model; null without one.
+		/// </summary>
+		public NestedPart AddPart(Part part)
+		{
+			return part != null && CountBlankmodels() > 0 ? GetBlankmodelAt(0).AddPart(part) : null;
+		}
+
+		/// <summary>
+		/// Takes the part out of the blank model that holds it.
+		/// </summary>
+		public void DeleteNestedPart(NestedPart part)
+		{
+			for (uint i = 0; part != null && i < CountBlankmodels(); i++)
+			{
+				BlankModel blankModel = GetBlankmodelAt(i);
+				if (System.Array.IndexOf(blankModel.GetParts(), part) >= 0)
+				{
+					blankModel.DeleteNestedPart(part);
+					return;
+				}
+			}
+		}
+	}
+}

@@ -7,7 +7,8 @@ namespace Sylenix.Dental{
     None = 0,
     Partial = 1,
     Complete = 2,
-    Success = Complete
+    Success = Complete,
+    Unknown = None
   }
 
   public delegate void CalculationStatusChangedHandler(object pSender, CalculationStatus status);

@@ -9,7 +9,7 @@ namespace fmHyperDent.AppLogic
     /// Keeps the command line of the main program and applies its settings arguments
     /// ("-s:key:value") to the application settings.
     /// </summary>
-    public static class CommandLineHandler
+    public static partial class CommandLineHandler
     {
         /// <summary>
         /// The arguments of the last evaluation; null before it or when there were none.

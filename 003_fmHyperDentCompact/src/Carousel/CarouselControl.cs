@@ -1,0 +1,6 @@
+namespace Carousel
+{
+    public class CarouselControl : System.Windows.Controls.UserControl
+    {
+    }
+}

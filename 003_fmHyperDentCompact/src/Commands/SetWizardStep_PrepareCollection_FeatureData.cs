@@ -1,0 +1,6 @@
+namespace fmHyperDentCompact.Commands
+{
+    public class SetWizardStep_PrepareCollection_FeatureData<T> : fmInterfaceBase.Commands.Command
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentCompact.Controls
+{
+    public class CalculationOperationControl : System.Windows.Controls.UserControl
+    {
+    }
+}

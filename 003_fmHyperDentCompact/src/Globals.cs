@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows;
+using zalviNor.Utilities;
+
+namespace fmHyperDentCompact
+{
+    /// <summary>
+    /// The Compact program's globals: its name, splash image, the side the operation panel is
+    /// docked on, and the assemblies whose commands it runs.
+    /// </summary>
+    public sealed class Globals : alroTia.Globals
+    {
+        public static Globals Create()
+        {
+            return new Globals();
+        }
+
+        public static new Globals GetInstance()
+        {
+            return zalviNor.Globals.GetInstance() as Globals;
+        }
+
+        private Globals()
+        {
+            ProjectAssemblies = new List<Assembly>
+            {
+                typeof(Globals).Assembly,
+                typeof(fmHyperDentWPF.ProductDistributor).Assembly,
+                typeof(fmHyperDent.AppLogic.AutoNester).Assembly,
+                typeof(alroTia.Globals).Assembly,
+                typeof(fmInterfaceBase.Commands.Command).Assembly,
+            };
+        }
+
+        public override string TranslatedAppName
+        {
+            get { return MultiLanguageUtil.TranslateStringID("AppName_Compact", "hyperDENT Compact"); }
+        }
+
+        public string imageSplash
+        {
+            get { return "splashCompact.png"; }
+        }
+
+        /// <summary>
+        /// The side of the window the operation panel (control bar) is docked on.
+        /// </summary>
+        public HorizontalAlignment OperationAlignment
+        {
+            get { return HorizontalAlignment.Left; }
+        }
+
+        public override bool UsesBaseMenuSettings { get { return true; } }
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentCompact
+{
+    public class fmHyperDentCompactWindow : fmHyperDentWPF.fmHyperDentWPFWindow
+    {
+    }
+}

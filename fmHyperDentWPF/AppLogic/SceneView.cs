@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Windows;
+using Sylenix.Dental;
+using alroTia.Interaction.WPF;
+
+namespace fmHyperDentWPF.AppLogic
+{
+    /// <summary>
+    /// One view of the program: a model, the 3D view that shows it and the operation panel that
+    /// works on it.
+    /// </summary>
+    public class SceneView
+    {
+        public SceneView(string id, DomainModel model)
+        {
+            ID = id;
+            Model = model;
+            ModelView = new WPFOpenGLModelView(model);
+        }
+
+        public string ID { get; }
+
+        public DomainModel Model { get; }
+
+        public WPFOpenGLModelView ModelView { get; }
+
+        /// <summary>
+        /// The operation panel shown beside the view; set by the program's window.
+        /// </summary>
+        public UIElement OperationView { get; set; }
+
+        /// <summary>
+        /// The feature objects the view is opened for (prepare collection); null for the parts.
+        /// </summary>
+        public List<object> FeatureDataObjects { get; set; }
+
+        /// <summary>
+        /// Takes every part out of the view's model.
+        /// </summary>
+        public void ClearParts()
+        {
+            NestedPart[] parts = Model?.GetParts();
+            if (parts == null)
+                return;
+            foreach (NestedPart part in parts)
+            {
+                if (part != null)
+                    Model.DeleteNestedPart(part);
+            }
+            ModelView.Controller.SceneInvalid();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.AppLogic
+{
+    public static class ThemeHandler
+    {
+    }
+}

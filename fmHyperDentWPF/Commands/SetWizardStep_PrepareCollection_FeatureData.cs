@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Commands
+{
+    public class SetWizardStep_PrepareCollection_FeatureData<T>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace fmHyperDentWPF.Controls
+{
+    public class CalculationControl : UserControl
+    {
+    }
+}

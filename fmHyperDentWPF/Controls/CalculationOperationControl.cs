@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class CalculationOperationControl : System.Windows.Controls.UserControl
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public enum ControlBarMode
+    {
+    }
+}

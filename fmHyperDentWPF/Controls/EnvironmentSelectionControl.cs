@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class EnvironmentSelectionControl : System.Windows.Controls.UserControl
+    {
+    }
+}

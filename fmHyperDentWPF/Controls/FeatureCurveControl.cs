@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class FeatureCurveControl : System.Windows.Controls.UserControl
+    {
+    }
+}

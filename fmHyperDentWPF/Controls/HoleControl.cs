@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class HoleControl : System.Windows.Controls.UserControl
+    {
+    }
+}

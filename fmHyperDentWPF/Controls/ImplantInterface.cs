@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class ImplantInterface : System.Windows.Controls.UserControl
+    {
+    }
+}

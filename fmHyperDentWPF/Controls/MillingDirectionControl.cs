@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class MillingDirectionControl : System.Windows.Controls.UserControl
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class OcclusalDirectionControl : System.Windows.Controls.UserControl
+    {
+    }
+}

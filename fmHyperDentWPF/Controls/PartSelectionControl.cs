@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class PartSelectionControl : System.Windows.Controls.UserControl
+    {
+    }
+}

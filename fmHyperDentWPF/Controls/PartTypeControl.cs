@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class PartTypeControl : System.Windows.Controls.UserControl
+    {
+    }
+}

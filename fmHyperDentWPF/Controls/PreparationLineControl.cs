@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Controls
+{
+    public class PreparationLineControl : System.Windows.Controls.UserControl
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.DataBinding
+{
+    public class PrepareModeItem
+    {
+    }
+}

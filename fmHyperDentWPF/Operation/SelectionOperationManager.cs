@@ -1,0 +1,6 @@
+namespace fmHyperDentWPF.Operation
+{
+    public class SelectionOperationManager
+    {
+    }
+}
