@@ -1,6 +1,10 @@
 namespace fmHyperDentWPF.Controls
 {
-    public class FeatureCurveControl : System.Windows.Controls.UserControl
+    public class FeatureCurveControl : PrepareModeControl
     {
+        public FeatureCurveControl()
+            : base("Compact_Mode_FeatureCurve", "Feature curve", "Compact_Hint_FeatureCurve", "Draw the feature curves of the part.")
+        {
+        }
     }
 }

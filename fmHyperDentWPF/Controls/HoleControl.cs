@@ -1,6 +1,10 @@
 namespace fmHyperDentWPF.Controls
 {
-    public class HoleControl : System.Windows.Controls.UserControl
+    public class HoleControl : PrepareModeControl
     {
+        public HoleControl()
+            : base("Compact_Mode_Hole", "Screw hole", "Compact_Hint_Hole", "Check the screw channel of the abutment.")
+        {
+        }
     }
 }

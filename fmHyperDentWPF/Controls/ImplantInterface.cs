@@ -1,6 +1,10 @@
 namespace fmHyperDentWPF.Controls
 {
-    public class ImplantInterface : System.Windows.Controls.UserControl
+    public class ImplantInterface : PrepareModeControl
     {
+        public ImplantInterface()
+            : base("Compact_Mode_ImplantInterface", "Implant interface", "Compact_Hint_ImplantInterface", "Choose the implant interface of the abutment.")
+        {
+        }
     }
 }

@@ -1,6 +1,10 @@
 namespace fmHyperDentWPF.Controls
 {
-    public class PonticControl : System.Windows.Controls.UserControl
+    public class PonticControl : PrepareModeControl
     {
+        public PonticControl()
+            : base("Compact_Mode_Pontic", "Pontic", "Compact_Hint_Pontic", "Choose the pontics of the bridge.")
+        {
+        }
     }
 }

@@ -1,6 +1,10 @@
 namespace fmHyperDentWPF.Controls
 {
-    public class PreparationLineControl : System.Windows.Controls.UserControl
+    public class PreparationLineControl : PrepareModeControl
     {
+        public PreparationLineControl()
+            : base("Compact_Mode_PrepLine", "Preparation line", "Compact_Hint_PrepLine", "Check the preparation line of the part.")
+        {
+        }
     }
 }

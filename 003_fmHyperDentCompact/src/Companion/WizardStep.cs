@@ -41,6 +41,19 @@ namespace fmHyperDentCompact.Companion
         }
 
         /// <summary>
+        /// The project held parts when the step began (HandleContentWasLoaded).
+        /// </summary>
+        protected bool ContentWasLoaded { get; private set; }
+
+        /// <summary>
+        /// Notes whether the project holds parts now.
+        /// </summary>
+        protected void HandleContentWasLoaded()
+        {
+            ContentWasLoaded = (fmHyperDentWPF.AppLogic.ModelViewHandler.Instance.CheckUpSceneView.Model?.GetParts()?.Length ?? 0) > 0;
+        }
+
+        /// <summary>
         /// The model changed while the step is current.
         /// </summary>
         public virtual void UpdateNeeded()

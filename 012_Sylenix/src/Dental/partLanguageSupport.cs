@@ -90,7 +90,8 @@ namespace Sylenix.Dental
     Global = 1,
     Local = 2,
     Default = Undefined,
-    NONE = Undefined
+    NONE = Undefined,
+    NESTING_LOCATION_PER_OPTIMIZATION_COLLECTION = Local
   }
 
   /// <summary>

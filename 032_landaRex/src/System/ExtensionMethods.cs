@@ -2,7 +2,7 @@ using System;
 
 namespace System
 {
-    public static class ExtensionMethods
+    public static partial class ExtensionMethods
     {
         /// <summary>
         /// T[].IsNullOrEmpty()

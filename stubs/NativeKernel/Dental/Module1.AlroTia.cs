@@ -25,3 +25,12 @@ internal unsafe partial class Module1
 
 	internal static global::Sylenix.Dental.Connector nestedPart_createDummyScrewchannelConnector(global::veltezo.nestedPart* p, double diameter, double angle, double millingCutPercentage, double millingCutObjectDist) => null;
 }
+
+/*
+ * The calculation of a model (toolpaths, slicing) that the WPF programs start: only the kernel
+ * computes it, so the stand-in answers with the kernel's failure.
+ */
+internal unsafe partial class Module1
+{
+	internal static bool model_startCalculation(global::veltezo.model* p, int kind, string calculationPath) => false;
+}

@@ -8,6 +8,10 @@ namespace Sylenix.Dental
 		Info,
 		Warning,
 		Error,
+		/// <summary>
+		/// A message that holds the part back until it is resolved.
+		/// </summary>
+		Hook,
 		kMessageOK = Info,
 		kMessageWarning = Warning,
 		kMessageError = Error

@@ -53,6 +53,11 @@ namespace fmInterfaceBase.Interaction.Graphics
         public event SceneDrawHandler SceneDraw;
         public event MouseMoveInfoHandler MouseInfoMove;
 
+        /// <summary>
+        /// The scene can be drawn (its rendering is set up).
+        /// </summary>
+        public event SceneReadyHandler SceneReady;
+
         protected Controller(DomainModel model, ObjectSelection selection)
         {
             Model = model;
@@ -124,6 +129,7 @@ namespace fmInterfaceBase.Interaction.Graphics
         public void InitRendering()
         {
             mScene?.Resize(Math.Max(1, (int)ControlWidth), Math.Max(1, (int)ControlHeight), 30);
+            SceneReady?.Invoke();
         }
 
         public void Draw()

@@ -1,6 +1,0 @@
-namespace fmHyperDentCompact
-{
-    public class fmHyperDentCompactWindow : fmHyperDentWPF.fmHyperDentWPFWindow
-    {
-    }
-}

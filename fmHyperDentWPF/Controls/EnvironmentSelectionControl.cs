@@ -1,6 +1,0 @@
-namespace fmHyperDentWPF.Controls
-{
-    public class EnvironmentSelectionControl : System.Windows.Controls.UserControl
-    {
-    }
-}

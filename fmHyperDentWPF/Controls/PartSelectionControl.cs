@@ -1,6 +1,0 @@
-namespace fmHyperDentWPF.Controls
-{
-    public class PartSelectionControl : System.Windows.Controls.UserControl
-    {
-    }
-}
