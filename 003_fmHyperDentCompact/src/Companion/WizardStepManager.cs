@@ -32,31 +32,48 @@ namespace fmHyperDentCompact.Companion
 
         private WizardStepManager()
         {
-            Steps = new List<WizardStep>
+            // The steps are made when first needed, in the wizard's order.
+            mStepOrder = new List<KeyValuePair<string, Func<WizardStep>>>
             {
-                WizardStep_PrepareCollection.Instance,
-                WizardStep_PrepareCollection_OK.Instance,
-                WizardStep_PreparePart.Instance,
-                WizardStep_PreparePart_OK.Instance,
-                WizardStep_PrepareInqueue.Instance,
-                WizardStep_PreparePartInqueue_OK.Instance,
-                WizardStep_LoadBlank.Instance,
-                WizardStep_LoadPartsIntoBlank.Instance,
-                WizardStep_EnvProcess.Instance,
-                WizardStep_ConsistencyCheck.Instance,
-                WizardStep_Calculate.Instance,
-                WizardStep_CheckUp_CalculateToolpaths.Instance,
-                WizardStep_CheckUp_CalculateSlicing.Instance,
-                WizardStep_CheckUp_SendToBatch.Instance,
-                WizardStep_Slicing.Instance,
-                WizardStep_OK.Instance,
+                Step("prepareCollection", () => WizardStep_PrepareCollection.Instance),
+                Step("prepareCollectionOK", () => WizardStep_PrepareCollection_OK.Instance),
+                Step("preparePart", () => WizardStep_PreparePart.Instance),
+                Step("preparePartOK", () => WizardStep_PreparePart_OK.Instance),
+                Step("preparePartInqueue", () => WizardStep_PrepareInqueue.Instance),
+                Step("preparePartInqueueOK", () => WizardStep_PreparePartInqueue_OK.Instance),
+                Step("loadBlank", () => WizardStep_LoadBlank.Instance),
+                Step("loadIntoBlank", () => WizardStep_LoadPartsIntoBlank.Instance),
+                Step("envProcess", () => WizardStep_EnvProcess.Instance),
+                Step("consistencyChecks", () => WizardStep_ConsistencyCheck.Instance),
+                Step("calculate", () => WizardStep_Calculate.Instance),
+                Step("checkupOKCalculateToolpaths", () => WizardStep_CheckUp_CalculateToolpaths.Instance),
+                Step("checkupOKCalculateSlicing", () => WizardStep_CheckUp_CalculateSlicing.Instance),
+                Step("checkupOKSendToBatch", () => WizardStep_CheckUp_SendToBatch.Instance),
+                Step("slicing", () => WizardStep_Slicing.Instance),
+                Step("ok", () => WizardStep_OK.Instance),
             };
         }
+
+        private static KeyValuePair<string, Func<WizardStep>> Step(string id, Func<WizardStep> create)
+        {
+            return new KeyValuePair<string, Func<WizardStep>>(id, create);
+        }
+
+        private readonly List<KeyValuePair<string, Func<WizardStep>>> mStepOrder;
+        private readonly Dictionary<string, WizardStep> mCreated = new Dictionary<string, WizardStep>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// The steps in wizard order.
         /// </summary>
-        public List<WizardStep> Steps { get; }
+        public List<WizardStep> Steps
+        {
+            get { return mStepOrder.Select(e => GetStep(e.Key)).ToList(); }
+        }
+
+        private int IndexOf(string stepID)
+        {
+            return mStepOrder.FindIndex(e => string.Equals(e.Key, stepID, StringComparison.OrdinalIgnoreCase));
+        }
 
         public WizardStep WizardStep_Current { get; private set; }
 
@@ -65,7 +82,16 @@ namespace fmHyperDentCompact.Companion
 
         public WizardStep GetStep(string stepID)
         {
-            return Steps.FirstOrDefault(s => string.Equals(s.StepID, stepID, StringComparison.OrdinalIgnoreCase));
+            int index = IndexOf(stepID);
+            if (index < 0)
+                return null;
+            string id = mStepOrder[index].Key;
+            if (!mCreated.TryGetValue(id, out WizardStep step))
+            {
+                step = mStepOrder[index].Value();
+                mCreated.Add(id, step);
+            }
+            return step;
         }
 
         /// <summary>
@@ -82,7 +108,7 @@ namespace fmHyperDentCompact.Companion
             WizardStep previous = WizardStep_Current;
             if (previous != null && previous != next)
             {
-                bool back = Steps.IndexOf(next) < Steps.IndexOf(previous);
+                bool back = IndexOf(next.StepID) < IndexOf(previous.StepID);
                 if (!back || previous.StepEndOnPrevious)
                 {
                     previous.StepEnd();
@@ -106,11 +132,11 @@ namespace fmHyperDentCompact.Companion
         }
 
         /// <summary>
-        /// Tells every step whether it can be chosen now.
+        /// Tells every step made so far whether it can be chosen now.
         /// </summary>
         public void UpdateStepStates()
         {
-            foreach (WizardStep step in Steps)
+            foreach (WizardStep step in mCreated.Values)
             {
                 step.IsEnabled = step.CanBeExecuted;
             }

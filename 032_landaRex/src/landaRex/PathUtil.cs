@@ -98,7 +98,7 @@ namespace landaRex
             // Plain concatenation, not Combine, joins fileName: unless applicRelativePath ends
             // with a separator, the name is glued to the last folder name. An empty string is
             // returned when the file does not exist, never a path to a missing file.
-            string curPath = Path.Combine(Application.StartupPath, applicRelativePath) + fileName;
+            string curPath = Path.Combine(Application.ExecutablePath, applicRelativePath) + fileName;
             if (File.Exists(curPath))
                 return curPath;
             else
