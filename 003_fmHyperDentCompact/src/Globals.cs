@@ -31,6 +31,16 @@ namespace fmHyperDentCompact
                 typeof(alroTia.Globals).Assembly,
                 typeof(fmInterfaceBase.Commands.Command).Assembly,
             };
+            fmInterfaceBase.Globals.GetCommandContextEvent += GetCommandContext;
+            // The product's menus and toolbars are read once the settings are, before the UI
+            // overlay that is looked for in the same UI component folder.
+            new ProductDistributorCompact().Init();
+        }
+
+        public override void Destroy()
+        {
+            fmInterfaceBase.Globals.GetCommandContextEvent -= GetCommandContext;
+            base.Destroy();
         }
 
         public override string TranslatedAppName

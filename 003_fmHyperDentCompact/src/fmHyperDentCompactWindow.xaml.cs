@@ -18,7 +18,6 @@ namespace fmHyperDentCompact
         {
             InitializeComponent();
             Title = Globals.GetInstance()?.TranslatedAppName ?? string.Empty;
-            new ProductDistributorCompact().Init();
 
             FrameworkElement toolbar = UserInterfaceBuilder.GetInstance().GetToolbarForSet("MainToolbar");
             if (toolbar != null)
