@@ -35,6 +35,21 @@ namespace fmHyperDentWPF.AppLogic
         public List<object> FeatureDataObjects { get; set; }
 
         /// <summary>
+        /// The context commands run in on this view: its model, selection, scene and controller.
+        /// </summary>
+        public fmInterfaceBase.Commands.CommandContext CommandContext
+        {
+            get
+            {
+                return new fmInterfaceBase.Commands.CommandContext(ModelView)
+                {
+                    NavigationStack = ModelView.Controller.NavStack,
+                    NavigationBinding = ModelView.Controller.NavBinding,
+                };
+            }
+        }
+
+        /// <summary>
         /// Takes every part out of the view's model.
         /// </summary>
         public void ClearParts()

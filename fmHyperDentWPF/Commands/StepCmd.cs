@@ -170,4 +170,68 @@ namespace fmHyperDentWPF.Commands
             return true;
         }
     }
+
+    /// <summary>
+    /// Chooses another blank for the project (the blank dialog of the main program) and moves
+    /// the parts of the project's blank into it.
+    /// </summary>
+    public class StepCmd_BlankChange : StepCmd_LoadBase
+    {
+        public enum BlankChangeStep
+        {
+            None,
+            BlankChangeComplete
+        }
+
+        public BlankChangeStep LoadStep { get; private set; } = BlankChangeStep.None;
+
+        /// <summary>
+        /// The pages of the blank choice that may be shown; null for all.
+        /// </summary>
+        public List<string> AllowedPageIDs { get; set; }
+
+        public static bool CanBeExecuted(CommandContext cc)
+        {
+            return cc?.Model != null && cc.Model.CountBlankmodels() > 0 && cc.Model.LoadBlankAllowed();
+        }
+
+        public override bool Execute(CommandContext cc)
+        {
+            try
+            {
+                DomainModel model = cc?.Model;
+                uint before = model?.CountBlankmodels() ?? 0;
+                if (before > 0)
+                {
+                    BlankModel old = model.GetBlankmodelAt(0);
+                    using (var dlg = new fmHyperDent.OpenBlankDialog(fmHyperDent.OpenBlankDialog.LoadMode.LoadBlank))
+                    {
+                        if (DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK && model.CountBlankmodels() > before)
+                        {
+                            BlankModel blank = model.GetBlankmodelAt(model.CountBlankmodels() - 1);
+                            List<NestedPart> parts = old.GetParts().Where(p => p?.Part != null).ToList();
+                            List<NestedPart> moved = new List<NestedPart>();
+                            foreach (NestedPart part in parts)
+                            {
+                                NestedPart added = blank.AddPart(part.Part);
+                                if (added != null)
+                                    moved.Add(added);
+                                old.DeleteNestedPart(part);
+                            }
+                            model.UnloadBlankmodel(old);
+                            if (moved.Count > 0)
+                                fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, moved, NestingLocation.Default, true, false);
+                            LoadStep = BlankChangeStep.BlankChangeComplete;
+                        }
+                    }
+                }
+            }
+            catch (Exception x)
+            {
+                ShowError(x);
+            }
+            FireCommandEnded();
+            return true;
+        }
+    }
 }

@@ -16,23 +16,18 @@ using Sylenix.AppBase;
 using Sylenix.Dental;
 using Sylenix.Utils;
 using fmAppBase;
-using fmGraphics;
-using fmHyperDentBase;
 using fmHyperDentWPF;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
 using telvaVo;
-using fmUtils.graphics;
-using fmUtils.IO;
 using alroTia;
 using alroTia.AppLogic;
 using zalviNor;
 using zalviNor.Image;
 using zalviNor.Window;
 using InfoBox;
-using Xceed.Wpf.AvalonDock;
-using Xceed.Wpf.AvalonDock.Layout;
-using Xceed.Wpf.AvalonDock.Themes;
+using InitMessage = telvaVo.InitMessage;
+using LicenseCheckup = telvaVo.LicenseCheckup;
 
 namespace rallaRix
 {

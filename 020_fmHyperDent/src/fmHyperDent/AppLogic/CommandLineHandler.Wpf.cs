@@ -17,6 +17,40 @@ namespace fmHyperDent.AppLogic
         static CommandLineHandler()
         {
             CommandLineArgs = Environment.GetCommandLineArgs().Skip(1).ToArray();
+            HiddenMode = IsCommandLineParamExisting(new List<string> { "-hidden" });
+        }
+
+        /// <summary>
+        /// Started with "-h" or "-minimized": the window opens minimized.
+        /// </summary>
+        public static bool MinimizedMode
+        {
+            get { return IsCommandLineParamExisting(new List<string> { "-h", "-minimized" }); }
+        }
+
+        /// <summary>
+        /// Started with "-ns" or "-nosplash": no splash screen.
+        /// </summary>
+        public static bool NoSplash
+        {
+            get { return IsCommandLineParamExisting(new List<string> { "-ns", "-nosplash" }); }
+        }
+
+        /// <summary>
+        /// "-log" turns logging on, "-log:level" at that level.
+        /// </summary>
+        public static void EvaluateLogFile()
+        {
+            string level = null;
+            if (GetCommandLineValue("-log:", ref level))
+            {
+                Sylenix.Utils.LogSettings.SetLoggingEnabled(true);
+                Sylenix.Utils.LogSettings.SetRootLogLevel(Sylenix.Utils.LogSettings.StringToLogLevel(level));
+            }
+            else if (IsCommandLineParamExisting(new List<string> { "-log" }))
+            {
+                Sylenix.Utils.LogSettings.SetLoggingEnabled(true);
+            }
         }
 
         /// <summary>

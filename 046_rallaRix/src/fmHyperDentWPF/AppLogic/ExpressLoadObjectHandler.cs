@@ -1,9 +1,7 @@
 using System.Windows;
 
-using fmDentalApp.Settings;
 using fmHyperDent;
 using rallaRix.Companion;
-using InformationBox = fmInterfaceBases.InformationBox;
 
 namespace fmHyperDentWPF.AppLogic
 {

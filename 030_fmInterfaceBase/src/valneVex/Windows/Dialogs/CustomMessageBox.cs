@@ -29,8 +29,15 @@ namespace fmInterfaceBase.Windows.Dialogs
         private static int minDefaultWidth = 320;
         private static int defaultHeight = 168;
 
+        /// <summary>
+        /// The program runs hidden: no message box is shown (the answer is None).
+        /// </summary>
+        public static bool HiddenMode { get; set; }
+
         public static InformationBoxResult ShowCentered(string message, params object[] parameters)
         {
+            if (HiddenMode)
+                return InformationBoxResult.None;
             // Normal path: a form of this application is open, so the box is shown directly.
             if (Application.OpenForms != null && Application.OpenForms.Count > 0)
             {
@@ -52,6 +59,9 @@ namespace fmInterfaceBase.Windows.Dialogs
 
         public static InformationBoxResult ShowCentered(out CheckState checkBoxState, string message, params object[] parameters)
         {
+            checkBoxState = CheckState.Unchecked;
+            if (HiddenMode)
+                return InformationBoxResult.None;
             if (Application.OpenForms != null && Application.OpenForms.Count > 0)
             {
                 return InformationBox.Show(message, out checkBoxState, parameters);
