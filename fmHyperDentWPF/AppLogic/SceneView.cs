@@ -11,23 +11,34 @@ namespace fmHyperDentWPF.AppLogic
     /// </summary>
     public class SceneView
     {
+        // Kept as object and made when first shown, so the view's model and operation state
+        // load where WPF is absent (the tests run under Mono).
+        private object mModelView;
+        private object mOperationView;
+
         public SceneView(string id, DomainModel model)
         {
             ID = id;
             Model = model;
-            ModelView = new WPFOpenGLModelView(model);
         }
 
         public string ID { get; }
 
         public DomainModel Model { get; }
 
-        public WPFOpenGLModelView ModelView { get; }
+        public WPFOpenGLModelView ModelView
+        {
+            get { return (WPFOpenGLModelView)(mModelView ?? (mModelView = new WPFOpenGLModelView(Model))); }
+        }
 
         /// <summary>
         /// The operation panel shown beside the view; set by the program's window.
         /// </summary>
-        public UIElement OperationView { get; set; }
+        public UIElement OperationView
+        {
+            get { return (UIElement)mOperationView; }
+            set { mOperationView = value; }
+        }
 
         /// <summary>
         /// The feature objects the view is opened for (prepare collection); null for the parts.

@@ -1,0 +1,77 @@
+using System.IO;
+using fmHyperDent.AppLogic;
+using fmInterfaceBase.Commands;
+using Sylenix.Dental;
+using Xunit;
+using rallaRix.Commands;
+using rallaRix.Companion;
+
+// The wizard and the command line are process-wide.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ExpressWizardTests
+{
+    [Fact]
+    public void TheOkStepFollowsTheStepsAndIsCheckedWhilePartsArePrepared()
+    {
+        WizardStepManager manager = WizardStepManager.Instance;
+        Assert.Equal("openModel", manager.GetStep("openModel").StepID);
+
+        Assert.True(manager.SetToWizardStep(WizardStep_PrepareInqueue.ID));
+        Assert.Same(WizardStep_PrepareInqueue.Instance, manager.WizardStep_Current);
+        // While parts are prepared, OK asks the part being prepared; without one it is allowed.
+        Assert.True(WizardStep_OK.IsOkStepPermitted);
+        Assert.True(manager.SetToWizardStep(WizardStep_OK.ID));
+
+        Assert.False(manager.SetToWizardStep("noSuchStep"));
+        Assert.True(manager.RestoreCachedStep());
+        Assert.Same(WizardStep_PrepareInqueue.Instance, manager.WizardStep_Current);
+    }
+}
+
+public class ProjectOpenWorkflowTests
+{
+    [Fact]
+    public void AnStlFileIsLoadedIntoTheProjectAndAMissingFileLoadsNothing()
+    {
+        string stl = Path.Combine(Path.GetTempPath(), "rallaRixTest_" + System.Guid.NewGuid().ToString("N") + ".stl");
+        File.WriteAllText(stl, "solid t\nfacet normal 0 0 1\nouter loop\nvertex 0 0 0\nvertex 1 0 0\nvertex 0 1 0\nendloop\nendfacet\nendsolid t\n");
+        try
+        {
+            var model = new DomainModel(true);
+            var open = new ProjectOpenWorkflow { FileName = stl };
+            open.Execute(new CommandContext { Model = model });
+            Assert.Equal(ProjectOpenWorkflow.ProjectOpenStep.ProjectOpenStepComplete, open.LoadStep);
+            Assert.Single(model.GetParts());
+
+            var missing = new ProjectOpenWorkflow { FileName = stl + ".missing" };
+            missing.Execute(new CommandContext { Model = model });
+            Assert.Equal(ProjectOpenWorkflow.ProjectOpenStep.None, missing.LoadStep);
+            Assert.Single(model.GetParts());
+        }
+        finally
+        {
+            File.Delete(stl);
+        }
+    }
+}
+
+public class ExpressCommandLineTests
+{
+    [Fact]
+    public void TheProductClassIsReadAsANumberAndTheStartModesFromTheirSwitches()
+    {
+        CommandLineHandler.EvaluateCommandLineParameters(new[] { "-prodclass:3", "-minimized", "-hidden" }, null);
+        int prodClass = -1;
+        Assert.True(CommandLineHandler.GetCommandLineValue("-prodclass:", ref prodClass));
+        Assert.Equal(3, prodClass);
+        Assert.True(CommandLineHandler.MinimizedMode);
+        Assert.True(CommandLineHandler.HiddenMode);
+        Assert.False(CommandLineHandler.NoSplash);
+
+        CommandLineHandler.EvaluateCommandLineParameters(new[] { "-prodclass:three" }, null);
+        int other = -1;
+        Assert.False(CommandLineHandler.GetCommandLineValue("-prodclass:", ref other));
+        Assert.Equal(-1, other);
+    }
+}
