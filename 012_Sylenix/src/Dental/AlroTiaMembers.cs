@@ -61,17 +61,6 @@ namespace Sylenix.Dental
 
 namespace Sylenix.Dental
 {
-	public sealed partial class PartDrawControl
-	{
-		/// <summary>
-		/// Draws the part in the scene (after AttachToScene).
-		/// </summary>
-		public unsafe PartDrawControl(NestedPart part, Sylenix.Graphics.Scene scene)
-		{
-			mpControl = Module1.partDrawControl_create(part, scene);
-		}
-	}
-
 	public partial class Fixture
 	{
 		public Fixture()

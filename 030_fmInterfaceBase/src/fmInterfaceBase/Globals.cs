@@ -20,7 +20,7 @@ namespace fmInterfaceBase
     /// through the events. A program derives its own Globals from this class for its own images
     /// and settings.
     /// </summary>
-    public class Globals
+    public partial class Globals
     {
         protected Globals()
         {
@@ -109,7 +109,7 @@ namespace fmInterfaceBase
 
         public static string TranslatedAppName
         {
-            get { return GetTranslatedAppNameEvent?.Invoke() ?? GetApplicationForm()?.Text ?? string.Empty; }
+            get { return GetTranslatedAppNameEvent?.Invoke() ?? AppLogic.MultiLanguageUtil.TranslateStringID("App_Name", Sylenix.AppBase.Application.Instance?.AppName ?? string.Empty); }
         }
 
         public static IOperationInfo OperationInfo

@@ -61,14 +61,15 @@ namespace fmInterfaceBase.Commands
         }
 
         /// <summary>
-        /// The title of the command's menu item: its GetTitle where it has one, else its label.
+        /// The title of the command's menu item: its GetTitle where it has one, else its label
+        /// (a LocString or an already translated string).
         /// </summary>
         public string GetTitle(CommandContext cc)
         {
             string title = Call("GetTitle", cc) as string;
             if (!string.IsNullOrEmpty(title))
                 return title;
-            return GetLabel(cc)?.GetString() ?? CmdType.Name;
+            return GetLabel(cc)?.GetString() ?? Call("GetLabel", cc) as string ?? CmdType.Name;
         }
 
         /// <summary>
@@ -85,7 +86,7 @@ namespace fmInterfaceBase.Commands
         }
 
         /// <summary>
-        /// CanAlwaysBeExecuted, else CanBeExecuted(cc); a command with neither cannot be executed.
+        /// CanAlwaysBeExecuted, else CanBeExecuted(cc); a command with neither can be executed.
         /// The result is kept until InvalidateResultCache.
         /// </summary>
         public bool CanBeExecuted(CommandContext cc)
@@ -96,7 +97,7 @@ namespace fmInterfaceBase.Commands
             if (Call("CanAlwaysBeExecuted", cc) is bool always && always)
                 result = true;
             else
-                result = Call("CanBeExecuted", cc) is bool can && can;
+                result = !(Call("CanBeExecuted", cc) is bool can) || can;
             mCanBeExecuted = result;
             return result;
         }
