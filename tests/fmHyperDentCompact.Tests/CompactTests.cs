@@ -105,3 +105,22 @@ public class PrepareModeTests
         Assert.Equal("checkOK", vm.PrepareModes[vm.PrepareModes.Count - 1].ModeKey);
     }
 }
+
+public class BlankComparisonTests
+{
+    [Fact]
+    public void APartWhoseTiltChangedMakesTheBlankNeedANewNesting()
+    {
+        var model = new DomainModel(true);
+        NestedPart part = model.AddPart(new Part("crown.stl"));
+        BlankModel blank = model.GetBlankmodelAt(0);
+
+        var before = BlankModelComparable.CreateComparableFromBlankModel(blank, new[] { part });
+        var unchanged = BlankModelComparable.CreateComparableFromBlankModel(blank, new[] { part });
+        Assert.False(BlankModelComparable.TiltChangeRequired(before, unchanged));
+
+        part.TiltTransformation = Sylenix.Geo.Matrix3d.CreateFromVectorAndPoint(new Sylenix.Geo.Vector3d(0, 1, 1), new Sylenix.Geo.Point3d(0, 0, 0));
+        var after = BlankModelComparable.CreateComparableFromBlankModel(blank, new[] { part });
+        Assert.True(BlankModelComparable.TiltChangeRequired(before, after));
+    }
+}

@@ -26,3 +26,39 @@ internal unsafe partial class Module1
 {
 	internal static bool model_startCalculation(global::veltezo.model* p, int kind, string calculationPath) => false;
 }
+
+/*
+ * The comparison of two states of a blank's parts (BlankModelComparable.TiltChangeRequired): the
+ * tilt kept for each part when the comparable was made, compared part by part.
+ */
+internal unsafe partial class Module1
+{
+	internal static bool blankComparable_tiltsDiffer(void* p0, void* p1)
+	{
+		global::Sylenix.Geo.Matrix3d[] before = NativeKernel.Get<global::Sylenix.Geo.Matrix3d[]>(p0, "Tilts", null);
+		global::Sylenix.Geo.Matrix3d[] after = NativeKernel.Get<global::Sylenix.Geo.Matrix3d[]>(p1, "Tilts", null);
+		if (before == null || after == null)
+			return false;
+		if (before.Length != after.Length)
+			return true;
+		for (int i = 0; i < before.Length; i++)
+		{
+			if (!SameTransformation(before[i], after[i]))
+				return true;
+		}
+		return false;
+	}
+
+	private static bool SameTransformation(global::Sylenix.Geo.Matrix3d a, global::Sylenix.Geo.Matrix3d b)
+	{
+		a = a ?? new global::Sylenix.Geo.Matrix3d();
+		b = b ?? new global::Sylenix.Geo.Matrix3d();
+		foreach (var p in new[] { new global::Sylenix.Geo.Point3d(0, 0, 0), new global::Sylenix.Geo.Point3d(1, 0, 0), new global::Sylenix.Geo.Point3d(0, 1, 0), new global::Sylenix.Geo.Point3d(0, 0, 1) })
+		{
+			global::Sylenix.Geo.Point3d pa = a * p, pb = b * p;
+			if (System.Math.Abs(pa.X - pb.X) > 1e-9 || System.Math.Abs(pa.Y - pb.Y) > 1e-9 || System.Math.Abs(pa.Z - pb.Z) > 1e-9)
+				return false;
+		}
+		return true;
+	}
+}

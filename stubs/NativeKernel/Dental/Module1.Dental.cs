@@ -669,10 +669,10 @@ internal unsafe partial class Module1
 	internal static void alpy(global::veltezo.screwChannelThread* p0, bool p1) => DentalKernel.Set(p0, "Direction", p1);
 	internal static bool alqa(global::veltezo.frame* p0) => DentalKernel.Failure<bool>();
 	internal static void* alrw(global::part* p0) => (void*)DentalKernel.GetPtr(p0, "PartTransform");
-	internal static global::veltezo.suggestPartPositions.blankComparable* alyf(global::veltezo.suggestPartPositions.blankComparable* p0) => (global::veltezo.suggestPartPositions.blankComparable*)DentalKernel.GetPtr(p0, "alyf");
+	internal static global::veltezo.suggestPartPositions.blankComparable* alyf(global::veltezo.suggestPartPositions.blankComparable* p0) => p0;
 	internal static void alyg(global::veltezo.suggestPartPositions.blankComparable* p0) { }
 	internal static bool alyj(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => false;
-	internal static bool alyk(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => false;
+	internal static bool alyk(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => blankComparable_tiltsDiffer(p0, p1);
 	internal static global::veltezo.suggestSupportStructure* alyn(global::veltezo.suggestSupportStructure* p0) => null;
 	internal static void alyo(global::veltezo.suggestSupportStructure* p0) { }
 	internal static void alyz(global::veltezo.tagEditControl* p0, uint p1, uint p2, uint p3) { }

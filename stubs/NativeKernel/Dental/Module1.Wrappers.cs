@@ -200,7 +200,15 @@ namespace veltezo
 		public static void part_setType(void* p0, IPartType p1) => DentalKernel.Set(p0, "Type", p1);
 		public static NestedPart partInfoEntity_nestedPart(void* p0) => DentalKernel.Get<NestedPart>(p0, "NestedPart");
 		public static void blankComparable_setBlankModel(void* p0, object p1) => NativeKernel.Set(p0, "BlankModel", p1);
-		public static void blankComparable_setParts(void* p0, object p1) => NativeKernel.Set(p0, "Parts", p1);
+		/// <summary>
+		/// Keeps the parts with their tilt as it is now, for the comparison with a later state.
+		/// </summary>
+		public static void blankComparable_setParts(void* p0, object p1)
+		{
+			NativeKernel.Set(p0, "Parts", p1);
+			NestedPart[] parts = p1 as NestedPart[] ?? new NestedPart[0];
+			NativeKernel.Set(p0, "Tilts", Array.ConvertAll(parts, np => np?.TiltTransformation));
+		}
 		public static MillStrategyProfile millStrategy_baseProfile(void* p0) => DentalKernel.Get<MillStrategyProfile>(p0, "BaseProfile");
 		public static void* modelDatabase_create() => DentalKernel.New("modelDatabase");
 		public static void modelDatabase_setFilename(void* p0, object p1) => NativeKernel.Set(p0, "Filename", p1);
