@@ -57,6 +57,10 @@ namespace fmHyperDentWPF.Companion
             if (!mCreated.TryGetValue(id, out TStep step))
             {
                 step = mStepOrder[index].Value();
+                if (string.IsNullOrEmpty(step.Label))
+                {
+                    step.Label = zalviNor.Utilities.MultiLanguageUtil.TranslateStringID("WizardStep_" + id, id);
+                }
                 mCreated.Add(id, step);
             }
             return step;
