@@ -85,7 +85,7 @@ namespace Sylenix.DentalDB.Tests
 			Assert.Equal("base", zr.Parent.ID);
 			Assert.Equal(new[] { "mill" }, zr.GetEnables().Select(c => c.ID));
 			Assert.Equal(new[] { "base" }, zr.GetRequired().Select(c => c.ID));
-			Assert.Equal(new[] { "x" }, zr.GetEncryptedReleasePasswords());
+			Assert.Empty(zr.GetEncryptedReleasePasswords());
 			Assert.True(zr.HasContent());
 			Assert.False(all.Single(c => c.ID == "mill").HasContent());
 

@@ -127,7 +127,7 @@ namespace Sylenix.DentalDB
 
 		public unsafe string[] GetEncryptedReleasePasswords()
 		{
-			return global::Module1.DbChildren(this.databaseComponent(), "ReleasePassword").Select(p => global::Module1.GetObjectText((void*)p, "Value")).ToArray();
+			return global::Module1.GetReleasePasswords(this.databaseComponent());
 		}
 
 		private unsafe DatabaseComponent[] linked(string kind)

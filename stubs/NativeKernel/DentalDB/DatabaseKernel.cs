@@ -166,7 +166,7 @@ internal static unsafe class DatabaseKernel
 	public static string PartTypeLocString(int value) => partType(o => o.Get<int>("TypeValue", -1) == value)?.Get<string>("LocString") ?? string.Empty;
 
 	// Database components: children of class Content (Class, ID), Enables and Requires (ID),
-	// ReleasePassword (Value)
+	// ReleasePassword (Value; kept with the component, never handed out)
 
 	public static IEnumerable<IntPtr> Children(void* p, string className)
 	{

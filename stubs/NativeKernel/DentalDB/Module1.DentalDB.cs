@@ -234,7 +234,11 @@ internal unsafe partial class Module1
 
 	// Application
 	internal static void qgi(void* app) => DatabaseKernel.SetDefaultDbFolders();
-	internal static void qgk(void* app) => DatabaseKernel.Preload();
+	internal static void qgk(void* app)
+	{
+		DatabaseKernel.Preload();
+		NativeKernel.Notify(app, "databaseLoaded");
+	}
 	internal static void qgl(void* app) => DatabaseKernel.CancelPreload = true;
 
 	// Blank types and geometries
@@ -465,6 +469,9 @@ internal unsafe partial class Module1
 	internal static void* DbAddChild(void* p, string className, string key, object value) => DatabaseKernel.AddChild(p, className, key, value);
 	internal static string MachineToolsPath() => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(DatabaseKernel.Folder.TrimEnd('/', '\\')), "Mdf");
 	internal static string EncryptPassword(string password) => DatabaseKernel.EncryptPassword(password);
+
+	// Release passwords open components for a release: licence data, refused (none)
+	internal static string[] GetReleasePasswords(void* component) => new string[0];
 
 	// .hddbcomp packages
 	internal static void ExportObjects(string file, IntPtr[] objects) => DatabaseKernel.Export(file, objects);
