@@ -12,7 +12,8 @@
  *   CatalogueDatabase.DefaultFolder                   config/Database beside bin/
  *   CatalogueDatabase.Load(folder, catalogue)         the objects of <folder>/<catalogue>.xml
  *   CatalogueDatabase.LoadAll(folder)                 every catalogue of the folder, by name
- *   CatalogueDatabase.Save(folder, catalogue, objs)   writes the file back
+ *   CatalogueDatabase.Save(folder, catalogue, objs)   writes the file back (its root attributes,
+ *                                                     the database Version, stay)
  *   CatalogueObject.Fill(obj) / CatalogueObject.From(className, obj)
  *                                                     copy the values into / out of a native
  *                                                     object's NativeKernel values; Fill keeps
@@ -167,10 +168,15 @@ public static class CatalogueDatabase
 		return all;
 	}
 
+	/// <summary>
+	/// Writes the catalogue; the attributes of the file's root (its Version) stay.
+	/// </summary>
 	public static void Save(string folder, string catalogue, IEnumerable<CatalogueObject> objects)
 	{
 		Directory.CreateDirectory(folder);
-		new XDocument(new XElement(catalogue, objects.Select(Write))).Save(FileOf(folder, catalogue));
+		string file = FileOf(folder, catalogue);
+		IEnumerable<XAttribute> root = File.Exists(file) ? XDocument.Load(file).Root.Attributes().ToList() : new List<XAttribute>();
+		new XDocument(new XElement(catalogue, root, objects.Select(Write))).Save(file);
 	}
 
 	public static CatalogueObject Read(XElement e)
