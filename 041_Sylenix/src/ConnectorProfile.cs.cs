@@ -39,6 +39,10 @@ namespace Sylenix
             private int mCutDepthPercentage = 0;
             private double mCutSafetyDistToPart = 0.0;
 
+            public ConnectorProfileParams()
+            {
+            }
+
             // ----------------------------------------------------------------------------------------------------------------------------
             // properties:
             // ----------------------------------------------------------------------------------------------------------------------------
@@ -353,6 +357,16 @@ namespace Sylenix
         public sealed override string ToString()
         {
             return this.Name;
+        }
+
+        /// <summary>
+        /// Remove all connector generation profiles from current connector profile object.
+        /// </summary>
+        public unsafe void RemoveAllConnectorGenerationProfiles()
+        {
+            // Acts on the native profile immediately.
+            Module1.RemoveAllConnectorGenerationProfiles(connectorProfile());
+            GC.KeepAlive(this);
         }
 
 		// IComparable members

@@ -277,6 +277,13 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ppa(void* set, mellanor.categoryMappingType.eCategoryMappingType type) => DatabaseKernel.Objects("CategoryMapping").Any(m => DentalKernel.Get<int>((void*)m, "Type") == (int)type);
 
+	// A connector profile's generation profiles are its sub-objects
+	internal static void RemoveAllConnectorGenerationProfiles(void* profile)
+	{
+		foreach (IntPtr child in NativeKernel.List(profile, "children").Cast<IntPtr>().Where(c => (DatabaseKernel.ClassOf((void*)c) ?? string.Empty).StartsWith("ConnectorGeneration")).ToList())
+			DentalKernel.Remove(profile, "children", child);
+	}
+
 	// Fixture calibration methods are copied by value
 	internal static mellanor.fixtureCalibrationMethod* qhb(void* memory, mellanor.fixtureCalibrationMethod* source) => (mellanor.fixtureCalibrationMethod*)NativeKernel.Copy(memory, source);
 	internal static void qhc(void* method) { }
