@@ -95,9 +95,10 @@ namespace melreLor.Tests
 		[Fact]
 		public void ProtectedComponentNeedsItsPassword()
 		{
-			DatabaseComponent component = install();
-			component.EncryptedPassword = DatabaseComponent.EncryptPassword("open sesame");
-			ComponentTreeItem item = new ComponentTreeItem(component);
+			File.WriteAllText(Path.Combine(mDatabase, "DatabaseComponents.xml"), "<DatabaseComponents><DatabaseComponent ID=\"p\" Password=\"" +
+				DatabaseComponent.EncryptPassword("open sesame") + "\" /></DatabaseComponents>");
+			mApp.SetDefaultDbFolders();
+			ComponentTreeItem item = new ComponentTreeItem(new DatabaseComponentSet().GetAll().Single());
 
 			Assert.Equal(item.EncryptedPassword, DatabaseComponent.EncryptPassword("open sesame"));
 			Assert.NotEqual(item.EncryptedPassword, DatabaseComponent.EncryptPassword("open sesame "));

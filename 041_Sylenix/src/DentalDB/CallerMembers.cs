@@ -33,58 +33,23 @@ namespace Sylenix.DentalDB
 		{
 		}
 
-		/// <summary>
-		/// A new component of the database; it is kept once added to a DatabaseComponentSet.
-		/// </summary>
-		public unsafe DatabaseComponent() : base((fmdental.propertyObject*)global::Module1.DbCreate("DatabaseComponent"))
-		{
-		}
-
 		private unsafe string text(string name) => global::Module1.GetObjectText(this.databaseComponent(), name);
 
 		private unsafe void text(string name, string value) => global::Module1.SetObjectValue(this.databaseComponent(), name, value);
 
-		public string ID
-		{
-			get { return text("ID"); }
-			set { text("ID", value); }
-		}
+		public string ID => text("ID");
 
-		public new string Name
-		{
-			get { return text("Name"); }
-			set { text("Name", value); }
-		}
+		public new string Name => text("Name");
 
-		public Version Version
-		{
-			get { return Version.TryParse(text("Version"), out Version v) ? v : null; }
-			set { text("Version", value?.ToString()); }
-		}
+		public Version Version => Version.TryParse(text("Version"), out Version v) ? v : null;
 
-		public Version MinHdVersion
-		{
-			get { return Version.TryParse(text("MinHdVersion"), out Version v) ? v : null; }
-			set { text("MinHdVersion", value?.ToString()); }
-		}
+		public Version MinHdVersion => Version.TryParse(text("MinHdVersion"), out Version v) ? v : null;
 
-		public string Description
-		{
-			get { return text("Description"); }
-			set { text("Description", value); }
-		}
+		public string Description => text("Description");
 
-		public string VersionDescription
-		{
-			get { return text("VersionDescription"); }
-			set { text("VersionDescription", value); }
-		}
+		public string VersionDescription => text("VersionDescription");
 
-		public string DownloadPathURL
-		{
-			get { return text("DownloadPathURL"); }
-			set { text("DownloadPathURL", value); }
-		}
+		public string DownloadPathURL => text("DownloadPathURL");
 
 		public string ComponentXmlURL
 		{
@@ -92,11 +57,7 @@ namespace Sylenix.DentalDB
 			set { text("ComponentXmlURL", value); }
 		}
 
-		public string Shortcut
-		{
-			get { return text("Shortcut"); }
-			set { text("Shortcut", value); }
-		}
+		public string Shortcut => text("Shortcut");
 
 		/// <summary>
 		/// The component this one belongs to (by ID); null for a root component.
@@ -108,17 +69,12 @@ namespace Sylenix.DentalDB
 				string id = text("Parent");
 				return string.IsNullOrEmpty(id) ? null : new DatabaseComponentSet().GetAll().FirstOrDefault(c => c.ID == id);
 			}
-			set { text("Parent", value?.ID); }
 		}
 
 		/// <summary>
 		/// The password in the form EncryptPassword gives; null when the component is not protected.
 		/// </summary>
-		public string EncryptedPassword
-		{
-			get { return text("Password"); }
-			set { text("Password", value); }
-		}
+		public string EncryptedPassword => text("Password");
 
 		public static string EncryptPassword(string password)
 		{
@@ -148,23 +104,9 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		public DatabaseComponent[] GetRequired() => linked("Requires");
 
-		public unsafe void AddEnables(DatabaseComponent other) => global::Module1.DbAddChild(this.databaseComponent(), "Enables", "ID", other.ID);
-
-		public unsafe void AddRequired(DatabaseComponent other) => global::Module1.DbAddChild(this.databaseComponent(), "Requires", "ID", other.ID);
-
 		public unsafe DatabaseComponentContentRef[] GetContent()
 		{
 			return global::Module1.DbChildren(this.databaseComponent(), "Content").Select(p => new DatabaseComponentContentRef((mellanor.dbcompContentRef*)p)).ToArray();
-		}
-
-		/// <summary>
-		/// Makes the object (a database object with class and ID) part of the component's content.
-		/// </summary>
-		public unsafe DatabaseComponentContentRef AddContent(Dental.DomainObject content)
-		{
-			void* r = global::Module1.DbAddChild(this.databaseComponent(), "Content", "Class", global::Module1.DbClassOf((IntPtr)content.Unmanaged()));
-			global::Module1.SetObjectValue(r, "ID", global::Module1.GetObjectValue<object>(content.Unmanaged(), "ID"));
-			return new DatabaseComponentContentRef((mellanor.dbcompContentRef*)r);
 		}
 	}
 
@@ -209,11 +151,6 @@ namespace Sylenix.DentalDB
 		public DatabaseComponent[] GetAll()
 		{
 			return DatabaseObjects.All<DatabaseComponent>();
-		}
-
-		public unsafe void Add(DatabaseComponent component)
-		{
-			global::Module1.DbAdd(component.databaseComponent());
 		}
 
 		/// <summary>
@@ -389,7 +326,5 @@ namespace Sylenix.DentalDB
 		/// The machine definitions (Mdf) folder beside the database.
 		/// </summary>
 		public static string MachineToolsPath => global::Module1.MachineToolsPath();
-
-		public Machinetool[] GetAll() => DatabaseObjects.All<Machinetool>();
 	}
 }

@@ -63,9 +63,11 @@ namespace Sylenix.DentalDB
 		}
 	}
 
+	/// <summary>
+	/// The database's colours.
+	/// </summary>
 	public sealed class ColorSet
 	{
-		public Color[] GetAll() => DatabaseObjects.All<Color>();
 	}
 
 	/// <summary>
@@ -140,7 +142,6 @@ namespace Sylenix.DentalDB
 	/// </summary>
 	public sealed class BlankColorSchemeSet
 	{
-		public BlankColorScheme[] GetAll() => DatabaseObjects.All<BlankColorScheme>();
 	}
 
 	/// <summary>

@@ -175,14 +175,6 @@ internal static unsafe class DatabaseKernel
 
 	public static IEnumerable<IntPtr> ContentRefs(void* component) => Children(component, "Content");
 
-	public static void* AddChild(void* p, string className, string key, object value)
-	{
-		void* c = DentalKernel.New(className);
-		NativeKernel.Set(c, key, value);
-		NativeKernel.List(p, "children").Add((IntPtr)c);
-		return c;
-	}
-
 	/// <summary>
 	/// A component without a shortcut gets its ID, lower case, as the shortcut (the file name of
 	/// its description on the update site).

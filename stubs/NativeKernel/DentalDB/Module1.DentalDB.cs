@@ -468,12 +468,9 @@ internal unsafe partial class Module1
 	internal static string DbClassOf(IntPtr p) => DatabaseKernel.ClassOf((void*)p);
 	internal static IntPtr[] DbObjects(string className) => DatabaseKernel.Objects(className).ToArray();
 	internal static IntPtr DbFind(string className, string id) => string.IsNullOrEmpty(id) ? IntPtr.Zero : (IntPtr)DatabaseKernel.Find(className, id);
-	internal static void* DbCreate(string className) => DentalKernel.New(className);
-	internal static void DbAdd(void* p) => DatabaseKernel.Add(p);
 	internal static void DbRemove(void* p) => DatabaseKernel.Remove(p);
 	internal static void DbSave(string className) => DatabaseKernel.Save(className);
 	internal static IntPtr[] DbChildren(void* p, string className) => DatabaseKernel.Children(p, className).ToArray();
-	internal static void* DbAddChild(void* p, string className, string key, object value) => DatabaseKernel.AddChild(p, className, key, value);
 	internal static string MachineToolsPath() => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(DatabaseKernel.Folder.TrimEnd('/', '\\')), "Mdf");
 	internal static string EncryptPassword(string password) => DatabaseKernel.EncryptPassword(password);
 
