@@ -93,7 +93,8 @@ namespace draviLio.AppLogic
             DentalObjectContent content = new DentalObjectContent();
             foreach (DatabaseComponentContentRef contentRef in contentRefs.Where(r => r != null))
             {
-                string name = contentRef.BindContent(false)?.ToString();
+                object bound = contentRef.BindContent(false);
+                string name = bound is Sylenix.Dental.Properties properties ? properties.Name : bound?.ToString();
                 content.ListOf(contentRef.ContentClassName)?.Add(new ContentInfo
                 {
                     ContentName = string.IsNullOrEmpty(name) ? contentRef.ObjID : name,
