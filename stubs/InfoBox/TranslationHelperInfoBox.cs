@@ -5,8 +5,8 @@ namespace InfoBox
 {
     public static class TranslationHelperInfoBox
     {
-        public delegate string TranslationInfoBoxHandler(string stringID, string defaultText);
+        public delegate string TranslationInfoBoxEventHandler(string stringID, string defaultText);
 
-        public static event TranslationInfoBoxHandler TranslationInfoBoxEvent;
+        public static event TranslationInfoBoxEventHandler TranslationInfoBoxEvent;
     }
 }

@@ -60,7 +60,7 @@ namespace Sylenix.Dental
 		/// </summary>
 		public static unsafe PartType[] AllPartTypes(bool withUserTypes)
 		{
-			return veltezo.Module1.partTypeSet_items().ConvertAll(o => (PartType)o).ToArray();
+			return System.Array.ConvertAll(Module1.partTypeSet_values(), PartType.FromPartTypeValue);
 		}
 	}
 }

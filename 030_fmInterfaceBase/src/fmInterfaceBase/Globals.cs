@@ -20,7 +20,7 @@ namespace fmInterfaceBase
     /// through the events. A program derives its own Globals from this class for its own images
     /// and settings.
     /// </summary>
-    public class Globals
+    public partial class Globals
     {
         protected Globals()
         {
@@ -109,7 +109,7 @@ namespace fmInterfaceBase
 
         public static string TranslatedAppName
         {
-            get { return GetTranslatedAppNameEvent?.Invoke() ?? GetApplicationForm()?.Text ?? string.Empty; }
+            get { return GetTranslatedAppNameEvent?.Invoke() ?? AppLogic.MultiLanguageUtil.TranslateStringID("App_Name", Sylenix.AppBase.Application.Instance?.AppName ?? string.Empty); }
         }
 
         public static IOperationInfo OperationInfo
@@ -269,6 +269,21 @@ namespace fmInterfaceBase
             {
                 string name = Path.GetFileNameWithoutExtension(fileName) + "_" + overlay + Path.GetExtension(fileName);
                 if (File.Exists(Path.Combine(folder ?? string.Empty, name)))
+                    return name;
+            }
+            return fileName;
+        }
+
+        /// <summary>
+        /// The overlay's variant of the file name from the first of the folders that holds one,
+        /// else the name itself.
+        /// </summary>
+        public static string GetOverlayIconName(System.Collections.Generic.IEnumerable<string> folders, string fileName)
+        {
+            foreach (string folder in folders ?? new string[0])
+            {
+                string name = GetOverlayIconName(folder, fileName);
+                if (name != fileName)
                     return name;
             }
             return fileName;
