@@ -166,7 +166,7 @@ internal static unsafe class DatabaseKernel
 	public static string PartTypeLocString(int value) => partType(o => o.Get<int>("TypeValue", -1) == value)?.Get<string>("LocString") ?? string.Empty;
 
 	// Database components: children of class Content (Class, ID), Enables and Requires (ID),
-	// ReleasePassword (Value)
+	// ReleasePassword (Value; kept with the component, never handed out)
 
 	public static IEnumerable<IntPtr> Children(void* p, string className)
 	{
@@ -174,14 +174,6 @@ internal static unsafe class DatabaseKernel
 	}
 
 	public static IEnumerable<IntPtr> ContentRefs(void* component) => Children(component, "Content");
-
-	public static void* AddChild(void* p, string className, string key, object value)
-	{
-		void* c = DentalKernel.New(className);
-		NativeKernel.Set(c, key, value);
-		NativeKernel.List(p, "children").Add((IntPtr)c);
-		return c;
-	}
 
 	/// <summary>
 	/// A component without a shortcut gets its ID, lower case, as the shortcut (the file name of

@@ -234,7 +234,11 @@ internal unsafe partial class Module1
 
 	// Application
 	internal static void qgi(void* app) => DatabaseKernel.SetDefaultDbFolders();
-	internal static void qgk(void* app) => DatabaseKernel.Preload();
+	internal static void qgk(void* app)
+	{
+		DatabaseKernel.Preload();
+		NativeKernel.Notify(app, "databaseLoaded");
+	}
 	internal static void qgl(void* app) => DatabaseKernel.CancelPreload = true;
 
 	// Blank types and geometries
@@ -272,6 +276,13 @@ internal unsafe partial class Module1
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ppa(void* set, mellanor.categoryMappingType.eCategoryMappingType type) => DatabaseKernel.Objects("CategoryMapping").Any(m => DentalKernel.Get<int>((void*)m, "Type") == (int)type);
+
+	// A connector profile's generation profiles are its sub-objects
+	internal static void RemoveAllConnectorGenerationProfiles(void* profile)
+	{
+		foreach (IntPtr child in NativeKernel.List(profile, "children").Cast<IntPtr>().Where(c => (DatabaseKernel.ClassOf((void*)c) ?? string.Empty).StartsWith("ConnectorGeneration")).ToList())
+			DentalKernel.Remove(profile, "children", child);
+	}
 
 	// Fixture calibration methods are copied by value
 	internal static mellanor.fixtureCalibrationMethod* qhb(void* memory, mellanor.fixtureCalibrationMethod* source) => (mellanor.fixtureCalibrationMethod*)NativeKernel.Copy(memory, source);
@@ -457,14 +468,14 @@ internal unsafe partial class Module1
 	internal static string DbClassOf(IntPtr p) => DatabaseKernel.ClassOf((void*)p);
 	internal static IntPtr[] DbObjects(string className) => DatabaseKernel.Objects(className).ToArray();
 	internal static IntPtr DbFind(string className, string id) => string.IsNullOrEmpty(id) ? IntPtr.Zero : (IntPtr)DatabaseKernel.Find(className, id);
-	internal static void* DbCreate(string className) => DentalKernel.New(className);
-	internal static void DbAdd(void* p) => DatabaseKernel.Add(p);
 	internal static void DbRemove(void* p) => DatabaseKernel.Remove(p);
 	internal static void DbSave(string className) => DatabaseKernel.Save(className);
 	internal static IntPtr[] DbChildren(void* p, string className) => DatabaseKernel.Children(p, className).ToArray();
-	internal static void* DbAddChild(void* p, string className, string key, object value) => DatabaseKernel.AddChild(p, className, key, value);
 	internal static string MachineToolsPath() => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(DatabaseKernel.Folder.TrimEnd('/', '\\')), "Mdf");
 	internal static string EncryptPassword(string password) => DatabaseKernel.EncryptPassword(password);
+
+	// Release passwords open components for a release: licence data, refused (none)
+	internal static string[] GetReleasePasswords(void* component) => new string[0];
 
 	// .hddbcomp packages
 	internal static void ExportObjects(string file, IntPtr[] objects) => DatabaseKernel.Export(file, objects);
