@@ -76,6 +76,26 @@ namespace fmInterfaceBase.Interaction.Graphics
         public BlankModel BlankModel { get; }
         public ObjectSelection Selection { get; }
 
+        /// <summary>
+        /// The window position (x, y, and depth along the view) of the world point, from the
+        /// scene's view rays at three pixels (parallel projection).
+        /// </summary>
+        public static Sylenix.Geo.Point3d WorldToWinCoordInView(Sylenix.Graphics.Scene scene, Sylenix.Geo.Point3d ptWorld)
+        {
+            if (scene == null || ptWorld == null)
+                return ptWorld;
+            scene.GetViewRayAt(0, 0, out Sylenix.Geo.Point3d p0, out Sylenix.Geo.Vector3d dir);
+            scene.GetViewRayAt(1, 0, out Sylenix.Geo.Point3d px, out Sylenix.Geo.Vector3d dirX);
+            scene.GetViewRayAt(0, 1, out Sylenix.Geo.Point3d py, out Sylenix.Geo.Vector3d dirY);
+            double ex = px.X - p0.X, ey = px.Y - p0.Y, ez = px.Z - p0.Z;
+            double fx = py.X - p0.X, fy = py.Y - p0.Y, fz = py.Z - p0.Z;
+            double dx = ptWorld.X - p0.X, dy = ptWorld.Y - p0.Y, dz = ptWorld.Z - p0.Z;
+            double ee = ex * ex + ey * ey + ez * ez, ff = fx * fx + fy * fy + fz * fz;
+            if (ee == 0 || ff == 0)
+                return ptWorld;
+            return new Sylenix.Geo.Point3d((dx * ex + dy * ey + dz * ez) / ee, (dx * fx + dy * fy + dz * fz) / ff, dx * dir.X + dy * dir.Y + dz * dir.Z);
+        }
+
         public ModelScene3d Scene { get { return mScene; } }
         Sylenix.Graphics.Scene IController.Scene { get { return mScene; } }
 

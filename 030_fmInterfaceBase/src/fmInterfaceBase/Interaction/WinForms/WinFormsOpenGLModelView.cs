@@ -130,19 +130,7 @@ namespace fmInterfaceBase.Interaction.WinForms
         /// </summary>
         public Point3d WorldToWinCoordInView(Point3d ptWorld)
         {
-            Scene scene = mController.Scene;
-            if (scene == null || ptWorld == null)
-                return ptWorld;
-            scene.GetViewRayAt(0, 0, out Point3d p0, out Vector3d dir);
-            scene.GetViewRayAt(1, 0, out Point3d px, out Vector3d dirX);
-            scene.GetViewRayAt(0, 1, out Point3d py, out Vector3d dirY);
-            double ex = px.X - p0.X, ey = px.Y - p0.Y, ez = px.Z - p0.Z;
-            double fx = py.X - p0.X, fy = py.Y - p0.Y, fz = py.Z - p0.Z;
-            double dx = ptWorld.X - p0.X, dy = ptWorld.Y - p0.Y, dz = ptWorld.Z - p0.Z;
-            double ee = ex * ex + ey * ey + ez * ez, ff = fx * fx + fy * fy + fz * fz;
-            if (ee == 0 || ff == 0)
-                return ptWorld;
-            return new Point3d((dx * ex + dy * ey + dz * ez) / ee, (dx * fx + dy * fy + dz * fz) / ff, dx * dir.X + dy * dir.Y + dz * dir.Z);
+            return fmInterfaceBase.Interaction.Graphics.Controller.WorldToWinCoordInView(mController.Scene, ptWorld);
         }
 
         #endregion
