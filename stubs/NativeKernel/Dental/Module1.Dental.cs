@@ -225,13 +225,13 @@ internal unsafe partial class Module1
 	internal static void ajew(global::veltezo.blankGeometry* p0, double p1, double p2, double p3) { }
 	internal static double ajex(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Diameter");
 	internal static double ajey(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Height");
-	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderHeight");
 	internal static double ajfa(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Width");
-	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
-	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
-	internal static int ajfd(global::veltezo.blankGeometry* p0) => NativeKernel.List(p0, "slotInfos").Count > 0 ? 1 : 0;
-	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
-	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderWidth");
+	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Depth");
+	internal static int ajfd(global::veltezo.blankGeometry* p0) => DentalKernel.Get<int>(p0, "HasDiscreteSlots");
+	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Get<bool>(p0, "ImplantPositionDataValid");
+	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ScrewHoleOccDiameter");
 	internal static bool ajfh(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
 	internal static double ajfz(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinDiameter");
 	internal static double ajgb(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "ConDiameter");
@@ -241,7 +241,7 @@ internal unsafe partial class Module1
 	internal static double ajgj(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarDistance");
 	internal static double ajgl(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarZOffset");
 	internal static double ajgn(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinSegmentAngle");
-	internal static ulong ajgt(global::veltezo.fixtureType* p0) => (ulong)NativeKernel.List(p0, "slotInfos").Count;
+	internal static ulong ajgt(global::veltezo.fixtureType* p0) => DentalKernel.Get<ulong>(p0, "NrOfSlots");
 	internal static bool ajgx(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "IsAngledScrewChannelWithoutCavityCylinder");
 	internal static void ajgy(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Set(p0, "IsAngledScrewChannelWithoutCavityCylinder", p1);
 	internal static bool ajha(global::veltezo.screwChannel* p0) => DentalKernel.Failure<bool>();
@@ -268,7 +268,7 @@ internal unsafe partial class Module1
 	internal static bool ajic(global::veltezo.blankType* p0) => DentalKernel.Failure<bool>();
 	internal static double ajih(global::veltezo.blankType* p0) => DentalKernel.Get<double>(p0, "UsableHeight");
 	internal static double ajii(global::veltezo.blankType* p0, global::veltezo.eBlankGeometrySizeType p1) => DentalKernel.Get<double>(p0, "Height");
-	internal static uint ajiw(global::veltezo.fixture* p0) => (uint)NativeKernel.List(p0, "slotInfos").Count;
+	internal static uint ajiw(global::veltezo.fixture* p0) => DentalKernel.Get<uint>(p0, "NrOfSlots");
 	internal static void ajjd(global::veltezo.millBoundary* p0, double p1) => DentalKernel.Set(p0, "XYOffset", p1);
 	internal static double ajje(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "XYOffset");
 	internal static double ajjf(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "Height");

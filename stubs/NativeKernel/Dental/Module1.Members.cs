@@ -92,7 +92,7 @@ namespace veltezo
 
 		// catalogues: the list "items" of the one set object of a kind
 
-		private static List<object> items(string set) => NativeKernel.List(DentalKernel.Singleton(set), "items");
+		private static List<object> items(string set) => catalogue(set);
 
 		public static List<object> blankGeometrySet_items() => items("blankGeometrySet");
 		public static List<object> lsMachineTypeSet_items() => items("lsMachineTypeSet");

@@ -45,7 +45,6 @@ namespace veltezo
 		public static bool blankColorSchemeSet_removeItems(void* p0, object p1) => DentalKernel.Remove(p0, "items", p1);
 		public static bool blankColorSchemeSet_addItems(void* p0, object p1) => DentalKernel.Add(p0, "items", p1);
 		public static void* blankTypeSet_instance() => DentalKernel.Singleton("blankTypeSet");
-		public static List<object> blankTypeSet_items(void* p0) => NativeKernel.List(p0, "items");
 		public static void* colorSet_instance() => DentalKernel.Singleton("colorSet");
 		public static List<object> colorSet_items(void* p0) => NativeKernel.List(p0, "items");
 		public static void* blankGeometryGroupSet_instance() => DentalKernel.Singleton("blankGeometryGroupSet");
@@ -260,12 +259,9 @@ namespace veltezo
 		public static void barProfile_setMat(void* p0, Material p1) => DentalKernel.Set(p0, "Mat", p1);
 		public static double barSetControl_angle(void* p0) => DentalKernel.Get<double>(p0, "Angle");
 		public static void barSetControl_setAngle(void* p0, double p1) => DentalKernel.Set(p0, "Angle", p1);
-		public static Sylenix.Geo.BoundingBox3d blank_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
-		public static Material blank_mat(void* p0) => DentalKernel.Get<Material>(p0, "Mat");
 		public static double blank_scalingX(void* p0) => 1.0;
 		public static double blank_scalingY(void* p0) => 1.0;
 		public static double blank_scalingZ(void* p0) => 1.0;
-		public static BlankType blank_type(void* p0) => DentalKernel.Get<BlankType>(p0, "Type");
 		public static bool blankColorScheme_isLocalOnly(void* p0) => false;
 		public static Sylenix.Utils.RgbColor blankColorSchemeLayer_bottomColor(void* p0) => DentalKernel.Get<Sylenix.Utils.RgbColor>(p0, "BottomColor");
 		public static void blankColorSchemeLayer_setBottomColor(void* p0, Sylenix.Utils.RgbColor p1) => DentalKernel.Set(p0, "BottomColor", p1);
@@ -300,7 +296,7 @@ namespace veltezo
 		public static Sylenix.Geo.Polyline3d featureCurve_curve(void* p0) => DentalKernel.Get<Sylenix.Geo.Polyline3d>(p0, "Curve");
 		public static FeatureCurveType featureCurve_type(void* p0) => DentalKernel.Get<FeatureCurveType>(p0, "Type");
 		public static FixtureType fixture_type(void* p0) => DentalKernel.Get<FixtureType>(p0, "Type");
-		public static int fixtureType_slotCount(void* p0) => NativeKernel.List(p0, "slotInfos").Count;
+		public static int fixtureType_slotCount(void* p0) => DentalKernel.Get<int>(p0, "NrOfSlots");
 		public static Sylenix.Geo.BoundingBox3d implantInterfaceCorner_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static string implantInterfaceCorner_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static Sylenix.Geo.BoundingBox3d labeledTag_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();

@@ -1,0 +1,105 @@
+/*
+ * Stand-in for the native kernel: the catalogue sets of Sylenix.Dental (blank types, blank
+ * geometries, materials, milling machines, tools, mill strategies) are read once from the
+ * database folder the settings name (configdbpath), in the plain catalogue format of
+ * stubs/NativeKernel/Database. Each object keeps its values under the property names; references
+ * by ID become the referenced wrappers (a blank type's Geom and Mat, a profile's Material).
+ */
+using System;
+using System.Collections.Generic;
+using Sylenix.Dental;
+using Sylenix.Geo;
+
+namespace veltezo
+{
+	public unsafe static partial class Module1
+	{
+		private static string catalogueFolder()
+		{
+			string configured = Sylenix.Dental.AppGlobals.Instance()?.GetValue("configdbpath") as string;
+			return string.IsNullOrEmpty(configured) ? CatalogueDatabase.DefaultFolder : configured;
+		}
+
+		/// <summary>
+		/// The items of the one set of a kind; a catalogue set reads its file the first time.
+		/// </summary>
+		private static List<object> catalogue(string set)
+		{
+			void* s = DentalKernel.Singleton(set);
+			List<object> items = NativeKernel.List(s, "items");
+			if (NativeKernel.Has(s, "loaded"))
+				return items;
+			NativeKernel.Set(s, "loaded", true);
+			switch (set)
+			{
+				case "materialSet": load<Material>(items, "Materials", "material"); break;
+				case "blankGeometrySet": load<BlankGeometry>(items, "BlankGeometries", "blankGeometry"); break;
+				case "blankTypeSet": load<BlankType>(items, "BlankTypes", "blankType"); break;
+				case "machinetoolSet": load<Machinetool>(items, "Machinetools", "machinetool"); break;
+				case "toolSet": load<Tool>(items, "Tools", "tool"); break;
+				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel))); break;
+			}
+			return items;
+		}
+
+		private static void load<T>(List<object> items, string file, string kind) where T : DomainObject, new()
+		{
+			load(items, file, o => DomainObject.CreateNative<T>(kind));
+		}
+
+		private static void load(List<object> items, string file, Func<CatalogueObject, Sylenix.Utils.WrappedUnmanaged> create)
+		{
+			if (!System.IO.File.Exists(CatalogueDatabase.FileOf(catalogueFolder(), file)))
+				return;
+			foreach (CatalogueObject o in CatalogueDatabase.Load(catalogueFolder(), file))
+			{
+				Sylenix.Utils.WrappedUnmanaged obj = create(o);
+				o.Fill(obj.Unmanaged());
+				void* p = obj.Unmanaged();
+				if (o.Has("Material"))
+					NativeKernel.Set(p, "Material", find(catalogue("materialSet"), o.Get<string>("Material")));
+				if (obj is BlankType)
+				{
+					NativeKernel.Set(p, "Mat", NativeKernel.Get<object>(p, "Material"));
+					NativeKernel.Set(p, "Geom", find(catalogue("blankGeometrySet"), o.Get<string>("BlankGeometry")));
+				}
+				if (o.Has("Machinetool"))
+					NativeKernel.Set(p, "Machinetool", find(catalogue("machinetoolSet"), o.Get<string>("Machinetool")));
+				items.Add(obj);
+			}
+		}
+
+		private static object find(List<object> items, string id)
+		{
+			return items.Find(o => o is DomainObject d && d.Unmanaged() != null && DentalKernel.Get<string>(d.Unmanaged(), "ID") == id);
+		}
+
+		public static List<object> blankTypeSet_items(void* set) => catalogue("blankTypeSet");
+
+		// A blank is made of its blank type: its material and geometry are the type's.
+
+		public static BlankType blank_type(void* p) => DentalKernel.Get<BlankType>(p, "BlankType");
+
+		public static Material blank_mat(void* p)
+		{
+			BlankType type = blank_type(p);
+			return type == null ? null : DentalKernel.Get<Material>(type.Unmanaged(), "Mat");
+		}
+
+		/// <summary>
+		/// The blank's box from its geometry: a disc or cylinder of its diameter, a box of its
+		/// width and depth, standing on z = 0 with its height.
+		/// </summary>
+		public static BoundingBox3d blank_boundingBox(void* p)
+		{
+			BlankType type = blank_type(p);
+			BlankGeometry geom = type == null ? null : DentalKernel.Get<BlankGeometry>(type.Unmanaged(), "Geom");
+			if (geom == null)
+				return null;
+			void* g = geom.Unmanaged();
+			double d = DentalKernel.Get<double>(g, "Diameter"), w = DentalKernel.Get<double>(g, "Width"), h = DentalKernel.Get<double>(g, "Height");
+			double dx = d > 0 ? d : w, dy = d > 0 ? d : DentalKernel.Get<double>(g, "Depth");
+			return new BoundingBox3d(new Point3d(-dx / 2, -dy / 2, 0), new Point3d(dx / 2, dy / 2, h));
+		}
+	}
+}
