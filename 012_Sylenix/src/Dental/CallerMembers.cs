@@ -826,12 +826,20 @@ namespace Sylenix.Dental
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ContainsAnything(bool useMaterial, object material, bool useColor, bool useGeometry, object geometry, bool useHeight, double minHeight, double maxHeight, bool useFixture, object fixture, bool useName, string name, bool b12, bool b13, bool b14, bool b15, bool b16)
 		{
-			return veltezo.Module1.modelDatabaseManager_items().Count > 0;
+			return GetDatabaseFiles().Length > 0;
 		}
 
 		/// <summary>
 		/// The next generation of the blank model's project is made by the kernel.
 		/// </summary>
+		/// <summary>
+		/// The project files of the saved blanks.
+		/// </summary>
+		public string[] GetDatabaseFiles()
+		{
+			return veltezo.Module1.modelDatabaseManager_databaseFiles();
+		}
+
 		public unsafe ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
 		{
 			return veltezo.Module1.modelDatabaseManager_getNextGenModelDatabase(this.Unmanaged(), blankModel);

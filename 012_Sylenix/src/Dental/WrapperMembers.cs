@@ -233,6 +233,16 @@ namespace Sylenix.Dental
 		{
 			get { return veltezo.Module1.modelDatabase_filename(this.Unmanaged()); }
 		}
+
+		/// <summary>
+		/// Reads the project into the blank model (its blank and parts); false when the file is
+		/// not a project.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool LoadModel(BlankModel model)
+		{
+			return model != null && veltezo.Module1.modelDatabase_load(this.Unmanaged(), model);
+		}
 	}
 }
 

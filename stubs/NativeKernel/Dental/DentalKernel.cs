@@ -202,5 +202,24 @@ internal static unsafe class ModelState
 		return false;
 	}
 
+	/// <summary>
+	/// The project type a blank model was not given: milling once it holds a (milling) blank.
+	/// </summary>
+	public static Sylenix.Dental.ProjectType ProjectTypeOfBlankModel(void* blankModel) =>
+		DentalKernel.Get<Sylenix.Dental.Blank>(blankModel, "Blank") != null ? Sylenix.Dental.ProjectType.Milling : Sylenix.Dental.ProjectType.None;
+
+	/// <summary>
+	/// The project type of the model: that of its first blank model holding a blank.
+	/// </summary>
+	public static Sylenix.Dental.ProjectType ProjectTypeOfModel(void* model)
+	{
+		foreach (object o in NativeKernel.List(model, "blankmodels"))
+		{
+			if (o is Sylenix.Dental.BlankModel bm && bm.Unmanaged() != null && DentalKernel.Get<Sylenix.Dental.Blank>(bm.Unmanaged(), "Blank") != null)
+				return bm.GetProjectType();
+		}
+		return Sylenix.Dental.ProjectType.None;
+	}
+
 	public static bool Calculating(void* model) => false;
 }

@@ -140,7 +140,7 @@ internal unsafe partial class Module1
 	internal static bool ahbg(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
 	internal static double ahbn(global::veltezo.model* p0) => DentalKernel.Failure<double>();
 	internal static void ahbs(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
-	internal static global::veltezo.eProjectType ahbt(global::veltezo.model* p0) => DentalKernel.Get<global::veltezo.eProjectType>(p0, "ProjectType");
+	internal static global::veltezo.eProjectType ahbt(global::veltezo.model* p0) => NativeKernel.Has(p0, "ProjectType") ? DentalKernel.Get<global::veltezo.eProjectType>(p0, "ProjectType") : (global::veltezo.eProjectType)ModelState.ProjectTypeOfBlankModel(p0);
 	internal static global::veltezo.eProjectSubType ahbu(global::veltezo.model* p0) => DentalKernel.Failure<global::veltezo.eProjectSubType>();
 	internal static global::SylenixInterop.NativeBlock063* ahce(global::SylenixInterop.NativeBlock063* p0, global::SylenixInterop.NativeBlock063* p1, global::SylenixInterop.NativeBlock063* p2, global::NativeLayouts.daq* p3) => (global::SylenixInterop.NativeBlock063*)DentalKernel.GetPtr(p0, "MoveEjRangeResult");
 	internal static global::SylenixInterop.NativeBlock078* ahcg(global::SylenixInterop.NativeBlock078* p0, global::SylenixInterop.NativeBlock078* p1, global::SylenixInterop.NativeBlock078* p2, global::NativeLayouts.dar* p3) => (global::SylenixInterop.NativeBlock078*)DentalKernel.GetPtr(p0, "MoveEiRangeResult");
@@ -796,7 +796,7 @@ internal unsafe partial class Module1
 	internal static void hgz(global::veltezo.model* p0, bool p1) { }
 	internal static bool hhc(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
 	internal static void hhd(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
-	internal static global::Sylenix.Dental.ProjectType hhe(global::veltezo.model* p0) => DentalKernel.Get<global::Sylenix.Dental.ProjectType>(p0, "ProjectType");
+	internal static global::Sylenix.Dental.ProjectType hhe(global::veltezo.model* p0) => NativeKernel.Has(p0, "ProjectType") ? DentalKernel.Get<global::Sylenix.Dental.ProjectType>(p0, "ProjectType") : ModelState.ProjectTypeOfModel(p0);
 	internal static char* memmove(void* p0, void* p1, ulong p2) => (char*)DentalKernel.GetPtr(p0, "MoveChars");
 	internal static void ncDatabaseManagerItem_destroy(global::veltezo.ncDatabaseManagerItem* p0) { }
 	internal static bool ncDatabaseManager_useManager(global::veltezo.ncDatabaseManager* p0) => false;
@@ -815,7 +815,7 @@ internal unsafe partial class Module1
 	internal static void partDrawControl_setPrepLineInsertionDirectionByUCMA(global::veltezo.partDrawControl* p0) { }
 	internal static void partDrawControl_setPrepLineInsertionDirectionFromView(global::veltezo.partDrawControl* p0) { }
 	internal static void partDrawControl_updateDrawing(global::veltezo.partDrawControl* p0) { }
-	internal static void partExporter_doExport(global::veltezo.partExporter* p0) { }
+	internal static void partExporter_doExport(global::veltezo.partExporter* p0) => veltezo.Module1.partExporter_export(p0);
 	internal static void partStatusManagerItem_destroy(global::veltezo.partStatusManagerItem* p0) { }
 	internal static double partStatusManagerItem_getPartHeight(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<double>();
 	internal static bool partStatusManagerItem_isPrepared(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<bool>();

@@ -158,11 +158,11 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// Writing a project file is the kernel's file format: it fails.
+	/// Writes the project file (see Module1.ProjectFile.cs).
 	/// </summary>
 	internal static bool SaveModelDatabase(valmebex.iRefObj* database, valmebex.iRefObj* model, string thumbnailFile, bool copy)
 	{
-		return false;
+		return veltezo.Module1.modelDatabase_save(database, model, thumbnailFile, copy);
 	}
 
 	/// <summary>

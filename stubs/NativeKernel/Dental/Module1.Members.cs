@@ -99,7 +99,6 @@ namespace veltezo
 		public static List<object> machinetoolSet_items() => items("machinetoolSet");
 		public static List<object> materialSet_items() => items("materialSet");
 		public static List<object> millStrategyProfileSet_items() => items("millStrategyProfileSet");
-		public static List<object> modelDatabaseManager_items() => items("modelDatabaseManager");
 		public static List<object> partInformationSet_items() => items("partInformationSet");
 		public static List<object> partTypeSet_items() => items("partTypeSet");
 		public static List<object> toolSet_items() => items("toolSet");
@@ -307,7 +306,6 @@ namespace veltezo
 		public static bool hDDBExport_exportObject(void* p, WrappedUnmanaged obj) => false;
 		public static ModelDatabase modelDatabaseManager_getNextGenModelDatabase(void* p, BlankModel blankModel) => null;
 		public static bool modelDatabaseManager_updateModelDatabase(void* p, string filename) => false;
-		public static bool modelDatabase_writeInfoFile(BlankModel blankModel, string saveName, string originalFile) => false;
 		public static System.Drawing.Bitmap modelDatabaseInfo_extractThumbnail(void* p) => null;
 		public static bool partSaver_doSave(void* p, string filePath) => false;
 		public static bool autoUDAs_calculate(void* p, NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject) => false;

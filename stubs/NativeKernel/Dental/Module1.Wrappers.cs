@@ -415,7 +415,6 @@ namespace veltezo
 		public static void workingSurface_setSpline(void* p0, Sylenix.Geo.Spline2d p1) => DentalKernel.Set(p0, "Spline", p1);
 		public static WorkingSurface workingSurfaceEditControl_surface(void* p0) => DentalKernel.Get<WorkingSurface>(p0, "Surface");
 		public static string nestedPart_calculationDirectory(void* p0) => DentalKernel.Failure<string>();
-		public static string blankModel_autoProjectName(void* p0) => DentalKernel.Failure<string>();
 		public static string properties_kind(void* p0) => NativeKernel.Get<string>(p0, "kind", "properties");
 		public static void* presentation_create() => DentalKernel.New("presentation");
 		public static void presentation_setObject(void* p0, object p1) => NativeKernel.Set(p0, "Object", p1);

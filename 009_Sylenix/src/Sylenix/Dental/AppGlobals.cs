@@ -142,7 +142,7 @@ namespace Sylenix.Dental
 				string name = e.GetAttribute("name");
 				string type = e.HasAttribute("type") ? e.GetAttribute("type") : "string";
 				string text = e.InnerText;
-				if (e.GetAttribute("customType") == "directory" && text.Length > 0 && !Path.IsPathRooted(text))
+				if ((e.GetAttribute("customType") == "directory" || e.GetAttribute("customType") == "file") && text.Length > 0 && !Path.IsPathRooted(text))
 					text = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(definitionsFile), text));
 				// a relative url names a file or folder of the config folder (a file URL)
 				if (e.GetAttribute("customType") == "url" && text.Length > 0 && !Uri.IsWellFormedUriString(text, UriKind.Absolute))

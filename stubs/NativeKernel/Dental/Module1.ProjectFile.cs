@@ -1,0 +1,226 @@
+/*
+ * Stand-in for the native kernel: the project file (*.hdproj), in an own plain XML format, not
+ * the product's. A project holds one blank model: its blank (name, blank type ID) and its nested
+ * parts, each with its mesh file, its name, its transformations and its plain values. Projects
+ * saved without a name go to the user's Projects folder, which the model database manager lists.
+ */
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Sylenix.Dental;
+using Sylenix.Geo;
+
+namespace veltezo
+{
+	public unsafe static partial class Module1
+	{
+		private static string projectsFolder()
+		{
+			Sylenix.AppBase.Application app = Sylenix.AppBase.Application.Instance;
+			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SYLENIX", app == null ? string.Empty : app.AppID, "Projects");
+		}
+
+		/// <summary>
+		/// The file a blank model is saved to when the user gave none: its blank's name in the
+		/// user's Projects folder; null without a blank.
+		/// </summary>
+		public static string blankModel_autoProjectName(void* blankModel)
+		{
+			Blank blank = DentalKernel.Get<Blank>(blankModel, "Blank");
+			string name = blank == null ? null : DentalKernel.Get<string>(blank.Unmanaged(), "Name");
+			return string.IsNullOrEmpty(name) ? null : Path.Combine(projectsFolder(), name + ".hdproj");
+		}
+
+		/// <summary>
+		/// The saved projects: those of the Projects folder and those saved elsewhere while running.
+		/// </summary>
+		public static string[] modelDatabaseManager_databaseFiles()
+		{
+			List<object> saved = NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items");
+			IEnumerable<string> files = Directory.Exists(projectsFolder()) ? Directory.GetFiles(projectsFolder(), "*.hdproj") : new string[0];
+			return files.Concat(saved.OfType<string>()).Where(File.Exists).Select(Path.GetFullPath).Distinct().OrderBy(f => f).ToArray();
+		}
+
+		private static string text(Matrix3d m)
+		{
+			if (m == null)
+				return null;
+			Point3d o = m * new Point3d(0, 0, 0);
+			Vector3d x = m * new Vector3d(1, 0, 0), y = m * new Vector3d(0, 1, 0), z = m * new Vector3d(0, 0, 1);
+			return string.Join(" ", new[] { x.X, x.Y, x.Z, y.X, y.Y, y.Z, z.X, z.Y, z.Z, o.X, o.Y, o.Z }.Select(d => d.ToString("R", CultureInfo.InvariantCulture)));
+		}
+
+		private static string text(Vector3d v) => string.Join(" ", new[] { v.X, v.Y, v.Z }.Select(d => d.ToString("R", CultureInfo.InvariantCulture)));
+
+		private static Vector3d vector(string s)
+		{
+			double[] d = (s ?? "0 0 0").Split(' ').Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3d(d[0], d[1], d[2]);
+		}
+
+		private static Matrix3d matrix(string s)
+		{
+			if (string.IsNullOrEmpty(s))
+				return null;
+			double[] d = s.Split(' ').Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+			return Matrix3d.FromAxes(new Vector3d(d[0], d[1], d[2]), new Vector3d(d[3], d[4], d[5]), new Vector3d(d[6], d[7], d[8]), new Point3d(d[9], d[10], d[11]));
+		}
+
+		private static bool plain(object v) => v is string || v is bool || v is int || v is double || v is long || v is Enum;
+
+		/// <summary>
+		/// The object's plain values (texts, flags, numbers) as Value elements.
+		/// </summary>
+		private static List<XElement> values(void* p)
+		{
+			List<XElement> list = new List<XElement>();
+			foreach (string key in NativeKernel.Keys(p))
+			{
+				object v = NativeKernel.Get<object>(p, key);
+				if (key != "kind" && plain(v))
+					list.Add(new XElement("Value", new XAttribute("Name", key), new XAttribute("Type", v.GetType().FullName), new XAttribute("Text", Convert.ToString(v is Enum ? Convert.ToInt64(v) : v, CultureInfo.InvariantCulture))));
+			}
+			return list;
+		}
+
+		private static void readValues(XElement e, void* p)
+		{
+			foreach (XElement v in e.Elements("Value"))
+			{
+				Type type = Type.GetType((string)v.Attribute("Type")) ?? typeof(Sylenix.Dental.Blank).Assembly.GetType((string)v.Attribute("Type"));
+				string t = (string)v.Attribute("Text");
+				object value = type == null ? t : type.IsEnum ? Enum.ToObject(type, long.Parse(t, CultureInfo.InvariantCulture)) : Convert.ChangeType(t, type, CultureInfo.InvariantCulture);
+				NativeKernel.Set(p, (string)v.Attribute("Name"), value);
+			}
+		}
+
+		/// <summary>
+		/// Writes the blank model to the database's file. Unless it is a copy, the blank model is
+		/// from now on kept with this database.
+		/// </summary>
+		public static bool modelDatabase_save(void* database, void* blankModel, string thumbnailFile, bool copy)
+		{
+			string file = DentalKernel.Get<string>(database, "Filename");
+			Blank blank = blankModel == null ? null : DentalKernel.Get<Blank>(blankModel, "Blank");
+			if (string.IsNullOrEmpty(file) || blank == null)
+				return false;
+			BlankType type = DentalKernel.Get<BlankType>(blank.Unmanaged(), "BlankType");
+			XElement project = new XElement("Project",
+				new XElement("Blank", new XAttribute("BlankType", (type == null ? null : DentalKernel.Get<string>(type.Unmanaged(), "ID")) ?? string.Empty), values(blank.Unmanaged())));
+			foreach (NestedPart np in NativeKernel.List(blankModel, "parts").OfType<NestedPart>())
+			{
+				Part part = DentalKernel.Get<Part>(np.Unmanaged(), "Part");
+				void* p = part.Unmanaged();
+				project.Add(new XElement("NestedPart",
+					new XAttribute("Nesting", text(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")) ?? string.Empty),
+					new XAttribute("Tilt", text(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "TiltTransformation")) ?? string.Empty),
+					values(np.Unmanaged()),
+					new XElement("Part",
+						new XAttribute("Base", text(DentalKernel.Get<Matrix3d>(p, "BaseTransformation")) ?? string.Empty),
+						new XAttribute("OcclusalInsertionDirection", text(DentalKernel.Get<Vector3d>(p, "OcclusalInsertionDirection") ?? new Vector3d())),
+						values(p))));
+			}
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+			new XDocument(project).Save(file);
+			List<object> saved = NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items");
+			if (!saved.Contains(Path.GetFullPath(file)))
+				saved.Add(Path.GetFullPath(file));
+			if (!copy)
+			{
+				ModelDatabase db = NativeKernel.GetWrapper(database) as ModelDatabase;
+				NativeKernel.Set(blankModel, "ModelDatabase", db);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Reads the project into the blank model: its blank, and its parts from their mesh files
+		/// with their transformations and values. False when the file is not a project.
+		/// </summary>
+		public static bool modelDatabase_load(void* database, BlankModel blankModel)
+		{
+			string file = DentalKernel.Get<string>(database, "Filename");
+			XElement project;
+			try
+			{
+				project = XDocument.Load(file).Root;
+			}
+			catch (Exception e) when (e is IOException || e is System.Xml.XmlException || e is UnauthorizedAccessException)
+			{
+				return false;
+			}
+			XElement b = project?.Element("Blank");
+			BlankType type = catalogue("blankTypeSet").OfType<BlankType>().FirstOrDefault(t => DentalKernel.Get<string>(t.Unmanaged(), "ID") == (string)b?.Attribute("BlankType"));
+			if (project.Name != "Project" || type == null)
+				return false;
+			Blank blank = new Blank(type, null);
+			readValues(b, blank.Unmanaged());
+			blankModel.SetBlank(blank);
+			foreach (XElement e in project.Elements("NestedPart"))
+			{
+				XElement pe = e.Element("Part");
+				Part part = new Part((string)pe.Elements("Value").FirstOrDefault(v => (string)v.Attribute("Name") == "FileName")?.Attribute("Text"));
+				readValues(pe, part.Unmanaged());
+				NativeKernel.Set(part.Unmanaged(), "BaseTransformation", matrix((string)pe.Attribute("Base")));
+				NativeKernel.Set(part.Unmanaged(), "OcclusalInsertionDirection", vector((string)pe.Attribute("OcclusalInsertionDirection")));
+				NestedPart np = blankModel.AddPart(part);
+				readValues(e, np.Unmanaged());
+				NativeKernel.Set(np.Unmanaged(), "NestingTransformation", matrix((string)e.Attribute("Nesting")));
+				NativeKernel.Set(np.Unmanaged(), "TiltTransformation", matrix((string)e.Attribute("Tilt")));
+			}
+			NativeKernel.Set(blankModel.Unmanaged(), "ModelDatabase", NativeKernel.GetWrapper(database) as ModelDatabase);
+			return true;
+		}
+
+		/// <summary>
+		/// Exports the part's mesh in the format its export script names ("format=stl": binary STL)
+		/// as &lt;part name&gt;.stl into the export folder.
+		/// </summary>
+		public static void partExporter_export(void* p)
+		{
+			NestedPart np = DentalKernel.Get<NestedPart>(p, "Part");
+			string script = DentalKernel.Get<string>(p, "ExportScript"), folder = DentalKernel.Get<string>(p, "ExportFolder");
+			Part part = np == null ? null : DentalKernel.Get<Part>(np.Unmanaged(), "Part");
+			Mesh3d mesh = part == null ? null : DentalKernel.Get<Mesh3d>(part.Unmanaged(), "Mesh");
+			if (mesh == null || string.IsNullOrEmpty(folder) || string.IsNullOrEmpty(script) || !File.Exists(script))
+				throw new InvalidOperationException("The part could not be exported.");
+			string format = File.ReadAllLines(script).Select(l => l.Trim()).Where(l => l.StartsWith("format=", StringComparison.OrdinalIgnoreCase)).Select(l => l.Substring(7).Trim()).FirstOrDefault();
+			if (!string.Equals(format, "stl", StringComparison.OrdinalIgnoreCase))
+				throw new InvalidOperationException("The export script names no format the part can be exported in: " + format);
+			string name = DentalKernel.Get<string>(part.Unmanaged(), "Name");
+			MeshLoader.Write(Path.Combine(folder, (string.IsNullOrEmpty(name) ? "part" : name) + ".stl"), mesh);
+		}
+
+		/// <summary>
+		/// Writes the project's information file in the calcinfo.xml form: without calculation data
+		/// it holds what the project holds, its blank and its parts.
+		/// </summary>
+		public static bool modelDatabase_writeInfoFile(BlankModel blankModel, string saveName, string originalFile)
+		{
+			Blank blank = blankModel == null ? null : blankModel.GetBlank();
+			if (blank == null || string.IsNullOrEmpty(saveName))
+				return false;
+			BlankType type = blank_type(blank.Unmanaged());
+			BlankGeometry geom = type == null ? null : DentalKernel.Get<BlankGeometry>(type.Unmanaged(), "Geom");
+			Material mat = blank_mat(blank.Unmanaged());
+			Func<DomainObject, string> name = o => o == null ? string.Empty : DentalKernel.Get<string>(o.Unmanaged(), "Name") ?? string.Empty;
+			XElement info = new XElement("calcinfo", new XAttribute("timeStamp", DateTime.Now.ToString("s", CultureInfo.InvariantCulture)),
+				new XAttribute("project", originalFile ?? string.Empty),
+				new XElement("blank", new XAttribute("index", 0), new XAttribute("fixtureSlotIndex", 0), new XAttribute("name", name(blank)),
+					new XAttribute("typeName", name(type)), new XAttribute("geoTypeName", name(geom)), new XAttribute("materialName", name(mat)),
+					new XAttribute("height", (type == null ? 0.0 : DentalKernel.Get<double>(type.Unmanaged(), "Height")).ToString(CultureInfo.InvariantCulture))));
+			NestedPart[] parts = blankModel.GetParts();
+			for (int i = 0; i < parts.Length; i++)
+			{
+				Part part = DentalKernel.Get<Part>(parts[i].Unmanaged(), "Part");
+				info.Add(new XElement("part", new XAttribute("index", i), new XAttribute("blankIndex", 0), new XAttribute("name", name(part))));
+			}
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(saveName)));
+			new XDocument(info).Save(saveName);
+			return true;
+		}
+	}
+}
