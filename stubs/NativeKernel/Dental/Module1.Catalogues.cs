@@ -87,6 +87,19 @@ namespace veltezo
 		}
 
 		/// <summary>
+		/// A blank is scaled by its material's default scale where the material requires scaling.
+		/// </summary>
+		private static double blank_scaling(void* p, string axis)
+		{
+			Material mat = blank_mat(p);
+			return mat != null && DentalKernel.Get<bool>(mat.Unmanaged(), "ScalingRequired") ? DentalKernel.Get<double>(mat.Unmanaged(), "DefaultScale" + axis) : 1.0;
+		}
+
+		public static double blank_scalingX(void* p) => blank_scaling(p, "X");
+		public static double blank_scalingY(void* p) => blank_scaling(p, "Y");
+		public static double blank_scalingZ(void* p) => blank_scaling(p, "Z");
+
+		/// <summary>
 		/// The blank's box from its geometry: a disc or cylinder of its diameter, a box of its
 		/// width and depth, standing on z = 0 with its height.
 		/// </summary>

@@ -259,9 +259,6 @@ namespace veltezo
 		public static void barProfile_setMat(void* p0, Material p1) => DentalKernel.Set(p0, "Mat", p1);
 		public static double barSetControl_angle(void* p0) => DentalKernel.Get<double>(p0, "Angle");
 		public static void barSetControl_setAngle(void* p0, double p1) => DentalKernel.Set(p0, "Angle", p1);
-		public static double blank_scalingX(void* p0) => 1.0;
-		public static double blank_scalingY(void* p0) => 1.0;
-		public static double blank_scalingZ(void* p0) => 1.0;
 		public static bool blankColorScheme_isLocalOnly(void* p0) => false;
 		public static Sylenix.Utils.RgbColor blankColorSchemeLayer_bottomColor(void* p0) => DentalKernel.Get<Sylenix.Utils.RgbColor>(p0, "BottomColor");
 		public static void blankColorSchemeLayer_setBottomColor(void* p0, Sylenix.Utils.RgbColor p1) => DentalKernel.Set(p0, "BottomColor", p1);
