@@ -68,21 +68,17 @@ namespace fmdental
 
 namespace fmAppBase
 {
+	/// <summary>
+	/// A question the kernel asks the user during a calculation. No kernel calculation runs here,
+	/// so every interview is over and does not continue a process.
+	/// </summary>
 	public unsafe struct interview
 	{
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool ended()
-		{
-			fixed (interview* p = &this)
-				return NativeKernel.Get<bool>(p, "ended");
-		}
+		public bool ended() => true;
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool continueProcess()
-		{
-			fixed (interview* p = &this)
-				return NativeKernel.Get<bool>(p, "continueProcess");
-		}
+		public bool continueProcess() => false;
 	}
 }
 

@@ -22,6 +22,17 @@ namespace veltezo
 		public static void properties_copy(void* dst, void* src) => NativeKernel.Copy(dst, src);
 
 		/// <summary>
+		/// The user's properties of a part: a property object made with the part's first request.
+		/// </summary>
+		public static Properties part_userProperties(void* p)
+		{
+			Properties props = DentalKernel.Get<Properties>(p, "UserProperties");
+			if (props == null && p != null)
+				NativeKernel.Set(p, "UserProperties", props = DomainObject.CreateNative<Properties>("userProperties"));
+			return props;
+		}
+
+		/// <summary>
 		/// Keeps the values as they are now, so that properties_rollbackTransaction can restore them.
 		/// </summary>
 		public static void properties_startTransaction(void* p)

@@ -364,7 +364,6 @@ namespace veltezo
 		public static void part_setName(void* p0, string p1) => DentalKernel.Set(p0, "Name", p1);
 		public static Sylenix.Geo.Vector3d part_occlusalInsertionDirection(void* p0) => DentalKernel.Get<Sylenix.Geo.Vector3d>(p0, "OcclusalInsertionDirection");
 		public static void part_setOcclusalInsertionDirection(void* p0, Sylenix.Geo.Vector3d p1) => DentalKernel.Set(p0, "OcclusalInsertionDirection", p1);
-		public static Properties part_userProperties(void* p0) => DentalKernel.Get<Properties>(p0, "UserProperties");
 		public static NestedPart partTag_nestedPart(void* p0) => DentalKernel.Get<NestedPart>(p0, "NestedPart");
 		public static Sylenix.Geo.BoundingBox3d ponticPos_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static double prepLine_area(void* p0) => DentalKernel.Failure<double>();
