@@ -37,6 +37,7 @@ namespace veltezo
 				case "blankTypeSet": load<BlankType>(items, "BlankTypes", "blankType"); break;
 				case "machinetoolSet": load<Machinetool>(items, "Machinetools", "machinetool"); break;
 				case "toolSet": load<Tool>(items, "Tools", "tool"); break;
+				case "fixtureTypeSet": load<FixtureType>(items, "FixtureTypes", "fixtureType"); break;
 				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel))); break;
 			}
 			return items;
@@ -63,6 +64,8 @@ namespace veltezo
 					NativeKernel.Set(p, "Mat", NativeKernel.Get<object>(p, "Material"));
 					NativeKernel.Set(p, "Geom", find(catalogue("blankGeometrySet"), o.Get<string>("BlankGeometry")));
 				}
+				if (o.Has("FixtureType"))
+					NativeKernel.Set(p, "FixtureType", find(catalogue("fixtureTypeSet"), o.Get<string>("FixtureType")));
 				if (o.Has("Machinetool"))
 					NativeKernel.Set(p, "Machinetool", find(catalogue("machinetoolSet"), o.Get<string>("Machinetool")));
 				items.Add(obj);
@@ -75,6 +78,25 @@ namespace veltezo
 		}
 
 		public static List<object> blankTypeSet_items(void* set) => catalogue("blankTypeSet");
+
+		/// <summary>
+		/// The model's fixture: one of the fixture type its milling machine holds, made when the
+		/// machine is chosen; null without a machine.
+		/// </summary>
+		public static Fixture domainModel_fixture(void* model)
+		{
+			Machinetool machine = DentalKernel.Get<Machinetool>(model, "Machinetool");
+			FixtureType type = machine == null ? null : DentalKernel.Get<FixtureType>(machine.Unmanaged(), "FixtureType");
+			Fixture fixture = DentalKernel.Get<Fixture>(model, "Fixture");
+			if (type != null && (fixture == null || DentalKernel.Get<FixtureType>(fixture.Unmanaged(), "Type") != type))
+			{
+				fixture = DomainObject.CreateNative<Fixture>("fixture");
+				NativeKernel.Set(fixture.Unmanaged(), "Type", type);
+				NativeKernel.Set(fixture.Unmanaged(), "NrOfSlots", DentalKernel.Get<uint>(type.Unmanaged(), "NrOfSlots"));
+				NativeKernel.Set(model, "Fixture", fixture);
+			}
+			return type == null ? null : fixture;
+		}
 
 		// A blank is made of its blank type: its material and geometry are the type's.
 

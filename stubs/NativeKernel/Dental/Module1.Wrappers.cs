@@ -548,7 +548,6 @@ namespace veltezo
 		public static void* domainModel_create() => DentalKernel.New("domainModel");
 		public static List<object> domainModel_blankmodels(void* p0) => NativeKernel.List(p0, "blankmodels");
 		public static bool domainModel_removeBlankmodels(void* p0, object p1) => DentalKernel.Remove(p0, "blankmodels", p1);
-		public static Fixture domainModel_fixture(void* p0) => DentalKernel.Failure<Fixture>();
 		public static Machinetool domainModel_machinetool(void* p0) => DentalKernel.Get<Machinetool>(p0, "Machinetool");
 		public static void domainModel_setMachinetool(void* p0, object p1) => DentalKernel.Set(p0, "Machinetool", p1);
 		public static LSMachine domainModel_lSMachine(void* p0) => DentalKernel.Get<LSMachine>(p0, "LSMachine");
