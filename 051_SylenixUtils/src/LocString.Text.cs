@@ -100,6 +100,11 @@ namespace Sylenix.Utils
 
         public void InsertParameter(string name, int value) => this.InsertParameter(name, value.ToString());
 
+        /// <summary>
+        /// The text in the default language, as callers join it into other texts.
+        /// </summary>
+        public override string ToString() => this.GetString();
+
         private string lookup(string lang)
         {
             string id = this.GetStringId();
