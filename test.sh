@@ -10,7 +10,13 @@ results=$(mktemp -d)
 passed=0; failed=0
 for project in tests/*/; do
     name=$(basename "$project")
-    xvfb-run -a mono "$runner" "bin/$name.dll" -noshadow -xml "$results/$name.xml" || true
+    # Mono can hang while unloading a test domain that still holds timers; such a run is killed
+    # after a time limit and, having written no results, run once more.
+    for try in 1 2; do
+        xvfb-run -a timeout -k 10 120 mono "$runner" "bin/$name.dll" -noshadow -xml "$results/$name.xml" || true
+        [ -f "$results/$name.xml" ] && break
+        echo "$name: the runner ended without results (try $try)"
+    done
     if [ -f "$results/$name.xml" ]; then
         p=$(grep -o '<assembly [^>]*' "$results/$name.xml" | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*' | head -1)
         f=$(grep -o '<assembly [^>]*' "$results/$name.xml" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*' | head -1)

@@ -140,7 +140,7 @@ internal unsafe partial class Module1
 	internal static bool ahbg(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
 	internal static double ahbn(global::veltezo.model* p0) => DentalKernel.Failure<double>();
 	internal static void ahbs(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
-	internal static global::veltezo.eProjectType ahbt(global::veltezo.model* p0) => DentalKernel.Get<global::veltezo.eProjectType>(p0, "ProjectType");
+	internal static global::veltezo.eProjectType ahbt(global::veltezo.model* p0) => NativeKernel.Has(p0, "ProjectType") ? DentalKernel.Get<global::veltezo.eProjectType>(p0, "ProjectType") : (global::veltezo.eProjectType)ModelState.ProjectTypeOfBlankModel(p0);
 	internal static global::veltezo.eProjectSubType ahbu(global::veltezo.model* p0) => DentalKernel.Failure<global::veltezo.eProjectSubType>();
 	internal static global::SylenixInterop.NativeBlock063* ahce(global::SylenixInterop.NativeBlock063* p0, global::SylenixInterop.NativeBlock063* p1, global::SylenixInterop.NativeBlock063* p2, global::NativeLayouts.daq* p3) => (global::SylenixInterop.NativeBlock063*)DentalKernel.GetPtr(p0, "MoveEjRangeResult");
 	internal static global::SylenixInterop.NativeBlock078* ahcg(global::SylenixInterop.NativeBlock078* p0, global::SylenixInterop.NativeBlock078* p1, global::SylenixInterop.NativeBlock078* p2, global::NativeLayouts.dar* p3) => (global::SylenixInterop.NativeBlock078*)DentalKernel.GetPtr(p0, "MoveEiRangeResult");
@@ -224,13 +224,13 @@ internal unsafe partial class Module1
 	internal static void ajew(global::veltezo.blankGeometry* p0, double p1, double p2, double p3) { }
 	internal static double ajex(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Diameter");
 	internal static double ajey(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Height");
-	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static double ajez(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderHeight");
 	internal static double ajfa(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Width");
-	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
-	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
-	internal static int ajfd(global::veltezo.blankGeometry* p0) => NativeKernel.List(p0, "slotInfos").Count > 0 ? 1 : 0;
-	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
-	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<double>();
+	internal static double ajfb(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ShoulderWidth");
+	internal static double ajfc(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "Depth");
+	internal static int ajfd(global::veltezo.blankGeometry* p0) => DentalKernel.Get<int>(p0, "HasDiscreteSlots");
+	internal static bool ajff(global::veltezo.blankGeometry* p0) => DentalKernel.Get<bool>(p0, "ImplantPositionDataValid");
+	internal static double ajfg(global::veltezo.blankGeometry* p0) => DentalKernel.Get<double>(p0, "ScrewHoleOccDiameter");
 	internal static bool ajfh(global::veltezo.blankGeometry* p0) => DentalKernel.Failure<bool>();
 	internal static double ajfz(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinDiameter");
 	internal static double ajgb(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "ConDiameter");
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
 	internal static double ajgj(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarDistance");
 	internal static double ajgl(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "BarZOffset");
 	internal static double ajgn(global::veltezo.slmss* p0) => DentalKernel.Get<double>(p0, "PinSegmentAngle");
-	internal static ulong ajgt(global::veltezo.fixtureType* p0) => (ulong)NativeKernel.List(p0, "slotInfos").Count;
+	internal static ulong ajgt(global::veltezo.fixtureType* p0) => DentalKernel.Get<ulong>(p0, "NrOfSlots");
 	internal static bool ajgx(global::veltezo.screwChannel* p0) => DentalKernel.Get<bool>(p0, "IsAngledScrewChannelWithoutCavityCylinder");
 	internal static void ajgy(global::veltezo.screwChannel* p0, bool p1) => DentalKernel.Set(p0, "IsAngledScrewChannelWithoutCavityCylinder", p1);
 	internal static bool ajha(global::veltezo.screwChannel* p0) => DentalKernel.Failure<bool>();
@@ -267,7 +267,7 @@ internal unsafe partial class Module1
 	internal static bool ajic(global::veltezo.blankType* p0) => DentalKernel.Failure<bool>();
 	internal static double ajih(global::veltezo.blankType* p0) => DentalKernel.Get<double>(p0, "UsableHeight");
 	internal static double ajii(global::veltezo.blankType* p0, global::veltezo.eBlankGeometrySizeType p1) => DentalKernel.Get<double>(p0, "Height");
-	internal static uint ajiw(global::veltezo.fixture* p0) => (uint)NativeKernel.List(p0, "slotInfos").Count;
+	internal static uint ajiw(global::veltezo.fixture* p0) => DentalKernel.Get<uint>(p0, "NrOfSlots");
 	internal static void ajjd(global::veltezo.millBoundary* p0, double p1) => DentalKernel.Set(p0, "XYOffset", p1);
 	internal static double ajje(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "XYOffset");
 	internal static double ajjf(global::veltezo.millBoundary* p0) => DentalKernel.Get<double>(p0, "Height");
@@ -795,7 +795,7 @@ internal unsafe partial class Module1
 	internal static void hgz(global::veltezo.model* p0, bool p1) { }
 	internal static bool hhc(global::veltezo.model* p0) => DentalKernel.Failure<bool>();
 	internal static void hhd(global::veltezo.model* p0, global::veltezo.eProjectType p1) => DentalKernel.Set(p0, "ProjectType", p1);
-	internal static global::Sylenix.Dental.ProjectType hhe(global::veltezo.model* p0) => DentalKernel.Get<global::Sylenix.Dental.ProjectType>(p0, "ProjectType");
+	internal static global::Sylenix.Dental.ProjectType hhe(global::veltezo.model* p0) => NativeKernel.Has(p0, "ProjectType") ? DentalKernel.Get<global::Sylenix.Dental.ProjectType>(p0, "ProjectType") : ModelState.ProjectTypeOfModel(p0);
 	internal static char* memmove(void* p0, void* p1, ulong p2) => (char*)DentalKernel.GetPtr(p0, "MoveChars");
 	internal static void ncDatabaseManagerItem_destroy(global::veltezo.ncDatabaseManagerItem* p0) { }
 	internal static bool ncDatabaseManager_useManager(global::veltezo.ncDatabaseManager* p0) => false;
@@ -814,7 +814,7 @@ internal unsafe partial class Module1
 	internal static void partDrawControl_setPrepLineInsertionDirectionByUCMA(global::veltezo.partDrawControl* p0) { }
 	internal static void partDrawControl_setPrepLineInsertionDirectionFromView(global::veltezo.partDrawControl* p0) { }
 	internal static void partDrawControl_updateDrawing(global::veltezo.partDrawControl* p0) { }
-	internal static void partExporter_doExport(global::veltezo.partExporter* p0) { }
+	internal static void partExporter_doExport(global::veltezo.partExporter* p0) => veltezo.Module1.partExporter_export(p0);
 	internal static void partStatusManagerItem_destroy(global::veltezo.partStatusManagerItem* p0) { }
 	internal static double partStatusManagerItem_getPartHeight(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<double>();
 	internal static bool partStatusManagerItem_isPrepared(global::veltezo.partStatusManagerItem* p0) => DentalKernel.Failure<bool>();

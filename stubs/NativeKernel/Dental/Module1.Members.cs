@@ -22,6 +22,17 @@ namespace veltezo
 		public static void properties_copy(void* dst, void* src) => NativeKernel.Copy(dst, src);
 
 		/// <summary>
+		/// The user's properties of a part: a property object made with the part's first request.
+		/// </summary>
+		public static Properties part_userProperties(void* p)
+		{
+			Properties props = DentalKernel.Get<Properties>(p, "UserProperties");
+			if (props == null && p != null)
+				NativeKernel.Set(p, "UserProperties", props = DomainObject.CreateNative<Properties>("userProperties"));
+			return props;
+		}
+
+		/// <summary>
 		/// Keeps the values as they are now, so that properties_rollbackTransaction can restore them.
 		/// </summary>
 		public static void properties_startTransaction(void* p)
@@ -92,14 +103,13 @@ namespace veltezo
 
 		// catalogues: the list "items" of the one set object of a kind
 
-		private static List<object> items(string set) => NativeKernel.List(DentalKernel.Singleton(set), "items");
+		private static List<object> items(string set) => catalogue(set);
 
 		public static List<object> blankGeometrySet_items() => items("blankGeometrySet");
 		public static List<object> lsMachineTypeSet_items() => items("lsMachineTypeSet");
 		public static List<object> machinetoolSet_items() => items("machinetoolSet");
 		public static List<object> materialSet_items() => items("materialSet");
 		public static List<object> millStrategyProfileSet_items() => items("millStrategyProfileSet");
-		public static List<object> modelDatabaseManager_items() => items("modelDatabaseManager");
 		public static List<object> partInformationSet_items() => items("partInformationSet");
 		public static List<object> partTypeSet_items() => items("partTypeSet");
 		public static List<object> toolSet_items() => items("toolSet");
@@ -307,7 +317,6 @@ namespace veltezo
 		public static bool hDDBExport_exportObject(void* p, WrappedUnmanaged obj) => false;
 		public static ModelDatabase modelDatabaseManager_getNextGenModelDatabase(void* p, BlankModel blankModel) => null;
 		public static bool modelDatabaseManager_updateModelDatabase(void* p, string filename) => false;
-		public static bool modelDatabase_writeInfoFile(BlankModel blankModel, string saveName, string originalFile) => false;
 		public static System.Drawing.Bitmap modelDatabaseInfo_extractThumbnail(void* p) => null;
 		public static bool partSaver_doSave(void* p, string filePath) => false;
 		public static bool autoUDAs_calculate(void* p, NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject) => false;

@@ -45,7 +45,6 @@ namespace veltezo
 		public static bool blankColorSchemeSet_removeItems(void* p0, object p1) => DentalKernel.Remove(p0, "items", p1);
 		public static bool blankColorSchemeSet_addItems(void* p0, object p1) => DentalKernel.Add(p0, "items", p1);
 		public static void* blankTypeSet_instance() => DentalKernel.Singleton("blankTypeSet");
-		public static List<object> blankTypeSet_items(void* p0) => NativeKernel.List(p0, "items");
 		public static void* colorSet_instance() => DentalKernel.Singleton("colorSet");
 		public static List<object> colorSet_items(void* p0) => NativeKernel.List(p0, "items");
 		public static void* blankGeometryGroupSet_instance() => DentalKernel.Singleton("blankGeometryGroupSet");
@@ -268,12 +267,6 @@ namespace veltezo
 		public static void barProfile_setMat(void* p0, Material p1) => DentalKernel.Set(p0, "Mat", p1);
 		public static double barSetControl_angle(void* p0) => DentalKernel.Get<double>(p0, "Angle");
 		public static void barSetControl_setAngle(void* p0, double p1) => DentalKernel.Set(p0, "Angle", p1);
-		public static Sylenix.Geo.BoundingBox3d blank_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
-		public static Material blank_mat(void* p0) => DentalKernel.Get<Material>(p0, "Mat");
-		public static double blank_scalingX(void* p0) => 1.0;
-		public static double blank_scalingY(void* p0) => 1.0;
-		public static double blank_scalingZ(void* p0) => 1.0;
-		public static BlankType blank_type(void* p0) => DentalKernel.Get<BlankType>(p0, "Type");
 		public static bool blankColorScheme_isLocalOnly(void* p0) => false;
 		public static Sylenix.Utils.RgbColor blankColorSchemeLayer_bottomColor(void* p0) => DentalKernel.Get<Sylenix.Utils.RgbColor>(p0, "BottomColor");
 		public static void blankColorSchemeLayer_setBottomColor(void* p0, Sylenix.Utils.RgbColor p1) => DentalKernel.Set(p0, "BottomColor", p1);
@@ -308,7 +301,7 @@ namespace veltezo
 		public static Sylenix.Geo.Polyline3d featureCurve_curve(void* p0) => DentalKernel.Get<Sylenix.Geo.Polyline3d>(p0, "Curve");
 		public static FeatureCurveType featureCurve_type(void* p0) => DentalKernel.Get<FeatureCurveType>(p0, "Type");
 		public static FixtureType fixture_type(void* p0) => DentalKernel.Get<FixtureType>(p0, "Type");
-		public static int fixtureType_slotCount(void* p0) => NativeKernel.List(p0, "slotInfos").Count;
+		public static int fixtureType_slotCount(void* p0) => DentalKernel.Get<int>(p0, "NrOfSlots");
 		public static Sylenix.Geo.BoundingBox3d implantInterfaceCorner_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static string implantInterfaceCorner_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static Sylenix.Geo.BoundingBox3d labeledTag_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
@@ -379,7 +372,6 @@ namespace veltezo
 		public static void part_setName(void* p0, string p1) => DentalKernel.Set(p0, "Name", p1);
 		public static Sylenix.Geo.Vector3d part_occlusalInsertionDirection(void* p0) => DentalKernel.Get<Sylenix.Geo.Vector3d>(p0, "OcclusalInsertionDirection");
 		public static void part_setOcclusalInsertionDirection(void* p0, Sylenix.Geo.Vector3d p1) => DentalKernel.Set(p0, "OcclusalInsertionDirection", p1);
-		public static Properties part_userProperties(void* p0) => DentalKernel.Get<Properties>(p0, "UserProperties");
 		public static NestedPart partTag_nestedPart(void* p0) => DentalKernel.Get<NestedPart>(p0, "NestedPart");
 		public static Sylenix.Geo.BoundingBox3d ponticPos_boundingBox(void* p0) => DentalKernel.Failure<Sylenix.Geo.BoundingBox3d>();
 		public static double prepLine_area(void* p0) => DentalKernel.Failure<double>();
@@ -427,7 +419,6 @@ namespace veltezo
 		public static void workingSurface_setSpline(void* p0, Sylenix.Geo.Spline2d p1) => DentalKernel.Set(p0, "Spline", p1);
 		public static WorkingSurface workingSurfaceEditControl_surface(void* p0) => DentalKernel.Get<WorkingSurface>(p0, "Surface");
 		public static string nestedPart_calculationDirectory(void* p0) => DentalKernel.Failure<string>();
-		public static string blankModel_autoProjectName(void* p0) => DentalKernel.Failure<string>();
 		public static string properties_kind(void* p0) => NativeKernel.Get<string>(p0, "kind", "properties");
 		public static void* presentation_create() => DentalKernel.New("presentation");
 		public static void presentation_setObject(void* p0, object p1) => NativeKernel.Set(p0, "Object", p1);
@@ -565,7 +556,6 @@ namespace veltezo
 		public static void* domainModel_create() => DentalKernel.New("domainModel");
 		public static List<object> domainModel_blankmodels(void* p0) => NativeKernel.List(p0, "blankmodels");
 		public static bool domainModel_removeBlankmodels(void* p0, object p1) => DentalKernel.Remove(p0, "blankmodels", p1);
-		public static Fixture domainModel_fixture(void* p0) => DentalKernel.Failure<Fixture>();
 		public static Machinetool domainModel_machinetool(void* p0) => DentalKernel.Get<Machinetool>(p0, "Machinetool");
 		public static void domainModel_setMachinetool(void* p0, object p1) => DentalKernel.Set(p0, "Machinetool", p1);
 		public static LSMachine domainModel_lSMachine(void* p0) => DentalKernel.Get<LSMachine>(p0, "LSMachine");
