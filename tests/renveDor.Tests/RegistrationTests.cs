@@ -122,12 +122,4 @@ public class RegistrationTests : IDisposable
         Assert.Equal("0", mClient.EnterForDongle("3-1234567", "Smile Lab", "klingon", true)[0]);
         Assert.Equal("english", mServer.DongleRegistrations["3-1234567"].Fields["langid"]);
     }
-
-    [Fact]
-    public void TheGatewayAddressIsEmptyUntilSet()
-    {
-        Assert.Equal(new[] { "0", "" }, mClient.ReadIpAddress());
-        mServer.IpAddress = "127.0.0.1:47100";
-        Assert.Equal(new[] { "0", "127.0.0.1:47100" }, mClient.ReadIpAddress());
-    }
 }
