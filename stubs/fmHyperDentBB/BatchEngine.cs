@@ -6,9 +6,9 @@
 // part messages the project holds, saves, and exits on close. Calculating is the milling kernel's
 // work: it answers with the kernel's failure and its error text.
 //
-// A project file is a compound document; its stream "Project" describes the project:
-// <Info MachineName="" FixtureName=""><Blank Name=""><Part Id="guid" Name="">
-//   <Message Severity="Info|Warning|Error">text</Message></Part></Blank></Info>
+// A project file is a compound document; its stream "Project" holds the project as the main
+// program saves it: <Project><Blank/><NestedPart><Value Name="Id" Text="guid"/><Part/>
+//   <Message Severity="0|1|2">text</Message></NestedPart></Project>; each nested part is a model.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -107,7 +107,7 @@ namespace fmHyperDentBB
             return true;
         }
 
-        private IEnumerable<XElement> Parts => mProject?.Elements("Blank").Elements("Part") ?? Enumerable.Empty<XElement>();
+        private IEnumerable<XElement> Parts => mProject?.Elements("NestedPart") ?? Enumerable.Empty<XElement>();
 
         /// <summary>
         /// Selects every model of the project; fails without a project or without models.
@@ -122,7 +122,7 @@ namespace fmHyperDentBB
         private string PartMessages(string partId)
         {
             StringBuilder answer = new StringBuilder("<partmessages>");
-            XElement part = Parts.FirstOrDefault(p => string.Equals((string)p.Attribute("Id"), partId, StringComparison.OrdinalIgnoreCase));
+            XElement part = Parts.FirstOrDefault(p => string.Equals((string)p.Elements("Value").FirstOrDefault(v => (string)v.Attribute("Name") == "Id")?.Attribute("Text"), partId, StringComparison.OrdinalIgnoreCase));
             if (part != null)
             {
                 foreach (XElement message in part.Elements("Message"))

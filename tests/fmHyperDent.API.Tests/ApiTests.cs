@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Xml;
-using OpenMcdf;
+using System.Xml.Linq;
 using fmHyperDent.API;
+using Sylenix.Dental;
+using Sylenix.Utils;
 using Xunit;
 
 public class ApiTests
@@ -66,23 +69,23 @@ public class ApiTests
 
 public class BatchEngineSessionTests
 {
-    static readonly Guid PartWithWarning = Guid.NewGuid();
-    static readonly Guid PartWithoutMessages = Guid.NewGuid();
-
-    // A project file as the production center receives it: a compound document whose "Project"
-    // stream describes the blanks and parts.
-    static string WriteProject()
+    // A project saved as the main program saves it (ModelDatabase): a blank with two parts, the
+    // first with the error its failed inclination optimization leaves, and a thumbnail; the ids of
+    // both parts.
+    static string WriteProject(out Guid[] parts)
     {
         string path = Path.Combine(Path.GetTempPath(), "session" + Guid.NewGuid().ToString("N") + ".hdproj");
-        string project = "<Info MachineName=\"M5\" FixtureName=\"F1\"><Blank Name=\"Zr 98\">"
-            + "<Part Id=\"" + PartWithWarning + "\" Name=\"Crown 11\"><Message Severity=\"Warning\">Wall too thin</Message></Part>"
-            + "<Part Id=\"" + PartWithoutMessages + "\" Name=\"Crown 21\"/></Blank></Info>";
-        using (RootStorage root = RootStorage.Create(path))
-        using (CfbStream stream = root.CreateStream("Project"))
+        using (DomainModel model = new DomainModel(true))
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(project);
-            stream.Write(bytes, 0, bytes.Length);
+            BlankModel blankModel = model.GetBlankmodelAt(0);
+            blankModel.SetBlank(new Blank(null, "Zr 98"));
+            blankModel.AddPart(new Part("crown11.stl")).OptimizeMachiningInclinations();
+            blankModel.AddPart(new Part("crown21.stl"));
+            File.WriteAllBytes(path + ".png", new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            new ModelDatabase(path).SaveModel(blankModel, path + ".png");
         }
+        parts = XElement.Parse(Encoding.UTF8.GetString(CompoundDocUtils.ExtractStream(path, CompoundDocUtils.ProjectStream))).Elements("NestedPart")
+            .Select(p => Guid.Parse((string)p.Elements("Value").Single(v => (string)v.Attribute("Name") == "Id").Attribute("Text"))).ToArray();
         return path;
     }
 
@@ -101,7 +104,8 @@ public class BatchEngineSessionTests
     [Fact]
     public void TheSessionOpensSelectsReadsMessagesAndCalculationFailsWithTheKernelText()
     {
-        string project = WriteProject();
+        Guid[] parts;
+        string project = WriteProject(out parts);
         Process engine = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fmHyperDentBB.exe"), "-overlay:ProductionCenter -ns -hidden");
         // The session's two pipes, named per run so that parallel runs do not meet.
         string run = Guid.NewGuid().ToString("N");
@@ -120,16 +124,17 @@ public class BatchEngineSessionTests
             Assert.False(instanceOut.OpenCalculationProject(project + ".missing"));
             File.WriteAllText(project + ".txt", "not a project");
             Assert.False(instanceOut.OpenCalculationProject(project + ".txt"));
+            Assert.Equal(File.ReadAllBytes(project + ".png"), CompoundDocUtils.ExtractStream(project, "Thumbnail"));
             Assert.True(instanceOut.OpenCalculationProject(project));
             Assert.True(instanceOut.SelectModels());
 
             var messages = new List<PartMessage>();
-            Assert.True(instanceOut.GetPartMessages(PartWithWarning, messages));
-            Assert.True(instanceOut.GetPartMessages(PartWithoutMessages, messages));
+            Assert.True(instanceOut.GetPartMessages(parts[0], messages));
+            Assert.True(instanceOut.GetPartMessages(parts[1], messages));
             PartMessage message = Assert.Single(messages);
-            Assert.Equal(PartWithWarning, message.PartId);
-            Assert.Equal(MsgSeverity.Warning, message.Severity);
-            Assert.Equal("Wall too thin", message.Text);
+            Assert.Equal(parts[0], message.PartId);
+            Assert.Equal(MsgSeverity.Error, message.Severity);
+            Assert.Equal("The machining inclinations could not be optimized.", message.Text);
 
             var errors = new List<string>();
             Assert.False(instanceOut.Calculate(errors));
@@ -139,7 +144,7 @@ public class BatchEngineSessionTests
                 Assert.Contains(texts, t => t.Severity == MsgSeverity.Error && t.Text == error);
 
             Assert.True(instanceOut.SaveProject());
-            Assert.Contains("Selected=\"1\"", Encoding.UTF8.GetString(Sylenix.Utils.CompoundDocUtils.ExtractStream(project, "Project")));
+            Assert.Contains("Selected=\"1\"", Encoding.UTF8.GetString(CompoundDocUtils.ExtractStream(project, CompoundDocUtils.ProjectStream)));
             Assert.True(instanceOut.CloseInstance());
             Assert.True(engine.WaitForExit(10000));
         }
@@ -151,6 +156,7 @@ public class BatchEngineSessionTests
                 engine.Kill();
             File.Delete(project);
             File.Delete(project + ".txt");
+            File.Delete(project + ".png");
         }
     }
 }

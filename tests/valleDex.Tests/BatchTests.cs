@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Xml.Linq;
 using OpenMcdf;
+using Sylenix.Dental;
 using Sylenix.Utils;
 using valleDex.Model;
 using Xunit;
@@ -23,12 +24,19 @@ public class BatchTests : IDisposable
         Directory.Delete(mFolder, true);
     }
 
-    // A project file as the main program hands it to the production center: a compound document
-    // with the production info.
+    // A project file as the main program hands it to the production center: the project as its
+    // save writes it (a blank with one part), with the production info added.
     string WriteProject(string name, ProductionInfo info)
     {
         string path = Path.Combine(mFolder, name);
-        using (RootStorage root = RootStorage.Create(path))
+        using (DomainModel model = new DomainModel(true))
+        {
+            BlankModel blankModel = model.GetBlankmodelAt(0);
+            blankModel.SetBlank(new Sylenix.Dental.Blank(null, "Zr 98"));
+            blankModel.AddPart(new Sylenix.Dental.Part("crown11.stl"));
+            new ModelDatabase(path).SaveModel(blankModel, null);
+        }
+        using (RootStorage root = RootStorage.Open(path, FileMode.Open))
         using (CfbStream stream = root.CreateStream(CompoundDocUtils.ProductionInfoStream))
         {
             byte[] bytes = Encoding.UTF8.GetBytes(info.SerializeToString());
@@ -64,8 +72,9 @@ public class BatchTests : IDisposable
     public void TheActivityLogKeepsStatusOrderAndContentOfABatch()
     {
         string project = WriteProject("log.hdproj", new ProductionInfo { Id = "b2", DisplayName = "Batch 2", FixtureFolder = @"C:\Fixtures" });
-        var info = new BatchInfo { MachineName = "M5", FixtureName = "F1", HyperDentVersion = "9.0.142", ProductContext = 12 };
-        info.Blanks.Add(new Blank { Name = "Zr 98", Parts = { new Part { Id = Guid.NewGuid(), Name = "Crown 11" } } });
+        var info = BatchInfo.ReadProject(XElement.Parse(Encoding.UTF8.GetString(CompoundDocUtils.ExtractStream(project, CompoundDocUtils.ProjectStream))));
+        info.HyperDentVersion = "9.0.142";
+        info.ProductContext = 12;
         var batch = new Batch(new FileInfo(project), ProductionInfo.Deserialize(CompoundDocUtils.ExtractProductionInfo(project)), info)
         {
             SortIndex = 7,
@@ -83,7 +92,9 @@ public class BatchTests : IDisposable
         Assert.Equal(batch.StartedTimestamp, read.StartedTimestamp);
         Assert.Equal("9.0.142", read.Info.HyperDentVersion);
         Assert.Equal(12, read.Info.ProductContext);
-        Assert.Equal(info.Blanks[0].Parts[0].Id, Assert.Single(Assert.Single(read.Info.Blanks).Parts).Id);
+        Assert.Equal("Zr 98", Assert.Single(read.Info.Blanks).Name);
+        Assert.NotEqual(Guid.Empty, info.Blanks[0].Parts[0].Id);
+        Assert.Equal(info.Blanks[0].Parts[0].Id, Assert.Single(read.Info.Blanks[0].Parts).Id);
         // Without production info there is no batch.
         Assert.Null(Batch.Deserialize(new XElement("Batch", new XElement("FilePath", project))));
     }

@@ -6,7 +6,7 @@ using System.Xml.Linq;
 namespace valleDex.Model
 {
   /// <summary>
-  /// What a batch holds, as its project file describes it (stream "Project"):
+  /// What a batch holds, read from its project file (stream "Project") and kept in the queue as
   /// &lt;Info MachineName FixtureName HyperDentVersion ProductContext&gt; with &lt;Blank Name&gt;
   /// elements holding &lt;Part Id Name&gt; elements.
   /// </summary>
@@ -34,6 +34,28 @@ namespace valleDex.Model
         new XAttribute(nameof(ProductContext), ProductContext),
         Blanks.Select(b => new XElement(nameof(Blank), new XAttribute(nameof(Blank.Name), b.Name ?? string.Empty),
           b.Parts.Select(p => new XElement(nameof(Part), new XAttribute(nameof(Part.Id), p.Id), new XAttribute(nameof(Part.Name), p.Name ?? string.Empty))))));
+    }
+
+    /// <summary>
+    /// The blank of a project (&lt;Project&gt; with &lt;Blank&gt; and &lt;NestedPart&gt; elements,
+    /// their values as &lt;Value Name Text&gt;) with its nested parts' ids and names.
+    /// </summary>
+    public static BatchInfo ReadProject(XElement project)
+    {
+      Func<XElement, string, string> value = (e, name) => (string)e?.Elements("Value").FirstOrDefault(v => (string)v.Attribute("Name") == name)?.Attribute("Text");
+      return new BatchInfo
+      {
+        Blanks = project.Elements(nameof(Blank)).Select(b => new Blank
+        {
+          Name = value(b, nameof(Blank.Name)),
+          Parts = project.Elements("NestedPart").Select(p =>
+          {
+            Guid id;
+            Guid.TryParse(value(p, nameof(Part.Id)), out id);
+            return new Part { Id = id, Name = value(p.Element(nameof(Part)), nameof(Part.Name)) };
+          }).ToList()
+        }).ToList()
+      };
     }
 
     public static BatchInfo Read(XElement element)

@@ -74,7 +74,7 @@ namespace valleDex.Model
 
       ProductionInfo productionInfo = ProductionInfo.Deserialize(productionInfoBytes);
       byte[] project = CompoundDocUtils.ExtractStream(fileInfo.FullName, CompoundDocUtils.ProjectStream);
-      BatchInfo info = project == null ? new BatchInfo() : BatchInfo.Read(XElement.Parse(Encoding.UTF8.GetString(project)));
+      BatchInfo info = project == null ? new BatchInfo() : BatchInfo.ReadProject(XElement.Parse(Encoding.UTF8.GetString(project)));
 
       Batch batch = new Batch(fileInfo, productionInfo, info)
       {

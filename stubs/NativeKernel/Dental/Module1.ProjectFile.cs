@@ -1,17 +1,22 @@
 /*
- * Stand-in for the native kernel: the project file (*.hdproj), in an own plain XML format, not
- * the product's. A project holds one blank model: its blank (name, blank type ID) and its nested
- * parts, each with its mesh file, its name, its transformations and its plain values. Projects
- * saved without a name go to the user's Projects folder, which the model database manager lists.
+ * Stand-in for the native kernel: the project file (*.hdproj), a compound document whose stream
+ * "Project" holds the project in an own plain XML form, not the product's, and whose stream
+ * "Thumbnail" holds the preview the save is given. A project holds one blank model: its blank
+ * (name, blank type ID) and its nested parts, each with its id, its mesh file, its name, its
+ * transformations, its plain values and its messages. Projects saved without a name go to the
+ * user's Projects folder, which the model database manager lists.
  */
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
+using OpenMcdf;
 using Sylenix.Dental;
 using Sylenix.Geo;
+using Sylenix.Utils;
 
 namespace veltezo
 {
@@ -97,6 +102,12 @@ namespace veltezo
 			}
 		}
 
+		private static void writeStream(RootStorage root, string name, byte[] bytes)
+		{
+			using (CfbStream stream = root.CreateStream(name))
+				stream.Write(bytes, 0, bytes.Length);
+		}
+
 		/// <summary>
 		/// Writes the blank model to the database's file. Unless it is a copy, the blank model is
 		/// from now on kept with this database.
@@ -114,6 +125,8 @@ namespace veltezo
 			{
 				Part part = DentalKernel.Get<Part>(np.Unmanaged(), "Part");
 				void* p = part.Unmanaged();
+				if (!NativeKernel.Has(np.Unmanaged(), "Id"))
+					NativeKernel.Set(np.Unmanaged(), "Id", Guid.NewGuid().ToString());
 				project.Add(new XElement("NestedPart",
 					new XAttribute("Nesting", text(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")) ?? string.Empty),
 					new XAttribute("Tilt", text(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "TiltTransformation")) ?? string.Empty),
@@ -121,10 +134,17 @@ namespace veltezo
 					new XElement("Part",
 						new XAttribute("Base", text(DentalKernel.Get<Matrix3d>(p, "BaseTransformation")) ?? string.Empty),
 						new XAttribute("OcclusalInsertionDirection", text(DentalKernel.Get<Vector3d>(p, "OcclusalInsertionDirection") ?? new Vector3d())),
-						values(p))));
+						values(p)),
+					NativeKernel.List(global::Module1.MessagesOf(np.Unmanaged()), "messages").Cast<object[]>().Select(m => new XElement("Message",
+						new XAttribute("Id", m[0]), new XAttribute("Severity", m[2]), ((string)m[1]).Split('|').Last()))));
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
-			new XDocument(project).Save(file);
+			using (RootStorage root = RootStorage.Create(file))
+			{
+				writeStream(root, CompoundDocUtils.ProjectStream, Encoding.UTF8.GetBytes(project.ToString()));
+				if (!string.IsNullOrEmpty(thumbnailFile) && File.Exists(thumbnailFile))
+					writeStream(root, "Thumbnail", File.ReadAllBytes(thumbnailFile));
+			}
 			List<object> saved = NativeKernel.List(DentalKernel.Singleton("modelDatabaseManager"), "items");
 			if (!saved.Contains(Path.GetFullPath(file)))
 				saved.Add(Path.GetFullPath(file));
@@ -142,13 +162,13 @@ namespace veltezo
 		/// </summary>
 		public static bool modelDatabase_load(void* database, BlankModel blankModel)
 		{
-			string file = DentalKernel.Get<string>(database, "Filename");
+			byte[] bytes = CompoundDocUtils.ExtractStream(DentalKernel.Get<string>(database, "Filename"), CompoundDocUtils.ProjectStream);
 			XElement project;
 			try
 			{
-				project = XDocument.Load(file).Root;
+				project = XElement.Parse(Encoding.UTF8.GetString(bytes ?? new byte[0]));
 			}
-			catch (Exception e) when (e is IOException || e is System.Xml.XmlException || e is UnauthorizedAccessException)
+			catch (System.Xml.XmlException)
 			{
 				return false;
 			}
@@ -168,6 +188,8 @@ namespace veltezo
 				NativeKernel.Set(part.Unmanaged(), "OcclusalInsertionDirection", vector((string)pe.Attribute("OcclusalInsertionDirection")));
 				NestedPart np = blankModel.AddPart(part);
 				readValues(e, np.Unmanaged());
+				foreach (XElement m in e.Elements("Message"))
+					NativeKernel.List(global::Module1.MessagesOf(np.Unmanaged()), "messages").Add(new object[] { (string)m.Attribute("Id"), (string)m.Attribute("Id") + "|" + m.Value, (int)m.Attribute("Severity") });
 				NativeKernel.Set(np.Unmanaged(), "NestingTransformation", matrix((string)e.Attribute("Nesting")));
 				NativeKernel.Set(np.Unmanaged(), "TiltTransformation", matrix((string)e.Attribute("Tilt")));
 			}
