@@ -81,7 +81,8 @@ public class BatchEngineSessionTests
             blankModel.SetBlank(new Blank(null, "Zr 98"));
             blankModel.AddPart(new Part("crown11.stl")).OptimizeMachiningInclinations();
             blankModel.AddPart(new Part("crown21.stl"));
-            File.WriteAllBytes(path + ".png", new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            using (System.Drawing.Bitmap thumbnail = new System.Drawing.Bitmap(3, 2))
+                thumbnail.Save(path + ".png", System.Drawing.Imaging.ImageFormat.Png);
             new ModelDatabase(path).SaveModel(blankModel, path + ".png");
         }
         parts = XElement.Parse(Encoding.UTF8.GetString(CompoundDocUtils.ExtractStream(path, CompoundDocUtils.ProjectStream))).Elements("NestedPart")
@@ -124,7 +125,7 @@ public class BatchEngineSessionTests
             Assert.False(instanceOut.OpenCalculationProject(project + ".missing"));
             File.WriteAllText(project + ".txt", "not a project");
             Assert.False(instanceOut.OpenCalculationProject(project + ".txt"));
-            Assert.Equal(File.ReadAllBytes(project + ".png"), CompoundDocUtils.ExtractStream(project, "Thumbnail"));
+            Assert.Equal(3, new ModelDatabaseInfo(project).ExtractThumbnail().Width);
             Assert.True(instanceOut.OpenCalculationProject(project));
             Assert.True(instanceOut.SelectModels());
 

@@ -317,7 +317,6 @@ namespace veltezo
 		public static bool hDDBExport_exportObject(void* p, WrappedUnmanaged obj) => false;
 		public static ModelDatabase modelDatabaseManager_getNextGenModelDatabase(void* p, BlankModel blankModel) => null;
 		public static bool modelDatabaseManager_updateModelDatabase(void* p, string filename) => false;
-		public static System.Drawing.Bitmap modelDatabaseInfo_extractThumbnail(void* p) => null;
 		public static bool partSaver_doSave(void* p, string filePath) => false;
 		public static bool autoUDAs_calculate(void* p, NestedPart part, Matrix3d partToWorld, Matrix3d worldToObject) => false;
 		public static bool blankModel_canCreateRemainigGeo(void* p) => false;

@@ -198,6 +198,15 @@ namespace veltezo
 		}
 
 		/// <summary>
+		/// The preview of the project file (stream "Thumbnail"); null when it has none.
+		/// </summary>
+		public static System.Drawing.Bitmap modelDatabaseInfo_extractThumbnail(void* p)
+		{
+			byte[] bytes = CompoundDocUtils.ExtractStream(DentalKernel.Get<string>(p, "DatabaseFile"), "Thumbnail");
+			return bytes == null ? null : new System.Drawing.Bitmap(new MemoryStream(bytes));
+		}
+
+		/// <summary>
 		/// Exports the part's mesh in the format its export script names ("format=stl": binary STL)
 		/// as &lt;part name&gt;.stl into the export folder.
 		/// </summary>
