@@ -97,7 +97,7 @@ namespace veltezo
 
 		public static string fixtureType_slotThumbnailFile(void* p, int slot) => DentalKernel.Get<string>(p, "SlotThumbnailFile" + slot);
 
-		public static Matrix3d fixtureType_slotToFixture(void* p, uint slot) => DentalKernel.Get<Matrix3d>(p, "SlotToFixture" + slot);
+		public static Matrix3d fixtureType_slotToFixture(void* p, uint slot) => matrix(CatalogueDatabase.Text(p, "SlotToFixture" + slot));
 
 		public static void fixtureType_setSlotAdjustments(void* p, Dictionary<int, SlotAdjust> adjustments) => DentalKernel.Set(p, "SlotAdjustments", adjustments);
 

@@ -275,7 +275,7 @@ namespace veltezo
 		public static string blankGeometry_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static bool blankGeometry_isSingleElementBlank(void* p0) => DentalKernel.Get<bool>(p0, "IsSingleElementBlank");
 		public static string blankInfoType_name(void* p0) => DentalKernel.Get<string>(p0, "Name");
-		public static BlankColorScheme blankType_colorScheme(void* p0) => DentalKernel.Get<BlankColorScheme>(p0, "ColorScheme");
+		public static BlankColorScheme blankType_colorScheme(void* p0) => blankColorSchemeSet_items(blankColorSchemeSet_instance()).Find(s => s is BlankColorScheme c && c.Unmanaged() != null && blankColorScheme_iD(c.Unmanaged()) == CatalogueDatabase.Text(p0, "ColorScheme")) as BlankColorScheme;
 		public static BlankGeometry blankType_geom(void* p0) => DentalKernel.Get<BlankGeometry>(p0, "Geom");
 		public static string blankType_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static Material blankType_mat(void* p0) => DentalKernel.Get<Material>(p0, "Mat");

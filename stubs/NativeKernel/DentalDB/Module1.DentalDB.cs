@@ -376,8 +376,9 @@ namespace mellanor
 		public static void sinterFrameProfile_setSupportPlateThickness(void* p, double value) => DentalKernel.Set(p, "SupportPlateThickness", value);
 		public static bool sinterFrameProfile_getAddBaseConnectors(void* p) => DentalKernel.Get<bool>(p, "AddBaseConnectors");
 		public static void sinterFrameProfile_setAddBaseConnectors(void* p, bool value) => DentalKernel.Set(p, "AddBaseConnectors", value);
-		public static bool sinterFrameProfile_usesBase(void* p) => DentalKernel.Get<bool>(p, "UsesBase");
-		public static bool sinterFrameProfile_usesSupportPlate(void* p) => DentalKernel.Get<bool>(p, "UsesSupportPlate");
+		// A frame uses a base, a support plate, where the profile gives it a thickness
+		public static bool sinterFrameProfile_usesBase(void* p) => DentalKernel.Get<double>(p, "BaseThickness") > 0.0;
+		public static bool sinterFrameProfile_usesSupportPlate(void* p) => DentalKernel.Get<double>(p, "SupportPlateThickness") > 0.0;
 		public static bool sinterFrameProfile_isUserdefined(void* p) => DentalKernel.Get<bool>(p, "IsUserdefined");
 		public static mellanor.eTagContentType labeledTagProfile_getContentType(void* p) => DentalKernel.Get<mellanor.eTagContentType>(p, "ContentType");
 		public static void labeledTagProfile_setContentType(void* p, mellanor.eTagContentType value) => DentalKernel.Set(p, "ContentType", value);
@@ -406,7 +407,8 @@ namespace mellanor
 		public static bool labeledTagProfile_isActive(void* p) => DentalKernel.Get<bool>(p, "IsActive");
 		public static void labeledTagProfile_setIsActive(void* p, bool value) => DentalKernel.Set(p, "IsActive", value);
 		public static bool labeledTagProfile_isUserdefined(void* p) => DentalKernel.Get<bool>(p, "IsUserdefined");
-		public static double lsMachineType_getModelExtDepth(void* p) => DentalKernel.Get<double>(p, "ModelExtDepth");
+		// The model extension depth is computed by the kernel for its machine type
+		public static double lsMachineType_getModelExtDepth(void* p) => DentalKernel.Failure<double>();
 		public static double lsMachineType_getTransparency(void* p) => DentalKernel.Get<double>(p, "Transparency");
 
 		public static ulong lsMachineType_countExcludedAxes(void* p) => (ulong)NativeKernel.List(p, "ExcludedAxes").Count;
