@@ -97,10 +97,8 @@ public sealed class MainFormJobRunner : MarshalByRefObject
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.Rotate180());
         string before = Describe(blankModel);
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.SaveProject());
-        Context.Selection.Clear();
-        foreach (NestedPart part in blankModel.GetParts())
-            blankModel.DeleteNestedPart(part);
-        blankModel.SetBlank(null);
+        CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.UnloadBlank());
+        blankModel = Context.Model.CountBlankmodels() == 0 ? new BlankModel() : null;
         string file = Array.Find(new ModelDatabaseManager().GetDatabaseFiles(), f => Path.GetFileNameWithoutExtension(f) == "B1");
         new ModelDatabase(file).LoadModel(blankModel);
         File.Delete(file);

@@ -71,7 +71,7 @@ namespace Sylenix.Dental
     Dental = 4,
     Model = 5,
     SEGMENTED = 6,
-    single_Article = 7,
+    single_Article = Milling,
     PT_INDIRECT_CONTOUR_CORRECTION = 8
   }
   
