@@ -167,6 +167,23 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
+		public void SavedMillStrategiesAreWrittenToTheDatabaseFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "hd-db-" + Guid.NewGuid().ToString("N"));
+			this.app.InitClassModel();
+			this.app.LoadAppSettings();
+			this.app.AppSettings.SetValue("configdbpath", dir);
+			MillStrategyProfileSet set = new MillStrategyProfileSet();
+			MillStrategyProfile mine = new MillStrategyProfile("mine", null, ProfileLevel.User);
+			set.Add(mine);
+			set.SaveChanges(ProfileLevel.User);
+			set.Remove(mine);
+			string text = File.ReadAllText(Path.Combine(dir, "MillStrategies.xml"));
+			Directory.Delete(dir, true);
+			Assert.Contains("ID=\"" + mine.ID + "\" Level=\"8\" Name=\"mine\"", text);
+		}
+
+		[Fact]
 		public void SettingsTransactionRollbackRestoresTheValues()
 		{
 			ConnectorProfileSet set = new ConnectorProfileSet();

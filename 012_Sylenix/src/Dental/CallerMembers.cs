@@ -599,10 +599,11 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// The profiles are kept for the running program; the database is written by the kernel.
+		/// Writes the profiles to the database they were read from.
 		/// </summary>
-		public void SaveChanges(ProfileLevel level)
+		public unsafe void SaveChanges(ProfileLevel level)
 		{
+			veltezo.Module1.millStrategyProfileSet_save(profiles());
 		}
 
 		public void SaveUserDefaultChanges(ProfileLevel level)

@@ -80,6 +80,26 @@ namespace veltezo
 		public static List<object> blankTypeSet_items(void* set) => catalogue("blankTypeSet");
 
 		/// <summary>
+		/// Writes the mill strategies back to their catalogue, a referenced material or machine by
+		/// its ID as the catalogue holds it.
+		/// </summary>
+		public static void millStrategyProfileSet_save(void* set)
+		{
+			List<CatalogueObject> objects = new List<CatalogueObject>();
+			foreach (Sylenix.Utils.WrappedUnmanaged profile in catalogue("millStrategyProfileSet"))
+			{
+				CatalogueObject o = CatalogueObject.From("MillStrategy", profile.Unmanaged());
+				foreach (string reference in new[] { "Material", "Machinetool" })
+				{
+					if (NativeKernel.Get<object>(profile.Unmanaged(), reference) is DomainObject d && d.Unmanaged() != null)
+						o[reference] = DentalKernel.Get<string>(d.Unmanaged(), "ID");
+				}
+				objects.Add(o);
+			}
+			CatalogueDatabase.Save(catalogueFolder(), "MillStrategies", objects);
+		}
+
+		/// <summary>
 		/// The model's fixture: one of the fixture type its milling machine holds, made when the
 		/// machine is chosen; null without a machine.
 		/// </summary>
