@@ -97,8 +97,9 @@ public sealed class MainFormJobRunner : MarshalByRefObject
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.Rotate180());
         string before = Describe(blankModel);
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.SaveProject());
-        CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.UnloadBlank());
-        blankModel = Context.Model.CountBlankmodels() == 0 ? new BlankModel() : null;
+        if (fmHyperDent.Commands.UnloadBlank.CanBeExecuted(Context))
+            CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.UnloadBlank());
+        blankModel = Context.Model.GetBlankmodelAt(0);
         string file = Array.Find(new ModelDatabaseManager().GetDatabaseFiles(), f => Path.GetFileNameWithoutExtension(f) == "B1");
         new ModelDatabase(file).LoadModel(blankModel);
         File.Delete(file);

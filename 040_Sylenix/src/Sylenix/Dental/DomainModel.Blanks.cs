@@ -52,10 +52,15 @@ namespace Sylenix.Dental
 			veltezo.Module1.domainModel_moveBlankmodelTo(model(), blankModel, index);
 		}
 
+		/// <summary>
+		/// Removes the blank model; a project left without one gets an empty one to load into.
+		/// </summary>
 		public unsafe void UnloadBlankmodel(BlankModel blankModel)
 		{
 			if (blankModel != null && UnloadBlankmodelAllowed())
 				veltezo.Module1.domainModel_removeBlankmodels(model(), blankModel);
+			if (CountBlankmodels() == 0)
+				blankmodels().Add(new BlankModel());
 		}
 
 		/// <summary>
