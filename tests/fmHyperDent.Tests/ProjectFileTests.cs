@@ -99,11 +99,12 @@ public sealed class MainFormJobRunner : MarshalByRefObject
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.SaveProject());
         if (fmHyperDent.Commands.UnloadBlank.CanBeExecuted(Context))
             CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.UnloadBlank());
+        string unloaded = CommandContext.CommandInfoText.Text;
         blankModel = Context.Model.GetBlankmodelAt(0);
         string file = Array.Find(new ModelDatabaseManager().GetDatabaseFiles(), f => Path.GetFileNameWithoutExtension(f) == "B1");
         new ModelDatabase(file).LoadModel(blankModel);
         File.Delete(file);
-        return before + "|" + Describe(blankModel) + "|" + blankModel.GetBlank().Name;
+        return before + "|" + Describe(blankModel) + "|" + blankModel.GetBlank().Name + "|" + unloaded;
     }
 
     public string ExportPart(string folder)
@@ -167,6 +168,7 @@ public class ProjectFileTests : IDisposable
         string[] result = Run("SaveUnloadReopen").Split('|');
         Assert.Equal(result[0], result[1]);
         Assert.Equal("B1", result[2]);
+        Assert.Equal("Blanks unloaded.", result[3]);
     }
 
     [Fact]

@@ -202,8 +202,8 @@ namespace fmHyperDent.Commands
         return true;
       }
 
-      // The message type is set to Error before any unload runs; the success message only shows if
-      // the type is reset later, which this method never does.
+      // The message type is set to Error before any unload runs; the success message shows once
+      // every blank is unloaded without a critical error.
       commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
 
       DomainModel m = cc.Model;
@@ -246,6 +246,8 @@ namespace fmHyperDent.Commands
               InfoBox.InformationBoxIcon.Error);
           }
         }
+        if (commandMessage.MessageType != CommandMessage.MessageTypeEnum.Critical)
+          commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
       }
 
       // Must be called

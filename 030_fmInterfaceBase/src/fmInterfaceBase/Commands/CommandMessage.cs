@@ -12,8 +12,9 @@ namespace fmInterfaceBase.Commands
             Support, Info = Support, Information = Support, MSG = Support, TEXT = Support, Header = Support, Milestone = Support, Recommendation = Support, NonGeneralUserInformation = Support, ToolTip = Support, RunningCommandToolTip = Support, PopUp = Support, Continue = Support, INIT = Support, LOCATE = Support, TEXT_MESSAGE = Support, LOCATE_MESSAGE = Support,
             UserInteractionMessage, Interaction = UserInteractionMessage, SingleMouseClick = UserInteractionMessage, UserChoiceRequest = UserInteractionMessage,
             Lock, LOCKED = Lock, NotAvailable = Lock, NO = Lock,
-            Error, ERROR = Error, FAILURE = Error, CommandFailed = Error, FailCancel = Error, Exception = Error, ProcessingError = Error, Critical = Error, ErrorEndToolTip = Error, MSG_TYPE_ERROR = Error,
+            Error, ERROR = Error, FAILURE = Error, CommandFailed = Error, FailCancel = Error, Exception = Error, ProcessingError = Error, ErrorEndToolTip = Error, MSG_TYPE_ERROR = Error,
             Warning, WARNING = Warning, LevelWarning = Warning,
+            Critical,
             MSG_TYPE_IGNORE = DoNotOutput, NO_MESSAGE = None,
         }
 
@@ -42,6 +43,7 @@ namespace fmInterfaceBase.Commands
                 case MessageTypeEnum.UserInteractionMessage: return UserInteractionMessage;
                 case MessageTypeEnum.Lock: return LockMessage;
                 case MessageTypeEnum.Error:
+                case MessageTypeEnum.Critical:
                 case MessageTypeEnum.Warning: return ErrorMessage;
                 default: return string.Empty;
             }
