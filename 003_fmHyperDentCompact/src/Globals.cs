@@ -1,15 +1,11 @@
-using System.Collections.Generic;
-using System.Reflection;
-using System.Windows;
 using zalviNor.Utilities;
 
 namespace fmHyperDentCompact
 {
     /// <summary>
-    /// The Compact program's globals: its name, splash image, the side the operation panel is
-    /// docked on, and the assemblies whose commands it runs.
+    /// The Compact program's globals: its name and splash image, over what the wizard programs share.
     /// </summary>
-    public sealed class Globals : alroTia.Globals
+    public sealed class Globals : fmHyperDentWPF.WizardProgramGlobals
     {
         public static Globals Create()
         {
@@ -21,26 +17,8 @@ namespace fmHyperDentCompact
             return zalviNor.Globals.GetInstance() as Globals;
         }
 
-        private Globals()
+        private Globals() : base(new ProductDistributorCompact())
         {
-            ProjectAssemblies = new List<Assembly>
-            {
-                typeof(Globals).Assembly,
-                typeof(fmHyperDentWPF.ProductDistributor).Assembly,
-                typeof(fmHyperDent.AppLogic.AutoNester).Assembly,
-                typeof(alroTia.Globals).Assembly,
-                typeof(fmInterfaceBase.Commands.Command).Assembly,
-            };
-            fmInterfaceBase.Globals.GetCommandContextEvent += GetCommandContext;
-            // The product's menus and toolbars are read once the settings are, before the UI
-            // overlay that is looked for in the same UI component folder.
-            new ProductDistributorCompact().Init();
-        }
-
-        public override void Destroy()
-        {
-            fmInterfaceBase.Globals.GetCommandContextEvent -= GetCommandContext;
-            base.Destroy();
         }
 
         public override string TranslatedAppName
@@ -52,15 +30,5 @@ namespace fmHyperDentCompact
         {
             get { return "splashCompact.png"; }
         }
-
-        /// <summary>
-        /// The side of the window the operation panel (control bar) is docked on.
-        /// </summary>
-        public HorizontalAlignment OperationAlignment
-        {
-            get { return HorizontalAlignment.Left; }
-        }
-
-        public override bool UsesBaseMenuSettings { get { return true; } }
     }
 }
