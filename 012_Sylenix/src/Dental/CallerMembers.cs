@@ -809,12 +809,28 @@ namespace Sylenix.Dental
 	public sealed partial class HDDBExport
 	{
 		/// <summary>
-		/// The export file is written by the kernel: nothing is exported.
+		/// Starts the export file; an existing file is replaced only with overwrite.
+		/// </summary>
+		public unsafe void OpenFile(string fileName, [MarshalAs(UnmanagedType.U1)] bool overwrite)
+		{
+			SetUnmanaged((valmebex.iRefObj*)veltezo.Module1.hDDBExport_openFile(fileName, overwrite));
+		}
+
+		/// <summary>
+		/// Takes the object into the export file.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool ExportObject(WrappedUnmanaged obj)
 		{
 			return veltezo.Module1.hDDBExport_exportObject(this.Unmanaged(), obj);
+		}
+
+		/// <summary>
+		/// Writes the objects taken in to the file.
+		/// </summary>
+		public unsafe void CloseFile()
+		{
+			veltezo.Module1.hDDBExport_closeFile(this.Unmanaged());
 		}
 	}
 

@@ -156,5 +156,39 @@ namespace veltezo
 			double dx = d > 0 ? d : w, dy = d > 0 ? d : DentalKernel.Get<double>(g, "Depth");
 			return new BoundingBox3d(new Point3d(-dx / 2, -dy / 2, 0), new Point3d(dx / 2, dy / 2, h));
 		}
+
+		/// <summary>
+		/// An export package: the file it is written to and the objects taken in; an existing file
+		/// is replaced only with overwrite.
+		/// </summary>
+		public static void* hDDBExport_openFile(string fileName, bool overwrite)
+		{
+			if (!overwrite && System.IO.File.Exists(fileName))
+				throw new System.IO.IOException(fileName);
+			void* p = DentalKernel.New("hDDBExport");
+			NativeKernel.Set(p, "File", fileName);
+			return p;
+		}
+
+		public static bool hDDBExport_exportObject(void* p, Sylenix.Utils.WrappedUnmanaged obj)
+		{
+			if (p == null || obj == null || obj.Unmanaged() == null)
+				return false;
+			NativeKernel.List(p, "objects").Add(obj);
+			return true;
+		}
+
+		/// <summary>
+		/// Writes the package: each object in the catalogue format, named after its class.
+		/// </summary>
+		public static void hDDBExport_closeFile(void* p)
+		{
+			if (p == null)
+				return;
+			System.Xml.Linq.XElement package = new System.Xml.Linq.XElement("hddbcomp");
+			foreach (Sylenix.Utils.WrappedUnmanaged obj in NativeKernel.List(p, "objects"))
+				package.Add(CatalogueDatabase.Write(CatalogueObject.From(obj.GetType().Name, obj.Unmanaged())));
+			package.Save(NativeKernel.Get<string>(p, "File", null));
+		}
 	}
 }

@@ -314,7 +314,6 @@ namespace veltezo
 	{
 		public static bool blankTypeSet_getExternalTypeCodeFromCaseCode(void* p, string caseCode, ref string typeCode) => false;
 		public static bool blankTypeSet_getExternalIdCodeFromCaseCode(void* p, string caseCode, ref string idCode) => false;
-		public static bool hDDBExport_exportObject(void* p, WrappedUnmanaged obj) => false;
 		public static ModelDatabase modelDatabaseManager_getNextGenModelDatabase(void* p, BlankModel blankModel) => null;
 		public static bool modelDatabaseManager_updateModelDatabase(void* p, string filename) => false;
 		public static bool partSaver_doSave(void* p, string filePath) => false;

@@ -754,8 +754,10 @@ namespace fmInterfaceBase.Settings.Panels
                     return;
                 using (var export = new HDDBExport())
                 {
+                    export.OpenFile(dialog.FileName, true);
                     foreach (object obj in objects)
                         Export(export, obj);
+                    export.CloseFile();
                 }
             }
         }
