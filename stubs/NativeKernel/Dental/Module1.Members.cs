@@ -111,7 +111,6 @@ namespace veltezo
 		public static List<object> materialSet_items() => items("materialSet");
 		public static List<object> millStrategyProfileSet_items() => items("millStrategyProfileSet");
 		public static List<object> partInformationSet_items() => items("partInformationSet");
-		public static List<object> partTypeSet_items() => items("partTypeSet");
 		public static List<object> toolSet_items() => items("toolSet");
 		public static List<object> userPartTypeSet_items() => items("userPartTypeSet");
 

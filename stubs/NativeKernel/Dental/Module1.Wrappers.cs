@@ -548,7 +548,6 @@ namespace veltezo
 		public static bool nestedPart_disableChanges(void* p0) => false;
 		public static void* part_create() => DentalKernel.New("part");
 		public static void part_setMesh(void* p0, object p1) => NativeKernel.Set(p0, "Mesh", p1);
-		public static void part_setFileName(void* p0, object p1) => NativeKernel.Set(p0, "FileName", p1);
 		public static void* blank_create() => DentalKernel.New("blank");
 		public static void blank_setBlankType(void* p0, object p1) => NativeKernel.Set(p0, "BlankType", p1);
 		public static void blank_keepName(void* p0, object p1) => NativeKernel.Set(p0, "Name", p1);
