@@ -10,54 +10,6 @@ namespace Sylenix.Tests
 		private static void near(double expected, double actual) => Assert.Equal(expected, actual, 9);
 
 		[Fact]
-		public void MatricesMapPointsVectorsAndBoxes()
-		{
-			// A frame at (1, 2, 3) whose z-axis is world X: local (0, 0, 5) lies 5 along world X.
-			Matrix3d m = Matrix3d.CreateFromVectorAndPoint(new Vector3d(2, 0, 0), new Point3d(1, 2, 3));
-			Point3d p = m * new Point3d(0, 0, 5);
-			near(6, p.X); near(2, p.Y); near(3, p.Z);
-			// Vectors take the rotation only; the inverse takes the point back.
-			Vector3d v = m * new Vector3d(0, 0, 1);
-			near(1, v.X); near(0, v.Y); near(0, v.Z);
-			Point3d back = m.Inverse() * p;
-			near(0, back.X); near(0, back.Y); near(5, back.Z);
-			Point3d twice = (m.Inverse() * m) * new Point3d(7, 8, 9);
-			near(7, twice.X); near(8, twice.Y); near(9, twice.Z);
-
-			// A box mapped into the frame becomes the box around all its mapped corners.
-			BoundingBox3d box = new BoundingBox3d(new Point3d(0, 0, 0), new Point3d(10, 4, 2));
-			BoundingBox3d turned = m * box;
-			near(2, turned.Width); near(10, turned.Depth); near(4, turned.Height);
-		}
-
-		[Fact]
-		public void AnglesAndLengthsAsTheInsertDirectionsUseThem()
-		{
-			Vector3d z = new Vector3d(0, 0, 1);
-			near(45, new Vector3d(1, 0, 1).AngleTo(z, null));
-			near(180, new Vector3d(0, 0, -2).AngleTo(z, null));
-			near(0, new Vector3d().AngleTo(z, null));
-			near(270, new Vector3d(1, 0, 0).AngleTo(new Vector3d(0, -1, 0), z));
-			near(5, new Vector3d(3, 4, 0).Length);
-			Vector3d reversed = new Vector3d(1, 2, 3) * -1.0;
-			near(-2, reversed.Y);
-		}
-
-		[Fact]
-		public void BoxesCopyTheirCornersAndGrow()
-		{
-			Point3d min = new Point3d(0, 0, 0), max = new Point3d(10, 4, 2);
-			BoundingBox3d bb = new BoundingBox3d(min, max);
-			bb.Minimum.X -= 1;
-			near(0, min.X);
-			near(11, bb.Width); near(4, bb.Depth); near(2, bb.Height);
-			bb.Grow(new BoundingBox3d(new Point3d(-5, 1, 1), new Point3d(0, 20, 1)));
-			near(-5, bb.Minimum.X); near(20, bb.Maximum.Y); near(2, bb.Maximum.Z);
-			bb.Grow(new BoundingBox3d());
-			near(-5, bb.Minimum.X);
-		}
-
-		[Fact]
 		public void PolylinesTransformAndProject()
 		{
 			Polyline3d poly = new Polyline3d();

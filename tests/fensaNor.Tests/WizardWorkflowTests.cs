@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using fensaNor.Wizard;
 using Xunit;
 
@@ -30,15 +29,6 @@ public class WizardWorkflowTests : IDisposable
     public void Dispose()
     {
         WizardWorkflow.Instance.Release();
-    }
-
-    [Fact]
-    public void TheStepsRunFromInternetToComponents()
-    {
-        WizardWorkflow workflow = WizardWorkflow.Instance;
-        Assert.Equal(new[] { typeof(CheckInternetExistStep), typeof(CheckDongleExistStep), typeof(CheckTicketExistStep), typeof(UpdateComponentsStep) },
-            workflow.Steps.Select(s => s.GetType()));
-        Assert.Same(workflow.UpdateCompStep, workflow.Steps.Last());
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
@@ -34,10 +35,13 @@ namespace fmInterfaceBase.Tests
     {
         public UIToolBuilderTests() { TestSetup.Init(); }
 
+        // Test data beside the test assembly, not program data in config/.
+        static readonly string TestMenuFile = Path.Combine(Path.GetDirectoryName(typeof(UIToolBuilderTests).Assembly.Location), "fmMenuSettingsInterfaceBaseTest.xml");
+
         [Fact]
         public void MenuFromSettingsRunsItsCommand()
         {
-            var builder = new UIToolBuilder("fmMenuSettingsInterfaceBaseTest.xml");
+            var builder = new UIToolBuilder(TestMenuFile);
             MenuStrip menu = builder.GetMenuStrip("mainMenu");
             Assert.NotNull(menu);
 
@@ -59,7 +63,7 @@ namespace fmInterfaceBase.Tests
         [Fact]
         public void RadioGroupChecksOneButton()
         {
-            var builder = new UIToolBuilder("fmMenuSettingsInterfaceBaseTest.xml");
+            var builder = new UIToolBuilder(TestMenuFile);
             ToolStrip strip = builder.GetToolStrip("viewToolbar");
             var group = (ToolStripRadioButtonGroup)builder.GetUIGroupObjectItem("modes");
 

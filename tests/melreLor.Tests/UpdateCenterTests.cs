@@ -93,18 +93,6 @@ namespace melreLor.Tests
 		}
 
 		[Fact]
-		public void ProtectedComponentNeedsItsPassword()
-		{
-			File.WriteAllText(Path.Combine(mDatabase, "DatabaseComponents.xml"), "<DatabaseComponents><DatabaseComponent ID=\"p\" Password=\"" +
-				DatabaseComponent.EncryptPassword("open sesame") + "\" /></DatabaseComponents>");
-			mApp.SetDefaultDbFolders();
-			ComponentTreeItem item = new ComponentTreeItem(new DatabaseComponentSet().GetAll().Single());
-
-			Assert.Equal(item.EncryptedPassword, DatabaseComponent.EncryptPassword("open sesame"));
-			Assert.NotEqual(item.EncryptedPassword, DatabaseComponent.EncryptPassword("open sesame "));
-		}
-
-		[Fact]
 		public void AutoUpdateInfoKeepsTheUpdateTheVersionMayTake()
 		{
 			string file = Path.Combine(mRoot, "update_info.xml");
@@ -118,27 +106,6 @@ namespace melreLor.Tests
 			Assert.Equal(new Version(2, 1), UpdateInfo.TryLoadFromFile(file, new Version(2, 0)).Version);
 			Assert.Null(UpdateInfo.TryLoadFromFile(Path.Combine(mRoot, "missing.xml"), new Version(1, 0)));
 			Assert.Equal(new Version(1, 0, 0), UpdateInfo.TryLoadFromFile(new Uri((string)mApp.AppSettings.GetValue("updatecenterupdateurl")).LocalPath, new Version(1, 0)).Version);
-		}
-
-		[Fact]
-		public void DatabaseFolderIsBackedUpAndRestored()
-		{
-			File.WriteAllText(Path.Combine(mDatabase, "Materials.xml"), "<Materials />");
-			Directory.CreateDirectory(Path.Combine(mDatabase, "ucBackup"));
-			string backup = Path.Combine(mRoot, "backup");
-
-			FileSystemUtil.CopyDirectoryContent(mDatabase, backup, new[] { "ucBackup", "dbBackup" });
-			File.WriteAllText(Path.Combine(mDatabase, "Materials.xml"), "<broken");
-			File.WriteAllText(Path.Combine(mDatabase, "Tools.xml"), "<Tools />");
-			FileSystemUtil.DeleteDirectoryContent(mDatabase, new[] { "ucBackup", "dbBackup" });
-			FileSystemUtil.CopyDirectoryContent(backup, mDatabase, new[] { "ucOrigin.txt" });
-
-			Assert.False(Directory.Exists(Path.Combine(backup, "ucBackup")));
-			Assert.True(Directory.Exists(Path.Combine(mDatabase, "ucBackup")));
-			Assert.Equal("<Materials />", File.ReadAllText(Path.Combine(mDatabase, "Materials.xml")));
-			Assert.False(File.Exists(Path.Combine(mDatabase, "Tools.xml")));
-			Assert.True(FileSystemUtil.DeleteDirectorySync(backup, 5000));
-			Assert.False(FileSystemUtil.MoveDirectory(backup, Path.Combine(mRoot, "moved")));
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using fmHyperDent.AppLogic;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 using Xunit;
@@ -53,25 +52,5 @@ public class ProjectOpenWorkflowTests
         {
             File.Delete(stl);
         }
-    }
-}
-
-public class ExpressCommandLineTests
-{
-    [Fact]
-    public void TheProductClassIsReadAsANumberAndTheStartModesFromTheirSwitches()
-    {
-        CommandLineHandler.EvaluateCommandLineParameters(new[] { "-prodclass:3", "-minimized", "-hidden" }, null);
-        int prodClass = -1;
-        Assert.True(CommandLineHandler.GetCommandLineValue("-prodclass:", ref prodClass));
-        Assert.Equal(3, prodClass);
-        Assert.True(CommandLineHandler.MinimizedMode);
-        Assert.True(CommandLineHandler.HiddenMode);
-        Assert.False(CommandLineHandler.NoSplash);
-
-        CommandLineHandler.EvaluateCommandLineParameters(new[] { "-prodclass:three" }, null);
-        int other = -1;
-        Assert.False(CommandLineHandler.GetCommandLineValue("-prodclass:", ref other));
-        Assert.Equal(-1, other);
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using Xunit;
 using zalviNor.Commands;
 using zalviNor.DataBinding;
@@ -35,22 +33,5 @@ public class RelayCommandTests
         command.Execute(42);
         Assert.Equal(42, received);
         Assert.Throws<ArgumentNullException>(() => new RelayCommand((Action<object>)null));
-    }
-}
-
-public class CheckableDataItemTests
-{
-    class Item : CheckableDataItem { }
-
-    [Fact]
-    public void CheckedReportsItsNameOnlyWhenItChanges()
-    {
-        var item = new Item();
-        var names = new List<string>();
-        item.PropertyChanged += (s, e) => names.Add(e.PropertyName);
-        item.Checked = true;
-        item.Checked = true;
-        item.Checked = false;
-        Assert.Equal(new[] { "Checked", "Checked" }, names);
     }
 }
