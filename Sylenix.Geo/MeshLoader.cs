@@ -12,7 +12,8 @@ namespace Sylenix.Geo
     {
         /// <summary>
         /// The mesh in the file; corners closer than tolerance count as one, so triangles that
-        /// collapse to a line or point are left out. Null when the file is not an STL mesh.
+        /// collapse to a line or point are left out. Null when the file is not an STL mesh
+        /// or holds a malformed number.
         /// </summary>
         public static Mesh3d Load(string fileName, double tolerance)
         {
@@ -43,10 +44,12 @@ namespace Sylenix.Geo
             {
                 if (tokens[i] != "vertex")
                     continue;
-                corners[count++] = new Point3d(
-                    double.Parse(tokens[i + 1], CultureInfo.InvariantCulture),
-                    double.Parse(tokens[i + 2], CultureInfo.InvariantCulture),
-                    double.Parse(tokens[i + 3], CultureInfo.InvariantCulture));
+                double x, y, z;
+                if (!double.TryParse(tokens[i + 1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x)
+                    || !double.TryParse(tokens[i + 2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y)
+                    || !double.TryParse(tokens[i + 3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out z))
+                    return null;
+                corners[count++] = new Point3d(x, y, z);
                 if (count == 3)
                 {
                     Add(mesh, corners, tolerance);

@@ -160,6 +160,10 @@ public class MeshReductionTests : IDisposable
         File.WriteAllBytes(truncated, data);
         Assert.Null(MeshLoader.Load(truncated, 0.01));
         Assert.Throws<FileNotFoundException>(() => MeshLoader.Load(Path.Combine(dir, "missing.stl"), 0.01));
+        // A bad number in an ASCII file is unreadable too, not an exception out of the page.
+        string malformed = Path.Combine(dir, "malformed.stl");
+        File.WriteAllText(malformed, "solid bad\n facet normal 0 0 1\n  outer loop\n   vertex 0 0 0\n   vertex 1 0 0\n   vertex 0 1.0.0 0\n  endloop\n endfacet\nendsolid bad\n");
+        Assert.Null(MeshLoader.Load(malformed, 0.01));
 
         var triangles = new List<double[][]>();
         AddGrid(triangles, (u, v) => P(u, v, 0), 2);
