@@ -3,8 +3,10 @@
 // of dongles and tickets (product ids); it cannot be had here. This small HTTP server on this
 // machine keeps what it is sent in memory and answers in the XML the client parses
 // (ERROR, ERRORTEXT, SUCCESS and the data elements). A request without its key parameter is
-// refused with error 2. Start it by hand with `mono bin/RegistrationServer.exe [port]` (default
-// port 47200, base URL http://127.0.0.1:47200/customreg/); tests start it on a free port.
+// refused with error 2; a plain GET of the base URL answers success (the server is reachable).
+// Start it by hand with `mono bin/RegistrationServer.exe [port] [gateway]` (default port 47200,
+// base URL http://127.0.0.1:47200/customreg/; gateway: the licence gateway's address that
+// httpextractipaddress answers, default 127.0.0.1:47100); tests start it on a free port.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -54,8 +56,8 @@ namespace RegistrationServer
         /// <summary>The dongle each ticket is bound to.</summary>
         public Dictionary<string, string> ProductDongles { get; } = new Dictionary<string, string>();
 
-        /// <summary>The licence gateway's address that the server hands out; empty until set.</summary>
-        public string IpAddress { get; set; } = string.Empty;
+        /// <summary>The licence gateway's address that the server hands out: the gateway stand-in's default.</summary>
+        public string IpAddress { get; set; } = "127.0.0.1:47100";
 
         /// <summary>Days until a customer is asked to register again.</summary>
         public int RegistrationInterval { get; set; } = 365;
@@ -99,6 +101,8 @@ namespace RegistrationServer
                 lock (mLock)
                     answer = Answer(script, FirstValues(HttpUtility.ParseQueryString(body)));
             }
+            else if (context.Request.HttpMethod == "GET" && context.Request.Url.AbsolutePath == new Uri(BaseUrl).AbsolutePath)
+                answer = Success(string.Empty);
 
             if (answer == null)
             {
@@ -335,7 +339,9 @@ namespace RegistrationServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 47200;
             using (var server = new RegistrationServerStandIn(port))
             {
-                Console.WriteLine("Registration server stand-in on {0}", server.BaseUrl);
+                if (args.Length > 1)
+                    server.IpAddress = args[1];
+                Console.WriteLine("Registration server stand-in on {0}, handing out the licence gateway {1}", server.BaseUrl, server.IpAddress);
                 Thread.Sleep(Timeout.Infinite);
             }
         }

@@ -110,6 +110,13 @@ public class RegistrationTests : IDisposable
     }
 
     [Fact]
+    public void TheLicenceCentreReadsTheGatewayAddressTheServerHandsOut()
+    {
+        // Started without a gateway address the server names the gateway stand-in on this machine.
+        Assert.Equal(new[] { "0", "127.0.0.1:47100" }, mClient.ReadIpAddress());
+    }
+
+    [Fact]
     public void MalformedRequestsAndUnknownLanguagesAreRefused()
     {
         // Without a company the server refuses the registration; the client hands on its code.
