@@ -94,7 +94,7 @@ namespace fensaNor.Wizard {
             try {
                 Logger aLogger = new Logger(this.GetType(), "CheckInternetExistRun");
                 aLogger.Log_Info("Checking internet connection...");
-                if (landaRex.InternetUtil.CheckForInternetConnection(null)) {
+                if (landaRex.InternetUtil.CheckForInternetConnection(Sylenix.Registration.Globals.Instance().BaseURL)) {
                     aLogger.Log_Info("Check internet connection: success");
                     Status = eStepStatus.Success;
                 } else {
