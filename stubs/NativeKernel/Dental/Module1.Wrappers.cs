@@ -337,10 +337,10 @@ namespace veltezo
 		public static Material millStrategyProfile_materialFilter(void* p0) => null;
 		public static MillStrategy millStrategyProfile_millingStrategyForAssign(void* p0) => DentalKernel.Get<MillStrategy>(p0, "MillingStrategyForAssign");
 		public static string modelDatabaseManagerItem_databaseFile(void* p0) => DentalKernel.Get<string>(p0, "DatabaseFile");
-		public static System.DateTime ncDatabaseManagerItem_dateTime(void* p0) => DentalKernel.Failure<System.DateTime>();
-		public static string ncDatabaseManagerItem_entryFile(void* p0) => DentalKernel.Failure<string>();
-		public static string ncDatabaseManagerItem_machinetoolName(void* p0) => DentalKernel.Failure<string>();
-		public static string ncDatabaseManagerItem_ncInfoFile(void* p0) => DentalKernel.Failure<string>();
+		public static System.DateTime ncDatabaseManagerItem_dateTime(void* p0) => DentalKernel.Get<System.DateTime>(p0, "DateTime");
+		public static string ncDatabaseManagerItem_entryFile(void* p0) => DentalKernel.Get<string>(p0, "EntryFile");
+		public static string ncDatabaseManagerItem_machinetoolName(void* p0) => DentalKernel.Get<string>(p0, "MachinetoolName");
+		public static string ncDatabaseManagerItem_ncInfoFile(void* p0) => DentalKernel.Get<string>(p0, "NcInfoFile");
 		public static Sylenix.Geo.Polyline2d nestedPart_connectorsOutline(void* p0) => DentalKernel.Failure<Sylenix.Geo.Polyline2d>();
 		public static bool nestedPart_deleteAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static MillStrategy nestedPart_millStrategy(void* p0) => DentalKernel.Failure<MillStrategy>();
