@@ -31,6 +31,104 @@ public class MachineConnectTests
         return api;
     }
 
+    static MachineConnectApp StartApp(string calculationPath)
+    {
+        var app = new MachineConnectApp("talneZoTests");
+        app.InitClassModel();
+        AppGlobals.Instance().SetValue("calculationpath", calculationPath);
+        return app;
+    }
+
+    static readonly string ConfigFolder = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(MachineConnectTests).Assembly.Location), "..", "config"));
+
+    // The Calculations page (its view model and NcConnectItem) needs WPF, which does not load under
+    // Mono: these go through the NC output administration the page calls.
+    [Fact]
+    public void Calculations_ListsTheSampleNcInfoFile()
+    {
+        MachineConnectApp app = StartApp(ConfigFolder);
+        try
+        {
+            NcDatabaseManagerItem sample = new NcDatabaseManager().GetAll().Single(i => Path.GetFileName(i.EntryFile) == "SAMPLE.calcxml");
+            Assert.Equal(sample.EntryFile, sample.NcInfoFile);
+            Assert.Equal("Mill 5X", sample.MachinetoolName);
+            Assert.Equal(Path.Combine(ConfigFolder, "SampleCalculation", "SAMPLE.hdproj"), sample.DatabaseFile);
+        }
+        finally
+        {
+            app.Exit();
+        }
+    }
+
+    /// <summary>
+    /// AddCalc finds a new NC info file by its path; RemoveCalc deletes it from the administration,
+    /// and an ended job moves its calculation to the machined folder.
+    /// </summary>
+    [Fact]
+    public void NcDatabase_FindsRemovesAndMovesCalculations()
+    {
+        string root = TempFolder();
+        MachineConnectApp app = StartApp(root);
+        try
+        {
+            string[] files = { Path.Combine(root, "calc1", "job.calcxml"), Path.Combine(root, "calc2", "job.calcxml") };
+            foreach (string file in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.Copy(Path.Combine(ConfigFolder, "SampleCalculation", "SAMPLE.calcxml"), file);
+            }
+            var manager = new NcDatabaseManager();
+            NcDatabaseManagerItem added = manager.GetItemByEntryFile(files[0]);
+            Assert.Equal(files[0], added?.NcInfoFile);
+
+            Assert.True(manager.RemoveModelDatabase(added.DatabaseFile));
+            Assert.True(manager.MoveModelDatabaseToMachined(files[1]));
+
+            Assert.Empty(manager.GetAll());
+            Assert.False(File.Exists(files[0]));
+            Assert.True(File.Exists(Path.Combine(root, "Machined", "calc2", "job.calcxml")));
+        }
+        finally
+        {
+            app.Exit();
+        }
+    }
+
+    /// <summary>
+    /// The running job reports the time passed about once a second until it is cancelled.
+    /// </summary>
+    [Fact]
+    public void ProcessHandler_ReportsProgressUntilCancelled()
+    {
+        string nc = Path.Combine(TempFolder(), "job.calcxml");
+        File.WriteAllText(nc, "<nc/>");
+        var item = new MachineConnectItem("VirtualMill", ConnectedApi());
+        var passed = new List<TimeSpan>();
+        MachineProcessHandler handler = MachineProcessHandler.Instance;
+        MachineProcessHandler.MachineProgressChangedHandler onProgress = (message, job, part, p, remain, percent) => { lock (passed) passed.Add(p); };
+        handler.MachineProgressChanged += onProgress;
+        try
+        {
+            handler.SetMachineConnect("job", item.MachineConnect);
+            item.ProcessStarted();
+            handler.StartProcessForConnect(item.MachineConnect, nc);
+            Thread.Sleep(2500);
+            item.MachineConnect.CancelProcess();
+            int reported = passed.Count;
+            Thread.Sleep(1500);
+
+            Assert.InRange(reported, 1, 3);
+            Assert.True(passed[0] >= TimeSpan.FromSeconds(0.9));
+            Assert.Equal(reported, passed.Count);
+        }
+        finally
+        {
+            handler.MachineProgressChanged -= onProgress;
+            handler.SetMachineConnect(null, null);
+            item.ProcessEnded();
+        }
+    }
+
     [Fact]
     public void CommandLine_FindsFlagsIgnoringCase()
     {

@@ -6,14 +6,22 @@
  * status and tool magazine are values kept here that the code reads and that its calls set
  * (Initialize connects the machine: state WaitingForData; a transferred tool configuration
  * becomes the magazine). A started job is taken and reported running (Machining); its progress is
- * the time passed since the start, which the code polls; cancel stops it (CancelDone). A job
+ * the time passed since the start, which the code polls and which is reported about once a second
+ * while the job runs; cancel stops it (CancelDone). A job
  * without its NC info file gives the machine no data: it reports a system error. Nothing is
  * milled, so a job does not end by itself. The NC output administration (NcDatabaseManager)
- * holds the entries the kernel recorded: none here.
+ * holds the NC info files (*.calcxml) in the folders under the setting "calculationpath":
+ * <ncinfo timeStamp="..." database="FILE"><machinetool name="..."/></ncinfo>, the database
+ * file's path taken from the NC info file's folder. Removing a calculation deletes its NC info
+ * and database files; a machined one's files move to <calculationpath>/Machined/<folder>/.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection.Emit;
+using System.Threading;
+using System.Xml.Linq;
 using Sylenix.Dental;
 
 internal unsafe partial class Module1
@@ -209,6 +217,50 @@ internal unsafe partial class Module1
 		NativeKernel.Set(connect, "IsRunning", true);
 		NativeKernel.Set(connect, "IsFinished", false);
 		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.Machining);
+		startProgress(connect);
+	}
+
+	private static readonly Dictionary<IntPtr, Timer> progressTimers = new Dictionary<IntPtr, Timer>();
+
+	/// <summary>
+	/// Reports the running job's progress about once a second (the time passed since its start),
+	/// on the thread that started it where that has a message loop, until the job stops.
+	/// </summary>
+	private static void startProgress(global::veltezo.machineConnect* connect)
+	{
+		IntPtr key = (IntPtr)connect;
+		SynchronizationContext context = SynchronizationContext.Current;
+		stopProgress(key);
+		Timer timer = new Timer(state =>
+		{
+			void* c = (void*)key;
+			string name = NativeKernel.Get<string>(c, "MachineName", null);
+			millMachineAPI_getMillProgress(null, name, out string job, out TimeSpan passed, out TimeSpan remain);
+			if (!NativeKernel.Get(c, "IsRunning", false) || job != NativeKernel.Get<string>(c, "NcInfoFile", null))
+			{
+				stopProgress(key);
+				return;
+			}
+			string message = millMachineAPI_getMachineState(null, name).ToString();
+			SendOrPostCallback raise = s => DentalKernel.Raise((void*)key, "raise_MachineProgressChanged", message, Path.GetFileName(job), 0, passed, remain, 0u);
+			if (context != null)
+				context.Post(raise, null);
+			else
+				raise(null);
+		});
+		lock (progressTimers)
+			progressTimers[key] = timer;
+		timer.Change(1000, 1000);
+	}
+
+	private static void stopProgress(IntPtr connect)
+	{
+		lock (progressTimers)
+		{
+			if (progressTimers.TryGetValue(connect, out Timer timer))
+				timer.Dispose();
+			progressTimers.Remove(connect);
+		}
 	}
 
 	internal static void machineConnect_cancelProcess(global::veltezo.machineConnect* connect)
@@ -222,6 +274,7 @@ internal unsafe partial class Module1
 			NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.JobCanceled);
 			NativeKernel.Remove(machine, "JobFile");
 		}
+		stopProgress((IntPtr)connect);
 		NativeKernel.Set(connect, "ProcessStarted", false);
 		NativeKernel.Set(connect, "IsRunning", false);
 		NativeKernel.Set(connect, "WaitForErrorSolved", false);
@@ -241,6 +294,7 @@ internal unsafe partial class Module1
 
 	internal static void machineConnect_resetProcess(global::veltezo.machineConnect* connect)
 	{
+		stopProgress((IntPtr)connect);
 		NativeKernel.Set(connect, "ProcessStarted", false);
 		NativeKernel.Set(connect, "IsRunning", false);
 		NativeKernel.Set(connect, "IsFinished", false);
@@ -266,11 +320,117 @@ internal unsafe partial class Module1
 		return errors;
 	}
 
-	internal static global::Sylenix.Dental.NcDatabaseManagerItem[] ncDatabaseManager_getAll() => new global::Sylenix.Dental.NcDatabaseManagerItem[0];
+	private static string calculationFolder()
+	{
+		string folder = global::Sylenix.Dental.AppGlobals.Instance()?.GetValue("calculationpath") as string;
+		return string.IsNullOrEmpty(folder) || !Directory.Exists(folder) ? null : Path.GetFullPath(folder);
+	}
 
-	internal static bool ncDatabaseManager_removeModelDatabase(string databaseFile) => false;
+	private static string machinedFolder(string calculationFolder) => Path.Combine(calculationFolder, "Machined");
 
-	internal static bool ncDatabaseManager_moveModelDatabaseToMachined(string ncInfoFile) => false;
+	/// <summary>
+	/// The entries of the NC info files under the calculation folder (machined ones not); a file
+	/// that does not read as an NC info file is no entry.
+	/// </summary>
+	private static List<IntPtr> ncDatabaseEntries()
+	{
+		List<IntPtr> entries = new List<IntPtr>();
+		string root = calculationFolder();
+		if (root == null)
+			return entries;
+		string machined = machinedFolder(root) + Path.DirectorySeparatorChar;
+		foreach (string file in Directory.GetFiles(root, "*.calcxml", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+		{
+			if (file.StartsWith(machined, StringComparison.OrdinalIgnoreCase))
+				continue;
+			XElement info;
+			try
+			{
+				info = XDocument.Load(file).Root;
+			}
+			catch (Exception)
+			{
+				continue;
+			}
+			if (info?.Name != "ncinfo")
+				continue;
+			void* item = DentalKernel.New("ncDatabaseManagerItem");
+			NativeKernel.Set(item, "EntryFile", file);
+			NativeKernel.Set(item, "NcInfoFile", file);
+			NativeKernel.Set(item, "MachinetoolName", (string)info.Element("machinetool")?.Attribute("name"));
+			string database = (string)info.Attribute("database");
+			NativeKernel.Set(item, "DatabaseFile", string.IsNullOrEmpty(database) ? null : Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), database)));
+			NativeKernel.Set(item, "DateTime", (DateTime?)info.Attribute("timeStamp") ?? File.GetLastWriteTime(file));
+			entries.Add((IntPtr)item);
+		}
+		return entries;
+	}
+
+	private static readonly Action<global::Sylenix.Dental.NcDatabaseManagerItem, IntPtr> setItemInfo = itemInfoSetter();
+
+	/// <summary>
+	/// Hands a native entry to a new wrapper, as the kernel's item list does.
+	/// </summary>
+	private static Action<global::Sylenix.Dental.NcDatabaseManagerItem, IntPtr> itemInfoSetter()
+	{
+		Type type = typeof(global::Sylenix.Dental.NcDatabaseManagerItem);
+		DynamicMethod method = new DynamicMethod("setInfo", null, new[] { type, typeof(IntPtr) }, type, true);
+		ILGenerator il = method.GetILGenerator();
+		il.Emit(OpCodes.Ldarg_0);
+		il.Emit(OpCodes.Ldarg_1);
+		il.Emit(OpCodes.Stfld, type.GetField("mpInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance));
+		il.Emit(OpCodes.Ret);
+		return (Action<global::Sylenix.Dental.NcDatabaseManagerItem, IntPtr>)method.CreateDelegate(typeof(Action<global::Sylenix.Dental.NcDatabaseManagerItem, IntPtr>));
+	}
+
+	internal static global::Sylenix.Dental.NcDatabaseManagerItem[] ncDatabaseManager_getAll()
+	{
+		return ncDatabaseEntries().Select(p =>
+		{
+			global::Sylenix.Dental.NcDatabaseManagerItem item = new global::Sylenix.Dental.NcDatabaseManagerItem();
+			setItemInfo(item, p);
+			return item;
+		}).ToArray();
+	}
+
+	private static bool samePath(string a, string b) => !string.IsNullOrEmpty(a) && !string.IsNullOrEmpty(b) && string.Equals(Path.GetFullPath(a), Path.GetFullPath(b), StringComparison.OrdinalIgnoreCase);
+
+	/// <summary>
+	/// Deletes the calculations of the database: their NC info (and progress) files and the
+	/// database file; false when no entry names it.
+	/// </summary>
+	internal static bool ncDatabaseManager_removeModelDatabase(string databaseFile)
+	{
+		List<IntPtr> entries = ncDatabaseEntries().FindAll(p => samePath(NativeKernel.Get<string>((void*)p, "DatabaseFile", null), databaseFile));
+		foreach (IntPtr p in entries)
+		{
+			string ncInfoFile = NativeKernel.Get<string>((void*)p, "NcInfoFile", null);
+			File.Delete(ncInfoFile);
+			File.Delete(ncInfoFile + ".progress");
+		}
+		if (entries.Count > 0 && File.Exists(databaseFile))
+			File.Delete(databaseFile);
+		return entries.Count > 0;
+	}
+
+	/// <summary>
+	/// Moves the calculation's NC info file and database file to the machined folder, in a folder
+	/// named as its calculation folder; false when no entry has the NC info file.
+	/// </summary>
+	internal static bool ncDatabaseManager_moveModelDatabaseToMachined(string ncInfoFile)
+	{
+		IntPtr entry = ncDatabaseEntries().Find(p => samePath(NativeKernel.Get<string>((void*)p, "NcInfoFile", null), ncInfoFile));
+		if (entry == IntPtr.Zero)
+			return false;
+		string target = Path.Combine(machinedFolder(calculationFolder()), Path.GetFileName(Path.GetDirectoryName(Path.GetFullPath(ncInfoFile))));
+		Directory.CreateDirectory(target);
+		foreach (string file in new[] { NativeKernel.Get<string>((void*)entry, "NcInfoFile", null), NativeKernel.Get<string>((void*)entry, "DatabaseFile", null) })
+		{
+			if (File.Exists(file))
+				File.Move(file, Path.Combine(target, Path.GetFileName(file)));
+		}
+		return true;
+	}
 
 	internal static global::veltezo.ncDatabaseManagerItem* ncDatabaseManagerItem_copy(global::veltezo.ncDatabaseManagerItem* item)
 	{
