@@ -145,9 +145,10 @@ namespace veltezo
 		/// The blank's box from its geometry: a disc or cylinder of its diameter, a box of its
 		/// width and depth, standing on z = 0 with its height.
 		/// </summary>
-		public static BoundingBox3d blank_boundingBox(void* p)
+		public static BoundingBox3d blank_boundingBox(void* p) => blankType_boundingBox(blank_type(p));
+
+		private static BoundingBox3d blankType_boundingBox(BlankType type)
 		{
-			BlankType type = blank_type(p);
 			BlankGeometry geom = type == null ? null : DentalKernel.Get<BlankGeometry>(type.Unmanaged(), "Geom");
 			if (geom == null)
 				return null;

@@ -344,7 +344,6 @@ namespace veltezo
 		public static Polyline3d workingSurface_toPolyline(void* p, bool openCurve, double tolerance) => null;
 		public static BlankType[] suggestBlankType_getPossibleBlankTypes(void* p) => null;
 		public static BlankType suggestBlankType_getSuggestedBlankType(void* p) => null;
-		public static bool suggestPartPositions_applyMoveToBlankCenter(void* p, Matrix3d view) => false;
 		public static bool suggestPartPositions_applyZPosSuggestion(void* p) => false;
 		public static bool suggestConnectors_setAllConnectors(void* p, BlankModel blank, NestedPart[] parts, SuggestConnectorsParams parameters, List<ConnectorGenerationProfile> profiles) => false;
 		public static bool suggestSupportStructure_setSupportStructures(void* p, BlankModel blank, NestedPart[] parts, SLMSupportStructureParams parameters, List<SLMSupportStructureGenerationProfile> profiles) => false;
@@ -450,5 +449,27 @@ namespace veltezo
 		}
 
 		public static void nestedPart_resetTilting(void* p) => DentalKernel.Set(p, "TiltTransformation", new Matrix3d());
+
+		/// <summary>
+		/// Moves the selected parts in the blank plane (world XY) so that the centre of their common
+		/// box, taken in the frame the view matrix turns into the world, lies on the centre of the
+		/// selected blank type's box. Each nesting transformation is set, so the move is undoable.
+		/// </summary>
+		public static bool suggestPartPositions_applyMoveToBlankCenter(void* p, Matrix3d view)
+		{
+			NestedPart[] parts = NativeKernel.Get<NestedPart[]>(p, "SelectedParts") ?? new NestedPart[0];
+			BoundingBox3d blank = blankType_boundingBox(NativeKernel.Get<BlankType>(p, "SelectedBlankType"));
+			Matrix3d toView = view.Inverse();
+			BoundingBox3d box = new BoundingBox3d();
+			foreach (NestedPart np in parts)
+				box.Grow(toView * nestedPart_boundingBox(np.Unmanaged()));
+			if (blank == null || box.IsEmpty)
+				return false;
+			Vector3d move = view * (toView * blank.Center - box.Center);
+			Matrix3d shift = Matrix3d.FromAxes(new Vector3d(1, 0, 0), new Vector3d(0, 1, 0), new Vector3d(0, 0, 1), new Point3d(move.X, move.Y, 0));
+			foreach (NestedPart np in parts)
+				DentalKernel.Set(np.Unmanaged(), "NestingTransformation", shift * orIdentity(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")));
+			return true;
+		}
 	}
 }

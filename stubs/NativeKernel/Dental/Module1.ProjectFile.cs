@@ -77,7 +77,23 @@ namespace veltezo
 		private static bool plain(object v) => v is string || v is bool || v is int || v is double || v is long || v is Enum;
 
 		/// <summary>
-		/// The object's plain values (texts, flags, numbers) as Value elements.
+		/// A value as text: a plain value itself, a vector by its coordinates, a material by its ID,
+		/// a predefined part type by its value; null for a value kept otherwise.
+		/// </summary>
+		private static string valueText(object v)
+		{
+			if (plain(v))
+				return Convert.ToString(v is Enum ? Convert.ToInt64(v) : v, CultureInfo.InvariantCulture);
+			if (v is Vector3d vector)
+				return text(vector);
+			if (v is Material material)
+				return DentalKernel.Get<string>(material.Unmanaged(), "ID");
+			return v is PartType type ? type.TypeValue.ToString(CultureInfo.InvariantCulture) : null;
+		}
+
+		/// <summary>
+		/// The object's values that read back from text (texts, flags, numbers, vectors, materials,
+		/// part types) as Value elements.
 		/// </summary>
 		private static List<XElement> values(void* p)
 		{
@@ -85,8 +101,8 @@ namespace veltezo
 			foreach (string key in NativeKernel.Keys(p))
 			{
 				object v = NativeKernel.Get<object>(p, key);
-				if (key != "kind" && plain(v))
-					list.Add(new XElement("Value", new XAttribute("Name", key), new XAttribute("Type", v.GetType().FullName), new XAttribute("Text", Convert.ToString(v is Enum ? Convert.ToInt64(v) : v, CultureInfo.InvariantCulture))));
+				if (key != "kind" && valueText(v) != null)
+					list.Add(new XElement("Value", new XAttribute("Name", key), new XAttribute("Type", v.GetType().FullName), new XAttribute("Text", valueText(v))));
 			}
 			return list;
 		}
@@ -97,7 +113,9 @@ namespace veltezo
 			{
 				Type type = Type.GetType((string)v.Attribute("Type")) ?? typeof(Sylenix.Dental.Blank).Assembly.GetType((string)v.Attribute("Type"));
 				string t = (string)v.Attribute("Text");
-				object value = type == null ? t : type.IsEnum ? Enum.ToObject(type, long.Parse(t, CultureInfo.InvariantCulture)) : Convert.ChangeType(t, type, CultureInfo.InvariantCulture);
+				object value = type == null ? t : type.IsEnum ? Enum.ToObject(type, long.Parse(t, CultureInfo.InvariantCulture))
+					: type == typeof(Vector3d) ? vector(t) : type == typeof(Material) ? find(catalogue("materialSet"), t)
+					: type == typeof(PartType) ? PartType.FromPartTypeValue(int.Parse(t, CultureInfo.InvariantCulture)) : Convert.ChangeType(t, type, CultureInfo.InvariantCulture);
 				NativeKernel.Set(p, (string)v.Attribute("Name"), value);
 			}
 		}
@@ -133,7 +151,6 @@ namespace veltezo
 					values(np.Unmanaged()),
 					new XElement("Part",
 						new XAttribute("Base", text(DentalKernel.Get<Matrix3d>(p, "BaseTransformation")) ?? string.Empty),
-						new XAttribute("OcclusalInsertionDirection", text(DentalKernel.Get<Vector3d>(p, "OcclusalInsertionDirection") ?? new Vector3d())),
 						values(p)),
 					NativeKernel.List(global::Module1.MessagesOf(np.Unmanaged()), "messages").Cast<object[]>().Select(m => new XElement("Message",
 						new XAttribute("Id", m[0]), new XAttribute("Severity", m[2]), ((string)m[1]).Split('|').Last()))));
@@ -179,13 +196,14 @@ namespace veltezo
 			Blank blank = new Blank(type, null);
 			readValues(b, blank.Unmanaged());
 			blankModel.SetBlank(blank);
+			foreach (NestedPart old in blankModel.GetParts())
+				blankModel.DeleteNestedPart(old);
 			foreach (XElement e in project.Elements("NestedPart"))
 			{
 				XElement pe = e.Element("Part");
 				Part part = new Part((string)pe.Elements("Value").FirstOrDefault(v => (string)v.Attribute("Name") == "FileName")?.Attribute("Text"));
 				readValues(pe, part.Unmanaged());
 				NativeKernel.Set(part.Unmanaged(), "BaseTransformation", matrix((string)pe.Attribute("Base")));
-				NativeKernel.Set(part.Unmanaged(), "OcclusalInsertionDirection", vector((string)pe.Attribute("OcclusalInsertionDirection")));
 				NestedPart np = blankModel.AddPart(part);
 				readValues(e, np.Unmanaged());
 				foreach (XElement m in e.Elements("Message"))
