@@ -3,8 +3,9 @@
  * "Project" holds the project in an own plain XML form, not the product's, and whose stream
  * "Thumbnail" holds the preview the save is given. A project holds one blank model: its blank
  * (name, blank type ID) and its nested parts, each with its id, its mesh file, its name, its
- * transformations, its plain values and its messages. Projects saved without a name go to the
- * user's Projects folder, which the model database manager lists.
+ * transformations, its values (plain ones, vectors, materials by ID, predefined part types) and
+ * its messages. Opening a project replaces the blank model's parts. Projects saved without a
+ * name go to the user's Projects folder, which the model database manager lists.
  */
 using System;
 using System.Collections.Generic;
