@@ -19,7 +19,8 @@ public class PartPlacementAndProjectTests
             object[] result = runner.RunInMainForm(CenterTwoParts);
 
             // The two parts' box spans x 0..40, y -10..10 (centre 20, 0); the blank stands centred on the origin.
-            Assert.Equal(new object[] { "20; 0; 5", "0; 0; 5" }, result);
+            // Undo puts them back.
+            Assert.Equal(new object[] { "20; 0; 5", "0; 0; 5", "20; 0; 5" }, result);
         }
         finally
         {
@@ -64,7 +65,9 @@ public class PartPlacementAndProjectTests
         Context.Selection.Add(second);
         string start = Centre(first, second);
         CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.CenterPart());
-        return new object[] { start, Centre(first, second) };
+        string centred = Centre(first, second);
+        CommandHandler.GetInstance().CommandExe(new fmInterfaceBase.Commands.Undo());
+        return new object[] { start, centred, Centre(first, second) };
     }
 
     static object[] SaveScaledPartAndReopen(fmHyperDentForm form)

@@ -62,7 +62,9 @@ namespace fmHyperDent.Commands
                 // Type, scaling and parts must be set before ApplyMoveToBlankCenter, which relies
                 // on them.
                 sptp.SetSelectedParts(selectedParts.ToArray());
+                cc.Model?.GetUndoManager()?.StartTransaction();
                 sptp.ApplyMoveToBlankCenter(viewMatrix);
+                cc.Model?.GetUndoManager()?.CommitTransaction();
 
                 this.commandMessage.MessageType = CommandMessage.MessageTypeEnum.UpdateAndFinish;
             }
