@@ -86,12 +86,12 @@ return mpFrameBuffer != null;
 
 public unsafe void RenderBefore()
 {
-GlRenderer.Begin(mpFrameBuffer);
+Module1.FrameBufferRenderBefore(mpFrameBuffer);
 }
 
 public unsafe void RenderAfter()
 {
-GlRenderer.End(mpFrameBuffer);
+Module1.FrameBufferRenderAfter(mpFrameBuffer);
 }
 
 /// <summary>

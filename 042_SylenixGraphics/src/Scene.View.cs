@@ -114,7 +114,7 @@ Distance = v.Distance;
 
 /// <summary>
 /// The view state of the scene: camera, view rotations, entities, shown and hidden objects,
-/// selection and rubber rectangle. The pixels are drawn by the renderer (GlRenderer).
+/// selection and rubber rectangle. The pixels are drawn by the renderer.
 /// </summary>
 public partial class Scene
 {
@@ -649,7 +649,7 @@ public void Draw()
 foreach (Drawable d in mEntities)
 {
 if (Shown(d))
-GlRenderer.Draw(this, d);
+Module1.SceneDrawEntity(this, d);
 }
 }
 

@@ -97,6 +97,16 @@ namespace Sylenix.DentalDB.Tests
 		}
 
 		[Fact]
+		public void AStrategyIsCodeProtectedWhereItCarriesACode()
+		{
+			database("code", "<MillStrategies><MillStrategy ID=\"coded\" CodeId=\"C-1\" /><MillStrategy ID=\"open\" CodeId=\"\" /></MillStrategies>",
+				"<DatabaseComponents><DatabaseComponent ID=\"s\"><Content Class=\"MillStrategy\" ID=\"coded\" /><Content Class=\"MillStrategy\" ID=\"open\" /></DatabaseComponent></DatabaseComponents>");
+			MillStrategy[] strategies = new DatabaseComponentSet().GetAll().Single().GetContent().Select(c => (MillStrategy)c.BindContent(true)).ToArray();
+			Assert.True(strategies[0].IsCodeProtected());
+			Assert.False(strategies[1].IsCodeProtected());
+		}
+
+		[Fact]
 		public void MissingContentDoesNotBind()
 		{
 			database("db", Components);

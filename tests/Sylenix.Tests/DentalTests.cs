@@ -183,6 +183,35 @@ namespace Sylenix.Tests
 			Assert.Contains("ID=\"" + mine.ID + "\" Level=\"8\" Name=\"mine\"", text);
 		}
 
+		private static MillStrategy catalogueStrategy(string name)
+		{
+			return new MillStrategyProfileSet().GetAll(default(ProfileLevel), null).Single(p => p.Name == name).MillingStrategyForAssign;
+		}
+
+		[Fact]
+		public void ACatalogueStrategyWithAPasswordIsPasswordProtected()
+		{
+			Assert.True(catalogueStrategy("Crown protected").IsPasswordProtected());
+			Assert.False(catalogueStrategy("Crown standard").IsPasswordProtected());
+		}
+
+		[Fact]
+		public void ACatalogueStrategyMarkedLocalOnlyContainsLocalOnlyData()
+		{
+			Assert.True(catalogueStrategy("Crown protected").ContainsLocalOnlyData());
+			Assert.False(catalogueStrategy("Crown standard").ContainsLocalOnlyData());
+		}
+
+		[Fact]
+		public void ADeletedPartIsNeitherShownInTheBrowserNorOnTheReport()
+		{
+			NestedPart part = this.model.GetBlankmodelAt(0).AddPart(new Part("crown.stl"));
+			Assert.True(part.ShowInBrowser && part.ShowOnReport);
+			part.SetDeleted();
+			Assert.False(part.ShowInBrowser);
+			Assert.False(part.ShowOnReport);
+		}
+
 		[Fact]
 		public void SettingsTransactionRollbackRestoresTheValues()
 		{

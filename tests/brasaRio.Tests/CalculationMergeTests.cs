@@ -219,6 +219,21 @@ public class CalculationMergeTests
         Assert.Empty(brasaRio.DataModels.CalculationMerger.GetMergedSlotBlanks(calcs));
     }
 
+    /// <summary>
+    /// The sample calculation's two-slot fixture is a multi-holder of the database: its slot
+    /// blank with a successful part is listed.
+    /// </summary>
+    [Fact]
+    public void Merger_ListsTheSlotBlanksOfTheSampleCalculation()
+    {
+        string sample = Path.Combine(Path.GetDirectoryName(typeof(CalculationMerger).Assembly.Location), "..", "config", "SampleCalculation");
+        var calc = CalculationReader.ReadCalculationFromDateDirectory(sample, false);
+
+        List<SlotBlankCalcInfo> slotBlanks = brasaRio.DataModels.CalculationMerger.GetMergedSlotBlanks(new List<CalculationInstance> { calc });
+
+        Assert.Equal(new[] { "Zirconia 98x16 Slot 1" }, slotBlanks.Select(b => b.BlankName + " " + b.SlotName));
+    }
+
     [Fact]
     public void CommandLine_ReadsAppIdAndPreCheckFolders()
     {

@@ -9,11 +9,11 @@ using System.Threading;
 internal unsafe partial class Module1
 {
 	/// <summary>
-	/// The fixture types the kernel has loaded.
+	/// The fixture types of the catalogue.
 	/// </summary>
 	internal static global::Sylenix.Dental.FixtureType[] fixtureTypeSet_getAll()
 	{
-		return NativeKernel.List(DentalKernel.Singleton("fixtureTypeSet"), "items").ConvertAll(o => (global::Sylenix.Dental.FixtureType)o).ToArray();
+		return global::veltezo.Module1.catalogue("fixtureTypeSet").ConvertAll(o => (global::Sylenix.Dental.FixtureType)o).ToArray();
 	}
 
 	internal static global::fmdental.calculationMerger* calculationMerger_new(string blankName, string targetDirectory)

@@ -23,7 +23,7 @@ namespace veltezo
 		/// <summary>
 		/// The items of the one set of a kind; a catalogue set reads its file the first time.
 		/// </summary>
-		private static List<object> catalogue(string set)
+		internal static List<object> catalogue(string set)
 		{
 			void* s = DentalKernel.Singleton(set);
 			List<object> items = NativeKernel.List(s, "items");
@@ -38,7 +38,7 @@ namespace veltezo
 				case "machinetoolSet": load<Machinetool>(items, "Machinetools", "machinetool"); break;
 				case "toolSet": load<Tool>(items, "Tools", "tool"); break;
 				case "fixtureTypeSet": load<FixtureType>(items, "FixtureTypes", "fixtureType"); break;
-				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel))); break;
+				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel), strategy(o))); break;
 			}
 			return items;
 		}
@@ -70,6 +70,16 @@ namespace veltezo
 					NativeKernel.Set(p, "Machinetool", find(catalogue("machinetoolSet"), o.Get<string>("Machinetool")));
 				items.Add(obj);
 			}
+		}
+
+		/// <summary>
+		/// The strategy a catalogue profile assigns: one holding the profile's catalogue values.
+		/// </summary>
+		private static MillStrategy strategy(CatalogueObject o)
+		{
+			MillStrategy strategy = DomainObject.CreateNative<MillStrategy>("millStrategy");
+			o.Fill(strategy.Unmanaged());
+			return strategy;
 		}
 
 		private static object find(List<object> items, string id)

@@ -81,7 +81,7 @@ internal unsafe partial class Module1
 	internal static global::toolPathInfo* UninitializedCopyToolPathInfos(global::toolPathInfo* p0, global::toolPathInfo* p1, global::toolPathInfo* p2, global::ToolPathInfoAllocator* p3) => null;
 	internal static global::NativeBlock076* UninitializedMoveCalPointers(global::NativeBlock076* p0, global::NativeBlock076* p1, global::NativeBlock076* p2, global::CalPointerAllocator* p3) => (global::NativeBlock076*)DentalKernel.GetPtr(p0, "MoveCalPointers");
 	internal static void _com_issue_error(int p0) { }
-	internal static bool aawc(global::veltezo.tool* p0) => false;
+	internal static bool aawc(global::veltezo.tool* p0) => DentalKernel.Get<bool>(p0, "IsLocalOnly");
 	internal static void abfq(global::SylenixInterop.NativeBlock111* p0, global::SylenixInterop.NativeBlock111* p1) { }
 	internal static void abzq(global::SylenixInterop.NativeValueBlock* p0, global::SylenixInterop.NativeValueBlock* p1) { }
 	internal static void acac(global::bwf* p0, global::NativeBlock074* p1) { }
@@ -190,8 +190,8 @@ internal unsafe partial class Module1
 	internal static bool aizg(global::veltezo.frame* p0) => false;
 	internal static bool aizr(global::veltezo.blankColorScheme* p0) => DentalKernel.Failure<bool>();
 	internal static bool aizs(global::veltezo.blankColorScheme* p0) => DentalKernel.Failure<bool>();
-	internal static bool ajcs(global::veltezo.millStrategy* p0) => false;
-	internal static bool ajcv(global::veltezo.millStrategy* p0) => false;
+	internal static bool ajcs(global::veltezo.millStrategy* p0) => DentalKernel.Get<bool>(p0, "IsLocalOnly");
+	internal static bool ajcv(global::veltezo.millStrategy* p0) => !string.IsNullOrEmpty(DentalKernel.Get<string>(p0, "Password"));
 	internal static double ajde(global::veltezo.lsMachineType* p0) => DentalKernel.Failure<double>();
 	internal static double ajdh(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "Transparency");
 	internal static int ajdj(global::veltezo.lsMachineType* p0) => (int)NativeKernel.Fail;
@@ -642,7 +642,7 @@ internal unsafe partial class Module1
 	internal static double akyn(global::veltezo.material* p0) => DentalKernel.Get<double>(p0, "DefaultScaleY");
 	internal static double akyo(global::veltezo.material* p0) => DentalKernel.Get<double>(p0, "DefaultScaleZ");
 	internal static bool alck(global::veltezo.millStrategy* p0) => NativeKernel.Keys(p0).Length > 1;
-	internal static bool alcz(global::veltezo.millStrategy* p0) => false;
+	internal static bool alcz(global::veltezo.millStrategy* p0) => !string.IsNullOrEmpty(DentalKernel.Get<string>(p0, "CodeId"));
 	internal static bool alda(global::veltezo.millStrategy* p0, sbyte p1) => false;
 	internal static void aldd() { }
 	internal static void aldn() { }

@@ -267,7 +267,7 @@ namespace veltezo
 		public static void barProfile_setMat(void* p0, Material p1) => DentalKernel.Set(p0, "Mat", p1);
 		public static double barSetControl_angle(void* p0) => DentalKernel.Get<double>(p0, "Angle");
 		public static void barSetControl_setAngle(void* p0, double p1) => DentalKernel.Set(p0, "Angle", p1);
-		public static bool blankColorScheme_isLocalOnly(void* p0) => false;
+		public static bool blankColorScheme_isLocalOnly(void* p0) => DentalKernel.Get<bool>(p0, "IsLocalOnly");
 		public static Sylenix.Utils.RgbColor blankColorSchemeLayer_bottomColor(void* p0) => DentalKernel.Get<Sylenix.Utils.RgbColor>(p0, "BottomColor");
 		public static void blankColorSchemeLayer_setBottomColor(void* p0, Sylenix.Utils.RgbColor p1) => DentalKernel.Set(p0, "BottomColor", p1);
 		public static Sylenix.Utils.RgbColor blankColorSchemeLayer_topColor(void* p0) => DentalKernel.Get<Sylenix.Utils.RgbColor>(p0, "TopColor");
@@ -279,7 +279,7 @@ namespace veltezo
 		public static BlankGeometry blankType_geom(void* p0) => DentalKernel.Get<BlankGeometry>(p0, "Geom");
 		public static string blankType_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static Material blankType_mat(void* p0) => DentalKernel.Get<Material>(p0, "Mat");
-		public static bool categoryMapping_isLocalOnly(void* p0) => false;
+		public static bool categoryMapping_isLocalOnly(void* p0) => DentalKernel.Get<bool>(p0, "IsLocalOnly");
 		public static int color_colorValue(void* p0) => DentalKernel.Get<int>(p0, "Red") << 16 | DentalKernel.Get<int>(p0, "Green") << 8 | DentalKernel.Get<int>(p0, "Blue");
 		public static Sylenix.Geo.Point3d connector_anchorPos(void* p0) => DentalKernel.Get<Sylenix.Geo.Point3d>(p0, "AnchorPos");
 		public static double connector_angle(void* p0) => DentalKernel.Get<double>(p0, "Angle");
@@ -352,8 +352,8 @@ namespace veltezo
 		public static bool nestedPart_setConnectorsAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static bool nestedPart_setMainDirAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static bool nestedPart_setTemplateAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
-		public static bool nestedPart_showInBrowser(void* p0) => true;
-		public static bool nestedPart_showOnReport(void* p0) => true;
+		public static bool nestedPart_showInBrowser(void* p0) => !nestedPart_deleted(p0);
+		public static bool nestedPart_showOnReport(void* p0) => !nestedPart_deleted(p0);
 		public static bool nestedPart_tiltAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static Sylenix.Geo.Matrix3d nestedPart_tiltTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "TiltTransformation");
 		public static void nestedPart_setTiltTransformation(void* p0, Sylenix.Geo.Matrix3d p1) => DentalKernel.Set(p0, "TiltTransformation", p1);

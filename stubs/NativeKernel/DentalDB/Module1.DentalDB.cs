@@ -288,13 +288,13 @@ internal unsafe partial class Module1
 	internal static mellanor.fixtureCalibrationMethod* qhb(void* memory, mellanor.fixtureCalibrationMethod* source) => (mellanor.fixtureCalibrationMethod*)NativeKernel.Copy(memory, source);
 	internal static void qhc(void* method) { }
 
-	// Licences: no fixture or strategy is licensed; protected ones stay protected
+	// Licences: no fixture or strategy is licensed; protected ones stay protected, a strategy where it carries a code
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool qhp(void* fixtureType) => true;
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool qhq(void* fixtureType) => false;
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool IsMillStrategyCodeProtected(void* strategy) => true;
+	internal static bool IsMillStrategyCodeProtected(void* strategy) => !string.IsNullOrEmpty(DentalKernel.Get<string>(strategy, "CodeId"));
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsMillStrategyLicensed(void* strategy, sbyte licenseChar) => false;
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -24,6 +24,9 @@ internal unsafe partial class Module1
 		NativeKernel.Set(p, "height", height);
 	}
 	internal static byte[] FrameBufferPixels(zendaRo.iFrameBuffer* p) => GlRenderer.Pixels(p, NativeKernel.Get<int>(p, "width"), NativeKernel.Get<int>(p, "height"));
+	internal static void FrameBufferRenderBefore(zendaRo.iFrameBuffer* p) => GlRenderer.Begin(p);
+	internal static void FrameBufferRenderAfter(zendaRo.iFrameBuffer* p) => GlRenderer.End(p);
+	internal static void SceneDrawEntity(Scene scene, Drawable drawable) => GlRenderer.Draw(scene, drawable);
 
 	internal static void MoveRotationControlSetScene(zendaRo.moveRotationControl* p, Scene scene) => NativeKernel.Set(p, "scene", scene);
 	internal static Matrix3d MoveRotationControlBaseSystem(zendaRo.moveRotationControl* p) => NativeKernel.Get<Matrix3d>(p, "baseSystem");
