@@ -172,8 +172,10 @@ namespace Sylenix.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "hd-db-" + Guid.NewGuid().ToString("N"));
 			this.app.InitClassModel();
 			this.app.LoadAppSettings();
-			this.app.AppSettings.SetValue("configdbpath", dir);
 			MillStrategyProfileSet set = new MillStrategyProfileSet();
+			// The catalogue is read once a process, from the shipped database folder, before it is pointed elsewhere.
+			set.GetAll(default(ProfileLevel), null);
+			this.app.AppSettings.SetValue("configdbpath", dir);
 			MillStrategyProfile mine = new MillStrategyProfile("mine", null, ProfileLevel.User);
 			set.Add(mine);
 			set.SaveChanges(ProfileLevel.User);
@@ -189,17 +191,11 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
-		public void ACatalogueStrategyWithAPasswordIsPasswordProtected()
+		public void ACatalogueStrategyIsPasswordProtectedAndLocalOnlyAsItsCatalogueSays()
 		{
-			Assert.True(catalogueStrategy("Crown protected").IsPasswordProtected());
-			Assert.False(catalogueStrategy("Crown standard").IsPasswordProtected());
-		}
-
-		[Fact]
-		public void ACatalogueStrategyMarkedLocalOnlyContainsLocalOnlyData()
-		{
-			Assert.True(catalogueStrategy("Crown protected").ContainsLocalOnlyData());
-			Assert.False(catalogueStrategy("Crown standard").ContainsLocalOnlyData());
+			MillStrategy locked = catalogueStrategy("Crown protected"), standard = catalogueStrategy("Crown standard");
+			Assert.True(locked.IsPasswordProtected() && locked.ContainsLocalOnlyData());
+			Assert.False(standard.IsPasswordProtected() || standard.ContainsLocalOnlyData());
 		}
 
 		[Fact]
