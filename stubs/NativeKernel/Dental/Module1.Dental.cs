@@ -947,15 +947,15 @@ internal unsafe partial class Module1
 	internal static double slmSupportStructureProfile_safetyOffset_get(global::veltezo.slmSupportStructureProfile* p0) => DentalKernel.Get<double>(p0, "SafetyOffset");
 	internal static void slmSupportStructureProfile_safetyOffset_set(global::veltezo.slmSupportStructureProfile* p0, double p1) => DentalKernel.Set(p0, "SafetyOffset", p1);
 	internal static void suggestConnectors_destruct(global::fmdental.suggestConnectors* p0) { }
-	internal static global::fmdental.suggestConnectors* suggestConnectors_new(global::fmdental.suggestConnectors* p0) => null;
+	internal static global::fmdental.suggestConnectors* suggestConnectors_new(global::fmdental.suggestConnectors* p0) => p0;
 	internal static void suggestFixtureType_destruct(global::fmdental.suggestFixtureType* p0) { }
 	internal static void suggestFixtureType_enableAllFixtureTypes(global::fmdental.suggestFixtureType* p0) { }
-	internal static global::fmdental.suggestFixtureType* suggestFixtureType_new(global::fmdental.suggestFixtureType* p0) => null;
+	internal static global::fmdental.suggestFixtureType* suggestFixtureType_new(global::fmdental.suggestFixtureType* p0) => p0;
 	internal static void suggestMachinetool_destruct(global::fmdental.suggestMachinetool* p0) { }
 	internal static void suggestMachinetool_enableAllMachinetools(global::fmdental.suggestMachinetool* p0) { }
-	internal static global::fmdental.suggestMachinetool* suggestMachinetool_new(global::fmdental.suggestMachinetool* p0) => null;
+	internal static global::fmdental.suggestMachinetool* suggestMachinetool_new(global::fmdental.suggestMachinetool* p0) => p0;
 	internal static void suggestPartPositions_destruct(global::fmdental.suggestPartPositions* p0) { }
-	internal static global::fmdental.suggestPartPositions* suggestPartPositions_new(global::fmdental.suggestPartPositions* p0) => null;
+	internal static global::fmdental.suggestPartPositions* suggestPartPositions_new(global::fmdental.suggestPartPositions* p0) => p0;
 	internal static void suggestPartTilt_destruct(global::fmdental.suggestPartTilt* p0) { }
 	internal static int voe;
 	internal static void vtj(global::SylenixInterop.locString* p0) { }
