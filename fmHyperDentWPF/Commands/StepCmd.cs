@@ -29,7 +29,7 @@ namespace fmHyperDentWPF.Commands
 
         /// <summary>
         /// Moves the parts from the tray into the blank and nests them there; the parts that
-        /// the blank took.
+        /// the blank took, or null when they could not be nested (the user is told).
         /// </summary>
         protected static List<NestedPart> LoadIntoBlank(BlankModel blank, List<NestedPart> trayParts)
         {
@@ -44,15 +44,32 @@ namespace fmHyperDentWPF.Commands
                     loaded.Add(part);
                 tray?.DeleteNestedPart(trayPart);
             }
-            if (loaded.Count > 0)
-                fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, loaded, NestingLocation.Default, true, false);
+            if (loaded.Count > 0 && !NestParts(blank, loaded))
+                return null;
             return loaded;
+        }
+
+        /// <summary>
+        /// Nests the parts in the blank; false, after the nesting error is shown, when they could
+        /// not all be placed.
+        /// </summary>
+        protected static bool NestParts(BlankModel blank, List<NestedPart> parts)
+        {
+            if (fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, parts, NestingLocation.Default, true, false))
+                return true;
+            ShowError(new LocString("Command_NestPartsInBlank_ErrorMessage", "Error while nesting Part(s).").GetString());
+            return false;
         }
 
         protected static void ShowError(Exception x)
         {
+            ShowError(x.Message);
+        }
+
+        protected static void ShowError(string text)
+        {
             LocString header = new LocString("Msg_Title_Error", "Error");
-            InfoBox.CustomMessageBox.ShowMessageBox(x.Message, header.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
+            InfoBox.CustomMessageBox.ShowMessageBox(text, header.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
         }
     }
 
@@ -105,8 +122,8 @@ namespace fmHyperDentWPF.Commands
                     if (model != null && DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK
                         && model.CountBlankmodels() > before)
                     {
-                        LoadIntoBlank(model.GetBlankmodelAt(model.CountBlankmodels() - 1), mParts);
-                        LoadStep = BlankLoadStep.BlankLoadComplete;
+                        if (LoadIntoBlank(model.GetBlankmodelAt(model.CountBlankmodels() - 1), mParts) != null)
+                            LoadStep = BlankLoadStep.BlankLoadComplete;
                     }
                 }
             }
@@ -115,7 +132,9 @@ namespace fmHyperDentWPF.Commands
                 ShowError(x);
             }
             FireCommandEnded();
-            return true;
+            // The command has ended here, before its caller subscribes to CommandEnded: it answers
+            // false, and the caller ends its step at once with LoadStep.
+            return false;
         }
 
         /// <summary>
@@ -157,7 +176,7 @@ namespace fmHyperDentWPF.Commands
                 DomainModel model = cc?.Model;
                 NestedPart[] trayParts = ModelViewHandler.Instance.TraySceneView?.Model?.GetParts();
                 if (model != null && model.CountBlankmodels() > 0 && trayParts != null
-                    && LoadIntoBlank(model.GetBlankmodelAt(0), trayParts.ToList()).Count > 0)
+                    && LoadIntoBlank(model.GetBlankmodelAt(0), trayParts.ToList())?.Count > 0)
                 {
                     LoadStep = LoadIntoBlankStep.LoadComplete;
                 }
@@ -219,9 +238,8 @@ namespace fmHyperDentWPF.Commands
                                 old.DeleteNestedPart(part);
                             }
                             model.UnloadBlankmodel(old);
-                            if (moved.Count > 0)
-                                fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, moved, NestingLocation.Default, true, false);
-                            LoadStep = BlankChangeStep.BlankChangeComplete;
+                            if (moved.Count == 0 || NestParts(blank, moved))
+                                LoadStep = BlankChangeStep.BlankChangeComplete;
                         }
                     }
                 }
@@ -231,7 +249,9 @@ namespace fmHyperDentWPF.Commands
                 ShowError(x);
             }
             FireCommandEnded();
-            return true;
+            // The command has ended here, before its caller subscribes to CommandEnded: it answers
+            // false, and the caller ends its step at once with LoadStep.
+            return false;
         }
     }
 }

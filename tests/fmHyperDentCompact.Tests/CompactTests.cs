@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using Sylenix.Dental;
 using Xunit;
@@ -122,5 +123,31 @@ public class BlankComparisonTests
         part.TiltTransformation = Sylenix.Geo.Matrix3d.CreateFromVectorAndPoint(new Sylenix.Geo.Vector3d(0, 1, 1), new Sylenix.Geo.Point3d(0, 0, 0));
         var after = BlankModelComparable.CreateComparableFromBlankModel(blank, new[] { part });
         Assert.True(BlankModelComparable.TiltChangeRequired(before, after));
+    }
+}
+
+public class StepCmdTests
+{
+    [Fact]
+    public void PartsTheKernelCannotNestAreReportedAndNotLoaded()
+    {
+        var model = new DomainModel(true);
+        fmHyperDentWPF.AppLogic.ModelViewHandler.Instance.TraySceneView.Model.AddPart(new Part("crown.stl"));
+        var texts = new List<string>();
+        System.EventHandler answer = (s, e) =>
+        {
+            foreach (var box in System.Windows.Forms.Application.OpenForms.OfType<InfoBox.InformationBoxForm>().ToList())
+            {
+                texts.Add(box.Controls.Find("message", true)[0].Text);
+                box.Close();
+            }
+        };
+        System.Windows.Forms.Application.Idle += answer;
+        var load = new fmHyperDentWPF.Commands.StepCmd_LoadPartsIntoBlank();
+        load.Execute(new fmInterfaceBase.Commands.CommandContext { Model = model });
+        System.Windows.Forms.Application.Idle -= answer;
+
+        Assert.Equal(fmHyperDentWPF.Commands.StepCmd_LoadPartsIntoBlank.LoadIntoBlankStep.None, load.LoadStep);
+        Assert.Contains("Error while nesting Part(s).", texts);
     }
 }

@@ -75,3 +75,42 @@ public class ExpressCommandLineTests
         Assert.Equal(-1, other);
     }
 }
+
+public class BlankCommandTests
+{
+    [Fact]
+    public void ABlankCommandWhoseDialogIsCancelledEndsTheStepThatRunsIt()
+    {
+        // As WizardStep_LoadBlank and WizardStep_ChangeBlank run them (the steps need WPF, which
+        // does not load here): the step ends when CommandExe answers false or when CommandEnded
+        // comes after it subscribed.
+        var app = new hyperDENTApp("rallaRixTests");
+        app.InitClassModel();
+        var context = new CommandContext { Model = new DomainModel(true) };
+        fmInterfaceBase.Globals.GetCommandContextHandler getContext = () => context;
+        fmInterfaceBase.Globals.GetCommandContextEvent += getContext;
+        System.EventHandler cancel = (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form dialog in System.Windows.Forms.Application.OpenForms)
+                dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+        };
+        System.Windows.Forms.Application.Idle += cancel;
+        try
+        {
+            foreach (Command command in new Command[] { new StepCmd_BlankLoad(new System.Collections.Generic.List<NestedPart>()), new StepCmd_BlankChange() })
+            {
+                int stepEnds = 0;
+                if (!CommandHandler.GetInstance().CommandExe(command))
+                    stepEnds++;
+                command.CommandEnded += which => stepEnds++;
+                Assert.Equal(1, stepEnds);
+            }
+        }
+        finally
+        {
+            System.Windows.Forms.Application.Idle -= cancel;
+            fmInterfaceBase.Globals.GetCommandContextEvent -= getContext;
+            app.Exit();
+        }
+    }
+}

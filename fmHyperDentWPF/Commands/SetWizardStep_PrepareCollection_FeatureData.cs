@@ -1,6 +1,0 @@
-namespace fmHyperDentWPF.Commands
-{
-    public class SetWizardStep_PrepareCollection_FeatureData<T>
-    {
-    }
-}

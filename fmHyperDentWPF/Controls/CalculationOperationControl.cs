@@ -1,6 +1,0 @@
-namespace fmHyperDentWPF.Controls
-{
-    public class CalculationOperationControl : System.Windows.Controls.UserControl
-    {
-    }
-}
