@@ -44,7 +44,7 @@ public class PartQueueTests : IDisposable
         Assert.Equal(new[] { "Crown 16", "Inlay 26", "Coping 11" }, parts.Select(p => p.Name));
         Assert.Equal(new[] { "Zirconia", "PMMA", "CoCr" }, parts.Select(p => p.Material));
         Assert.Equal(new[] { "MAN01", "MAN02", "" }, parts.Select(p => p.ManufacturerID));
-        Assert.Equal("inlay26.stl", parts[1].FilePath);
+        Assert.Equal(Path.Combine(dir, "inlay26.stl"), parts[1].FilePath);
         Assert.All(parts, p => Assert.False(p.Checked));
     }
 
@@ -77,7 +77,8 @@ public class PartQueueTests : IDisposable
             Assert.StartsWith(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SYLENIX", "ObriRaTests"), PartItemWriter.PartItemInfosFile);
 
             List<PartItem> read = PartItemWriter.ReadPartItems(new List<string> { PartItemWriter.PartItemInfosFile });
-            Assert.Equal(new[] { "Crown;Zirconia;MAN01;crown.stl", "Inlay;PMMA;MAN02;inlay.stl" },
+            string folder = Path.GetDirectoryName(PartItemWriter.PartItemInfosFile);
+            Assert.Equal(new[] { "Crown;Zirconia;MAN01;" + Path.Combine(folder, "crown.stl"), "Inlay;PMMA;MAN02;" + Path.Combine(folder, "inlay.stl") },
                 read.Select(p => string.Join(";", p.Name, p.Material, p.ManufacturerID, p.FilePath)));
         }
         finally

@@ -40,13 +40,15 @@ namespace ObriRa.DataHandling
             {
                 try
                 {
+                    // A model file given relative is relative to the queue file's folder.
+                    string folder = Path.GetDirectoryName(Path.GetFullPath(queueFile));
                     foreach (string line in File.ReadAllLines(queueFile, Encoding.UTF8))
                     {
                         if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
                             continue;
                         string[] fields = line.Split(Separator);
                         if (fields.Length >= 4)
-                            partItems.Add(new PartItem(fields[0].Trim(), fields[1].Trim(), fields[2].Trim(), fields[3].Trim()));
+                            partItems.Add(new PartItem(fields[0].Trim(), fields[1].Trim(), fields[2].Trim(), Path.Combine(folder, fields[3].Trim())));
                     }
                 }
                 catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
