@@ -49,6 +49,27 @@ namespace fmHyperDent
             UpdateUIBuilder();
         }
 
+        /// <summary>
+        /// Opens the part files named on the command line (switches are left to the program) as
+        /// the open-part dialog opens the files chosen there.
+        /// </summary>
+        private void LoadPartFiles(string[] args)
+        {
+            List<NestedPart> parts = new List<NestedPart>();
+            foreach (string arg in args ?? new string[0])
+            {
+                if (arg.StartsWith("-") || !System.IO.File.Exists(arg))
+                    continue;
+
+                NestedPart part = ModelView?.LoadObject(arg, null, 0);
+                if (part != null && part.Part != null)
+                    parts.Add(part);
+            }
+
+            if (parts.Count > 0)
+                ObjectsDropped(parts);
+        }
+
         private void ModelView_ObjectDropped(NestedPart part)
         {
             if (part != null)

@@ -46,6 +46,8 @@ namespace fmHyperDent
             InitializeUIComponent();
 
             MultiLanguageUtil.TranslateCtrl(this);
+
+            Shown += (s, e) => LoadPartFiles(args);
         }
 
         /// <summary>

@@ -248,6 +248,9 @@ namespace fmHyperDent.Commands
         }
         if (commandMessage.MessageType != CommandMessage.MessageTypeEnum.Critical)
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
+
+        // The title shows the blanks still loaded.
+        (Globals.GetApplicationForm() as fmHyperDentForm)?.UpdateBackgroundText();
       }
 
       // Must be called

@@ -55,7 +55,7 @@ namespace fmHyperDent.Operations.LaserSintering
         private System.ComponentModel.IContainer components = null;
 
         // state of the panel: parameters, profiles and the part the labeled tag is made for
-        private SLMSupportStructureParams mSupportParameters = null;
+        private SLMSupportStructureParams mSupportParameters = SLMSupportStructures.GetDefaultParams();
         private LabeledTagParams mTagParameters = null;
         private SLMSupportStructureProfile[] mSupportStructureProfiles = null;
         private SLMSupportStructureProfile mSupportStructureDefaultProfile = null;
