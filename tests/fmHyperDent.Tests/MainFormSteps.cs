@@ -18,7 +18,7 @@ public sealed partial class UiRunner
     /// An exception of the steps or of the form's own handlers meanwhile (a paint, say) comes
     /// back to the caller.
     /// </summary>
-    public object[] RunInMainForm(Func<fmHyperDentForm, object[]> steps)
+    public object[] RunInMainForm(Func<fmHyperDentForm, object[]> steps, string[] args = null)
     {
         object[] result = null;
         Exception stepError = null;
@@ -27,7 +27,7 @@ public sealed partial class UiRunner
             InitApplication();
             ThreadExceptionEventHandler onError = (s, e) => stepError = stepError ?? e.Exception;
             Application.ThreadException += onError;
-            fmHyperDentForm form = new fmHyperDentForm(null);
+            fmHyperDentForm form = new fmHyperDentForm(args);
             form.Shown += (s, e) =>
             {
                 try { result = steps(form); }

@@ -269,12 +269,20 @@ namespace fmInterfaceBase
         }
 
         /// <summary>
-        /// Auto-hidden windows are not shown as tabs.
+        /// Auto-hidden windows are not shown as tabs. The strip spans the whole dock panel, clipped
+        /// to its tab rows by a region that Mono does not apply, so it is shown only while a window
+        /// is auto-hidden.
         /// </summary>
         private sealed class PlainAutoHideStrip : AutoHideStripBase
         {
             public PlainAutoHideStrip(DockPanel panel) : base(panel)
             {
+                Visible = false;
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                Visible = PanesTop.Count + PanesBottom.Count + PanesLeft.Count + PanesRight.Count > 0;
             }
 
             protected override int MeasureHeight() => Font.Height + 8;
