@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using fmHyperDent;
 using fmInterfaceBase;
@@ -69,6 +70,34 @@ public class OperationPanelTests
         {
             AppDomain.Unload(domain);
         }
+    }
+
+    [Fact]
+    public void TheSupportStructurePanelOpensWithTheDefaultParameters()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(ShowSupportStructurePanel);
+
+            // config/Database/DefaultParams.xml: pin diameter 0.5.
+            Assert.Equal(new object[] { true, "OperationSupportStructurePanel", 0.5m }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] ShowSupportStructurePanel(fmHyperDentForm form)
+    {
+        SelectLoadedPart(form);
+        form.Model.GetBlankmodelAt(0).SetBlank(new Sylenix.Dental.Blank(new Sylenix.Dental.BlankTypeSet().GetAll()[0], "B1"));
+        form.UpdateUIBuilder();
+        bool clicked = UiRunner.ClickMenu(form, "ShowOperationSupportStructurePanel");
+        OperationBasePanel panel = form.OperationWindow.CurrentPanel;
+        var pin = panel.Controls.Find("CustomTableLayoutPanelPinDiameter", true)[0].Controls.OfType<fmInterfaceBase.Components.CustomNumericUpDownControl>().Single();
+        return new object[] { clicked, panel.GetType().Name, pin.Value };
     }
 
     static object[] SetIntendedColour(fmHyperDentForm form)

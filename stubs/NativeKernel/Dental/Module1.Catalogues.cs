@@ -3,7 +3,8 @@
  * geometries, materials, milling machines, tools, mill strategies) are read once from the
  * database folder the settings name (configdbpath), in the plain catalogue format of
  * stubs/NativeKernel/Database. Each object keeps its values under the property names; references
- * by ID become the referenced wrappers (a blank type's Geom and Mat, a profile's Material).
+ * by ID become the referenced wrappers (a blank type's Geom and Mat, a profile's Material). The
+ * default support-structure and labeled-tag parameters come from its DefaultParams catalogue.
  */
 using System;
 using System.Collections.Generic;
@@ -41,6 +42,30 @@ namespace veltezo
 				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel), strategy(o))); break;
 			}
 			return items;
+		}
+
+		/// <summary>
+		/// The parameters set last; until one is set, those of the database folder's DefaultParams
+		/// catalogue, one element named by the parameter class with its values by property name.
+		/// </summary>
+		internal static T defaultParams<T>(string singleton) where T : class, new()
+		{
+			void* s = DentalKernel.Singleton(singleton);
+			if (NativeKernel.Has(s, "DefaultParams"))
+				return DentalKernel.Get<T>(s, "DefaultParams");
+			T values = new T();
+			foreach (CatalogueObject o in CatalogueDatabase.Load(catalogueFolder(), "DefaultParams"))
+			{
+				if (o.ClassName != typeof(T).Name)
+					continue;
+				foreach (KeyValuePair<string, object> value in o.Values)
+				{
+					System.Reflection.PropertyInfo property = typeof(T).GetProperty(value.Key);
+					property?.SetValue(values, Convert.ChangeType(value.Value, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+				}
+			}
+			DentalKernel.Set(s, "DefaultParams", values);
+			return values;
 		}
 
 		private static void load<T>(List<object> items, string file, string kind) where T : DomainObject, new()

@@ -114,9 +114,9 @@ namespace veltezo
 		public static List<object> toolSet_items() => items("toolSet");
 		public static List<object> userPartTypeSet_items() => items("userPartTypeSet");
 
-		public static SLMSupportStructureParams slmSupportStructures_defaultParams() => DentalKernel.Get<SLMSupportStructureParams>(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams");
+		public static SLMSupportStructureParams slmSupportStructures_defaultParams() => defaultParams<SLMSupportStructureParams>("slmSupportStructures");
 		public static void slmSupportStructures_setDefaultParams(SLMSupportStructureParams p) => DentalKernel.Set(DentalKernel.Singleton("slmSupportStructures"), "DefaultParams", p);
-		public static LabeledTagParams labeledTags_defaultParams() => DentalKernel.Get<LabeledTagParams>(DentalKernel.Singleton("labeledTags"), "DefaultParams");
+		public static LabeledTagParams labeledTags_defaultParams() => defaultParams<LabeledTagParams>("labeledTags");
 		public static void labeledTags_setDefaultParams(LabeledTagParams p) => DentalKernel.Set(DentalKernel.Singleton("labeledTags"), "DefaultParams", p);
 
 		// blanks

@@ -56,7 +56,7 @@ namespace fmHyperDent.Operations.LaserSintering
 
         // state of the panel: parameters, profiles and the part the labeled tag is made for
         private SLMSupportStructureParams mSupportParameters = SLMSupportStructures.GetDefaultParams();
-        private LabeledTagParams mTagParameters = null;
+        private LabeledTagParams mTagParameters = LabeledTags.GetDefaultParams();
         private SLMSupportStructureProfile[] mSupportStructureProfiles = null;
         private SLMSupportStructureProfile mSupportStructureDefaultProfile = null;
         private SLMSupportStructureProfile mSupportStructureSelectedProfile = null;
