@@ -10,9 +10,10 @@ results=$(mktemp -d)
 passed=0; failed=0
 for project in tests/*/; do
     name=$(basename "$project")
-    # Mono can hang while unloading a test domain that still holds timers; such a run is killed
-    # after a time limit and, having written no results, run once more.
-    for try in 1 2; do
+    # Mono can hang while unloading a test domain that still holds timers, and now and then
+    # crashes in native code starting Windows Forms; such a run is killed after a time limit and,
+    # having written no results, run again (at most three times).
+    for try in 1 2 3; do
         xvfb-run -a timeout -k 10 120 mono "$runner" "bin/$name.dll" -noshadow -xml "$results/$name.xml" || true
         [ -f "$results/$name.xml" ] && break
         echo "$name: the runner ended without results (try $try)"
