@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using fmHyperDent;
@@ -87,6 +88,39 @@ public class OperationPanelTests
         {
             AppDomain.Unload(domain);
         }
+    }
+
+    [Fact]
+    public void TheFixtureSettingsListTheFixtureTypesOfTheDatabase()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(SelectTwoSlotFixtureType);
+
+            Assert.Equal(new object[] { "Disc holder 2x", 2UL }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] SelectTwoSlotFixtureType(fmHyperDentForm form)
+    {
+        var panel = new fmHyperDent.Settings.Panels.FixtureSettingsPanel();
+        // As the machining settings dialog holds it.
+        var host = new Form();
+        host.Controls.Add(panel);
+        host.Show();
+        panel.InitializeData();
+        panel.SelectByName("Disc holder 2x");
+        Func<Control, IEnumerable<Control>> all = null;
+        all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+        var grid = all(panel).OfType<PropertyGrid>().Single();
+        var type = (Sylenix.Dental.FixtureType)grid.SelectedObject;
+        host.Close();
+        return new object[] { type.Name, type.NrOfSlots };
     }
 
     static object[] ShowSupportStructurePanel(fmHyperDentForm form)
