@@ -79,6 +79,10 @@ public class CalculationMergeTests
     [Fact]
     public void Start_ListsChecksAndMergesCalculations()
     {
+        // The program keeps its settings per user, with the folders of the checkout it last ran from.
+        string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SYLENIX", "brasaRioTest");
+        if (Directory.Exists(settings))
+            Directory.Delete(settings, true);
         string calcPath = SampleCalculations.NewFolder();
         string a = SampleCalculations.Write(calcPath, "calcA", "Mill5X", "Zirconia", new[] { "Crown 11:1" }, new[] { "Ball 2.0:0" }, image: true);
         string b = SampleCalculations.Write(calcPath, "calcB", "Mill5X", "Zirconia", new[] { "Crown 21:1" }, new[] { "Ball 2.0:0" });
