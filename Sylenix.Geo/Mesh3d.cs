@@ -35,7 +35,7 @@ namespace Sylenix.Geo
         /// </summary>
         public Mesh3d GetReducedMesh(double eps, double angle)
         {
-            return GeoKernel.ReduceMesh(this, eps, angle);
+            return global::Module1.mesh3d_reduce(this, eps, angle);
         }
     }
 }

@@ -69,5 +69,27 @@ namespace Sylenix.Tests
 				File.Delete(file);
 			}
 		}
+
+		[Fact]
+		public void HealingWeldsNearCornersDropsRepeatedAndFlatTrianglesAndSaves()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "GeoTestsHeal.stl");
+			try
+			{
+				string facet(string a, string b, string c) => " facet normal 0 0 1\n outer loop\n vertex " + a + "\n vertex " + b + "\n vertex " + c + "\n endloop\n endfacet\n";
+				File.WriteAllText(file, "solid t\n" + facet("0 0 0", "1 0 0", "0 1 0") + facet("0.00001 0 0", "1 0 0", "0 1 0") + facet("0 0 0", "0.00001 0 0", "0 1 0") + "endsolid t\n");
+				Mesh3d mesh = MeshLoader.Load(file, 0);
+				Assert.Equal(3, mesh.NrOfPatches);
+
+				Assert.False(MeshRepair.HealProcess(null, mesh));
+				Assert.True(MeshRepair.HealProcess(file, mesh));
+				Assert.Equal(1, mesh.NrOfPatches);
+				Assert.Equal(1, MeshLoader.Load(file, 0).NrOfPatches);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the geometry kernel's mesh reduction (GeoKernel.ReduceMesh), done for real here
+ * Stand-in for the geometry kernel's mesh reduction (Module1.mesh3d_reduce), done for real here
  * because it is the STL reducer's one job. A plain edge-collapse reduction: equal corner points are
  * merged into one vertex, then edges are collapsed shortest first, a vertex moving onto its
  * neighbour, only where every input vertex removed so far stays within the tolerance of the new
