@@ -19,13 +19,14 @@ namespace fmCalculationInfo
         #region constants
         public const string InfoFileName = "calcinfo.xml";
         private const string imageFileName = "screen";
+        private const string blankFolderMarker = "hdcalcfldr";
         private static readonly string[] imageExtensions = new string[] { ".png", ".jpg", ".bmp" };
         #endregion
 
         #region methods
 
         /// <summary>
-        /// reads all calculations in the date directories below calculationPath,
+        /// reads all calculations in the date directories below calculationPath (and below its blank folders),
         /// younger than the given number of days (0: all)
         /// unreadable calculations are skipped
         /// </summary>
@@ -39,6 +40,12 @@ namespace fmCalculationInfo
 
             foreach (string dateDirectory in Directory.GetDirectories(calculationPath))
             {
+                // a blank folder, marked by hdcalcfldr, holds the date directories of its calculations
+                if (File.Exists(Path.Combine(dateDirectory, blankFolderMarker)))
+                {
+                    result.AddRange(ReadCalculations(dateDirectory, days));
+                    continue;
+                }
                 CalculationInstance ci = ReadCalculationFromDateDirectory(dateDirectory, true);
                 if (ci == null)
                 {

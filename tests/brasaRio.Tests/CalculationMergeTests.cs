@@ -26,10 +26,10 @@ static class SampleCalculations
     }
 
     /// <summary>
-    /// A calculation of one blank in "Slot 1" with parts "name:calcSuccess" on tools
-    /// "name:index" and one toolpath per successful part and tool.
+    /// A calculation of one blank in "Slot 1" (or in the given slot of "Disc holder 2x") with parts
+    /// "name:calcSuccess" on tools "name:index" and one toolpath per successful part and tool.
     /// </summary>
-    public static string Write(string parent, string name, string machine, string blank, string[] parts, string[] tools, bool image = false)
+    public static string Write(string parent, string name, string machine, string blank, string[] parts, string[] tools, bool image = false, int slot = -1)
     {
         string dir = Path.Combine(parent, name);
         Directory.CreateDirectory(dir);
@@ -38,9 +38,9 @@ static class SampleCalculations
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>",
             "<calcinfo timeStamp=\"" + DateTime.Now.ToString("s") + "\" ncOutput=\"" + name + ".nc\" jobCount=\"1\">",
             "<machinetool name=\"" + machine + "\" value=\"" + machine.ToLowerInvariant() + "\" />",
-            "<fixture name=\"Disc holder\" instanceId=\"A1\" />",
-            "<fixtureSlot index=\"0\" name=\"Slot 1\" />",
-            "<blank index=\"0\" fixtureSlotIndex=\"0\" name=\"" + blank + "\" height=\"16\" />",
+            "<fixture name=\"Disc holder" + (slot < 0 ? "" : " 2x") + "\" instanceId=\"A1\" />",
+            "<fixtureSlot index=\"0\" name=\"Slot 1\" />" + (slot < 0 ? "" : "<fixtureSlot index=\"1\" name=\"Slot 2\" />"),
+            "<blank index=\"0\" fixtureSlotIndex=\"" + Math.Max(slot, 0) + "\" name=\"" + blank + "\" height=\"16\" />",
             "<ncs index=\"0\" origin=\"0 0 0\" x=\"1 0 0\" y=\"0 1 0\" z=\"0 0 1\" />",
         };
         int id = 1;
@@ -73,8 +73,10 @@ public class CalculationMergeTests
     /// Main, started with -appId:, -preCheck: and the calculation path, opens the form with its
     /// menus, lists the calculations found, checks the pre-checked ones, greys out the one on
     /// another machine and shows a selected calculation's parts; the merge then writes the merged
-    /// sketch and reports the native merge's result in the output list; the about and settings
-    /// dialogs open; the program ends with EXC_OK.
+    /// sketch and one calculation with both parts, both slot blanks and one NC output holding the
+    /// inputs' NC outputs, reports each calculation taken and lists the merged calculation; a merge
+    /// with an unreadable input reports the error and writes no calculation; the about and
+    /// settings dialogs open; the program ends with EXC_OK.
     /// </summary>
     [Fact]
     public void Start_ListsChecksAndMergesCalculations()
@@ -84,12 +86,15 @@ public class CalculationMergeTests
         if (Directory.Exists(settings))
             Directory.Delete(settings, true);
         string calcPath = SampleCalculations.NewFolder();
-        string a = SampleCalculations.Write(calcPath, "calcA", "Mill5X", "Zirconia", new[] { "Crown 11:1" }, new[] { "Ball 2.0:0" }, image: true);
-        string b = SampleCalculations.Write(calcPath, "calcB", "Mill5X", "Zirconia", new[] { "Crown 21:1" }, new[] { "Ball 2.0:0" });
+        string a = SampleCalculations.Write(calcPath, "calcA", "Mill5X", "Zirconia", new[] { "Crown 11:1", "Failed:0" }, new[] { "Ball 2.0:0" }, image: true, slot: 0);
+        string b = SampleCalculations.Write(calcPath, "calcB", "Mill5X", "PMMA", new[] { "Crown 21:1" }, new[] { "Ball 2.0:0" }, slot: 1);
+        File.WriteAllText(Path.Combine(a, "calcA.nc"), "%A\n");
+        File.WriteAllText(Path.Combine(b, "calcB.nc"), "%B\n");
         SampleCalculations.Write(calcPath, "calcC", "Other", "PMMA", new[] { "Splint:1" }, new[] { "End 2.5:0" });
 
         List<string> menu = new List<string>();
-        List<string> listed = null, checkedCalcs = null, output = null;
+        List<string> listed = null, checkedCalcs = null, output = null, listedAfter = null, failedOutput = null;
+        string mergeFolder = null, failedFolder = null;
         bool otherMachineValid = true;
         string blankName = null;
         int exitCode = -1;
@@ -131,6 +136,14 @@ public class CalculationMergeTests
                     CommandHandler.GetInstance().CommandExe(new MergeCalculations());
                     Application.DoEvents();
                     output = Find<fmInterfaceBase.ListBoxOutput>(form).Single().Items.Cast<object>().Select(o => o.ToString()).ToList();
+                    mergeFolder = Directory.GetDirectories(Path.Combine(calcPath, blankName)).Single();
+                    listedAfter = form.CalculationList.Objects.Select(c => c.DateDirectory).ToList();
+
+                    var inputs = new List<CalculationInstance> { CalculationReader.ReadCalculationFromDateDirectory(a, false), CalculationReader.ReadCalculationFromDateDirectory(b, false) };
+                    File.WriteAllText(Path.Combine(b, "calcinfo.xml"), "<calcinfo");
+                    brasaRio.DataModels.CalculationMerger.MergeCalculations(inputs, blankName, out failedFolder);
+                    Application.DoEvents();
+                    failedOutput = Find<fmInterfaceBase.ListBoxOutput>(form).Single().Items.Cast<object>().Select(o => o.ToString()).ToList();
 
                     CommandHandler.GetInstance().CommandExe(new ShowHDCalcMergeAboutDialog());
                     CommandHandler.GetInstance().CommandExe(new ShowCalcMergeGeneralSettingsDialog());
@@ -163,12 +176,22 @@ public class CalculationMergeTests
         Assert.False(otherMachineValid);
 
         Assert.False(string.IsNullOrEmpty(blankName));
-        string mergeFolder = Directory.GetDirectories(Path.Combine(calcPath, blankName)).Single();
         Assert.True(File.Exists(Path.Combine(mergeFolder, fmHyperDent.Commands.CreateProjectSketchFile.FileName)));
-        Assert.Contains("Calculation started...", output);
-        Assert.Contains("The calculations could not be merged.", output);
-        Assert.Equal("Calculation done.", output.Last());
+        // the calculations are taken in the order of the list, which is the folders' order
+        string[] taken = new[] { a, b }.OrderBy(d => output.IndexOf("Calculation '" + d + "' merged.")).ToArray();
+        Assert.Equal(new[] { "Calculation started...", "Calculation '" + taken[0] + "' merged.", "Calculation '" + taken[1] + "' merged.", "Calculation done." }, output);
         Assert.False(brasaRio.DataModels.CalculationMerger.IsCalculationActive);
+        CalculationInstance merged = CalculationReader.ReadCalculationFromDateDirectory(mergeFolder, false, true);
+        Assert.Equal(new[] { "Crown 11", "Crown 21" }, merged.Parts.Select(p => p.Name).OrderBy(n => n));
+        Assert.Equal(new[] { "Zirconia Slot 1", "PMMA Slot 2" }, merged.SlotBlanks.Select(s => s.BlankName + " " + s.SlotName));
+        Assert.Equal(new[] { "Ball 2.0" }, merged.Tools.Select(t => t.Name));
+        Assert.Equal(new[] { 0, 1 }, merged.Toolpaths.Select(tp => tp.PartIndex));
+        Assert.Equal(taken[0] == a ? "%A\n%B\n" : "%B\n%A\n", File.ReadAllText(Path.Combine(mergeFolder, merged.NCOutput)));
+        Assert.Contains(mergeFolder, listedAfter);
+
+        Assert.Contains("The calculation '" + b + "' could not be read. The calculations were not merged.", failedOutput);
+        Assert.Equal("Calculation done.", failedOutput.Last());
+        Assert.False(File.Exists(Path.Combine(failedFolder, "calcinfo.xml")));
 
         Assert.Contains("Crown 11", shownParts);
         Assert.DoesNotContain("Crown 21", shownParts);

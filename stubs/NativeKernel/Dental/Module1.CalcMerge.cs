@@ -1,10 +1,21 @@
 /*
  * Stand-in for the native dental kernel: the calculation merger and the fixture type set that
- * the Calculation Merge program calls. Merging the NC output of calculations is the kernel's
- * work: the stand-in's merge starts, reports the kernel's failure and ends without success.
+ * the Calculation Merge program calls. The merge is plain work on the calculations' files: the
+ * calcinfo.xml of the added calculations are read in order, and the target folder gets one
+ * calcinfo.xml in their form: a new time stamp, the first one's machine tool, fixture and fixture
+ * slots, the successfully calculated parts (a part name once, the first kept) with their blanks
+ * (a blank name per fixture slot once), their toolpaths and statistics, the tools (a tool name
+ * once) and NC origins these use, all renumbered; and one NC output "<blank name>.nc" that holds
+ * the inputs' NC output files in order (those that are there). An input that cannot be read ends
+ * the merge with an error message and no merged calculation.
  */
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 
 internal unsafe partial class Module1
 {
@@ -31,7 +42,8 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// The merge runs after the call has returned, as the kernel's does, and reports on the
-	/// caller's thread: started, the kernel's failure message, ended (Success stays None).
+	/// caller's thread: started, a message per calculation taken (or the error), ended; Success is
+	/// Complete when the merged calculation was written.
 	/// </summary>
 	internal static void calculationMerger_mergeCalculations(global::fmdental.calculationMerger* p0)
 	{
@@ -40,7 +52,7 @@ internal unsafe partial class Module1
 		{
 			void* p = (void*)merger;
 			DentalKernel.Raise(p, "raise_MergerStatusChanged", global::Sylenix.Dental.MergerStatus.Started);
-			DentalKernel.Raise(p, "raise_MessageOutput", "The calculations could not be merged.", false, true);
+			NativeKernel.Set(p, "Success", mergeCalculations(p) ? global::Sylenix.Dental.CalculationSuccess.Complete : global::Sylenix.Dental.CalculationSuccess.None);
 			DentalKernel.Raise(p, "raise_MergerStatusChanged", global::Sylenix.Dental.MergerStatus.Ended);
 		};
 		SynchronizationContext context = SynchronizationContext.Current;
@@ -48,5 +60,105 @@ internal unsafe partial class Module1
 			context.Post(run, null);
 		else
 			run(null);
+	}
+
+	private static bool mergeCalculations(void* p)
+	{
+		List<string> dirs = NativeKernel.List(p, "calculations").ConvertAll(o => (string)o);
+		List<XElement> inputs = new List<XElement>();
+		foreach (string dir in dirs)
+		{
+			try
+			{
+				XElement root = XDocument.Load(Path.Combine(dir, "calcinfo.xml")).Root;
+				if (root.Name != "calcinfo")
+					throw new FormatException();
+				inputs.Add(root);
+			}
+			catch (Exception)
+			{
+				DentalKernel.Raise(p, "raise_MessageOutput", string.Format("The calculation '{0}' could not be read. The calculations were not merged.", dir), false, true);
+				return false;
+			}
+		}
+		string target = NativeKernel.Get<string>(p, "TargetDirectory");
+		string ncOutput = NativeKernel.Get<string>(p, "BlankName") + ".nc";
+		XElement merged = new XElement("calcinfo", new XAttribute("timeStamp", DateTime.Now.ToString("s", CultureInfo.InvariantCulture)),
+			new XAttribute("ncOutput", ncOutput), new XAttribute("jobCount", 1));
+		if (inputs.Count > 0)
+			merged.Add(inputs[0].Elements("machinetool"), inputs[0].Elements("fixture"), inputs[0].Elements("fixtureSlot"));
+		Dictionary<string, int> kept = new Dictionary<string, int>();
+		using (FileStream nc = File.Create(Path.Combine(target, ncOutput)))
+		{
+			for (int i = 0; i < inputs.Count; i++)
+			{
+				XElement input = inputs[i];
+				Dictionary<int, int> blanks = new Dictionary<int, int>(), parts = new Dictionary<int, int>(), tools = new Dictionary<int, int>(),
+					ncss = new Dictionary<int, int>(), toolpaths = new Dictionary<int, int>();
+				foreach (XElement part in input.Elements("part"))
+				{
+					string success = (string)part.Attribute("calcSuccess");
+					if (!(success == "1" || "true".Equals(success, StringComparison.OrdinalIgnoreCase)) || kept.ContainsKey("part|" + (string)part.Attribute("name")))
+						continue;
+					XElement blank = input.Elements("blank").FirstOrDefault(b => index(b, "index") == index(part, "blankIndex"));
+					if (blank != null)
+						blanks[index(blank, "index")] = keep(merged, kept, blank, (string)blank.Attribute("name") + "|" + index(blank, "fixtureSlotIndex"));
+					parts[index(part, "index")] = keep(merged, kept, part, (string)part.Attribute("name"), "blankIndex", blanks);
+					merged.Elements("part").Last().SetAttributeValue("ncOutName", ncOutput);
+				}
+				foreach (XElement toolpath in input.Elements("toolpath").Where(t => parts.ContainsKey(index(t, "partIndex"))))
+				{
+					XElement tool = input.Elements("tool").FirstOrDefault(t => index(t, "index") == index(toolpath, "toolIndex"));
+					if (tool != null)
+						tools[index(tool, "index")] = keep(merged, kept, tool, (string)tool.Attribute("name"));
+					XElement ncs = input.Elements("ncs").FirstOrDefault(n => index(n, "index") == index(toolpath, "ncsIndex"));
+					if (ncs != null)
+						ncss[index(ncs, "index")] = keep(merged, kept, ncs, string.Join("|", ncs.Attributes().Where(a => a.Name != "index").Select(a => a.Value)));
+					toolpaths[index(toolpath, "index")] = keep(merged, kept, toolpath, null, "partIndex", parts, "toolIndex", tools, "ncsIndex", ncss);
+				}
+				foreach (XElement statistic in input.Elements("statistic").Where(s => toolpaths.ContainsKey(index(s, "toolpathIndex"))))
+					keep(merged, kept, statistic, null, "partIndex", parts, "toolIndex", tools, "toolpathIndex", toolpaths, "ncsIndex", ncss);
+				string inputNc = Path.Combine(dirs[i], (string)input.Attribute("ncOutput") ?? string.Empty);
+				if (File.Exists(inputNc))
+					using (FileStream source = File.OpenRead(inputNc))
+						source.CopyTo(nc);
+				DentalKernel.Raise(p, "raise_MessageOutput", string.Format("Calculation '{0}' merged.", dirs[i]), false, false);
+			}
+		}
+		string[] order = { "machinetool", "fixture", "fixtureSlot", "blank", "part", "tool", "ncs", "toolpath", "statistic" };
+		merged.ReplaceNodes(merged.Elements().OrderBy(e => Array.IndexOf(order, e.Name.LocalName)).ToList());
+		new XDocument(new XDeclaration("1.0", "utf-8", null), merged).Save(Path.Combine(target, "calcinfo.xml"));
+		return true;
+	}
+
+	private static int index(XElement record, string attribute) => (int?)record.Attribute(attribute) ?? 0;
+
+	/// <summary>
+	/// The merged index of the record: a record of the same kind and key taken before gives its
+	/// index; else (and always without a key) a copy is added as the next of its kind (toolpaths and
+	/// statistics also numbered by their id), its references (attribute, the input's map to merged
+	/// indices) mapped.
+	/// </summary>
+	private static int keep(XElement merged, Dictionary<string, int> kept, XElement record, string key, params object[] references)
+	{
+		string kind = record.Name.LocalName;
+		if (key != null && kept.TryGetValue(kind + "|" + key, out int found))
+			return found;
+		int next = merged.Elements(kind).Count();
+		XElement copy = new XElement(record);
+		if (copy.Attribute("index") != null)
+			copy.SetAttributeValue("index", next);
+		if (kind == "toolpath" || kind == "statistic")
+			copy.SetAttributeValue("id", next + 1);
+		for (int r = 0; r < references.Length; r += 2)
+		{
+			Dictionary<int, int> map = (Dictionary<int, int>)references[r + 1];
+			if (map.TryGetValue(index(record, (string)references[r]), out int mapped))
+				copy.SetAttributeValue((string)references[r], mapped);
+		}
+		merged.Add(copy);
+		if (key != null)
+			kept.Add(kind + "|" + key, next);
+		return next;
 	}
 }

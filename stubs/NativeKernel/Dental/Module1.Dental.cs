@@ -443,7 +443,7 @@ internal unsafe partial class Module1
 	internal static void akfb(global::fmdental.calculationMerger* p0) { }
 	internal static void akfc(global::fmdental.calculationMerger* p0) { }
 	internal static void akfd(global::fmdental.calculationMerger* p0) { }
-	internal static global::Sylenix.Dental.CalculationSuccess akfe(global::fmdental.calculationMerger* p0) => DentalKernel.Failure<global::Sylenix.Dental.CalculationSuccess>();
+	internal static global::Sylenix.Dental.CalculationSuccess akfe(global::fmdental.calculationMerger* p0) => DentalKernel.Get<global::Sylenix.Dental.CalculationSuccess>(p0, "Success");
 	internal static int akfp(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1, int p2) => NativeKernel.List(p0, "items").Count + 1;
 	internal static bool akfq(global::fmdental.categoryMappingSet* p0, global::fmdental.categoryMappingType.eCategoryMappingType p1) => NativeKernel.List(p0, "items").Count > 0;
 	internal static bool akfr(global::veltezo.categoryMapping* p0) => DentalKernel.Failure<bool>();
