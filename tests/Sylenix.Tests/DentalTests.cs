@@ -198,6 +198,23 @@ namespace Sylenix.Tests
 			Assert.False(standard.IsPasswordProtected() || standard.ContainsLocalOnlyData());
 		}
 
+		/// <summary>
+		/// The NC output administration lists a calculation with the blanks, parts (each on its
+		/// blank) and tools of its NC info file, and the tools it needs by magazine position.
+		/// </summary>
+		[Fact]
+		public void ACalculationHasThePartsBlanksAndToolsOfItsNcInfoFile()
+		{
+			this.app.InitClassModel();
+			AppGlobals.Instance().SetValue("calculationpath", Path.Combine(Path.GetDirectoryName(typeof(DentalTests).Assembly.Location), "..", "config", "SampleCalculation"));
+			NcDatabaseManagerItem sample = new NcDatabaseManager().GetAll().Single();
+
+			Assert.Equal(new[] { "0 Zirconia 98x16 16", "1 PMMA 98x20 20" }, sample.BlankInfos.Select(b => b.Index + " " + b.Name + " " + b.Height));
+			Assert.Equal(new[] { "0 0 True", "1 0 True", "2 1 False" }, sample.PartInfos.Select(p => p.Index + " " + p.BlankIndex + " " + p.CalcSuccess));
+			Assert.Equal(new[] { 1, 2, 5 }, sample.ToolInfos.Select(t => t.ID));
+			Assert.Equal(new[] { "1 Ball 2.0 1", "2 Ball 1.0 1", "5 End 2.5 0" }, sample.ToolMagazine.Entries.Select(e => e.Position + " " + e.Name + " " + e.Type));
+		}
+
 		[Fact]
 		public void ADeletedPartIsNeitherShownInTheBrowserNorOnTheReport()
 		{

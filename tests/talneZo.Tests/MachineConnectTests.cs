@@ -24,6 +24,16 @@ public class MachineConnectTests
         return folder;
     }
 
+    /// <summary>
+    /// An NC info file whose one toolpath takes the given time.
+    /// </summary>
+    static string NcInfoFile(string folder, string name, string time)
+    {
+        string file = Path.Combine(folder, name);
+        File.WriteAllText(file, "<ncinfo><toolpath g0Time=\"00:00:00\" g1Time=\"" + time + "\"/></ncinfo>");
+        return file;
+    }
+
     static MillMachineAPI ConnectedApi()
     {
         MillMachineAPI api = MillMachinePluginManager.GetAllAvailableAPIs().Single();
@@ -100,8 +110,7 @@ public class MachineConnectTests
     [Fact]
     public void ProcessHandler_ReportsProgressUntilCancelled()
     {
-        string nc = Path.Combine(TempFolder(), "job.calcxml");
-        File.WriteAllText(nc, "<nc/>");
+        string nc = NcInfoFile(TempFolder(), "job.calcxml", "00:10:00");
         var item = new MachineConnectItem("VirtualMill", ConnectedApi());
         var passed = new List<TimeSpan>();
         MachineProcessHandler handler = MachineProcessHandler.Instance;
@@ -149,9 +158,7 @@ public class MachineConnectTests
     public void ProcessHandler_QueuesPerMachineAndStartsTheNextAfterCancel()
     {
         string folder = TempFolder();
-        string ncA = Path.Combine(folder, "a.calcxml"), ncB = Path.Combine(folder, "b.calcxml");
-        File.WriteAllText(ncA, "<nc/>");
-        File.WriteAllText(ncB, "<nc/>");
+        string ncA = NcInfoFile(folder, "a.calcxml", "00:10:00"), ncB = NcInfoFile(folder, "b.calcxml", "00:10:00");
         MillMachineAPI api = ConnectedApi();
         var first = new MachineConnectItem("VirtualMill", api);
         var second = new MachineConnectItem("VirtualMill", api);
@@ -196,6 +203,53 @@ public class MachineConnectTests
             handler.MachineConnectStatusChanged -= onStatus;
             first.ProcessEnded();
             second.ProcessEnded();
+        }
+    }
+
+    /// <summary>
+    /// A job runs for its NC info file's machining time with a falling remaining time, then ends
+    /// with the status on which the Calculations page moves the calculation to the machined
+    /// folder; the machine waits for the next job.
+    /// </summary>
+    [Fact]
+    public void ProcessHandler_EndsTheJobWhenItsMachiningTimeHasPassed()
+    {
+        string nc = NcInfoFile(TempFolder(), "job.calcxml", "00:00:03");
+        MillMachineAPI api = ConnectedApi();
+        var item = new MachineConnectItem("VirtualMill", api);
+        var progress = new List<Tuple<TimeSpan, uint>>();
+        var statuses = new List<MachineConnect>();
+        var messages = new List<string>();
+        MachineProcessHandler handler = MachineProcessHandler.Instance;
+        MachineProcessHandler.MachineConnectProgressChangedHandler onProgress = (c, m, job, part, passed, remain, percent) => { lock (progress) progress.Add(Tuple.Create(remain, percent)); };
+        MachineProcessHandler.MachineConnectStatusChangedHandler onStatus = (connect, status) => { lock (statuses) statuses.Add(status); };
+        MachineProcessHandler.MessageRequiredHandler onMessage = (type, message, options, id) => { lock (messages) messages.Add(message); };
+        handler.MachineConnectProgressChanged += onProgress;
+        handler.MachineConnectStatusChanged += onStatus;
+        handler.MessageRequired += onMessage;
+        try
+        {
+            item.ProcessStarted();
+            handler.StartProcessForConnect(item.MachineConnect, nc);
+            for (int i = 0; i < 60 && !item.MachineConnect.IsFinished; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(200);
+
+            Assert.Equal(2, progress.Count);
+            Assert.InRange(progress[0].Item1, TimeSpan.FromSeconds(1.5), TimeSpan.FromSeconds(2));
+            Assert.InRange(progress[1].Item1, TimeSpan.FromSeconds(0.5), TimeSpan.FromSeconds(1));
+            Assert.InRange(progress[1].Item2, 50u, 80u);
+            Assert.Contains(MachineConnect.statusEnded, statuses);
+            Assert.Contains("Machining process on 'VirtualMill' has been successfully finished.", messages);
+            Assert.False(item.MachineConnect.IsInProcess);
+            Assert.Equal(MachineState.WaitingForData, api.GetMachineState("VirtualMill"));
+        }
+        finally
+        {
+            handler.MachineConnectProgressChanged -= onProgress;
+            handler.MachineConnectStatusChanged -= onStatus;
+            handler.MessageRequired -= onMessage;
+            item.ProcessEnded();
         }
     }
 

@@ -43,7 +43,8 @@ namespace Sylenix.Dental
 
     /// <summary>
     /// Numbering is sequential, not bit flags; a status holds one value at a time. The status*
-    /// and eMilling* names are the connect's and the progress display's names for the same values.
+    /// and eMilling* names are the connect's and the progress display's names for the same values;
+    /// a job done successfully (MachiningDoneSuccess) has ended.
     /// </summary>
     public enum MachineConnect
     {
@@ -62,7 +63,7 @@ namespace Sylenix.Dental
         NoMachineRoot = 12,
         Machining = 13,
         MachiningDone = 14,
-        MachiningDoneSuccess = 15,
+        MachiningDoneSuccess = Ended,
         CancelError = 16,
         CancelDone = 17,
         FatalError = ErrorFatal,

@@ -4,19 +4,27 @@
  * ("Virtual machine interface") with one machine ("VirtualMill"); it serves calculations of any
  * machine tool. Name, firmware, serial, state,
  * status and tool magazine are values kept here that the code reads and that its calls set
- * (Initialize connects the machine: state WaitingForData; a transferred tool configuration
- * becomes the magazine). A started job is taken and reported running (Machining); its progress is
- * the time passed since the start, which the code polls and which is reported about once a second
- * while the job runs; cancel stops it (CancelDone). A job
+ * (Initialize connects the machine: state WaitingForData; the magazine has ten empty positions
+ * until a transferred tool configuration becomes the magazine). A started job is taken and
+ * reported running (Machining) for its machining time, the sum of its NC info file's toolpath
+ * times (g0Time + g1Time); its progress is the time passed since the start and the time
+ * remaining, which the code polls and which is reported with the share done about once a second
+ * while the job runs. When the time has passed the job ends (MachiningDoneSuccess, the connect
+ * finished); cancel stops it (CancelDone). A job
  * without its NC info file gives the machine no data: it reports a system error. Nothing is
- * milled, so a job does not end by itself. The NC output administration (NcDatabaseManager)
+ * milled. The NC output administration (NcDatabaseManager)
  * holds the NC info files (*.calcxml) in the folders under the setting "calculationpath":
- * <ncinfo timeStamp="..." database="FILE"><machinetool name="..."/></ncinfo>, the database
- * file's path taken from the NC info file's folder. Removing a calculation deletes its NC info
- * and database files; a machined one's files move to <calculationpath>/Machined/<folder>/.
+ * <ncinfo timeStamp="..." database="FILE"><machinetool name="..."/> blank* part* tool* toolpath*
+ * </ncinfo>, the database file's path taken from the NC info file's folder, the blank, part,
+ * tool and toolpath elements as in calcinfo.xml (blank: index fixtureSlotIndex name height
+ * nominalHeight toolpathLengthFactor; part: index blankIndex calcSuccess; tool: index id type name
+ * radius length, its magazine position is its id; toolpath: g0Time g1Time as hh:mm:ss). Removing
+ * a calculation deletes its NC info and database files; a machined one's files move to
+ * <calculationpath>/Machined/<folder>/.
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection.Emit;
@@ -27,6 +35,8 @@ using Sylenix.Dental;
 internal unsafe partial class Module1
 {
 	private const string VirtualMachineName = "VirtualMill";
+
+	private const int VirtualMagazineSize = 10;
 
 	private static void* virtualMachineApi()
 	{
@@ -42,6 +52,7 @@ internal unsafe partial class Module1
 			NativeKernel.Set(machine, "Serial", "VM-0001");
 			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Unknown);
 			NativeKernel.Set(machine, "Status", 0u);
+			NativeKernel.Set(machine, "ToolStock", Enumerable.Range(1, VirtualMagazineSize).Select(i => MagazineEntry.Create(string.Empty, i, 0, 0, 0, 0)).ToList());
 		}
 		return api;
 	}
@@ -107,7 +118,8 @@ internal unsafe partial class Module1
 		void* machine = virtualMachine(machineName);
 		currentMillPath = NativeKernel.Get<string>(machine, "JobFile", null);
 		timePassed = currentMillPath == null ? TimeSpan.Zero : DateTime.Now - NativeKernel.Get(machine, "JobStart", DateTime.Now);
-		timeRemain = TimeSpan.Zero;
+		TimeSpan jobTime = NativeKernel.Get(machine, "JobTime", TimeSpan.Zero);
+		timeRemain = timePassed < jobTime ? jobTime - timePassed : TimeSpan.Zero;
 	}
 
 	/// <summary>
@@ -213,6 +225,7 @@ internal unsafe partial class Module1
 		NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.MotorOperating);
 		NativeKernel.Set(machine, "JobFile", ncInfoFile);
 		NativeKernel.Set(machine, "JobStart", DateTime.Now);
+		NativeKernel.Set(machine, "JobTime", ncInfoMachiningTime(ncInfoFile));
 		NativeKernel.Set(connect, "NcInfoFile", ncInfoFile);
 		NativeKernel.Set(connect, "IsRunning", true);
 		NativeKernel.Set(connect, "IsFinished", false);
@@ -223,8 +236,26 @@ internal unsafe partial class Module1
 	private static readonly Dictionary<IntPtr, Timer> progressTimers = new Dictionary<IntPtr, Timer>();
 
 	/// <summary>
-	/// Reports the running job's progress about once a second (the time passed since its start),
-	/// on the thread that started it where that has a message loop, until the job stops.
+	/// The job's machining time: the rapid and feed times of its toolpaths; none for a file that
+	/// does not read.
+	/// </summary>
+	private static TimeSpan ncInfoMachiningTime(string ncInfoFile)
+	{
+		try
+		{
+			return XDocument.Load(ncInfoFile).Root.Elements("toolpath").SelectMany(e => new[] { (string)e.Attribute("g0Time"), (string)e.Attribute("g1Time") })
+				.Where(t => !string.IsNullOrEmpty(t)).Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture));
+		}
+		catch (Exception)
+		{
+			return TimeSpan.Zero;
+		}
+	}
+
+	/// <summary>
+	/// Reports the running job's progress about once a second (the time passed since its start,
+	/// the time remaining and the share done), on the thread that started it where that has a
+	/// message loop, until the job stops; when no time remains the job ends.
 	/// </summary>
 	private static void startProgress(global::veltezo.machineConnect* connect)
 	{
@@ -242,7 +273,17 @@ internal unsafe partial class Module1
 				return;
 			}
 			string message = millMachineAPI_getMachineState(null, name).ToString();
-			SendOrPostCallback raise = s => DentalKernel.Raise((void*)key, "raise_MachineProgressChanged", message, Path.GetFileName(job), 0, passed, remain, 0u);
+			bool ended = remain == TimeSpan.Zero;
+			if (ended)
+				stopProgress(key);
+			uint share = ended ? 100u : (uint)(passed.Ticks * 100 / (passed + remain).Ticks);
+			SendOrPostCallback raise = s =>
+			{
+				if (!ended)
+					DentalKernel.Raise((void*)key, "raise_MachineProgressChanged", message, Path.GetFileName(job), 0, passed, remain, share);
+				else if (NativeKernel.Get((void*)key, "IsRunning", false))
+					stopJob((global::veltezo.machineConnect*)key, 0u, global::Sylenix.Dental.MachineConnect.MachiningDoneSuccess);
+			};
 			if (context != null)
 				context.Post(raise, null);
 			else
@@ -265,13 +306,20 @@ internal unsafe partial class Module1
 
 	internal static void machineConnect_cancelProcess(global::veltezo.machineConnect* connect)
 	{
-		if (!NativeKernel.Get(connect, "ProcessStarted", false))
-			return;
+		if (NativeKernel.Get(connect, "ProcessStarted", false))
+			stopJob(connect, (uint)global::Sylenix.Dental.MachineStatus.JobCanceled, global::Sylenix.Dental.MachineConnect.CancelDone);
+	}
+
+	/// <summary>
+	/// The machine leaves the job and waits for data again; the connect reports the job's end.
+	/// </summary>
+	private static void stopJob(global::veltezo.machineConnect* connect, uint status, global::Sylenix.Dental.MachineConnect report)
+	{
 		void* machine = connectMachine(connect);
 		if (machine != null)
 		{
 			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.WaitingForData);
-			NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.JobCanceled);
+			NativeKernel.Set(machine, "Status", status);
 			NativeKernel.Remove(machine, "JobFile");
 		}
 		stopProgress((IntPtr)connect);
@@ -279,7 +327,7 @@ internal unsafe partial class Module1
 		NativeKernel.Set(connect, "IsRunning", false);
 		NativeKernel.Set(connect, "WaitForErrorSolved", false);
 		NativeKernel.Set(connect, "IsFinished", true);
-		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.CancelDone);
+		DentalKernel.Raise(connect, "raise_MachineStatusChanged", report);
 	}
 
 	/// <summary>
@@ -361,9 +409,69 @@ internal unsafe partial class Module1
 			string database = (string)info.Attribute("database");
 			NativeKernel.Set(item, "DatabaseFile", string.IsNullOrEmpty(database) ? null : Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), database)));
 			NativeKernel.Set(item, "DateTime", (DateTime?)info.Attribute("timeStamp") ?? File.GetLastWriteTime(file));
+			setCalculationInfos(item, info, file);
 			entries.Add((IntPtr)item);
 		}
 		return entries;
+	}
+
+	private static void readBlankInfo(global::veltezo.blankInfoType* blank, XElement e)
+	{
+		blank->index = (int?)e.Attribute("index") ?? 0;
+		blank->fixtureSlotIndex = (int?)e.Attribute("fixtureSlotIndex") ?? 0;
+		blank->height = (double?)e.Attribute("height") ?? 0.0;
+		blank->nominalHeight = (double?)e.Attribute("nominalHeight") ?? 0.0;
+		blank->tpLengthFactor = (double?)e.Attribute("toolpathLengthFactor") ?? 1.0;
+	}
+
+	/// <summary>
+	/// The calculation's blanks, parts (each with its blank) and tools of its NC info file, and
+	/// the tools it needs by magazine position (a tool's id).
+	/// </summary>
+	private static void setCalculationInfos(void* item, XElement info, string file)
+	{
+		List<global::Sylenix.Dental.BlankInfoType> blanks = new List<global::Sylenix.Dental.BlankInfoType>();
+		List<global::Sylenix.Dental.PartInfoType> parts = new List<global::Sylenix.Dental.PartInfoType>();
+		List<global::Sylenix.Dental.ToolInfoType> tools = new List<global::Sylenix.Dental.ToolInfoType>();
+		List<MagazineEntry> magazine = new List<MagazineEntry>();
+		foreach (XElement e in info.Elements("blank"))
+		{
+			global::veltezo.blankInfoType* blank = (global::veltezo.blankInfoType*)NativeKernel.Alloc((ulong)sizeof(global::veltezo.blankInfoType));
+			readBlankInfo(blank, e);
+			NativeKernel.Set(blank, "Name", (string)e.Attribute("name"));
+			blanks.Add(new global::Sylenix.Dental.BlankInfoType(blank));
+			NativeKernel.Free(blank);
+		}
+		foreach (XElement e in info.Elements("part"))
+		{
+			global::veltezo.partInfoType* part = (global::veltezo.partInfoType*)NativeKernel.Alloc((ulong)sizeof(global::veltezo.partInfoType));
+			part->index = (int?)e.Attribute("index") ?? 0;
+			part->calcSuccess = (bool?)e.Attribute("calcSuccess") == true ? 1 : 0;
+			int blankIndex = (int?)e.Attribute("blankIndex") ?? 0;
+			XElement blank = info.Elements("blank").FirstOrDefault(b => (int?)b.Attribute("index") == blankIndex);
+			if (blank != null)
+				readBlankInfo(&part->blank, blank);
+			part->blank.index = blankIndex;
+			parts.Add(new global::Sylenix.Dental.PartInfoType(part));
+			NativeKernel.Free(part);
+		}
+		foreach (XElement e in info.Elements("tool"))
+		{
+			global::veltezo.toolInfoType* tool = (global::veltezo.toolInfoType*)NativeKernel.Alloc((ulong)sizeof(global::veltezo.toolInfoType));
+			tool->index = (int?)e.Attribute("index") ?? 0;
+			tool->Type = (int?)e.Attribute("type") ?? 0;
+			tool->Radius = (double?)e.Attribute("radius") ?? 0.0;
+			tool->Length = (double?)e.Attribute("length") ?? 0.0;
+			int id = (int?)e.Attribute("id") ?? 0;
+			NativeKernel.Set(tool, "ID", id);
+			tools.Add(new global::Sylenix.Dental.ToolInfoType(tool));
+			magazine.Add(MagazineEntry.Create((string)e.Attribute("name") ?? string.Empty, id, id, tool->Type, tool->Radius, tool->Length));
+			NativeKernel.Free(tool);
+		}
+		NativeKernel.Set(item, "BlankInfos", blanks);
+		NativeKernel.Set(item, "PartInfos", parts);
+		NativeKernel.Set(item, "ToolInfos", tools);
+		NativeKernel.Set(item, "ToolMagazine", global::Sylenix.Dental.ToolMagazine.Create(Path.GetFileNameWithoutExtension(file), magazine));
 	}
 
 	private static readonly Action<global::Sylenix.Dental.NcDatabaseManagerItem, IntPtr> setItemInfo = itemInfoSetter();
