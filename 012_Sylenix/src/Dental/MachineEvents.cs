@@ -44,7 +44,7 @@ namespace Sylenix.Dental
     /// <summary>
     /// Numbering is sequential, not bit flags; a status holds one value at a time. The status*
     /// and eMilling* names are the connect's and the progress display's names for the same values;
-    /// a job done successfully (MachiningDoneSuccess) has ended.
+    /// a job done successfully (MachiningDoneSuccess) has ended, a cancel done (CancelDone) is cancelled.
     /// </summary>
     public enum MachineConnect
     {
@@ -65,7 +65,7 @@ namespace Sylenix.Dental
         MachiningDone = 14,
         MachiningDoneSuccess = Ended,
         CancelError = 16,
-        CancelDone = 17,
+        CancelDone = Cancelled,
         FatalError = ErrorFatal,
         statusUnknown = Unknown,
         statusWaitingForData = WaitingForData,
