@@ -231,6 +231,7 @@ public class MachineConnectTests
         {
             item.ProcessStarted();
             handler.StartProcessForConnect(item.MachineConnect, nc);
+            Assert.Equal(TimeSpan.FromSeconds(3), item.MachineConnect.TimeJobsOverall);
             for (int i = 0; i < 60 && !item.MachineConnect.IsFinished; i++)
                 Thread.Sleep(100);
             Thread.Sleep(200);

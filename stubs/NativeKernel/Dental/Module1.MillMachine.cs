@@ -8,7 +8,8 @@
  * until a transferred tool configuration becomes the magazine). A started job is taken and
  * reported running (Machining) for its machining time, the sum of its NC info file's toolpath
  * times (g0Time + g1Time); its progress is the time passed since the start and the time
- * remaining, which the code polls and which is reported with the share done about once a second
+ * remaining (a connect's whole estimate, TimeJobsOverall, is its NC info file's machining time),
+ * which the code polls and which is reported with the share done about once a second
  * while the job runs. When the time has passed the job ends (MachiningDoneSuccess, the connect
  * finished); cancel stops it (CancelDone). A job
  * without its NC info file gives the machine no data: it reports a system error. Nothing is
@@ -232,6 +233,11 @@ internal unsafe partial class Module1
 		DentalKernel.Raise(connect, "raise_MachineStatusChanged", global::Sylenix.Dental.MachineConnect.Machining);
 		startProgress(connect);
 	}
+
+	/// <summary>
+	/// A connect's whole estimate: the machining time of its calculation's NC info file.
+	/// </summary>
+	internal static TimeSpan millMachineConnect_timeJobsOverall(void* connect) => ncInfoMachiningTime(NativeKernel.Get<string>(connect, "NcInfoFile", null));
 
 	private static readonly Dictionary<IntPtr, Timer> progressTimers = new Dictionary<IntPtr, Timer>();
 

@@ -329,7 +329,7 @@ namespace veltezo
 		public static int millMachineAPI_machineCount(void* p0) => DentalKernel.Get<int>(p0, "MachineCount");
 		public static string millMachineConnect_machineName(void* p0) => DentalKernel.Get<string>(p0, "MachineName");
 		public static MillMachineProcess millMachineConnect_machineProcess(void* p0) => DentalKernel.Get<MillMachineProcess>(p0, "MachineProcess");
-		public static System.TimeSpan millMachineConnect_timeJobsOverall(void* p0) => DentalKernel.Failure<System.TimeSpan>();
+		public static System.TimeSpan millMachineConnect_timeJobsOverall(void* p0) => global::Module1.millMachineConnect_timeJobsOverall(p0);
 		public static string millStrategy_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static string millStrategyJob_iD(void* p0) => DentalKernel.Get<string>(p0, "ID");
 		public static MillStrategyProfile millStrategyProfile_baseProfile(void* p0) => DentalKernel.Get<MillStrategyProfile>(p0, "BaseProfile");
