@@ -28,6 +28,23 @@ public class MainFormStartTests
         }
     }
 
+    [Fact]
+    public void TheStatusBarIsAsTallAsItsStrip()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(form => new object[] { form.Controls.OfType<fmInterfaceBase.Toolbars.InterfaceBaseStatusStrip>().Single().Height });
+
+            // The close buttons' 44 px images, with the strip's padding.
+            Assert.Equal(new object[] { 51 }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
     static string WriteStl(string folder, string name)
     {
         string file = Path.Combine(folder, name + ".stl");

@@ -91,14 +91,14 @@ public class OperationPanelTests
     }
 
     [Fact]
-    public void TheFixtureSettingsListTheFixtureTypesOfTheDatabase()
+    public void TheMachiningSettingsFixturesTabListsTheFixtureTypesOfTheDatabase()
     {
         UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
         try
         {
-            object[] result = runner.RunInMainForm(SelectTwoSlotFixtureType);
+            object[] result = runner.RunInMainForm(ShowFixturesTab);
 
-            Assert.Equal(new object[] { "Disc holder 2x", 2UL }, result);
+            Assert.Equal(new object[] { "Disc holder", "Disc holder 2x", "Disc holder" }, result);
         }
         finally
         {
@@ -106,21 +106,19 @@ public class OperationPanelTests
         }
     }
 
-    static object[] SelectTwoSlotFixtureType(fmHyperDentForm form)
+    static object[] ShowFixturesTab(fmHyperDentForm form)
     {
-        var panel = new fmHyperDent.Settings.Panels.FixtureSettingsPanel();
-        // As the machining settings dialog holds it.
-        var host = new Form();
-        host.Controls.Add(panel);
-        host.Show();
-        panel.InitializeData();
-        panel.SelectByName("Disc holder 2x");
-        Func<Control, IEnumerable<Control>> all = null;
-        all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
-        var grid = all(panel).OfType<PropertyGrid>().Single();
-        var type = (Sylenix.Dental.FixtureType)grid.SelectedObject;
-        host.Close();
-        return new object[] { type.Name, type.NrOfSlots };
+        using (var dialog = new fmHyperDent.Settings.Dialogs.MachiningSettingsDialog())
+        {
+            dialog.Show();
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            var tab = (TabPage)dialog.Controls.Find("tabPageFixtures", true)[0];
+            ((TabControl)tab.Parent).SelectedTab = tab;
+            var rows = all(tab).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => (object)i.Text);
+            var type = (Sylenix.Dental.FixtureType)all(tab).OfType<PropertyGrid>().Single().SelectedObject;
+            return rows.Concat(new object[] { type.Name }).ToArray();
+        }
     }
 
     static object[] ShowSupportStructurePanel(fmHyperDentForm form)

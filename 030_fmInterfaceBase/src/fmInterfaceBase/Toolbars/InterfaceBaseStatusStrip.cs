@@ -27,8 +27,16 @@ namespace fmInterfaceBase.Toolbars
             mStatusStrip.Items.Add(mLabelEmptySpace);
             mStatusStrip.Items.Add(mToolStripInformation);
             Controls.Add(mStatusStrip);
-            Height = mStatusStrip.Height;
             Commands.CommandContext.CommandInfoText.UpdateText += OnUpdateText;
+        }
+
+        /// <summary>
+        /// The control stays as tall as its strip, whose height follows its items and images.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            Height = mStatusStrip.GetPreferredSize(new System.Drawing.Size(Width, 0)).Height;
+            base.OnLayout(e);
         }
 
         private void OnUpdateText(string infoText)
