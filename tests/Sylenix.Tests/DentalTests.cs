@@ -174,7 +174,7 @@ namespace Sylenix.Tests
 			this.app.LoadAppSettings();
 			MillStrategyProfileSet set = new MillStrategyProfileSet();
 			// The catalogue is read once a process, from the shipped database folder, before it is pointed elsewhere.
-			set.GetAll(default(ProfileLevel), null);
+			set.GetAll(ProfileLevel.All);
 			this.app.AppSettings.SetValue("configdbpath", dir);
 			MillStrategyProfile mine = new MillStrategyProfile("mine", null, ProfileLevel.User);
 			set.Add(mine);
@@ -187,7 +187,23 @@ namespace Sylenix.Tests
 
 		private static MillStrategy catalogueStrategy(string name)
 		{
-			return new MillStrategyProfileSet().GetAll(default(ProfileLevel), null).Single(p => p.Name == name).MillingStrategyForAssign;
+			return new MillStrategyProfileSet().GetAll(ProfileLevel.All).Single(p => p.Name == name).MillingStrategyForAssign;
+		}
+
+		[Fact]
+		public void TheShippedStrategiesAreFactoryProfilesFoundByLevelPartTypeAndMaterial()
+		{
+			MillStrategyProfileSet set = new MillStrategyProfileSet();
+			Material zirconia = new MaterialSet().GetAll().Single(m => m.ID == "zirconia");
+			Func<MillStrategyProfile[], string> names = profiles => string.Join(", ", profiles.Select(p => p.Name).OrderBy(n => n));
+			const string both = "Crown protected, Crown standard";
+			// config/Database/MillStrategies.xml ships them at the factory and the user level.
+			Assert.Equal(both, names(set.GetAll(ProfileLevel.All)));
+			Assert.Equal(both, names(set.GetAll(ProfileLevel.User, PartType.Crown(), zirconia, false, false)));
+			// Another level takes the factory profiles only when asked for inherited ones.
+			Assert.Empty(set.GetAll(ProfileLevel.MachineLevel, PartType.Crown(), zirconia, false, false));
+			Assert.Equal(both, names(set.GetAll(ProfileLevel.MachineLevel, PartType.Crown(), zirconia, true, false)));
+			Assert.Empty(set.GetAll(ProfileLevel.MachineLevel, PartType.CrownBridge(), zirconia, true, false));
 		}
 
 		[Fact]

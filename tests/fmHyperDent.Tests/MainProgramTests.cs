@@ -108,7 +108,7 @@ public sealed partial class UiRunner : MarshalByRefObject
         foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
         {
             mDialogTexts.Add(string.Join(" ", Texts(form)));
-            form.DialogResult = DialogResult.OK;
+            form.DialogResult = DialogAnswer?.Invoke(form) ?? DialogResult.OK;
         }
     }
 

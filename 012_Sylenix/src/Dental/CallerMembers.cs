@@ -739,6 +739,15 @@ namespace Sylenix.Dental
 		{
 			return GetProperties().Length > 0;
 		}
+
+		/// <summary>
+		/// Whether the password is the one that protects the strategy.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool CheckPassword(string password)
+		{
+			return veltezo.Module1.millStrategy_checkPassword(millStrategy(), password);
+		}
 	}
 
 	public partial class MillTemplateJob

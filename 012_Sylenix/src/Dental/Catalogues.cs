@@ -40,15 +40,16 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// The profiles of the level, for the part type, material and machine tool where given.
+		/// The profiles of the levels (All: every level; inherited: the factory profiles too), for
+		/// the part type, material and machine tool where given.
 		/// </summary>
 		public unsafe MillStrategyProfile[] GetAll(ProfileLevel level, IPartType partType, Material material, bool inherited, bool machineSpecific, Machinetool machinetool = null)
 		{
 			List<object> profiles = veltezo.Module1.millStrategyProfileSet_items();
 			return profiles.ConvertAll(o => (MillStrategyProfile)o).FindAll(p =>
-				veltezo.Module1.profile_level(p.Unmanaged()) == level &&
+				((level & ProfileLevel.All) != 0 || (veltezo.Module1.profile_level(p.Unmanaged()) & (inherited ? level | ProfileLevel.Base : level)) != 0) &&
 				(partType == null || partType.EqualsPartType(veltezo.Module1.profile_partType(p.Unmanaged()))) &&
-				(material == null || veltezo.Module1.profile_material(p.Unmanaged()) == material) &&
+				(material == null || veltezo.Module1.profile_material(p.Unmanaged())?.ID == material.ID) &&
 				(!machineSpecific || machinetool == null || veltezo.Module1.profile_machinetool(p.Unmanaged()) == machinetool)).ToArray();
 		}
 	}

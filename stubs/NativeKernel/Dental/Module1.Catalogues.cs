@@ -39,7 +39,7 @@ namespace veltezo
 				case "machinetoolSet": load<Machinetool>(items, "Machinetools", "machinetool"); break;
 				case "toolSet": load<Tool>(items, "Tools", "tool"); break;
 				case "fixtureTypeSet": load<FixtureType>(items, "FixtureTypes", "fixtureType"); break;
-				case "millStrategyProfileSet": load(items, "MillStrategies", o => new MillStrategyProfile(o.Name, null, default(ProfileLevel), strategy(o))); break;
+				case "millStrategyProfileSet": load(items, "MillStrategies", profile); break;
 			}
 			return items;
 		}
@@ -95,6 +95,15 @@ namespace veltezo
 					NativeKernel.Set(p, "Machinetool", find(catalogue("machinetoolSet"), o.Get<string>("Machinetool")));
 				items.Add(obj);
 			}
+		}
+
+		/// <summary>
+		/// A catalogue profile: of the level the entry names, else a factory (Base) profile.
+		/// </summary>
+		private static MillStrategyProfile profile(CatalogueObject o)
+		{
+			o["Level"] = o.Get("Level", ProfileLevel.Base);
+			return new MillStrategyProfile(o.Name, null, (ProfileLevel)o["Level"], strategy(o));
 		}
 
 		/// <summary>

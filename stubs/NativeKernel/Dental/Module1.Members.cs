@@ -253,6 +253,11 @@ namespace veltezo
 		public static void millStrategy_setValue(void* p, string n, object o, bool overwrite) => DentalKernel.Set(p, overwrite ? "overwrite:" + n : n, o);
 
 		/// <summary>
+		/// True when the password is the strategy's Password as its catalogue entry writes it.
+		/// </summary>
+		public static bool millStrategy_checkPassword(void* p, string password) => p != null && CatalogueDatabase.Text(p, "Password") == password;
+
+		/// <summary>
 		/// True when no overwritten value differs from the base profile's.
 		/// </summary>
 		public static bool millStrategy_overwritesEqual(void* p, void* baseProfile)

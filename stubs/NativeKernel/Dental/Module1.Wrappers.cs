@@ -191,7 +191,8 @@ namespace veltezo
 		public static int tool_position(void* p0) => DentalKernel.Get<int>(p0, "Position");
 		public static void* millStrategyProfileSet_instance() => DentalKernel.Singleton("millStrategyProfileSet");
 		public static ProfileLevel profile_level(void* p0) => DentalKernel.Get<ProfileLevel>(p0, "Level");
-		public static IPartType profile_partType(void* p0) => null;
+		// The part type a profile's catalogue entry names by its identifier.
+		public static IPartType profile_partType(void* p0) => UserPartType.FromPartTypeString(DentalKernel.Get<string>(p0, "PartType"));
 		public static Machinetool profile_machinetool(void* p0) => DentalKernel.Get<Machinetool>(p0, "Machinetool");
 		public static IPartType connectorGenerationProfile_type(void* p0) => DentalKernel.Get<IPartType>(p0, "Type");
 		public static void connectorGenerationProfile_setType(void* p0, IPartType p1) => DentalKernel.Set(p0, "Type", p1);

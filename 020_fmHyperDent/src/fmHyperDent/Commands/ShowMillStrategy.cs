@@ -76,8 +76,9 @@ namespace fmHyperDent.Commands
         }
 
         /// <summary>
-        /// A password-protected strategy is opened only where protection is not asked for: its
-        /// password cannot be checked here, so it stays closed and the user is told so.
+        /// A password-protected strategy is opened only with its password: the user is asked for
+        /// it and the kernel checks it. A wrong password is told (where showMessage), Cancel
+        /// keeps the strategy closed without a message.
         /// </summary>
         public static bool PasswordControl(MillStrategy strategy, bool showMessage, IWin32Window owner)
         {
@@ -86,10 +87,21 @@ namespace fmHyperDent.Commands
             if (!strategy.IsPasswordProtected())
                 return true;
 
+            using (GenericDataDialog dlg = new GenericDataDialog(MultiLanguageUtil.TranslateStringID("Msg_MillStrategyPasswordProtected", "The milling strategy is password protected."), false, false))
+            {
+                TextBox password = (TextBox)dlg.DataPanel.CreateDataRow(MultiLanguageUtil.TranslateStringID("General_Password", "Password"), "", typeof(TextBox), "",
+                    Globals.CustomTableLayoutPanelRowHeight, true);
+                password.UseSystemPasswordChar = true;
+                if (DialogUtil.ShowModalDialog(dlg, owner) != DialogResult.OK)
+                    return false;
+                if (strategy.CheckPassword(password.Text))
+                    return true;
+            }
+
             if (showMessage)
             {
                 LocString title = new LocString("Msg_Title_Error", "Error");
-                LocString text = new LocString("Msg_MillStrategyPasswordProtected", "The milling strategy is password protected.");
+                LocString text = new LocString("Msg_MillStrategyWrongPassword", "The password of the milling strategy is wrong.");
                 Globals.ShowMessageBox(text.GetString(), title.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
             }
             return false;
