@@ -50,15 +50,26 @@ namespace fmHyperDentWPF.Commands
         }
 
         /// <summary>
-        /// Nests the parts in the blank; false, after the nesting error is shown, when they could
-        /// not all be placed.
+        /// Nests the parts in the blank around the parts already there; false, after the nesting
+        /// error is shown, when they could not all be placed.
         /// </summary>
         protected static bool NestParts(BlankModel blank, List<NestedPart> parts)
         {
-            if (fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, parts, NestingLocation.Default, true, false))
+            if (fmHyperDent.AppLogic.AutoNester.NestPartsInBlank(blank, parts, NestingLocation.Default, true, true))
                 return true;
             ShowError(new LocString("Command_NestPartsInBlank_ErrorMessage", "Error while nesting Part(s).").GetString());
             return false;
+        }
+
+        /// <summary>
+        /// The blank model the blank dialog puts the chosen blank into: the context's, else the first.
+        /// </summary>
+        protected static BlankModel DialogBlankModel(CommandContext cc)
+        {
+            BlankModel blankModel = cc?.GetBlankModelFromContext();
+            if (blankModel == null && cc?.Model != null && cc.Model.CountBlankmodels() > 0)
+                blankModel = cc.Model.GetBlankmodelAt(0);
+            return blankModel;
         }
 
         protected static void ShowError(Exception x)
@@ -115,14 +126,15 @@ namespace fmHyperDentWPF.Commands
         {
             try
             {
-                DomainModel model = cc?.Model;
-                uint before = model?.CountBlankmodels() ?? 0;
+                // The dialog's OK puts the chosen blank into the current blank model.
+                BlankModel blankModel = DialogBlankModel(cc);
+                Blank before = blankModel?.GetBlank();
                 using (var dlg = new fmHyperDent.OpenBlankDialog(fmHyperDent.OpenBlankDialog.LoadMode.LoadBlank))
                 {
-                    if (model != null && DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK
-                        && model.CountBlankmodels() > before)
+                    if (blankModel != null && DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK
+                        && blankModel.GetBlank() != before)
                     {
-                        if (LoadIntoBlank(model.GetBlankmodelAt(model.CountBlankmodels() - 1), mParts) != null)
+                        if (LoadIntoBlank(blankModel, mParts) != null)
                             LoadStep = BlankLoadStep.BlankLoadComplete;
                     }
                 }
@@ -218,27 +230,20 @@ namespace fmHyperDentWPF.Commands
         {
             try
             {
-                DomainModel model = cc?.Model;
-                uint before = model?.CountBlankmodels() ?? 0;
-                if (before > 0)
+                // The dialog's OK puts the chosen blank into the current blank model; a saved
+                // blank brings its own parts, and the parts of the blank before are taken over.
+                BlankModel blankModel = DialogBlankModel(cc);
+                if (blankModel != null)
                 {
-                    BlankModel old = model.GetBlankmodelAt(0);
+                    Blank before = blankModel.GetBlank();
+                    List<NestedPart> parts = blankModel.GetParts().Where(p => p?.Part != null).ToList();
                     using (var dlg = new fmHyperDent.OpenBlankDialog(fmHyperDent.OpenBlankDialog.LoadMode.LoadBlank))
                     {
-                        if (DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK && model.CountBlankmodels() > before)
+                        if (DialogUtil.ShowModalDialog(dlg) == System.Windows.Forms.DialogResult.OK && blankModel.GetBlank() != before)
                         {
-                            BlankModel blank = model.GetBlankmodelAt(model.CountBlankmodels() - 1);
-                            List<NestedPart> parts = old.GetParts().Where(p => p?.Part != null).ToList();
-                            List<NestedPart> moved = new List<NestedPart>();
                             foreach (NestedPart part in parts)
-                            {
-                                NestedPart added = blank.AddPart(part.Part);
-                                if (added != null)
-                                    moved.Add(added);
-                                old.DeleteNestedPart(part);
-                            }
-                            model.UnloadBlankmodel(old);
-                            if (moved.Count == 0 || NestParts(blank, moved))
+                                blankModel.AddNestedPart(part);
+                            if (parts.Count == 0 || NestParts(blankModel, parts))
                                 LoadStep = BlankChangeStep.BlankChangeComplete;
                         }
                     }

@@ -29,6 +29,23 @@ public class PartPlacementAndProjectTests
     }
 
     [Fact]
+    public void NestingPlacesTheBlanksPartsApartInsideTheDiscUndoably()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(NestTwoParts);
+
+            // Both parts lie inside the disc (98.5 mm, centred on the origin), apart; undo puts them back.
+            Assert.Equal(new object[] { "2 part(s) nested.", true, true, result[3], result[3] }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
     public void OpeningASavedProjectGivesItsPartsWithTheirScaleCorrectionAndMaterial()
     {
         UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
@@ -68,6 +85,22 @@ public class PartPlacementAndProjectTests
         string centred = Centre(first, second);
         CommandHandler.GetInstance().CommandExe(new fmInterfaceBase.Commands.Undo());
         return new object[] { start, centred, Centre(first, second) };
+    }
+
+    static object[] NestTwoParts(fmHyperDentForm form)
+    {
+        NestedPart first = UiRunner.LoadPart(form, PartType.Crown()), second = UiRunner.LoadPart(form, PartType.Crown());
+        Context.Model.GetBlankmodelAt(0).SetBlank(new Blank(new BlankTypeSet().GetAll()[0], "B1"));
+        Context.Selection.Add(first);
+        Context.Selection.Add(second);
+        string start = Centre(first) + " " + Centre(second);
+        Command nest = new fmHyperDent.Commands.NestPartsInBlank_Global();
+        CommandHandler.GetInstance().CommandExe(nest);
+        BoundingBox3d a = first.BoundingBox, b = second.BoundingBox;
+        bool inside = new[] { a, b }.All(box => new[] { box.Minimum, box.Maximum }.All(x => new[] { box.Minimum, box.Maximum }.All(y => Math.Sqrt(x.X * x.X + y.Y * y.Y) <= 98.5 / 2)));
+        bool apart = a.Maximum.X < b.Minimum.X || b.Maximum.X < a.Minimum.X || a.Maximum.Y < b.Minimum.Y || b.Maximum.Y < a.Minimum.Y;
+        CommandHandler.GetInstance().CommandExe(new fmInterfaceBase.Commands.Undo());
+        return new object[] { nest.GetCommandMessage().GetMessage(), inside, apart, start, Centre(first) + " " + Centre(second) };
     }
 
     static object[] SaveScaledPartAndReopen(fmHyperDentForm form)

@@ -129,10 +129,15 @@ public class BlankComparisonTests
 public class StepCmdTests
 {
     [Fact]
-    public void PartsTheKernelCannotNestAreReportedAndNotLoaded()
+    public void APartLargerThanTheBlankIsReportedWithTheNestingErrorAndNotLoaded()
     {
         var model = new DomainModel(true);
-        fmHyperDentWPF.AppLogic.ModelViewHandler.Instance.TraySceneView.Model.AddPart(new Part("crown.stl"));
+        model.GetBlankmodelAt(0).SetBlank(new Blank(new BlankTypeSet().GetAll()[0], "B1"));
+        string stl = System.IO.Path.GetTempFileName();
+        // 120 mm across: wider than the 98.5 mm disc
+        System.IO.File.WriteAllText(stl, "solid t\nfacet normal 0 0 1\nouter loop\nvertex 0 0 0\nvertex 120 0 0\nvertex 0 120 1\nendloop\nendfacet\nendsolid t\n");
+        fmHyperDentWPF.AppLogic.ModelViewHandler.Instance.TraySceneView.Model.AddPart(new Part(stl));
+        System.IO.File.Delete(stl);
         var texts = new List<string>();
         System.EventHandler answer = (s, e) =>
         {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
 using Xunit;
@@ -90,6 +91,71 @@ public class BlankCommandTests
             System.Windows.Forms.Application.Idle -= cancel;
             fmInterfaceBase.Globals.GetCommandContextEvent -= getContext;
             app.Exit();
+        }
+    }
+
+    [Fact]
+    public void ABlankChosenInTheLoadDialogCompletesTheStepWithTheTrayPartsNestedInIt()
+    {
+        var app = new hyperDENTApp("rallaRixTests");
+        app.InitClassModel();
+        var model = new DomainModel(true);
+        var context = new CommandContext { Model = model };
+        fmInterfaceBase.Globals.GetCommandContextHandler getContext = () => context;
+        fmInterfaceBase.Globals.GetCommandContextEvent += getContext;
+        string stl = Path.Combine(Path.GetTempPath(), "rallaRixTest_" + System.Guid.NewGuid().ToString("N") + ".stl");
+        File.WriteAllText(stl, "solid t\nfacet normal 0 0 1\nouter loop\nvertex 0 0 0\nvertex 10 0 0\nvertex 0 10 1\nendloop\nendfacet\nendsolid t\n");
+        var tray = fmHyperDentWPF.AppLogic.ModelViewHandler.Instance.TraySceneView.Model;
+        var trayParts = new System.Collections.Generic.List<NestedPart> { tray.AddPart(new Part(stl)), tray.AddPart(new Part(stl)) };
+        // The user enters the blank's code, leaves the field and clicks OK.
+        System.EventHandler choose = (s, e) =>
+        {
+            foreach (var dialog in System.Windows.Forms.Application.OpenForms.OfType<fmHyperDent.OpenBlankDialog>().ToList())
+            {
+                var code = Controls(dialog).OfType<System.Windows.Forms.TextBox>().First(t => t.Parent.Parent is fmHyperDent.Dialogs.Blank.NewBlankDialog.BlankSelectionPanel_CodeInput);
+                if (code.Text == "")
+                {
+                    code.Text = "zr-disc98-14";
+                    dialog.SelectNextControl(code, true, true, true, true);
+                }
+                else if (dialog.OkButton.Enabled)
+                    dialog.OkButton.PerformClick();
+                else
+                    dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            }
+        };
+        System.Windows.Forms.Application.Idle += choose;
+        try
+        {
+            var load = new StepCmd_BlankLoad(trayParts);
+            CommandHandler.GetInstance().CommandExe(load);
+
+            Assert.Equal(StepCmd_BlankLoad.BlankLoadStep.BlankLoadComplete, load.LoadStep);
+            BlankModel blank = model.GetBlankmodelAt(0);
+            Assert.Equal("zr-disc98-14", blank.GetBlank().Type.ID);
+            NestedPart[] parts = blank.GetParts();
+            Assert.Equal(2, parts.Length);
+            Assert.Empty(tray.GetParts());
+            // side by side, a gap apart
+            Assert.True(parts[0].BoundingBox.Maximum.X < parts[1].BoundingBox.Minimum.X || parts[1].BoundingBox.Maximum.X < parts[0].BoundingBox.Minimum.X
+                || parts[0].BoundingBox.Maximum.Y < parts[1].BoundingBox.Minimum.Y || parts[1].BoundingBox.Maximum.Y < parts[0].BoundingBox.Minimum.Y);
+        }
+        finally
+        {
+            System.Windows.Forms.Application.Idle -= choose;
+            fmInterfaceBase.Globals.GetCommandContextEvent -= getContext;
+            File.Delete(stl);
+            app.Exit();
+        }
+    }
+
+    static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Controls(System.Windows.Forms.Control control)
+    {
+        foreach (System.Windows.Forms.Control child in control.Controls)
+        {
+            yield return child;
+            foreach (System.Windows.Forms.Control c in Controls(child))
+                yield return c;
         }
     }
 }

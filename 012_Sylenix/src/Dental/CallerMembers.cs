@@ -956,13 +956,13 @@ namespace Sylenix.Dental
 	public sealed partial class AutonestingModule
 	{
 		/// <summary>
-		/// Nesting is the kernel's: it reports the failure to the observers and to the caller.
+		/// Nests the parts into the module's blank; the kernel reports its status, messages and
+		/// result to the observers. True when all parts were placed.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool NestParts(NestedPart[] parts, NestingLocation location, [MarshalAs(UnmanagedType.U1)] bool resetPlacement, [MarshalAs(UnmanagedType.U1)] bool onlyNewParts)
 		{
-			raise_NestingStatusChanged(this, NestingStatus.Failure);
-			return false;
+			return veltezo.Module1.autonestingModule_nestParts(this.Unmanaged(), parts, location, resetPlacement, onlyNewParts);
 		}
 
 		internal unsafe void bind(void* p)

@@ -4,7 +4,7 @@
  * NativeModule.*, members of the native structs). Each is one line over the generic mechanism
  * of stubs/NativeKernel/Base (NativeKernel) and DentalKernel: accessor pairs keep what is set
  * under the wrapper's property name, lists are real lists, set values are reported to the
- * observers. What only the kernel computes (nesting, toolpath/NC calculation, mesh work,
+ * observers. What only the kernel computes (toolpath/NC calculation, mesh work,
  * feature detection, suggestions, machine I/O) answers with the kernel's failure return;
  * licence answers refuse. Generated from the call sites.
  */

@@ -1,12 +1,15 @@
 /*
  * Stand-in for the native kernel: the functions behind the Sylenix.Dental wrapper members whose
  * work is more than keeping one value (transactions of property objects, presentations kept per
- * scene, created objects with their values, catalogue lists), and the kernel's own failure answers
- * for what only it computes (blank codes, name rules, projections, optimisations, slicing). Own
- * code over NativeKernel and DentalKernel, beside the generated Module1.Dental.cs.
+ * scene, created objects with their values, catalogue lists, parts' placement with centring on the
+ * blank and a plain nesting into the blank from the parts' and the blank's boxes), and the kernel's
+ * own failure answers for what only it computes (blank codes, name rules, projections,
+ * optimisations, slicing). Own code over NativeKernel and DentalKernel, beside the generated
+ * Module1.Dental.cs.
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Sylenix.Dental;
 using Sylenix.Geo;
 using Sylenix.Utils;
@@ -469,6 +472,78 @@ namespace veltezo
 			Matrix3d shift = Matrix3d.FromAxes(new Vector3d(1, 0, 0), new Vector3d(0, 1, 0), new Vector3d(0, 0, 1), new Point3d(move.X, move.Y, 0));
 			foreach (NestedPart np in parts)
 				DentalKernel.Set(np.Unmanaged(), "NestingTransformation", shift * orIdentity(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")));
+			return true;
+		}
+
+		/// <summary>
+		/// The plain nesting into the module's blank, from the boxes: the parts' footprints in the
+		/// blank plane go side by side in rows, deepest first, a gap apart and inside the blank's
+		/// outline (a disc's circle, a block's rectangle), each moved by its nesting transformation
+		/// (undoable). With onlyNewParts the blank model's other parts keep their place and the
+		/// rows go around them; deleted parts are left out. Reports Started, then the result and
+		/// Ended, or a message and Failure when not all parts fit; true when all were placed.
+		/// </summary>
+		public static bool autonestingModule_nestParts(void* p, NestedPart[] parts, NestingLocation location, bool resetPlacement, bool onlyNewParts)
+		{
+			const double gap = 1.0;
+			DentalKernel.Raise(p, "raise_NestingStatusChanged", NestingStatus.Started);
+			BlankModel blankModel = NativeKernel.Get<BlankModel>(p, "BlankModel", null);
+			Blank blank = blankModel == null ? null : blankModel_blank(blankModel.Unmanaged());
+			BlankType type = blank == null ? null : blank_type(blank.Unmanaged());
+			BoundingBox3d outline = blankType_boundingBox(type);
+			bool disc = outline != null && DentalKernel.Get<double>(DentalKernel.Get<BlankGeometry>(type.Unmanaged(), "Geom").Unmanaged(), "Diameter") > 0;
+			List<NestedPart> toPlace = (parts ?? new NestedPart[0]).Where(np => np != null && !nestedPart_deleted(np.Unmanaged())).Distinct()
+				.OrderByDescending(np => nestedPart_boundingBox(np.Unmanaged())?.Depth ?? 0).ToList();
+			List<BoundingBox3d> taken = new List<BoundingBox3d>();
+			if (onlyNewParts && blankModel != null)
+				taken.AddRange(blankModel_parts(blankModel.Unmanaged()).OfType<NestedPart>().Where(np => !toPlace.Contains(np) && !nestedPart_deleted(np.Unmanaged()))
+					.Select(np => nestedPart_boundingBox(np.Unmanaged())).Where(b => b != null));
+			int placed = 0;
+			double area = 0, y = outline == null ? 0 : outline.Minimum.Y + gap, depth = -1, x = double.MinValue;
+			foreach (NestedPart np in toPlace)
+			{
+				BoundingBox3d box = outline == null ? null : nestedPart_boundingBox(np.Unmanaged());
+				while (box != null)
+				{
+					if (depth < 0)
+						depth = box.Depth;
+					// the row's span along X inside the outline: a chord of the disc where it is narrowest
+					double cx = (outline.Minimum.X + outline.Maximum.X) / 2, r = outline.Width / 2 - gap;
+					double dy = Math.Max(Math.Abs(y - (outline.Minimum.Y + outline.Maximum.Y) / 2), Math.Abs(y + depth - (outline.Minimum.Y + outline.Maximum.Y) / 2));
+					double half = !disc ? r : dy < r ? Math.Sqrt(r * r - dy * dy) : -1;
+					x = Math.Max(x, cx - half);
+					BoundingBox3d hit = taken.FirstOrDefault(t => t.Minimum.X < x + box.Width + gap && t.Maximum.X + gap > x && t.Minimum.Y < y + box.Depth + gap && t.Maximum.Y + gap > y);
+					if (hit != null)
+						x = hit.Maximum.X + gap;
+					else if (x + box.Width <= cx + half)
+					{
+						Matrix3d shift = Matrix3d.FromAxes(new Vector3d(1, 0, 0), new Vector3d(0, 1, 0), new Vector3d(0, 0, 1), new Point3d(x - box.Minimum.X, y - box.Minimum.Y, 0));
+						DentalKernel.Set(np.Unmanaged(), "NestingTransformation", shift * orIdentity(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")));
+						taken.Add(new BoundingBox3d(new Point3d(x, y, 0), new Point3d(x + box.Width, y + box.Depth, 0)));
+						x += box.Width + gap;
+						area += box.Width * box.Depth;
+						placed++;
+						box = null;
+					}
+					else
+					{
+						// the next row; the part stays where it is when no row is left
+						y += depth + gap;
+						depth = box.Depth;
+						x = double.MinValue;
+						if (y + depth > outline.Maximum.Y - gap)
+							box = null;
+					}
+				}
+			}
+			if (outline == null || placed < toPlace.Count)
+			{
+				DentalKernel.Raise(p, "raise_NestingMessageOutput", (toPlace.Count - placed) + " of " + toPlace.Count + " part(s) do not fit into the blank.");
+				DentalKernel.Raise(p, "raise_NestingStatusChanged", NestingStatus.Failure);
+				return false;
+			}
+			DentalKernel.Raise(p, "raise_NestingResultOutput", disc ? Math.PI * outline.Width * outline.Width / 4 : outline.Width * outline.Depth, area, placed);
+			DentalKernel.Raise(p, "raise_NestingStatusChanged", NestingStatus.Ended);
 			return true;
 		}
 	}

@@ -71,12 +71,15 @@ namespace fmHyperDent.Commands
                     parts = new List<NestedPart>(blankModel.GetParts() ?? new NestedPart[0]);
 
                 AutoNester.NestingResultOutputEvent += OnNestingResultOutput;
+                // The parts' new placements are one undo step.
+                cc.Model.GetUndoManager()?.StartTransaction();
                 try
                 {
                     nested = AutoNester.NestPartsInBlank(blankModel, parts, mNestingLocation, true, false);
                 }
                 finally
                 {
+                    cc.Model.GetUndoManager()?.CommitTransaction();
                     AutoNester.NestingResultOutputEvent -= OnNestingResultOutput;
                 }
                 commandMessage.MessageType = nested ? CommandMessage.MessageTypeEnum.Success : CommandMessage.MessageTypeEnum.Error;
