@@ -9,6 +9,9 @@ using Sylenix.Dental;
 using Sylenix.Geo;
 using Xunit;
 
+// Mono's AppDomain.CreateDomain can fail when two test classes create domains at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Runs a job on the main form, opened as Program.Main opens it behind its licence check, on an
 /// STA thread of its own application domain; the job's answer comes back as text.

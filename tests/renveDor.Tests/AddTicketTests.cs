@@ -6,6 +6,9 @@ using CodeMeterTools;
 using LicenseGateway;
 using Xunit;
 
+// Mono's AppDomain.CreateDomain can fail when two test classes create domains at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The ticket-ID check of the add-ticket page: the search refuses an empty id before the licence
 /// gateway is asked; a given id goes to the gateway, whose stand-in refuses it.
