@@ -61,17 +61,6 @@ namespace fmHyperDentWPF.Commands
             return false;
         }
 
-        /// <summary>
-        /// The blank model the blank dialog puts the chosen blank into: the context's, else the first.
-        /// </summary>
-        protected static BlankModel DialogBlankModel(CommandContext cc)
-        {
-            BlankModel blankModel = cc?.GetBlankModelFromContext();
-            if (blankModel == null && cc?.Model != null && cc.Model.CountBlankmodels() > 0)
-                blankModel = cc.Model.GetBlankmodelAt(0);
-            return blankModel;
-        }
-
         protected static void ShowError(Exception x)
         {
             ShowError(x.Message);
@@ -127,7 +116,7 @@ namespace fmHyperDentWPF.Commands
             try
             {
                 // The dialog's OK puts the chosen blank into the current blank model.
-                BlankModel blankModel = DialogBlankModel(cc);
+                BlankModel blankModel = fmHyperDent.NewBlankDialogNoBlankAdmin.TargetBlankModel();
                 Blank before = blankModel?.GetBlank();
                 using (var dlg = new fmHyperDent.OpenBlankDialog(fmHyperDent.OpenBlankDialog.LoadMode.LoadBlank))
                 {
@@ -232,7 +221,7 @@ namespace fmHyperDentWPF.Commands
             {
                 // The dialog's OK puts the chosen blank into the current blank model; a saved
                 // blank brings its own parts, and the parts of the blank before are taken over.
-                BlankModel blankModel = DialogBlankModel(cc);
+                BlankModel blankModel = fmHyperDent.NewBlankDialogNoBlankAdmin.TargetBlankModel();
                 if (blankModel != null)
                 {
                     Blank before = blankModel.GetBlank();

@@ -856,9 +856,6 @@ namespace Sylenix.Dental
 		}
 
 		/// <summary>
-		/// The next generation of the blank model's project is made by the kernel.
-		/// </summary>
-		/// <summary>
 		/// The project files of the saved blanks.
 		/// </summary>
 		public string[] GetDatabaseFiles()
@@ -866,6 +863,9 @@ namespace Sylenix.Dental
 			return veltezo.Module1.modelDatabaseManager_databaseFiles();
 		}
 
+		/// <summary>
+		/// The next generation of the blank model's project is made by the kernel.
+		/// </summary>
 		public unsafe ModelDatabase GetNextGenModelDatabase(BlankModel blankModel)
 		{
 			return veltezo.Module1.modelDatabaseManager_getNextGenModelDatabase(this.Unmanaged(), blankModel);

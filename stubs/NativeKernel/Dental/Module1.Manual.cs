@@ -187,13 +187,13 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	/// <summary>
-	/// The autosave copy of a part is written in the kernel's part format: it fails.
-	/// </summary>
 	internal static bool AnalyseMesh(Sylenix.Geo.Mesh3d mesh, Sylenix.Dental.CMESHAnalyserAttributes attributes) => false;
 
 	internal static bool ValidateCondition(string condition) => false;
 
+	/// <summary>
+	/// The autosave copy of a part is written in the kernel's part format: it fails.
+	/// </summary>
 	internal static bool AutosavePart(valmebex.iRefObj* nestedPart)
 	{
 		return false;

@@ -75,6 +75,18 @@ namespace fmHyperDent
         }
 
         /// <summary>
+        /// The blank model the chosen blank goes into: that of the current context, else of slot 0.
+        /// </summary>
+        public static BlankModel TargetBlankModel()
+        {
+            fmInterfaceBase.Commands.CommandContext cc = fmInterfaceBase.Globals.GetCommandContext();
+            BlankModel blankModel = cc != null ? cc.GetBlankModelFromContext() : null;
+            if (blankModel == null && cc != null && cc.Model != null && cc.Model.CountBlankmodels() > 0)
+                blankModel = cc.Model.GetBlankmodelAt(0);
+            return blankModel;
+        }
+
+        /// <summary>
         /// The new blank goes into the blank model of the current context, else of slot 0.
         /// </summary>
         private void mButtonOK_Click(object sender, EventArgs e)
@@ -83,10 +95,7 @@ namespace fmHyperDent
             if (blank == null)
                 return;
 
-            fmInterfaceBase.Commands.CommandContext cc = fmInterfaceBase.Globals.GetCommandContext();
-            BlankModel blankModel = cc != null ? cc.GetBlankModelFromContext() : null;
-            if (blankModel == null && cc != null && cc.Model != null && cc.Model.CountBlankmodels() > 0)
-                blankModel = cc.Model.GetBlankmodelAt(0);
+            BlankModel blankModel = TargetBlankModel();
             if (blankModel == null)
                 throw new InvalidOperationException(MultiLanguageUtil.TranslateStringID("Msg_NewBlank_NoSlot", "No blank slot to put the blank into."));
 

@@ -47,10 +47,7 @@ namespace fmHyperDent
         {
             if (DialogResult == DialogResult.OK || mSavedBlanks.SelectedIndex < 0)
                 return;
-            fmInterfaceBase.Commands.CommandContext cc = fmInterfaceBase.Globals.GetCommandContext();
-            BlankModel blankModel = cc != null ? cc.GetBlankModelFromContext() : null;
-            if (blankModel == null && cc != null && cc.Model != null && cc.Model.CountBlankmodels() > 0)
-                blankModel = cc.Model.GetBlankmodelAt(0);
+            BlankModel blankModel = TargetBlankModel();
             if (blankModel == null || !new ModelDatabase(mFiles[mSavedBlanks.SelectedIndex]).LoadModel(blankModel))
                 throw new InvalidOperationException(MultiLanguageUtil.TranslateStringID("Msg_OpenBlank_Failed", "The saved blank could not be opened."));
             DialogResult = DialogResult.OK;
