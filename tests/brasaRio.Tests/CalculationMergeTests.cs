@@ -56,6 +56,8 @@ static class SampleCalculations
             string[] t = tool.Split(':');
             xml.Add("<tool index=\"" + t[1] + "\" id=\"" + t[1] + "\" type=\"1\" name=\"" + t[0] + "\" radius=\"1\" length=\"20\" />");
         }
+        xml.Add("<statSummary toolChanges=\"1\" millingTime=\"00:10:00\" />");
+        xml.Add("<ncFile name=\"" + name + ".nc\" status=\"OK\" g0Length=\"100\" g1Length=\"900\" g0Time=\"00:01:00\" g1Time=\"00:09:00\" />");
         xml.Add("</calcinfo>");
         File.WriteAllLines(Path.Combine(dir, "calcinfo.xml"), xml);
         if (image)
@@ -74,7 +76,8 @@ public class CalculationMergeTests
     /// menus, lists the calculations found, checks the pre-checked ones, greys out the one on
     /// another machine and shows a selected calculation's parts; the merge then writes the merged
     /// sketch and one calculation with both parts, both slot blanks and one NC output holding the
-    /// inputs' NC outputs, reports each calculation taken and lists the merged calculation; a merge
+    /// inputs' NC outputs, their summaries and NC files summed, and an NC info file that the NC
+    /// database lists, reports each calculation taken and lists the merged calculation; a merge
     /// with an unreadable input reports the error and writes no calculation; the about and
     /// settings dialogs open; the program ends with EXC_OK.
     /// </summary>
@@ -90,10 +93,13 @@ public class CalculationMergeTests
         string b = SampleCalculations.Write(calcPath, "calcB", "Mill5X", "PMMA", new[] { "Crown 21:1" }, new[] { "Ball 2.0:0" }, slot: 1);
         File.WriteAllText(Path.Combine(a, "calcA.nc"), "%A\n");
         File.WriteAllText(Path.Combine(b, "calcB.nc"), "%B\n");
+        File.WriteAllText(Path.Combine(a, "calcA.calcxml"), "<ncinfo />");
+        File.WriteAllText(Path.Combine(b, "calcB.calcxml"), "<ncinfo />");
         SampleCalculations.Write(calcPath, "calcC", "Other", "PMMA", new[] { "Splint:1" }, new[] { "End 2.5:0" });
 
         List<string> menu = new List<string>();
         List<string> listed = null, checkedCalcs = null, output = null, listedAfter = null, failedOutput = null;
+        Sylenix.Dental.NcDatabaseManagerItem ncEntry = null;
         string mergeFolder = null, failedFolder = null;
         bool otherMachineValid = true;
         string blankName = null;
@@ -138,6 +144,7 @@ public class CalculationMergeTests
                     output = Find<fmInterfaceBase.ListBoxOutput>(form).Single().Items.Cast<object>().Select(o => o.ToString()).ToList();
                     mergeFolder = Directory.GetDirectories(Path.Combine(calcPath, blankName)).Single();
                     listedAfter = form.CalculationList.Objects.Select(c => c.DateDirectory).ToList();
+                    ncEntry = new Sylenix.Dental.NcDatabaseManager().GetAll().SingleOrDefault(i => Path.GetDirectoryName(i.NcInfoFile) == mergeFolder);
 
                     var inputs = new List<CalculationInstance> { CalculationReader.ReadCalculationFromDateDirectory(a, false), CalculationReader.ReadCalculationFromDateDirectory(b, false) };
                     File.WriteAllText(Path.Combine(b, "calcinfo.xml"), "<calcinfo");
@@ -188,6 +195,11 @@ public class CalculationMergeTests
         Assert.Equal(new[] { 0, 1 }, merged.Toolpaths.Select(tp => tp.PartIndex));
         Assert.Equal(taken[0] == a ? "%A\n%B\n" : "%B\n%A\n", File.ReadAllText(Path.Combine(mergeFolder, merged.NCOutput)));
         Assert.Contains(mergeFolder, listedAfter);
+        Assert.Equal("2 00:20:00", merged.StatSummary.ToolChanges + " " + merged.StatSummary.MillingTime);
+        NCCalcInfo ncFile = merged.NCfiles.Single();
+        Assert.Equal(merged.NCOutput + " OK 200 1800 00:02:00 00:18:00", string.Join(" ", ncFile.NCfile, ncFile.NCStatus, ncFile.G0Length, ncFile.G1Length, ncFile.G0Time, ncFile.G1Time));
+        Assert.Equal(Path.Combine(mergeFolder, blankName + ".calcxml"), ncEntry?.NcInfoFile);
+        Assert.Equal(new[] { 0, 1 }, ncEntry.PartInfos.Select(i => i.Index));
 
         Assert.Contains("The calculation '" + b + "' could not be read. The calculations were not merged.", failedOutput);
         Assert.Equal("Calculation done.", failedOutput.Last());

@@ -6,8 +6,13 @@
  * slots, the successfully calculated parts (a part name once, the first kept) with their blanks
  * (a blank name per fixture slot once), their toolpaths and statistics, the tools (a tool name
  * once) and NC origins these use, all renumbered; and one NC output "<blank name>.nc" that holds
- * the inputs' NC output files in order (those that are there). An input that cannot be read ends
- * the merge with an error message and no merged calculation.
+ * the inputs' NC output files in order (those that are there), with a statSummary (tool changes
+ * and milling time summed over the inputs' statSummary) and one ncFile (that NC output, status OK,
+ * lengths and times summed over the inputs' ncFile). Where every input has an NC info file
+ * (*.calcxml beside its calcinfo.xml), the target folder also gets "<blank name>.calcxml" in its
+ * form: the merged calcinfo.xml's time stamp, machine tool, blanks, parts, tools and toolpaths with
+ * their indices, and as its database file the NC output. An input that cannot be read ends the
+ * merge with an error message and no merged calculation.
  */
 using System;
 using System.Collections.Generic;
@@ -82,7 +87,8 @@ internal unsafe partial class Module1
 			}
 		}
 		string target = NativeKernel.Get<string>(p, "TargetDirectory");
-		string ncOutput = NativeKernel.Get<string>(p, "BlankName") + ".nc";
+		string blankName = NativeKernel.Get<string>(p, "BlankName");
+		string ncOutput = blankName + ".nc";
 		XElement merged = new XElement("calcinfo", new XAttribute("timeStamp", DateTime.Now.ToString("s", CultureInfo.InvariantCulture)),
 			new XAttribute("ncOutput", ncOutput), new XAttribute("jobCount", 1));
 		if (inputs.Count > 0)
@@ -125,13 +131,36 @@ internal unsafe partial class Module1
 				DentalKernel.Raise(p, "raise_MessageOutput", string.Format("Calculation '{0}' merged.", dirs[i]), false, false);
 			}
 		}
-		string[] order = { "machinetool", "fixture", "fixtureSlot", "blank", "part", "tool", "ncs", "toolpath", "statistic" };
+		List<XElement> summaries = inputs.SelectMany(i => i.Elements("statSummary")).ToList(), ncFiles = inputs.SelectMany(i => i.Elements("ncFile")).ToList();
+		merged.Add(new XElement("statSummary", new XAttribute("toolChanges", summaries.Sum(s => (int?)s.Attribute("toolChanges") ?? 0)), new XAttribute("millingTime", sumTime(summaries, "millingTime"))),
+			new XElement("ncFile", new XAttribute("name", ncOutput), new XAttribute("status", "OK"),
+				new XAttribute("g0Length", ncFiles.Sum(n => (double?)n.Attribute("g0Length") ?? 0.0)), new XAttribute("g1Length", ncFiles.Sum(n => (double?)n.Attribute("g1Length") ?? 0.0)),
+				new XAttribute("g0Time", sumTime(ncFiles, "g0Time")), new XAttribute("g1Time", sumTime(ncFiles, "g1Time"))));
+		string[] order = { "machinetool", "fixture", "fixtureSlot", "blank", "part", "tool", "ncs", "toolpath", "statistic", "statSummary", "ncFile" };
 		merged.ReplaceNodes(merged.Elements().OrderBy(e => Array.IndexOf(order, e.Name.LocalName)).ToList());
 		new XDocument(new XDeclaration("1.0", "utf-8", null), merged).Save(Path.Combine(target, "calcinfo.xml"));
+		if (dirs.All(d => Directory.GetFiles(d, "*.calcxml").Length > 0))
+		{
+			string[][] forms = { new[] { "machinetool", "name", "value" }, new[] { "blank", "index", "fixtureSlotIndex", "name", "height", "nominalHeight", "toolpathLengthFactor" },
+				new[] { "part", "index", "blankIndex", "name", "calcSuccess" }, new[] { "tool", "index", "id", "type", "name", "radius", "length" },
+				new[] { "toolpath", "id", "index", "name", "partIndex", "toolIndex", "g0Time", "g1Time" } };
+			XElement ncInfo = new XElement("ncinfo", merged.Attribute("timeStamp"), new XAttribute("database", ncOutput),
+				forms.SelectMany(f => merged.Elements(f[0]).Select(e => new XElement(f[0], f.Skip(1).Select(a => e.Attribute(a)).Where(a => a != null)))));
+			new XDocument(new XDeclaration("1.0", "utf-8", null), ncInfo).Save(Path.Combine(target, blankName + ".calcxml"));
+		}
 		return true;
 	}
 
 	private static int index(XElement record, string attribute) => (int?)record.Attribute(attribute) ?? 0;
+
+	/// <summary>
+	/// The sum of the records' times (hh:mm:ss).
+	/// </summary>
+	private static string sumTime(IEnumerable<XElement> records, string attribute)
+	{
+		return records.Select(r => (string)r.Attribute(attribute)).Where(t => !string.IsNullOrEmpty(t))
+			.Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture)).ToString("c", CultureInfo.InvariantCulture);
+	}
 
 	/// <summary>
 	/// The merged index of the record: a record of the same kind and key taken before gives its
