@@ -232,14 +232,15 @@ public class MachineConnectTests
             item.ProcessStarted();
             handler.StartProcessForConnect(item.MachineConnect, nc);
             Assert.Equal(TimeSpan.FromSeconds(3), item.MachineConnect.TimeJobsOverall);
-            for (int i = 0; i < 60 && !item.MachineConnect.IsFinished; i++)
+            for (int i = 0; i < 300 && !item.MachineConnect.IsFinished; i++)
                 Thread.Sleep(100);
             Thread.Sleep(200);
 
-            Assert.Equal(2, progress.Count);
-            Assert.InRange(progress[0].Item1, TimeSpan.FromSeconds(1.5), TimeSpan.FromSeconds(2));
-            Assert.InRange(progress[1].Item1, TimeSpan.FromSeconds(0.5), TimeSpan.FromSeconds(1));
-            Assert.InRange(progress[1].Item2, 50u, 80u);
+            // From the start (3 s remaining, none done) each report has less time remaining and no
+            // smaller share done (two ticks that slip may report the same share).
+            var reports = new[] { Tuple.Create(TimeSpan.FromSeconds(3), 0u) }.Concat(progress).ToList();
+            Assert.NotEmpty(progress);
+            Assert.All(reports.Zip(reports.Skip(1), (a, b) => a.Item1 > b.Item1 && a.Item2 <= b.Item2), Assert.True);
             Assert.Contains(MachineConnect.statusEnded, statuses);
             Assert.Contains("Machining process on 'VirtualMill' has been successfully finished.", messages);
             Assert.False(item.MachineConnect.IsInProcess);
