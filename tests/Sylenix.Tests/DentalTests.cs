@@ -232,6 +232,38 @@ namespace Sylenix.Tests
 		}
 
 		[Fact]
+		public void AnNcInfoFileWhoseValuesDoNotReadIsNoEntryAndTheOthersAreListed()
+		{
+			this.app.InitClassModel();
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ncdb-" + Guid.NewGuid().ToString("N"))).FullName;
+			File.WriteAllText(Path.Combine(folder, "good.calcxml"), "<ncinfo timeStamp=\"2026-01-15T10:30:00\"/>");
+			File.WriteAllText(Path.Combine(folder, "bad.calcxml"), "<ncinfo timeStamp=\"yesterday\"/>");
+			AppGlobals.Instance().SetValue("calculationpath", folder);
+			Assert.Equal(new[] { "good.calcxml" }, new NcDatabaseManager().GetAll().Select(i => Path.GetFileName(i.NcInfoFile)));
+		}
+
+		/// <summary>
+		/// A job whose NC info file does not read gives the machine no data: a system error, not a
+		/// finished job.
+		/// </summary>
+		[Fact]
+		public void AJobWhoseNcInfoFileDoesNotReadGetsTheSystemError()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".calcxml");
+			File.WriteAllText(file, "G0 X0 Y0");
+			MillMachineAPI api = MillMachinePluginManager.GetAllAvailableAPIs().Single();
+			api.Initialize();
+			MillMachineConnect connect = new MillMachineConnect(api, "VirtualMill");
+			List<MachineConnect> statuses = new List<MachineConnect>();
+			connect.MachineStatusChanged += (s, status) => statuses.Add(status);
+			connect.StartProcess(file);
+			List<string> errors = connect.MachineErrorToString();
+			connect.CancelProcess();
+			Assert.Equal(new List<MachineConnect> { MachineConnect.Error, MachineConnect.CancelDone }, statuses);
+			Assert.Equal(new[] { "SystemError" }, errors);
+		}
+
+		[Fact]
 		public void ADeletedPartIsNeitherShownInTheBrowserNorOnTheReport()
 		{
 			NestedPart part = this.model.GetBlankmodelAt(0).AddPart(new Part("crown.stl"));

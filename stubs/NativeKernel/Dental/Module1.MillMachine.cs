@@ -12,8 +12,8 @@
  * which the code polls and which is reported with the share done about once a second
  * while the job runs. When the time has passed the job ends (MachiningDoneSuccess, the connect
  * finished); cancel stops it (CancelDone). A job
- * without its NC info file gives the machine no data: it reports a system error. Nothing is
- * milled. The NC output administration (NcDatabaseManager)
+ * whose NC info file is missing or does not read as one gives the machine no data: it reports a
+ * system error. Nothing is milled. The NC output administration (NcDatabaseManager)
  * holds the NC info files (*.calcxml) in the folders under the setting "calculationpath":
  * <ncinfo timeStamp="..." database="FILE"><machinetool name="..."/> blank* part* tool* toolpath*
  * </ncinfo>, the database file's path taken from the NC info file's folder, the blank, part,
@@ -202,8 +202,8 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// The machine takes the job when it waits for data; else the connect reports no connection.
-	/// A job whose NC info file is missing gives the machine no data: it reports a system error
-	/// and the connect waits for the error to be solved (or the job cancelled).
+	/// A job whose NC info file is missing or does not read gives the machine no data: it reports
+	/// a system error and the connect waits for the error to be solved (or the job cancelled).
 	/// </summary>
 	internal static void machineConnect_startProcess(global::veltezo.machineConnect* connect, string ncInfoFile)
 	{
@@ -214,7 +214,8 @@ internal unsafe partial class Module1
 			return;
 		}
 		NativeKernel.Set(connect, "ProcessStarted", true);
-		if (ncInfoFile == null || !File.Exists(ncInfoFile))
+		TimeSpan? jobTime = ncInfoMachiningTime(ncInfoFile);
+		if (jobTime == null)
 		{
 			NativeKernel.Set(machine, "State", global::Sylenix.Dental.MachineState.Error);
 			NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.SystemError);
@@ -226,7 +227,7 @@ internal unsafe partial class Module1
 		NativeKernel.Set(machine, "Status", (uint)global::Sylenix.Dental.MachineStatus.MotorOperating);
 		NativeKernel.Set(machine, "JobFile", ncInfoFile);
 		NativeKernel.Set(machine, "JobStart", DateTime.Now);
-		NativeKernel.Set(machine, "JobTime", ncInfoMachiningTime(ncInfoFile));
+		NativeKernel.Set(machine, "JobTime", jobTime.Value);
 		NativeKernel.Set(connect, "NcInfoFile", ncInfoFile);
 		NativeKernel.Set(connect, "IsRunning", true);
 		NativeKernel.Set(connect, "IsFinished", false);
@@ -237,24 +238,25 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// A connect's whole estimate: the machining time of its calculation's NC info file.
 	/// </summary>
-	internal static TimeSpan millMachineConnect_timeJobsOverall(void* connect) => ncInfoMachiningTime(NativeKernel.Get<string>(connect, "NcInfoFile", null));
+	internal static TimeSpan millMachineConnect_timeJobsOverall(void* connect) => ncInfoMachiningTime(NativeKernel.Get<string>(connect, "NcInfoFile", null)) ?? TimeSpan.Zero;
 
 	private static readonly Dictionary<IntPtr, Timer> progressTimers = new Dictionary<IntPtr, Timer>();
 
 	/// <summary>
 	/// The job's machining time: the rapid and feed times of its toolpaths; none for a file that
-	/// does not read.
+	/// does not read as an NC info file.
 	/// </summary>
-	private static TimeSpan ncInfoMachiningTime(string ncInfoFile)
+	private static TimeSpan? ncInfoMachiningTime(string ncInfoFile)
 	{
 		try
 		{
-			return XDocument.Load(ncInfoFile).Root.Elements("toolpath").SelectMany(e => new[] { (string)e.Attribute("g0Time"), (string)e.Attribute("g1Time") })
+			XElement info = XDocument.Load(ncInfoFile).Root;
+			return info.Name != "ncinfo" ? (TimeSpan?)null : info.Elements("toolpath").SelectMany(e => new[] { (string)e.Attribute("g0Time"), (string)e.Attribute("g1Time") })
 				.Where(t => !string.IsNullOrEmpty(t)).Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture));
 		}
 		catch (Exception)
 		{
-			return TimeSpan.Zero;
+			return null;
 		}
 	}
 
@@ -397,26 +399,24 @@ internal unsafe partial class Module1
 		{
 			if (file.StartsWith(machined, StringComparison.OrdinalIgnoreCase))
 				continue;
-			XElement info;
 			try
 			{
-				info = XDocument.Load(file).Root;
+				XElement info = XDocument.Load(file).Root;
+				if (info?.Name != "ncinfo")
+					continue;
+				void* item = DentalKernel.New("ncDatabaseManagerItem");
+				NativeKernel.Set(item, "EntryFile", file);
+				NativeKernel.Set(item, "NcInfoFile", file);
+				NativeKernel.Set(item, "MachinetoolName", (string)info.Element("machinetool")?.Attribute("name"));
+				string database = (string)info.Attribute("database");
+				NativeKernel.Set(item, "DatabaseFile", string.IsNullOrEmpty(database) ? null : Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), database)));
+				NativeKernel.Set(item, "DateTime", (DateTime?)info.Attribute("timeStamp") ?? File.GetLastWriteTime(file));
+				setCalculationInfos(item, info, file);
+				entries.Add((IntPtr)item);
 			}
 			catch (Exception)
 			{
-				continue;
 			}
-			if (info?.Name != "ncinfo")
-				continue;
-			void* item = DentalKernel.New("ncDatabaseManagerItem");
-			NativeKernel.Set(item, "EntryFile", file);
-			NativeKernel.Set(item, "NcInfoFile", file);
-			NativeKernel.Set(item, "MachinetoolName", (string)info.Element("machinetool")?.Attribute("name"));
-			string database = (string)info.Attribute("database");
-			NativeKernel.Set(item, "DatabaseFile", string.IsNullOrEmpty(database) ? null : Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), database)));
-			NativeKernel.Set(item, "DateTime", (DateTime?)info.Attribute("timeStamp") ?? File.GetLastWriteTime(file));
-			setCalculationInfos(item, info, file);
-			entries.Add((IntPtr)item);
 		}
 		return entries;
 	}
