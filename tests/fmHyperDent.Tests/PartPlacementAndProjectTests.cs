@@ -46,6 +46,40 @@ public class PartPlacementAndProjectTests
     }
 
     [Fact]
+    public void OpeningAPartIntoADiscWithAPartPlacesItInsideBesideTheOtherAndEndsThePlacement()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(OpenTwoPartsIntoTheDisc);
+
+            // Inside the disc, apart, and Set initial default placement no longer runs.
+            Assert.Equal(new object[] { true, true, null }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
+    public void NestingOneSelectedPartKeepsItClearOfTheUnselectedOne()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(NestTwoPartsOneByOne);
+
+            // Both stood at their file position; nested one after the other, they lie inside the disc, apart.
+            Assert.Equal(new object[] { true, true }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
     public void OpeningASavedProjectGivesItsPartsWithTheirScaleCorrectionAndMaterial()
     {
         UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
@@ -72,6 +106,18 @@ public class PartPlacementAndProjectTests
         return new Point3d((box.Minimum.X + box.Maximum.X) / 2, (box.Minimum.Y + box.Maximum.Y) / 2, (box.Minimum.Z + box.Maximum.Z) / 2).ToString();
     }
 
+    static bool InsideDisc(NestedPart part)
+    {
+        BoundingBox3d box = part.BoundingBox;
+        return new[] { box.Minimum, box.Maximum }.All(x => new[] { box.Minimum, box.Maximum }.All(y => Math.Sqrt(x.X * x.X + y.Y * y.Y) <= 98.5 / 2));
+    }
+
+    static bool Apart(NestedPart first, NestedPart second)
+    {
+        BoundingBox3d a = first.BoundingBox, b = second.BoundingBox;
+        return a.Maximum.X < b.Minimum.X || b.Maximum.X < a.Minimum.X || a.Maximum.Y < b.Minimum.Y || b.Maximum.Y < a.Minimum.Y;
+    }
+
     static object[] CenterTwoParts(fmHyperDentForm form)
     {
         NestedPart first = UiRunner.LoadPart(form, PartType.Crown()), second = UiRunner.LoadPart(form, PartType.Crown());
@@ -96,11 +142,30 @@ public class PartPlacementAndProjectTests
         string start = Centre(first) + " " + Centre(second);
         Command nest = new fmHyperDent.Commands.NestPartsInBlank_Global();
         CommandHandler.GetInstance().CommandExe(nest);
-        BoundingBox3d a = first.BoundingBox, b = second.BoundingBox;
-        bool inside = new[] { a, b }.All(box => new[] { box.Minimum, box.Maximum }.All(x => new[] { box.Minimum, box.Maximum }.All(y => Math.Sqrt(x.X * x.X + y.Y * y.Y) <= 98.5 / 2)));
-        bool apart = a.Maximum.X < b.Minimum.X || b.Maximum.X < a.Minimum.X || a.Maximum.Y < b.Minimum.Y || b.Maximum.Y < a.Minimum.Y;
+        bool inside = InsideDisc(first) && InsideDisc(second), apart = Apart(first, second);
         CommandHandler.GetInstance().CommandExe(new fmInterfaceBase.Commands.Undo());
         return new object[] { nest.GetCommandMessage().GetMessage(), inside, apart, start, Centre(first) + " " + Centre(second) };
+    }
+
+    static object[] OpenTwoPartsIntoTheDisc(fmHyperDentForm form)
+    {
+        Context.Model.GetBlankmodelAt(0).SetBlank(new Blank(new BlankTypeSet().GetAll()[0], "B1"));
+        // Both parts' files put them at x, y 0..10.
+        NestedPart first = UiRunner.LoadPart(form, PartType.Crown()), second = UiRunner.LoadPart(form, PartType.Crown());
+        return new object[] { InsideDisc(first) && InsideDisc(second), Apart(first, second), CommandHandler.GetInstance().CurrentCommand?.GetType().Name };
+    }
+
+    static object[] NestTwoPartsOneByOne(fmHyperDentForm form)
+    {
+        NestedPart first = UiRunner.LoadPart(form, PartType.Crown()), second = UiRunner.LoadPart(form, PartType.Crown());
+        Context.Model.GetBlankmodelAt(0).SetBlank(new Blank(new BlankTypeSet().GetAll()[0], "B1"));
+        foreach (NestedPart part in new[] { first, second })
+        {
+            Context.Selection.Clear();
+            Context.Selection.Add(part);
+            CommandHandler.GetInstance().CommandExe(new fmHyperDent.Commands.NestPartsInBlank());
+        }
+        return new object[] { InsideDisc(first) && InsideDisc(second), Apart(first, second) };
     }
 
     static object[] SaveScaledPartAndReopen(fmHyperDentForm form)

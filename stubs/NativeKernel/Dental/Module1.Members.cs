@@ -484,9 +484,10 @@ namespace veltezo
 		/// The plain nesting into the module's blank, from the boxes: the parts' footprints in the
 		/// blank plane go side by side in rows, deepest first, a gap apart and inside the blank's
 		/// outline (a disc's circle, a block's rectangle), each moved by its nesting transformation
-		/// (undoable). With onlyNewParts the blank model's other parts keep their place and the
-		/// rows go around them; deleted parts are left out. Reports Started, then the result and
-		/// Ended, or a message and Failure when not all parts fit; true when all were placed.
+		/// (undoable). The blank model's parts not handed in keep their place and the rows go
+		/// around them, with or without onlyNewParts; deleted parts are left out. Reports Started,
+		/// then the result and Ended, or a message and Failure when not all parts fit; true when
+		/// all were placed.
 		/// </summary>
 		public static bool autonestingModule_nestParts(void* p, NestedPart[] parts, NestingLocation location, bool resetPlacement, bool onlyNewParts)
 		{
@@ -500,7 +501,7 @@ namespace veltezo
 			List<NestedPart> toPlace = (parts ?? new NestedPart[0]).Where(np => np != null && !nestedPart_deleted(np.Unmanaged())).Distinct()
 				.OrderByDescending(np => nestedPart_boundingBox(np.Unmanaged())?.Depth ?? 0).ToList();
 			List<BoundingBox3d> taken = new List<BoundingBox3d>();
-			if (onlyNewParts && blankModel != null)
+			if (blankModel != null)
 				taken.AddRange(blankModel_parts(blankModel.Unmanaged()).OfType<NestedPart>().Where(np => !toPlace.Contains(np) && !nestedPart_deleted(np.Unmanaged()))
 					.Select(np => nestedPart_boundingBox(np.Unmanaged())).Where(b => b != null));
 			int placed = 0;
@@ -520,7 +521,7 @@ namespace veltezo
 					BoundingBox3d hit = taken.FirstOrDefault(t => t.Minimum.X < x + box.Width + gap && t.Maximum.X + gap > x && t.Minimum.Y < y + box.Depth + gap && t.Maximum.Y + gap > y);
 					if (hit != null)
 						x = hit.Maximum.X + gap;
-					else if (x + box.Width <= cx + half)
+					else if (x + box.Width <= cx + half && y + depth <= outline.Maximum.Y - gap)
 					{
 						Matrix3d shift = Matrix3d.FromAxes(new Vector3d(1, 0, 0), new Vector3d(0, 1, 0), new Vector3d(0, 0, 1), new Point3d(x - box.Minimum.X, y - box.Minimum.Y, 0));
 						DentalKernel.Set(np.Unmanaged(), "NestingTransformation", shift * orIdentity(DentalKernel.Get<Matrix3d>(np.Unmanaged(), "NestingTransformation")));

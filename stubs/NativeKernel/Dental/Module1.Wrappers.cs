@@ -345,7 +345,7 @@ namespace veltezo
 		public static Sylenix.Geo.Polyline2d nestedPart_connectorsOutline(void* p0) => DentalKernel.Failure<Sylenix.Geo.Polyline2d>();
 		public static bool nestedPart_deleteAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static MillStrategy nestedPart_millStrategy(void* p0) => DentalKernel.Failure<MillStrategy>();
-		public static BlankModel nestedPart_model(void* p0) => DentalKernel.Get<BlankModel>(p0, "Model");
+		public static BlankModel nestedPart_model(void* p0) => DentalKernel.Get<BlankModel>(p0, "BlankModel");
 		public static bool nestedPart_moveAllowed(void* p0) => !global::Module1.aiyo((nestedPart*)p0);
 		public static Sylenix.Geo.Matrix3d nestedPart_nestingTransformation(void* p0) => DentalKernel.Get<Sylenix.Geo.Matrix3d>(p0, "NestingTransformation");
 		public static void nestedPart_setNestingTransformation(void* p0, Sylenix.Geo.Matrix3d p1) => DentalKernel.Set(p0, "NestingTransformation", p1);
