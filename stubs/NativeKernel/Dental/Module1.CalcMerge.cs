@@ -132,10 +132,10 @@ internal unsafe partial class Module1
 			}
 		}
 		List<XElement> summaries = inputs.SelectMany(i => i.Elements("statSummary")).ToList(), ncFiles = inputs.SelectMany(i => i.Elements("ncFile")).ToList();
-		merged.Add(new XElement("statSummary", new XAttribute("toolChanges", summaries.Sum(s => (int?)s.Attribute("toolChanges") ?? 0)), new XAttribute("millingTime", sumTime(summaries, "millingTime"))),
+		merged.Add(new XElement("statSummary", new XAttribute("toolChanges", summaries.Sum(s => (int?)s.Attribute("toolChanges") ?? 0)), new XAttribute("millingTime", sumTime(summaries, "millingTime").ToString("c", CultureInfo.InvariantCulture))),
 			new XElement("ncFile", new XAttribute("name", ncOutput), new XAttribute("status", "OK"),
 				new XAttribute("g0Length", ncFiles.Sum(n => (double?)n.Attribute("g0Length") ?? 0.0)), new XAttribute("g1Length", ncFiles.Sum(n => (double?)n.Attribute("g1Length") ?? 0.0)),
-				new XAttribute("g0Time", sumTime(ncFiles, "g0Time")), new XAttribute("g1Time", sumTime(ncFiles, "g1Time"))));
+				new XAttribute("g0Time", sumTime(ncFiles, "g0Time").ToString("c", CultureInfo.InvariantCulture)), new XAttribute("g1Time", sumTime(ncFiles, "g1Time").ToString("c", CultureInfo.InvariantCulture))));
 		string[] order = { "machinetool", "fixture", "fixtureSlot", "blank", "part", "tool", "ncs", "toolpath", "statistic", "statSummary", "ncFile" };
 		merged.ReplaceNodes(merged.Elements().OrderBy(e => Array.IndexOf(order, e.Name.LocalName)).ToList());
 		new XDocument(new XDeclaration("1.0", "utf-8", null), merged).Save(Path.Combine(target, "calcinfo.xml"));
@@ -154,12 +154,12 @@ internal unsafe partial class Module1
 	private static int index(XElement record, string attribute) => (int?)record.Attribute(attribute) ?? 0;
 
 	/// <summary>
-	/// The sum of the records' times (hh:mm:ss).
+	/// The sum of the records' times (hh:mm:ss) in the attributes.
 	/// </summary>
-	private static string sumTime(IEnumerable<XElement> records, string attribute)
+	private static TimeSpan sumTime(IEnumerable<XElement> records, params string[] attributes)
 	{
-		return records.Select(r => (string)r.Attribute(attribute)).Where(t => !string.IsNullOrEmpty(t))
-			.Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture)).ToString("c", CultureInfo.InvariantCulture);
+		return records.SelectMany(r => attributes.Select(a => (string)r.Attribute(a))).Where(t => !string.IsNullOrEmpty(t))
+			.Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>

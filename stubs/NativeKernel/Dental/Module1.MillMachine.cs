@@ -251,8 +251,7 @@ internal unsafe partial class Module1
 		try
 		{
 			XElement info = XDocument.Load(ncInfoFile).Root;
-			return info.Name != "ncinfo" ? (TimeSpan?)null : info.Elements("toolpath").SelectMany(e => new[] { (string)e.Attribute("g0Time"), (string)e.Attribute("g1Time") })
-				.Where(t => !string.IsNullOrEmpty(t)).Aggregate(TimeSpan.Zero, (sum, t) => sum + TimeSpan.Parse(t, CultureInfo.InvariantCulture));
+			return info.Name != "ncinfo" ? (TimeSpan?)null : sumTime(info.Elements("toolpath"), "g0Time", "g1Time");
 		}
 		catch (Exception)
 		{
