@@ -1350,6 +1350,7 @@ namespace CodeMeterTools
                         tries++;
                         continue;
                     }
+                    return JsonReturnType.ServerNotFound;
                 }
                 catch (Exception e)
                 {
@@ -1430,6 +1431,7 @@ namespace CodeMeterTools
                         l.Log_Debug("WebRequest will be retried.");
                         continue;
                     }
+                    return JsonReturnType.ServerNotFound;
                 }
             }
             return JsonReturnType.ServerNotFound;
