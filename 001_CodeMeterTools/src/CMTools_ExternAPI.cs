@@ -1162,6 +1162,8 @@ namespace CodeMeterTools
             // returned message.
             ThreadPool.QueueUserWorkItem(new WaitCallback(c =>
             {
+                try
+                {
                 // Async doing - Because it blocks certain operations!!
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Green);
                 // Each color is held for about 50 ms. The last call switches the LEDs off, so the
@@ -1172,6 +1174,10 @@ namespace CodeMeterTools
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Both);
                 System.Threading.Thread.Sleep(50);
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.None);
+                }
+                catch (Exception)
+                {
+                }
             }));
 
             return new CommonMessage(0, "Success", "DongleBlink");

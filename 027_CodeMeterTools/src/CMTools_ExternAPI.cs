@@ -1087,9 +1087,11 @@ namespace CodeMeterTools
         {
             // The blink sequence runs on a pool thread, so this method returns success before any
             // LED is programmed and never reports a blink failure; an exception thrown inside the
-            // delegate is not caught here.
+            // delegate is dropped.
             ThreadPool.QueueUserWorkItem(delegate (object threadContext)
             {
+                try
+                {
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Green);
                 // The 50 ms pauses space the four LED commands apart, so the whole sequence takes
                 // about 150 ms of sleep after the first command.
@@ -1100,6 +1102,10 @@ namespace CodeMeterTools
                 Thread.Sleep(50);
                 // Ending with None leaves both LEDs switched off once the sequence has run.
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.None);
+                }
+                catch
+                {
+                }
             });
             return new CommonMessage(0, "Success", "DongleBlink"); 
         }
