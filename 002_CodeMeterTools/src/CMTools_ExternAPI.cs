@@ -989,6 +989,8 @@ namespace CodeMeterTools
         {
             ThreadPool.QueueUserWorkItem((c) =>
             {
+                try
+                {
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Green);
                 Thread.Sleep(50);
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Red);
@@ -996,6 +998,8 @@ namespace CodeMeterTools
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.Both);
                 Thread.Sleep(50);
                 CMTools_FM.ProgramDongleBlink(dongle, CMTools_FM.eDongleLED.None);
+                }
+                catch (Exception) { }
             });
 
             return new CommonMessage(0, "Success", "DongleBlink");
