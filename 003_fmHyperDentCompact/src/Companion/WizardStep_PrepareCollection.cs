@@ -207,11 +207,12 @@ namespace fmHyperDentCompact.Companion
                                     }
                                 }
                             }
-                            // Blanks without any of the parts get no entry, so list indexes only
-                            // match blank indexes when every blank holds a part.
+                            // Blanks without any of the parts get a null entry, so list indexes
+                            // match blank indexes.
                             mComparablesBefore.Add(Sylenix.Dental.BlankModelComparable.CreateComparableFromBlankModel(block, blockedParts));
                         }//if PartDru is blocked
                     }//if block
+                    if (mComparablesBefore.Count <= i) mComparablesBefore.Add(null);
                 }//for blockcount
             }//if model
         }
@@ -272,6 +273,7 @@ namespace fmHyperDentCompact.Companion
                             mComparablesAfter.Add(Sylenix.Dental.BlankModelComparable.CreateComparableFromBlankModel(block, blockedParts));
                         }//if PartDru is blocked
                     }//if block
+                    if (mComparablesAfter.Count <= i) mComparablesAfter.Add(null);
                 }//for blockcount
                 #endregion
 
@@ -290,7 +292,7 @@ namespace fmHyperDentCompact.Companion
                         {
                             // With no parts in mode, every part of the blank is nested;
                             // mPartsToNest keeps only the last blank's list.
-                            mPartsToNest = this.mPartsInMode != null && this.mPartsInMode.Count > 0 ? this.mPartsInMode : new List<Sylenix.Dental.NestedPart>(block.GetParts());
+                            mPartsToNest = this.mPartsInMode != null && this.mPartsInMode.Count > 0 ? this.mPartsInMode.FindAll(p => System.Linq.Enumerable.Contains(block.GetParts(), p)) : new List<Sylenix.Dental.NestedPart>(block.GetParts());
                             //Self tilt has changed, so free space and rotation values will be not up to date anymore
                             //Generate new cuts, free space
 
