@@ -498,6 +498,13 @@ namespace fmHyperDentCompact.Controls
                     featcurveCtrl.ViewModel.IsApplyEnabled -= this.OnFeatureCurve_IsApplyEnabled;
                 }
 
+                var toolbarProvider = this.mCurrentControl as IToolbarProvider;
+                if (toolbarProvider != null)
+                {
+                    var compactWnd = Globals.GetInstance()?.GetMainAppWindow() as fmHyperDentCompactWindow;
+                    compactWnd?.RemoveVolatileToolbar(toolbarProvider.Toolbar);
+                }
+
                 this.operationGrid.Children.Remove(this.mCurrentControl);
 
                 // The OK button may have been disabled by the feature curve control, so it is
@@ -855,6 +862,13 @@ namespace fmHyperDentCompact.Controls
                     {
                         featcurveCtrl.ViewModel.IsApplyEnabled -= this.OnFeatureCurve_IsApplyEnabled;
                     }
+                }
+
+                var toolbarProvider = this.mCurrentControl as IToolbarProvider;
+                if (toolbarProvider != null)
+                {
+                    var compactWnd = Globals.GetInstance()?.GetMainAppWindow() as fmHyperDentCompactWindow;
+                    compactWnd?.RemoveVolatileToolbar(toolbarProvider.Toolbar);
                 }
 
                 ViewModel?.SetOKEnabled(true);
