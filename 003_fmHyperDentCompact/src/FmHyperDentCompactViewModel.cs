@@ -149,7 +149,7 @@ namespace fmHyperDentCompact
 
         currScene.ResizeOffset(widthFocusBeginOffset, heightFocusBeginOffset, widthFocusEndOffset, heightFocusEndOffset);
       }
-      else
+      else if (controller != null)
       {
         // No scene exists yet, so the offsets are applied once the controller reports SceneReady.
         controller.SceneReady += OnSceneReady;
