@@ -2058,6 +2058,18 @@ namespace melreLor
 
                         foreach (var softwareUpdateInfo in softwareUpdateInfos)
                         {
+                            if (isCancelled())
+                            {
+                                break;
+                            }
+
+                            if (mCancellationTokenSource.IsCancellationRequested)
+                            {
+                                mCancellationTokenSource = new CancellationTokenSource();
+                                mCancellationTokenSource.Token.Register(webClient.CancelAsync);
+                            }
+                            mCancellationTokenSource.CancelAfter(NumDownloadTimeoutMilliseconds);
+
                             // Update progress bounds
                             if (totalSizeOfAllFilesInBytes == 0)
                             {

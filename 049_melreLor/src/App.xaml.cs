@@ -2441,6 +2441,18 @@ namespace melreLor
 					mCancellationTokenSource.CancelAfter ( NumDownloadTimeoutMilliseconds );
 					foreach ( var softwareUpdateInfo in softwareUpdateInfos )
 					{
+						if ( isCancelled ( ) )
+						{
+							break;
+						}
+
+						if ( mCancellationTokenSource.IsCancellationRequested )
+						{
+							mCancellationTokenSource = new CancellationTokenSource ( );
+							mCancellationTokenSource.Token.Register (webClient.CancelAsync);
+						}
+						mCancellationTokenSource.CancelAfter ( NumDownloadTimeoutMilliseconds );
+
 						if ( cumulativeSum == 0 )
 						{
 							mStartPercentage   = index *100 / numFiles;

@@ -2304,6 +2304,18 @@ namespace melreLor
 
             foreach (var softwareUpdateInfo in softwareUpdateInfos)
             {
+              if (isCancelled())
+              {
+                break;
+              }
+
+              if (mCancellationTokenSource.IsCancellationRequested)
+              {
+                mCancellationTokenSource = new CancellationTokenSource();
+                mCancellationTokenSource.Token.Register(webClient.CancelAsync);
+              }
+              mCancellationTokenSource.CancelAfter(NumDownloadTimeoutMilliseconds);
+
               if (bytesTotal == 0)
               {
                 mStartPercentage = numFilesDownloaded * 100 / numFiles;
