@@ -250,6 +250,8 @@ namespace melreLor.Controls
                   this.NotifyPropertyChanged(nameof(this.Id));
                   this.NotifyPropertyChanged(nameof(this.IsInstalled));
                   this.NotifyPropertyChanged(nameof(this.LocalVersion));
+                  this.NotifyPropertyChanged(nameof(this.IsUpdateAvailable));
+                  this.NotifyPropertyChanged(nameof(this.VersionText));
                   this.NotifyPropertyChanged(nameof(this.Title));
                   this.NotifyPropertyChanged(nameof(this.VersionDescription));
                }

@@ -174,6 +174,8 @@ namespace melreLor.Controls
             NotifyPropertyChanged(nameof(Id));
             NotifyPropertyChanged(nameof(IsInstalled));
             NotifyPropertyChanged(nameof(LocalVersion));
+            NotifyPropertyChanged(nameof(IsUpdateAvailable));
+            NotifyPropertyChanged(nameof(VersionText));
             NotifyPropertyChanged(nameof(Title));
             NotifyPropertyChanged(nameof(VersionDescription));
           }
