@@ -637,6 +637,7 @@ namespace melreLor.Controls
       if( webBrowser == null )
       {
         logger.Log_Debug( "webBrowser not found" );
+        return;
       }
 
       // A hidden browser is not captured, since that screen area would show something else.
