@@ -67,7 +67,7 @@ namespace renveDor.Controls
 					XpsDocument xpsDoc = new XpsDocument(termsPath, FileAccess.Read);
 					FixedDocumentSequence fixedDocSeq = xpsDoc.GetFixedDocumentSequence();
 					documentViewer.Document = fixedDocSeq;
-					xpsDoc.Close();
+					Dispatcher.ShutdownStarted += (s, args) => xpsDoc.Close();
 				}
 			}
 			catch (Exception ex)
