@@ -74,7 +74,7 @@ namespace renveDor
             mRegPage = new ContentPageRegistration(mDongleNo, crmData, mRegistrationStep, mVerificationPending);
             // The handler is attached to a static event on ContentPageRegistration, not to
             // mRegPage, so every instance of this window adds its own subscription and this window
-            // stays reachable from the static event.
+            // stays reachable from the static event until it is removed on Closing.
             ContentPageRegistration.RegistrationSuccessEvent += new ContentPageRegistration.RegistrationSuccessHandler(RegistrationSuccessEvent);
             RegistrationToolbarContentPanel.AddStaticPage(new LocString("LicCenter_Registration_Caption", "SYLENIX! - User registration"), loc, "message_48", mRegPage);
         }
@@ -114,6 +114,7 @@ namespace renveDor
         /// </summary>
         private void RegistrationWindow_Closing(object sender, CancelEventArgs e)
         {
+            ContentPageRegistration.RegistrationSuccessEvent -= new ContentPageRegistration.RegistrationSuccessHandler(RegistrationSuccessEvent);
             ReleaseUserActionRecordings();
         }
 
