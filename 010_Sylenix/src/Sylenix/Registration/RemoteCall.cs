@@ -116,9 +116,15 @@ namespace Sylenix.Registration
       // The document is stored before loading. If Load throws, GetDocument returns an empty
       // document instead of a previous reply.
       this.document = doc;
-      doc.Load(stream2);
       // Closing the answer frees its connection for the next call.
-      stream2.Close();
+      try
+        {
+        doc.Load(stream2);
+        }
+      finally
+        {
+        stream2.Close();
+        }
 
       // The export script writes a CSV file on the server. After its reply arrives, the file is
       // fetched to the local path given in the second value.
