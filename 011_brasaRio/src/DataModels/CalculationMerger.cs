@@ -205,7 +205,7 @@ namespace brasaRio.DataModels
         /// Keeps only successfully calculated parts and drops later parts whose Name equals,
         /// case-sensitively, one already kept. IndexMerge is set on the kept input objects,
         /// numbered 0, 1, 2 … in order of first appearance. For example, calc A with X, Y and calc
-        /// B with Y, Z gives X=0, Y=1, Z=2. B's own Y is left unchanged.
+        /// B with Y, Z gives X=0, Y=1, Z=2. B's own Y is given the kept Y's index 1.
         /// </summary>
         public static List<PartCalcInfo> GetMergedParts(List<CalculationInstance> calcsToMerge)
         {
@@ -231,6 +231,7 @@ namespace brasaRio.DataModels
                                     continue;
                                 if (mergedPart.Name.Equals(possMergePart.Name))
                                 {
+                                    possMergePart.IndexMerge = mergedPart.IndexMerge;
                                     alreadyExists = true;
                                     break;
                                 }
@@ -301,6 +302,7 @@ namespace brasaRio.DataModels
                                     continue;
                                 if (mergedTool.Name.Equals(possMergeTool.Name))
                                 {
+                                    possMergeTool.IndexMerge = mergedTool.IndexMerge;
                                     alreadyExists = true;
                                     break;
                                 }
