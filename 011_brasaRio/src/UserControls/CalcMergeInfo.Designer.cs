@@ -212,7 +212,7 @@ namespace brasaRio.UserControls
             // selected "Select All Columns" from the list's header context menu
             this.OLVtools.ShowHeaderInAllViews = true;
 
-            this.CustomTableLayoutPanelData.Controls.Add(this.OLVtools, 1, 0);
+            this.CustomTableLayoutPanelData.Controls.Add(this.OLVtools, 0, 1);
             this.OLVtools.Dock = DockStyle.Fill;
 
             // freeze the ObjectListView while the columns are initializes -
