@@ -41,14 +41,14 @@ namespace Sylenix.Dental
 
         /// <summary>
         /// Runs the native destructor first, then frees the memory with the size it was allocated
-        /// with. The field keeps its old value, so a second call would release the same pointer
-        /// again.
+        /// with. The field is cleared, so a second call releases nothing.
         /// </summary>
         private unsafe void ReleaseNative()
         {
             fmdental.generateBiteSplintParameters* parameters = mpGenerateBiteSplintParameters;
             if (parameters != null)
             {
+                mpGenerateBiteSplintParameters = null;
                 Module1.akon(parameters);
                 Module1.delete((void*)parameters, 1ul);
             }
