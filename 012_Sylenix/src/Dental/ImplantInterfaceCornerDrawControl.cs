@@ -62,21 +62,21 @@ namespace Sylenix.Dental
 
 
         /// <summary>
-        /// Only the finalizer path releases unmanaged state; explicit Dispose only suppresses
-        /// finalization.
+        /// Both the finalizer path and explicit Dispose release unmanaged state; explicit Dispose
+        /// also releases managed state.
         /// </summary>
         [HandleProcessCorruptedStateExceptions()]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
+            if (disposing)
             {
-                this.ReleaseUnmanaged();
+                this.ReleaseManaged();
             }
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
-        /// Because the finalizer is suppressed here and Dispose(true) releases nothing, native
-        /// release happens only if this object is finalized before Dispose is called.
+        /// Dispose(true) releases the native control, so the finalizer is suppressed here.
         /// </summary>
         public void Dispose()
         {

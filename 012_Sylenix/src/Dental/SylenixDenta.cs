@@ -996,10 +996,7 @@ namespace Sylenix.Dental {
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (!disposing)
-			{
-				OnFinalize();
-			}
+			OnFinalize();
 
 		}
 
