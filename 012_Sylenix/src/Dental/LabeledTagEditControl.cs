@@ -306,19 +306,20 @@ namespace Sylenix.Dental
         }
 
         /// <summary>
-        /// Unmanaged release happens only on finalization, not on explicit Dispose.
+        /// Unmanaged release happens on both finalization and explicit Dispose.
         /// </summary>
         [HandleProcessCorruptedStateExceptions()]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
+            if (disposing)
             {
-                this.ReleaseUnmanaged();
+                this.ReleaseManaged();
             }
+            this.ReleaseUnmanaged();
         }
 
         /// <summary>
-        /// Suppressing finalization here means Dispose(true) alone never reaches ReleaseUnmanaged.
+        /// Dispose(true) reaches ReleaseUnmanaged, so finalization is suppressed here.
         /// </summary>
         public void Dispose()
         {
