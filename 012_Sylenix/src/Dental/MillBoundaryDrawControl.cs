@@ -63,8 +63,6 @@ namespace Sylenix.Dental
     [HandleProcessCorruptedStateExceptions]
     protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (disposing)
-        return;
       releaseControl();
     }
     // ---------------------------------------------------------------------------	
