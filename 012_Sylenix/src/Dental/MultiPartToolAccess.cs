@@ -257,9 +257,7 @@ namespace Sylenix.Dental
 
         [HandleProcessCorruptedStateExceptions]
         protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (!A_0) {
-                this.FinalizeControl();
-            }
+            this.FinalizeControl();
         }
 
         public unsafe void Dispose() {
