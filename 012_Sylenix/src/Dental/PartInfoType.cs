@@ -56,6 +56,14 @@ namespace Sylenix.Dental
             }
             mpInfo = ret;
         }
+        unsafe ~PartInfoType()
+        {
+            if (mpInfo != null)
+            {
+                Module1.delete(mpInfo, 288);
+                mpInfo = null;
+            }
+        }
         public int Index
         {
             get
