@@ -28,7 +28,7 @@ namespace Sylenix.Dental
         private unsafe veltezo.screwChannelDrawControl* mpControl;
 
         /// <summary>
-        /// Empty: disposing with true does no cleanup here.
+        /// Empty: DisposeFinalizer releases the native control on both paths.
         /// </summary>
         void DisposeThread()
         {
@@ -77,12 +77,12 @@ namespace Sylenix.Dental
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Only the finalizer path does work; Dispose(true) does nothing beyond suppressing
-            // finalization.
-            if (!disposing)
+            // Both paths release the native control.
+            if (disposing)
             {
-                DisposeFinalizer();
+                DisposeThread();
             }
+            DisposeFinalizer();
         }
         // Implements IDisposable.Dispose, which supports deterministic 
         // disposal of resources owned by this instance.
