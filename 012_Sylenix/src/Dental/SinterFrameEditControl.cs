@@ -268,7 +268,6 @@ namespace Sylenix.Dental
         /// </remarks>
         ~SinterFrameSetControl()
         {
-            // The finalizer passes false. In this class that is the only path that reaches Free().
             this.Dispose(false);
         }
 
@@ -330,11 +329,8 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected  void Dispose(bool disposing)
         {
-            // Free() runs only when disposing is false, that is from the finalizer. An explicit
-            // Dispose() releases nothing here and only suppresses finalization.
-            if (disposing == false) {
-                this.Free();
-            }
+            // Free() runs both from an explicit Dispose() and from the finalizer.
+            this.Free();
         }
 
         /// <summary>
@@ -1245,7 +1241,6 @@ namespace Sylenix.Dental
         /// </remarks>
         ~SinterPinTopPlaneControl()
         {
-            // The finalizer passes false. In this class that is the only path that reaches Free().
             this.Dispose(false);
         }
 
@@ -1339,11 +1334,8 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected   void Dispose(bool disposing)
         {
-            // Free() runs only when disposing is false, that is from the finalizer. An explicit
-            // Dispose() releases nothing here and only suppresses finalization.
-            if (disposing == false) {
-                this.Free();
-            }
+            // Free() runs both from an explicit Dispose() and from the finalizer.
+            this.Free();
         }
 
         /// <summary>
@@ -1548,6 +1540,7 @@ namespace Sylenix.Dental
             // A null pointer means nothing was ever constructed, so neither destruct nor delete is
             // called.
             if (pointer != null) {
+                this.mpSuggestConnectors = null;
                 global::Module1.suggestConnectors_destruct(pointer);
                 global::Module1.delete(pointer, 8);
             }
@@ -1619,6 +1612,7 @@ namespace Sylenix.Dental
             fmdental.suggestFixtureType * pointer = this.mpSuggestFixtureType;
 
             if (pointer != null) {
+                this.mpSuggestFixtureType = null;
                 global::Module1.suggestFixtureType_destruct(pointer);
                 global::Module1.delete(pointer, 112);
             }
@@ -1692,6 +1686,7 @@ namespace Sylenix.Dental
             fmdental.suggestMachinetool * pointer = this.mpSuggestMachinetool;
 
             if (pointer != null) {
+                this.mpSuggestMachinetool = null;
                 global::Module1.suggestMachinetool_destruct(pointer);
                 global::Module1.delete(pointer, 112);
             }
@@ -1761,6 +1756,7 @@ namespace Sylenix.Dental
             fmdental.suggestPartTilt * pointer = this.mpSuggestPartTilt;
 
             if (pointer != null) {
+                this.mpSuggestPartTilt = null;
                 global::Module1.suggestPartTilt_destruct(pointer);
                 global::Module1.delete(pointer, 96);
             }
@@ -1837,6 +1833,7 @@ namespace Sylenix.Dental
             fmdental.suggestPartPositions * pointer = this.mpSuggestPartPositions;
 
             if (pointer != null) {
+                this.mpSuggestPartPositions = null;
                 global::Module1.suggestPartPositions_destruct(pointer);
                 global::Module1.delete(pointer, 152);
             }
