@@ -1301,6 +1301,6 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsNotEqualNhAlt(Block8Slot31* a, Block8Slot31* _Right)
 	{
-		return *(long*)a == *(long*)_Right;
+		return *(long*)a != *(long*)_Right;
 	}
 }

@@ -438,7 +438,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsNotEqual2(Block8Slot22* iterator, Block8Slot22* _Right)
 	{
-		return *(long*)iterator == *(long*)_Right;
+		return *(long*)iterator != *(long*)_Right;
 	}
 
 	internal unsafe static Block8Slot22* Advance(Block8Slot22* iterator)
@@ -492,7 +492,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsNotEqual2(Block8Slot28* iterator, Block8Slot28* _Right)
 	{
-		return *(long*)iterator == *(long*)_Right;
+		return *(long*)iterator != *(long*)_Right;
 	}
 
 	internal unsafe static Block8Slot28* Advance(Block8Slot28* iterator)
