@@ -52,8 +52,8 @@ namespace fmCalculationInfo
             result.Append("\t|\t");
             result.Append("Name = "); result.Append(this.Name.ToString());
             result.Append("\t|\t");
-            // Throws if InstanceId is null, although PrintName handles null.
-            result.Append("Instance = "); result.Append(this.InstanceId.ToString());
+            // A null InstanceId is appended as empty text, as PrintName also allows null.
+            result.Append("Instance = "); result.Append(this.InstanceId);
             result.Append("\t|\t");
             return result.ToString();
         }
