@@ -140,12 +140,31 @@ namespace fmCalculationInfo
         }
 
         /// <summary>
-        /// Reference based hash while Equals compares geometry, so equal NCS objects can have
-        /// different hashes; hash based collections will not treat them as duplicates.
+        /// Hash based on the axes and the origin, matching the members compared by Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (this.X == null ? 0 : CoordinateHash(this.X.X, this.X.Y, this.X.Z));
+                hash = hash * 31 + (this.Y == null ? 0 : CoordinateHash(this.Y.X, this.Y.Y, this.Y.Z));
+                hash = hash * 31 + (this.Z == null ? 0 : CoordinateHash(this.Z.X, this.Z.Y, this.Z.Z));
+                hash = hash * 31 + (this.Origin == null ? 0 : CoordinateHash(this.Origin.X, this.Origin.Y, this.Origin.Z));
+                return hash;
+            }
+        }
+
+        private static int CoordinateHash(double x, double y, double z)
+        {
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (x == 0 ? 0 : x.GetHashCode());
+                hash = hash * 31 + (y == 0 ? 0 : y.GetHashCode());
+                hash = hash * 31 + (z == 0 ? 0 : z.GetHashCode());
+                return hash;
+            }
         }
 
         public override string ToString()
