@@ -30,7 +30,9 @@ namespace draviLio.Serialization
                 var w = new Utf8StringWriter();
                 s.Serialize(w, this);
 
-                Directory.CreateDirectory(Path.GetDirectoryName(filename));
+                var dir = Path.GetDirectoryName(filename);
+                if (!string.IsNullOrEmpty(dir))
+                    Directory.CreateDirectory(dir);
                 File.WriteAllText(filename, w.ToString());
 
                 return true;
