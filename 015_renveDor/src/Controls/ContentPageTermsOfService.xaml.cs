@@ -21,16 +21,30 @@ namespace renveDor.Controls
 
         public event ClosePageHandler ClosePage;
 
+        private XpsDocument _xpsDocument;
+
         public ContentPageTermsOfService()
         {
             InitializeComponent();
 
             Loaded += OnLoaded;
+            Unloaded += OnUnloaded;
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (_xpsDocument == null)
+                return;
+
+            documentViewer.Document = null;
+            _xpsDocument.Close();
+            _xpsDocument = null;
+            Loaded += OnLoaded;
         }
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            // Detached first so the document is loaded only once, even if Loaded fires again.
+            // Detached first so the document is loaded only once per display, even if Loaded fires again.
             Loaded -= OnLoaded;
 
             // Load the document to the document viewer
@@ -71,7 +85,7 @@ namespace renveDor.Controls
                 XpsDocument doc = new XpsDocument(tosFilePath, FileAccess.Read);
                 FixedDocumentSequence document = doc.GetFixedDocumentSequence();
                 documentViewer.Document = document;
-                doc.Close();
+                _xpsDocument = doc;
             }
             catch(Exception ex)
             {
