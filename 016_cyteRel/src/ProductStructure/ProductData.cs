@@ -388,10 +388,9 @@ namespace cyteRel.ProductStructure
                                     ls.LicenseMaintenanceDate.DateUsed, ls.LicenseMaintenanceDate.Date, ls.EPD, ls.FeatureMap_BITS);
                 foreach (Package pack in Packages.WhereNotNull())
                 {
-                    // Copy hides rather than overrides, so each entry is copied by its static type
-                    // Package: an entry that is really a ProductOption comes back as a plain
-                    // Package.
-                    p.Packages.Add(pack.Copy);
+                    // Copy hides rather than overrides, so an entry that is really a ProductOption
+                    // is copied through ProductOption.Copy to keep its full state.
+                    p.Packages.Add(pack is ProductOption ? ((ProductOption)pack).Copy : pack.Copy);
                 }
                 return p;
             }
@@ -546,7 +545,7 @@ namespace cyteRel.ProductStructure
             {
                 // Categories go into a new list so the copy's list can change on its own. Checked
                 // is copied explicitly because the constructor resets it.
-                return new PostProcessor(EPD, Name, Definition, new List<string>(mCategories)) { Checked = Checked };
+                return new PostProcessor(EPD, Name, Definition, mCategories == null ? null : new List<string>(mCategories)) { Checked = Checked };
             }
         }
     }
