@@ -396,9 +396,9 @@ namespace cyteRel.ProductStructure
 
             StringBuilder retBuilder = new StringBuilder();
             retBuilder.Append("\"Ids\":=\"");
+            bool isFirst = true;
             if (entries != null)
             {
-                bool isFirst = true;
                 foreach (string id in entries)
                 {
                     if (string.IsNullOrEmpty(id) == false && formerDongleNoLast4Digits != null && id != formerDongleNoLast4Digits)
@@ -411,7 +411,8 @@ namespace cyteRel.ProductStructure
             }
             if (string.IsNullOrEmpty(formerDongleNoLast4Digits) == false)
             {
-                retBuilder.Append('/');
+                if (isFirst == false)
+                    retBuilder.Append('/');
                 retBuilder.Append(formerDongleNoLast4Digits);
             }
             retBuilder.Append("\"");
