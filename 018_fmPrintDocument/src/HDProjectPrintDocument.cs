@@ -313,7 +313,7 @@ namespace fmPrintDocument
                         if ( null == part )
                             continue;
 
-                        if ( parts.Contains( part ) )
+                        if ( null != parts && parts.Contains( part ) )
                         {
                             sortedPartsToPrint.Add( part );
                             if ( part.ImageIndex != -1 )
@@ -769,7 +769,7 @@ namespace fmPrintDocument
                     dataToQR = selPart.Name;
                 else
                 {
-                    foreach ( PartProperty property in selPart.UserProperties )
+                    foreach ( PartProperty property in selPart.UserProperties ?? new List<PartProperty>() )
                     {
                         if ( null == property )
                             continue;
@@ -1096,7 +1096,7 @@ namespace fmPrintDocument
                         }
                     }
                     if ( 0 == parts2.Count )
-                        return;
+                        continue;
 
                     foreach ( PartCalcInfo part in parts2 )
                     {
