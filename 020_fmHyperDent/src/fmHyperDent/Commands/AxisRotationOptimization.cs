@@ -56,16 +56,22 @@ namespace fmHyperDent.Commands
                 using (WaitCursor.Show())
                 {
                     cc.Model.GetUndoManager().StartTransaction();
-
-                    // Values other than AxisX and AxisY fall through to the Z rotation, so new
-                    // enum members would also end up there.
-                    if (mRotAxis == ERotAxis.AxisX)
-                        mPart.OptimizeInclinationsFor(new Vector3d(1, 0, 0));
-                    else if (mRotAxis == ERotAxis.AxisY)
-                        mPart.OptimizeInclinationsFor(new Vector3d(0, 1, 0));
-                    else
-                        mPart.MinimizeAnglesWithRotationZ(mAngleLimits);
-
+                    try
+                    {
+                        // Values other than AxisX and AxisY fall through to the Z rotation, so new
+                        // enum members would also end up there.
+                        if (mRotAxis == ERotAxis.AxisX)
+                            mPart.OptimizeInclinationsFor(new Vector3d(1, 0, 0));
+                        else if (mRotAxis == ERotAxis.AxisY)
+                            mPart.OptimizeInclinationsFor(new Vector3d(0, 1, 0));
+                        else
+                            mPart.MinimizeAnglesWithRotationZ(mAngleLimits);
+                    }
+                    catch
+                    {
+                        cc.Model.GetUndoManager().RollbackTransaction();
+                        throw;
+                    }
                     cc.Model.GetUndoManager().CommitTransaction();
                 }
 
