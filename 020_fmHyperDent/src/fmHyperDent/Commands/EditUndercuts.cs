@@ -288,6 +288,7 @@ namespace fmHyperDent.Commands
                 case SurfaceInitMode.AUTO_UDA__FROM_UNDERCUTS:
                     if (mWorkingSurfaceEditControl != null)
                     {
+                        mWorkingSurfaceEditControl.DetachFromScene();
                         mWorkingSurfaceEditControl.Dispose();
                         mWorkingSurfaceEditControl = null;
                     }
@@ -829,14 +830,15 @@ namespace fmHyperDent.Commands
         {
             try
             {
+                NestedPart prepPart = null;
                 if (mCc.Model != null)
                 {
-                    mPart = mCc.Model.FindPartOf(prep);
+                    prepPart = mCc.Model.FindPartOf(prep);
                 }
                 // If the model does not own the prep line, the blank model's parts are searched;
                 // the inner break leaves only the inner loop, so the outer loop keeps going
                 // through the remaining parts.
-                if ((mPart == null) && (mCc.BlankModel != null))
+                if ((prepPart == null) && (mCc.BlankModel != null))
                 {
                     var parts = mCc.BlankModel.GetParts();
                     if ((parts != null) && (parts.Length > 0))
@@ -852,7 +854,7 @@ namespace fmHyperDent.Commands
                                     if (pl == null) continue;
                                     if (pl == prep)
                                     {
-                                        mPart = part;
+                                        prepPart = part;
                                         break;
                                     }
                                 }
@@ -861,7 +863,7 @@ namespace fmHyperDent.Commands
                         }
                     }
                 }
-                if ((mPart == null) || (mPart.Part == null))
+                if ((prepPart == null) || (prepPart.Part == null))
                 {
                     return;
                 }
@@ -871,7 +873,7 @@ namespace fmHyperDent.Commands
                 if (prepLineDir.Length == 0.0)
                 {
                     //try default direction
-                    prepLineDir = mPart.Part.BaseTransformation.Inverse() * new Vector3d(0.0, 0.0, -1.0);
+                    prepLineDir = prepPart.Part.BaseTransformation.Inverse() * new Vector3d(0.0, 0.0, -1.0);
                 }
 
                 Presentation presPrep = mCc.Scene.GetPresentation(prep);
@@ -879,7 +881,7 @@ namespace fmHyperDent.Commands
                 // The direction is reversed so that the view looks along the insertion direction,
                 // then transformed from prep-line space to world space.
                 prepLineDir = presPrep.ObjectToWorldTransformation * 
-                    mPart.PartToWorldTransformation * (prepLineDir * -1.0);
+                    prepPart.PartToWorldTransformation * (prepLineDir * -1.0);
 
                 ((Scene)mCc.Scene).SetCustomViewDirectionImmediate(prepLineDir.X, prepLineDir.Y, prepLineDir.Z, 
                     GraphicViewUtilities.GetGraphicViewPivotPoint());
