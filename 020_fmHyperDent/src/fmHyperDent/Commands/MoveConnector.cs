@@ -14,6 +14,7 @@ namespace fmHyperDent.Commands
     {
         private static LocString mLabel;
         private ConnectorMoveControl mControl;
+        private bool mCtrlDown;
 
         public static LocString GetLabel(CommandContext cc)
         {
@@ -61,8 +62,9 @@ namespace fmHyperDent.Commands
 
         public override void KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Keys.CONTROL && mControl != null)
+            if (e.Key == Keys.CONTROL && mControl != null && !mCtrlDown)
             {
+                mCtrlDown = true;
                 mControl.EnableExtrusionMovement(true);
                 mControl.SwitchSurface();
             }
@@ -73,6 +75,7 @@ namespace fmHyperDent.Commands
         {
             if (e.Key == Keys.CONTROL && mControl != null)
             {
+                mCtrlDown = false;
                 mControl.EnableExtrusionMovement(false);
                 mControl.SwitchSurface();
             }

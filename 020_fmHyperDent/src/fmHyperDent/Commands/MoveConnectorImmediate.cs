@@ -31,6 +31,8 @@ namespace fmHyperDent.Commands
 
       bool mHasBeenDisposed = false;
 
+      bool mCtrlDown = false;
+
       public MoveConnectorImmediate(Connector connector)
       {      
          mConnector = connector;
@@ -194,7 +196,7 @@ namespace fmHyperDent.Commands
                else
                {
                   // When nothing is picked, the command tears itself down and ends.
-                  // RollbackTransaction runs twice on this path.
+                  // RollbackTransaction runs once on this path.
                   if (mCc.Model != null && mCc.Model.GetUndoManager() != null)
                      mCc.Model.GetUndoManager().RollbackTransaction();
 
@@ -209,10 +211,6 @@ namespace fmHyperDent.Commands
                   mConnectorMoveControl = null;
                   
                   cancelCommand = true;
-
-                  if (mCc.Model != null && mCc.Model.GetUndoManager() != null)
-                     mCc.Model.GetUndoManager().RollbackTransaction();
-
                }
             }
             catch
@@ -289,10 +287,6 @@ namespace fmHyperDent.Commands
                   mConnectorMoveControl = null;
                   
                   cancelCommand = true;
-
-                  if (mCc.Model != null && mCc.Model.GetUndoManager() != null)
-                     mCc.Model.GetUndoManager().RollbackTransaction();
-
                }
             }
             catch
@@ -344,8 +338,9 @@ namespace fmHyperDent.Commands
       {
          // Holding Ctrl turns on extrusion movement and releasing it turns it off. Both switch the
          // surface, so the two switches pair up. The code assumes the control still exists here.
-         if (e.Key == Keys.CONTROL)
+         if (e.Key == Keys.CONTROL && !mCtrlDown)
          {
+            mCtrlDown = true;
             mConnectorMoveControl.EnableExtrusionMovement(true);
             mConnectorMoveControl.SwitchSurface();
          }
@@ -360,6 +355,7 @@ namespace fmHyperDent.Commands
       {
          if (e.Key == Keys.CONTROL)
          {
+            mCtrlDown = false;
             mConnectorMoveControl.EnableExtrusionMovement(false);
             mConnectorMoveControl.SwitchSurface();
          }
