@@ -177,18 +177,17 @@ namespace fmHyperDent.Commands
         }
 
         /// <summary>
-        /// Returns early when the context or part is missing. After the check nci is used without a
-        /// null test, so a part with no scene presentation throws while the initializer below runs.
+        /// Returns early when the context or part is missing, or when the part has no scene
+        /// presentation, so no control is built in those cases.
         /// </summary>
         protected override void PreExecute_OnePart()
         {
             if ((mCc == null) || (Part == null))
                 return;
             Sylenix.Dental.Presentation nci = mCc.Scene.GetPresentation(Part);
-            if (nci != null)
-            {
-                mCc.Scene.SetModifyEnabled(nci, true);
-            }
+            if (nci == null)
+                return;
+            mCc.Scene.SetModifyEnabled(nci, true);
 
 
             // The base system is the part's own frame in world space: nesting-to-world applied
