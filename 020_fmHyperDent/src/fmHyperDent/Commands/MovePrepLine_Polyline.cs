@@ -249,7 +249,6 @@ namespace fmHyperDent.Commands
             mPrepEditControl.DetachFromScene();
             mPrepEditControl = null;
             cancel = true;
-            mCc.Model?.GetUndoManager()?.RollbackTransaction();
           }
         }
         catch

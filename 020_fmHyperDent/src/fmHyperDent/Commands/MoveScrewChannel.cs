@@ -313,9 +313,9 @@ namespace fmHyperDent.Commands
                     else
                     {
                         
-                        // Nothing was grabbed. Rollback runs here and again after release, the
-                        // pending mouse-up handler is popped, the control is released and the
-                        // command ends.
+                        // Nothing was grabbed. The transaction is rolled back, the pending
+                        // mouse-up handler is popped, the control is released and the command
+                        // ends.
                         mCc.Model?.GetUndoManager()?.RollbackTransaction();
 
                         if (mMouseLMouseUpHandler != null)
@@ -325,8 +325,6 @@ namespace fmHyperDent.Commands
                         mMouseLMouseUpHandler = null;
                         ReleaseEditControl();
                         finish = true;
-
-                        mCc.Model?.GetUndoManager()?.RollbackTransaction();
                     }
 
                 }

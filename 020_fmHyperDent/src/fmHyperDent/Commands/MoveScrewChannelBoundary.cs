@@ -335,7 +335,6 @@ namespace fmHyperDent.Commands
 						mMouseLMouseUpHandler = null;
 						ReleaseEditControl();
 						bCancelCmd = true;
-						mCc.Model?.GetUndoManager()?.RollbackTransaction();
 					}
 				}
 				catch

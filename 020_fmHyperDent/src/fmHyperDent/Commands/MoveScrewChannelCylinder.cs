@@ -353,7 +353,6 @@ namespace fmHyperDent.Commands
 						mMouseLMouseUpHandler = null;
 						ReleaseEditControl();
 						bCancelCmd = true;
-						mCc.Model?.GetUndoManager()?.RollbackTransaction();
 					}
 				}
 				catch
