@@ -24,7 +24,7 @@ namespace fmHyperDent.Commands
     public class MovePrepLine_Spline : MoveBase
     {
         /// <summary>
-        /// Set only when StartModify hits the curve. SaveToPart does nothing while this stays
+        /// Set when StartModify hits the curve or a point is erased. SaveToPart does nothing while this stays
         /// false.
         /// </summary>
         protected bool mIsModified = false;
@@ -475,6 +475,7 @@ namespace fmHyperDent.Commands
                 if (WorkingSurfaceEditControl.ErasePoint((uint)e.Position.X, (uint)e.Position.Y, 4u))
                 {
                     mCc.Model?.GetUndoManager()?.CommitTransaction();
+                    mIsModified = true;
                     return;
                 }
                 else
@@ -505,8 +506,8 @@ namespace fmHyperDent.Commands
                 bool eventHandled = true;
                 if (WorkingSurfaceEditControl != null)
                 {
-                    // This transaction stays open until LMouseUp commits it. A missed click also
-                    // opens one, and it is committed on mouse up.
+                    // This transaction stays open until LMouseUp commits it. A missed click's
+                    // transaction is rolled back below, as the command then ends.
                     mCc.Model?.GetUndoManager()?.StartTransaction();
 
                     // An empty spline can only be started in Scratch mode. Otherwise there is
@@ -525,6 +526,9 @@ namespace fmHyperDent.Commands
      
                 if (eventHandled)
                 {
+                    if (WorkingSurfaceEditControl != null)
+                        mCc.Model?.GetUndoManager()?.RollbackTransaction();
+
                     FireCommandEnded();
                 }
             }
