@@ -129,7 +129,10 @@ namespace fmHyperDent.Commands
 						  	// No blank at the chosen slot leaves the parts untouched, since
 						  	// unlinking starts only after this check.
 						  	if (newbm == null)
+						  	{
+						  	  DialogUtil.SaveDialogPositionAndSize("relocateToSlotDialog", dlg);
 							    return false;
+						  	}
 
                 // unlink parts in blank
 						    foreach (NestedPart np in parts)
@@ -144,6 +147,7 @@ namespace fmHyperDent.Commands
                 
 						    // add parts to new blank
 						    List<NestedPart> newParts = new List<NestedPart>();
+						    List<NestedPart> pending = new List<NestedPart>(parts);
 						    foreach (NestedPart np in parts)
 						    {
 								    if (np == null || np.Part == null)
@@ -151,9 +155,23 @@ namespace fmHyperDent.Commands
 
                     // AddNestedPart yields a new NestedPart; only non-null results are kept, and
                     // they become the new selection and the nesting input.
-                    NestedPart newNp = newbm.AddNestedPart(np);
+                    NestedPart newNp;
+                    try
+                    {
+                      newNp = newbm.AddNestedPart(np);
+                    }
+                    catch
+                    {
+                      foreach (NestedPart rest in pending)
+                        if (rest != null && rest.Part != null)
+                          bm.AddNestedPart(rest);
+                      throw;
+                    }
+                    pending.Remove(np);
 							      if (newNp != null)
 								      newParts.Add(newNp);
+							      else
+								      bm.AddNestedPart(np);
 						    }
                 
 						    // recreate selection
@@ -190,8 +208,10 @@ namespace fmHyperDent.Commands
         Globals.ShowMessageBox(ex.Message, locTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
         commandMessage.MessageType = CommandMessage.MessageTypeEnum.ERROR;
       }
-
-      FireCommandEnded();
+      finally
+      {
+        FireCommandEnded();
+      }
       return true;
     }
   }
