@@ -115,9 +115,9 @@ namespace fmHyperDent.Commands
         }
         else
         {
-          // On cancel, filePath stays null, yet the repair call below still runs with that null
-          // path.
+          // On cancel, the command stops without running the repair.
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.INIT;
+          return false;
         }
 
         return Sylenix.Geo.MeshRepair.RemoveEpsilonDuplicatedGeometricalPoints(filePath, nPart.Part.Mesh);
@@ -147,6 +147,7 @@ namespace fmHyperDent.Commands
         else
         {
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.INIT;
+          return false;
         }
 
         return Sylenix.Geo.MeshRepair.RemoveInvalidTopologicalTriangles(filePath, nPart.Part.Mesh);
@@ -176,6 +177,7 @@ namespace fmHyperDent.Commands
         else
         {
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.INIT;
+          return false;
         }
 
         return Sylenix.Geo.MeshRepair.HealProcess(filePath, nPart.Part.Mesh);
@@ -206,6 +208,7 @@ namespace fmHyperDent.Commands
         else
         {
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.INIT;
+          return false;
         }
 
         return Sylenix.Geo.MeshRepair.HealProcess(filePath, nPart.Part.Mesh);
