@@ -38,17 +38,20 @@ namespace fmHyperDent.Commands
         }
 
         /// <summary>
-        /// An exception marks the command as failed and shows a message box, but this path starts
-        /// no rollback of the open transaction.
+        /// An exception marks the command as failed and shows a message box; a transaction left
+        /// open by it is rolled back so that the undo state stays consistent.
         /// </summary>
         public override bool Execute(CommandContext cc)
         {
+            bool transactionOpen = false;
             try
             {
                 using (WaitCursor.Show())
                 {
                     cc.Model.GetUndoManager().StartTransaction();
+                    transactionOpen = true;
                     mPart.Rotate180Deg();
+                    transactionOpen = false;
                     cc.Model.GetUndoManager().CommitTransaction();
                 }
 
@@ -57,6 +60,10 @@ namespace fmHyperDent.Commands
             }
             catch (Exception ex)
             {
+                if (transactionOpen)
+                {
+                    cc.Model.GetUndoManager().RollbackTransaction();
+                }
                 LocString strTitle = new LocString("Msg_Title_Error", "Error");
                 fmInterfaceBase.Globals.ShowMessageBox(ex.Message, strTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
 

@@ -63,7 +63,15 @@ namespace fmHyperDent.Commands
                 // on them.
                 sptp.SetSelectedParts(selectedParts.ToArray());
                 cc.Model?.GetUndoManager()?.StartTransaction();
-                sptp.ApplyMoveToBlankCenter(viewMatrix);
+                try
+                {
+                    sptp.ApplyMoveToBlankCenter(viewMatrix);
+                }
+                catch
+                {
+                    cc.Model?.GetUndoManager()?.RollbackTransaction();
+                    throw;
+                }
                 cc.Model?.GetUndoManager()?.CommitTransaction();
 
                 this.commandMessage.MessageType = CommandMessage.MessageTypeEnum.UpdateAndFinish;
