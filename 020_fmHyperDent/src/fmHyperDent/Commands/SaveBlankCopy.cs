@@ -169,12 +169,12 @@ namespace fmHyperDent.Commands
 					// Defaults to 1 (photo-like image) when no settings store is available; 0
 					// selects the sketch, and any other value writes no preview file.
 					int displayedImage = 1;
+					bool previewWritten = false;
 					AppGlobals ag = AppGlobals.Instance();
 					if (ag != null)
 					{
-						// The cast throws if the setting is missing or not an int; the outer catch
-						// then reports the error and the blank is not saved.
-						displayedImage = (int)ag.GetValue("savedBlanks_DisplayedData_ProjectImageType");
+						// A missing setting keeps 1.
+						displayedImage = (int?)ag.GetValue("savedBlanks_DisplayedData_ProjectImageType") ?? 1;
 					}
 
 					// sketch
@@ -198,6 +198,7 @@ namespace fmHyperDent.Commands
 								// and then deleted after the save.
 								using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoput + ".png", FileMode.Create, FileAccess.Write))
 								{
+									previewWritten = true;
 									if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
 										image2.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
 									else if (StringUtil.EqualsNonCaseSensitive(".png", ".png"))
@@ -213,7 +214,7 @@ namespace fmHyperDent.Commands
 					else if (displayedImage == 1)
 					{
 						// A failure producing the photo-like image is swallowed so the blank is
-						// still saved, just with whatever preview file is present at that path.
+						// still saved, possibly without a preview image.
 						try
 						{
 							fmPrintDocument.DentalPrintData data = CalcInfoConverter.GetDentalPrintData();
@@ -228,6 +229,7 @@ namespace fmHyperDent.Commands
 								{
 									using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoput + ".png", FileMode.Create, FileAccess.Write))
 									{
+										previewWritten = true;
 										if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
 											image2.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
 										else if (StringUtil.EqualsNonCaseSensitive(".png", ".png"))
@@ -243,12 +245,12 @@ namespace fmHyperDent.Commands
 
 					// The preview path is passed to the database save so the image is embedded
 					// with the blank; the temporary PNG is removed right after.
-					db.SaveModel(blankModel, savePath + "\\" + saveNameWithoput + ".png");
+					db.SaveModel(blankModel, previewWritten ? savePath + "\\" + saveNameWithoput + ".png" : string.Empty);
 
 					// Failure to delete the temporary preview is ignored; the blank itself has
 					// already been saved.
 					try
-					{ File.Delete(savePath + "\\" + saveNameWithoput + ".png"); }
+					{ if (previewWritten) File.Delete(savePath + "\\" + saveNameWithoput + ".png"); }
 					catch { }
 
 					commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
@@ -258,9 +260,9 @@ namespace fmHyperDent.Commands
 			{
 				Sylenix.Utils.LocString title = new Sylenix.Utils.LocString("Msg_Title_Error", "Error");
 				Globals.ShowMessageBox(e.Message, new object[] { title.GetString(), InfoBox.InformationBoxButtons.OK, InfoBox.InformationBoxIcon.Error });
+				saveName = string.Empty;
 			}
-			// Returns the chosen path even if saving threw, since the catch only shows a message
-			// box.
+			// An empty path when nothing was saved.
 			return saveName;
 		}
 	}
