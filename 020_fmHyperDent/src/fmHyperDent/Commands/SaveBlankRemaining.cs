@@ -376,12 +376,13 @@ namespace fmHyperDent.Commands
                     ModelDatabase modelDatabase = new ModelDatabase(savedFilePath);
 
                     // Image mode defaults to 1 when no global settings exist. With settings
-                    // present, the stored value is cast straight to int.
+                    // present, a stored value is cast to int, and a missing one keeps 1.
                     int mode = 1;
+                    bool imageWritten = false;
 
                     AppGlobals globals = AppGlobals.Instance();
                     if (globals != null)
-                        mode = (int)((Sylenix.Dental.Properties)globals).GetValue("savedBlanks_DisplayedData_ProjectImageType");
+                        mode = (int?)((Sylenix.Dental.Properties)globals).GetValue("savedBlanks_DisplayedData_ProjectImageType") ?? 1;
 
                     // Mode 0 writes a rendered sketch and mode 1 a real image, both as a PNG next
                     // to the project. Any other mode writes no image.
@@ -398,6 +399,7 @@ namespace fmHyperDent.Commands
                             {
                                 using (FileStream fs = new FileStream(directoryName + "\\" + fileName + ".png", FileMode.Create, FileAccess.Write))
                                 {
+                                    imageWritten = true;
                                     if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
                                     {
                                         bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -433,6 +435,7 @@ namespace fmHyperDent.Commands
                                  {
                                      using (FileStream fs = new FileStream(directoryName + "\\" + fileName + ".png", FileMode.Create, FileAccess.Write))
                                      {
+                                         imageWritten = true;
                                          if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
                                          {
                                              bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -456,8 +459,7 @@ namespace fmHyperDent.Commands
                         }
                     }
 
-                    // The image path is passed even when no image was written for this mode.
-                    modelDatabase.SaveModel(remainingBlankModel, directoryName + "\\" + fileName + ".png", true);
+                    modelDatabase.SaveModel(remainingBlankModel, imageWritten ? directoryName + "\\" + fileName + ".png" : string.Empty, true);
 
                     bool activate = true;
                     if (globals != null)
@@ -490,7 +492,7 @@ namespace fmHyperDent.Commands
                             }
                         }
 
-                        if (!keep)
+                        if (!keep && imageWritten)
                         {
                             File.Delete(directoryName + "\\" + fileName + ".png");
                         }
@@ -506,9 +508,9 @@ namespace fmHyperDent.Commands
             }
             catch (Exception ex)
             {
-                // Errors are shown here and not rethrown, so the caller sees the path computed so
-                // far.
+                // Errors are shown here and not rethrown, so the caller sees an empty path.
                 fmInterfaceBase.Globals.ShowMessageBox(ex.Message, MultiLanguageUtil.TranslateStringID("Msg_Title_Error", "Error"), InformationBoxButtons.OK, InformationBoxIcon.Error);
+                savedFilePath = string.Empty;
             }
 
             return savedFilePath;
