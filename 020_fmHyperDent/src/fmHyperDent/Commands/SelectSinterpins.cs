@@ -152,9 +152,19 @@ namespace fmHyperDent.Commands
             try
             {
                 List<SinterPin> elements_found = new List<SinterPin>();
-                // Only parts selected directly are gathered here. Part-info entities count in
-                // CanBeExecuted but are not expanded in this method.
+                // Parts selected directly are gathered here, together with the parts of selected
+                // part-info entities, as in CanBeExecuted.
                 List<NestedPart> nested_parts = cc.AtLeastOneFreeObjectSelected<NestedPart>();
+                List<PartInfoEntity> part_info = cc.AtLeastOneFreeObjectSelected<PartInfoEntity>();
+                if (part_info != null)
+                {
+                    nested_parts = nested_parts == null ? new List<NestedPart>() : new List<NestedPart>(nested_parts);
+                    foreach (PartInfoEntity pi in part_info)
+                    {
+                        if (pi != null && pi.NestedPart != null)
+                            nested_parts.Add(pi.NestedPart);
+                    }
+                }
                 List<SinterPin> sinter_pins = cc.AtLeastOneFreeObjectSelected<SinterPin>();
 
                 if (nested_parts != null && nested_parts.Count > 0)
