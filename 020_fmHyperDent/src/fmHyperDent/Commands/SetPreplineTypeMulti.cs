@@ -171,8 +171,8 @@ namespace fmHyperDent.Commands
                 mModel?.GetUndoManager()?.RollbackTransaction();
 
                 // Uses the first non-null line. If the exception happens before one is seen, pl is
-                // null here.
-                LocString et = new LocString("Dental_" + pl.Type, pl.Type.ToString());
+                // null here and the target type is used instead.
+                LocString et = new LocString("Dental_" + (pl?.Type ?? mSetType), (pl?.Type ?? mSetType).ToString());
 
                 string type = et.StringIdExists() ? et.GetString() : et.GetString("english");
 
