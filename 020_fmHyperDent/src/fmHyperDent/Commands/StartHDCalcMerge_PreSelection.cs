@@ -47,7 +47,7 @@ namespace fmHyperDent.Commands {
             // switch separate from them.
             if (mStartParameters.Length > 0)
                 mStartParameters.Append(" ");
-            mStartParameters.Append("-preCheck:");
+            mStartParameters.Append("\"-preCheck:");
             char separator = ';';
             // Each non-empty folder is followed by ';', so the list ends with a trailing
             // separator, e.g. two parts give "-preCheck:A;B;".
@@ -63,6 +63,7 @@ namespace fmHyperDent.Commands {
                 }
             }
 
+            mStartParameters.Append("\"");
             return base.Execute(cc);
         }
 
