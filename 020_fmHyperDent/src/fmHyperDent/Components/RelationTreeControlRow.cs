@@ -197,6 +197,7 @@ namespace fmHyperDent.Components
                         if (c.IsChecked(parent) && e.NewValue == CheckState.Unchecked)
                         {
                             e.NewValue = CheckState.Checked;
+                            if (curRelationItem != null) curRelationItem.ValidationState = (ValidState)e.NewValue;
                         }
                     }
 
@@ -845,7 +846,7 @@ namespace fmHyperDent.Components
                 {
                     if (o == null) continue;
 
-                    if (c.IsChecked(o))
+                    if (!c.IsChecked(o))
                     {
                         RelationItem curRI;
                         if (relationMap.TryGetValue(o, out curRI))
@@ -861,7 +862,7 @@ namespace fmHyperDent.Components
                         foreach (object ob in ien)
                         {
                             if (ob == null) continue;
-                            if (c.IsChecked(ob))
+                            if (!c.IsChecked(ob))
                             {
                                 RelationItem curRI;
                                 if (relationMap.TryGetValue(ob, out curRI))
