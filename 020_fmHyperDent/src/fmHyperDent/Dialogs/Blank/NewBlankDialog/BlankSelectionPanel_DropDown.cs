@@ -83,7 +83,7 @@ namespace fmHyperDent.Dialogs.Blank.NewBlankDialog {
 
             // The height limit is the larger of the two minimums, e.g. 18 and 20 give 20, so the
             // list only holds blanks that satisfy both.
-            var availableBlankTypes = mFilterOperations.GetBlankTypesFiltered(_material, materialUngroupedOnly, _blankGeometry, _colors, heightFilterValid, System.Math.Max(minHeight, minHeightSuggestion));
+            var availableBlankTypes = (mFilterOperations != null) ? mFilterOperations.GetBlankTypesFiltered(_material, materialUngroupedOnly, _blankGeometry, _colors, heightFilterValid, System.Math.Max(minHeight, minHeightSuggestion)) : mBlankTypes;
 
             Sylenix.Dental.SuggestBlankType suggestBlank = null;
 
