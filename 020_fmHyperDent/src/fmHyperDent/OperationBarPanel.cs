@@ -598,8 +598,8 @@ namespace fmHyperDent
             // -1 until a new item is selected.
             comboBoxProfile.Items.Clear();
             comboBoxProfile.Text = "";
-            // mDefaultProfile is not reset here, so a default found on an earlier load can still
-            // be selected after reloading.
+            // mDefaultProfile is reset here, so only a default found in this load is selected.
+            mDefaultProfile = null;
             mProfiles = mSelectedMaterial != null ? ProfileSet?.GetAll(mSelectedMaterial) :  ProfileSet?.GetAll();
 
             if (mProfiles != null && mProfiles.Length > 0)
