@@ -305,7 +305,7 @@ namespace fmHyperDent
                                         // dialog, that profile becomes the overwrite target. If no
                                         // profile has that name, the current one is simply
                                         // renamed.
-                                        if (paramDialog.ProfileName != selectedProfile.Name)
+                                        if (paramDialog.ProfileName != selectedProfile.Name && mConnectorProfiles != null)
                                         {
                                             // Get profile with current selected name
                                             foreach (ConnectorProfile p in mConnectorProfiles)
