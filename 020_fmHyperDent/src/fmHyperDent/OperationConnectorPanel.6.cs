@@ -213,7 +213,7 @@ namespace fmHyperDent
             CustomTableLayoutPanelMillingCut.ColumnCount = 2;
             CustomTableLayoutPanelMillingCut.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, Globals.OperationPanelLabelColumnWidth));
             CustomTableLayoutPanelMillingCut.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            CustomTableLayoutPanelMillingCut.Controls.Add(labelCutDepth, 0, 0);
+            CustomTableLayoutPanelMillingCut.Controls.Add(labelCutDepth, 0, 1);
             CustomTableLayoutPanelMillingCut.Controls.Add(CustomTableLayoutPanelCutDepth, 1, 1);
             CustomTableLayoutPanelMillingCut.Controls.Add(labelSeparatorLine, 1, 2);
             CustomTableLayoutPanelMillingCut.Controls.Add(labelCutSafetyDist, 0, 3);
