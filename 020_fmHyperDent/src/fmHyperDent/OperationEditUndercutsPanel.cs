@@ -918,7 +918,7 @@ namespace fmHyperDent
                 if (machineMaxAngle != null)
                 {
                     d = (double)machineMaxAngle;
-                    MaxDeviation = d;
+                    MaxDeviation = Math.Min(d, (double)numericUpDown_MaxDeviation.Maximum);
                 }
             }
             else
