@@ -776,7 +776,7 @@ namespace fmHyperDent
           {
             isRotationLock = true;
           }
-          // The tilt lock is collected here, but CanExecute_Tilt only checks the main view.
+          // The tilt lock is collected here and checked in CanExecute_Tilt.
           if (nestedPart.TiltAxisLocked)
           {
             isTiltLock = true;
@@ -903,11 +903,15 @@ namespace fmHyperDent
     }
 
     /// <summary>
-    /// Tilting depends only on the main view.
+    /// Tilting needs a main view and no tilt lock on any selected part.
     /// </summary>
     private bool CanExecute_Tilt()
     {
       if (!IsViewMainPlane)
+      {
+        return false;
+      }
+      else if (IsTiltLock)
       {
         return false;
       }
