@@ -321,7 +321,8 @@ namespace fmHyperDent.Operations.LaserSintering
                         {
                             // SelectedIndex indexes matProfs directly. This relies on the combo
                             // items being built from the same sorted array in the same order.
-                            Material newMat = matProfs[mComboboxMaterials.SelectedIndex];
+                            // Without a selection, the only material is used, or else the profile keeps its own.
+                            Material newMat = (mComboboxMaterials.SelectedIndex > -1) ? matProfs[mComboboxMaterials.SelectedIndex] : ((matProfs.Length == 1) ? matProfs[0] : sSSp.Mat);
 
                             // Takes the new-profile path only when editing an existing profile and
                             // the dialog reports a new name. A provisional profile (sSave) always
@@ -397,7 +398,7 @@ namespace fmHyperDent.Operations.LaserSintering
                                     // combo box. The target profile is then looked up by name. If
                                     // no name matches, sSSp stays the originally selected profile
                                     // and is renamed to the dialog's name.
-                                    if (dlg.ProfileName != sSSp.Name) // find selected Profile
+                                    if (dlg.ProfileName != sSSp.Name && mSupportStructureProfiles != null) // find selected Profile
                                     {
                                         foreach (SLMSupportStructureProfile msspp in mSupportStructureProfiles)
                                         {
