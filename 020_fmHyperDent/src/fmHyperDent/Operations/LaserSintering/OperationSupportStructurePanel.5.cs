@@ -254,7 +254,7 @@ namespace fmHyperDent.Operations.LaserSintering
 									// profile becomes the one overwritten. If no profile matches,
 									// the originally selected profile keeps being used and is
 									// renamed below.
-									if (paramDialog.ProfileName != MyLabeledTagProfile.Name)
+									if (paramDialog.ProfileName != MyLabeledTagProfile.Name && mLabeledTagProfiles != null)
 									{
 										foreach (Sylenix.Dental.LabeledTagProfile profile in mLabeledTagProfiles)
 										{
