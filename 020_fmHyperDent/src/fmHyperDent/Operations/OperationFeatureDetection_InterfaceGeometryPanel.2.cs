@@ -201,7 +201,7 @@ namespace fmHyperDent.Operations
                         // the value assigned next has to fall within that range.
                         customNumericUpDownControlInnerDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlInnerDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlInnerDeflectionHeight.Value = value1;
+                        customNumericUpDownControlInnerDeflectionHeight.Value = Math.Max(0m, value1);
                         // Deflection settings are editable only when no external geometry is
                         // attached. With external geometry they stay disabled and only display
                         // values.
@@ -210,7 +210,7 @@ namespace fmHyperDent.Operations
 
                         customNumericUpDownControlOuterDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlOuterDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlOuterDeflectionHeight.Value = value2;
+                        customNumericUpDownControlOuterDeflectionHeight.Value = Math.Max(0m, value2);
                         if (mSelectedScrewChannel.ExternalGeometry == null)
                             customNumericUpDownControlOuterDeflectionHeight.Enabled = true;
 
