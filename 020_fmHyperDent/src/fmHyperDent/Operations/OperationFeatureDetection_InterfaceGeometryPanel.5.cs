@@ -276,9 +276,9 @@ namespace fmHyperDent.Operations
             }
 
             if (this.buttonAOATranslation != null)
-                this.buttonAOATranslation.Click -= new EventHandler(ExtGeoAOARotation_Click);
+                this.buttonAOATranslation.Click -= new EventHandler(ExtGeoAOATranslation_Click);
             if (this.buttonAOARotation != null)
-                this.buttonAOARotation.Click -= new EventHandler(ExtGeoAOATranslation_Click);
+                this.buttonAOARotation.Click -= new EventHandler(ExtGeoAOARotation_Click);
         }
 
         /// <summary>

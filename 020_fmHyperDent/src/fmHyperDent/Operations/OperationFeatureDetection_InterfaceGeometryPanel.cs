@@ -380,10 +380,10 @@ namespace fmHyperDent.Operations
         navigationPanel.ResetEvent += ExtGeoNavigationReset; 
       }
 
-      // The translation button is wired to ExtGeoAOARotation_Click and the rotation button to
-      // ExtGeoAOATranslation_Click.
-      if (buttonAOATranslation != null) buttonAOATranslation.Click += new System.EventHandler(this.ExtGeoAOARotation_Click);
-      if (buttonAOARotation != null) buttonAOARotation.Click += new System.EventHandler(this.ExtGeoAOATranslation_Click);
+      // The translation button is wired to ExtGeoAOATranslation_Click and the rotation button to
+      // ExtGeoAOARotation_Click.
+      if (buttonAOATranslation != null) buttonAOATranslation.Click += new System.EventHandler(this.ExtGeoAOATranslation_Click);
+      if (buttonAOARotation != null) buttonAOARotation.Click += new System.EventHandler(this.ExtGeoAOARotation_Click);
 
       IsActive = active;
     }
