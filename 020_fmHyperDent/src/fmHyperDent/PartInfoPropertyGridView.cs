@@ -40,7 +40,19 @@ namespace fmHyperDent
             {
                 if (mSelection != value)
                 {
+                    if (mSelection != null)
+                    {
+                        mSelection.ObjectAdded -= new ObjectAddedHandler(mSelection_ObjectAdded);
+                        mSelection.ObjectRemoved -= new ObjectRemovedHandler(mSelection_ObjectRemoved);
+                        mSelection.Cleared -= new ClearedHandler(mSelection_Cleared);
+                    }
                     mSelection = value;
+                    if (mSelection != null)
+                    {
+                        mSelection.ObjectAdded += new ObjectAddedHandler(mSelection_ObjectAdded);
+                        mSelection.ObjectRemoved += new ObjectRemovedHandler(mSelection_ObjectRemoved);
+                        mSelection.Cleared += new ClearedHandler(mSelection_Cleared);
+                    }
                     UpdateGrid();
                 }
             }
