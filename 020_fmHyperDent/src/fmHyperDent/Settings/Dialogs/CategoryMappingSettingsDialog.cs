@@ -147,25 +147,24 @@ namespace fmHyperDent.Settings.Dialogs
         }
 
         /// <summary>
-        /// Keys go only to the first visible panel in tab order, and its result is returned without
-        /// falling back to the base handler. The form's own dialog-key handling runs only when no
-        /// panel is visible.
+        /// Keys go only to the first visible panel in tab order. When that panel does not handle the
+        /// key, or no panel is visible, the form's own dialog-key handling runs.
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
             // An empty Message is passed because only keyData is known at this point.
             var msg = new Message();
             if (mCopingSettingsPanel?.Visible == true)
-                return mCopingSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData);
+                return mCopingSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData) || base.ProcessDialogKey(keyData);
 
             if (mUserDefinedAreasSettingsPanel?.Visible == true)
-                return mUserDefinedAreasSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData);
+                return mUserDefinedAreasSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData) || base.ProcessDialogKey(keyData);
 
             if (mImplantInterfaceSettingsPanel?.Visible == true)
-                return mImplantInterfaceSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData);
+                return mImplantInterfaceSettingsPanel.ProcessCmdKeyExtern(ref msg, keyData) || base.ProcessDialogKey(keyData);
 
             if (mPlanesSettingPanel?.Visible == true)
-                return mPlanesSettingPanel.ProcessCmdKeyExtern(ref msg, keyData);
+                return mPlanesSettingPanel.ProcessCmdKeyExtern(ref msg, keyData) || base.ProcessDialogKey(keyData);
 
             return base.ProcessDialogKey(keyData);
         }
