@@ -86,9 +86,9 @@ namespace fmHyperDent.Settings.Dialogs
       machineSettingsPanel.InitializeData();
       logger.Log_Trace("End - MachineSettingsPanel.InitializeData");
 
-      // Only the milling and LS panels are initialized here; the fixture panel gets no
-      // InitializeData call from this dialog.
+      // The milling, LS and fixture panels are all initialized here.
       lsMachineSettingsPanel.InitializeData();
+      fixtureSettingsPanel.InitializeData();
 
       // Sets tabpage images.
       SetTabPageImages();
