@@ -847,7 +847,7 @@ namespace fmHyperDent.Settings.Panels
     /// </summary>
     protected override object GetBackupObject()
     {
-      if (pinProfileSet != null)
+      if (pinProfileSet == null)
       {
         pinProfileSet = new Sylenix.Dental.BarProfileSet();
       }
@@ -983,7 +983,6 @@ namespace fmHyperDent.Settings.Panels
           if (profile != null)
           {
             Sylenix.Dental.BarProfile newObject = pinProfileSet.CreateNewBarProfile(copyName, profile.ProfileType, profile.Diameter, profile.Width, profile.Height, profile.Angle, profile.EndsType, profile.IntrusionDistance, profile.ConeHeight, profile.Mat);
-            pinProfileSet.AddBarProfile(newObject);
           }
           i++;
         }
