@@ -128,6 +128,10 @@ namespace fmHyperDent.Settings.Panels
 
         List<Image> mImagesToRelease = new List<Image>();
 
+        private Dictionary<Sylenix.Dental.Color, Image> mToothColorImages = new Dictionary<Sylenix.Dental.Color, Image>();
+
+        private Dictionary<ProfileItem, Image> mProfileIcons = new Dictionary<ProfileItem, Image>();
+
         /// <summary>
         /// Builds the layer and tooth-shade column sets before InitializeComponent, because
         /// InitializeComponent adds these arrays to the list views. The fixed "#" column width is
@@ -1487,6 +1491,9 @@ namespace fmHyperDent.Settings.Panels
             Sylenix.Dental.Color toothColor = rowObject as Sylenix.Dental.Color;
             if (toothColor == null) { return null; }
 
+            Image cachedImage;
+            if (mToothColorImages.TryGetValue(toothColor, out cachedImage)) { return cachedImage; }
+
             Pen pen = Pens.Black;
             System.Drawing.Rectangle r = new System.Drawing.Rectangle(0, 0, 30, 20);
 
@@ -1502,6 +1509,7 @@ namespace fmHyperDent.Settings.Panels
                 g.DrawRectangle(pen, r.X + 2, r.Y + 2, 26, r.Height - 4);
             }
             mImagesToRelease.Add(graphicsImage);
+            mToothColorImages[toothColor] = graphicsImage;
             return graphicsImage;
         }
 
@@ -1698,6 +1706,9 @@ namespace fmHyperDent.Settings.Panels
         {
             if (pItem == null || pItem.ItemObject == null) return null;
 
+            Image cachedIcon;
+            if (mProfileIcons.TryGetValue(pItem, out cachedIcon)) { return cachedIcon; }
+
             // draw color scheme item (with set before added by AddObject in GetProfiles)
             BlankColorScheme theColorScheme = pItem.ItemObject as BlankColorScheme;
             if (theColorScheme == null) return null;
@@ -1750,6 +1761,7 @@ namespace fmHyperDent.Settings.Panels
             }
 
             this.mImagesToRelease.Add(theBitmap);
+            mProfileIcons[pItem] = theBitmap;
 
             return theBitmap;
         }
