@@ -8,9 +8,12 @@ namespace fmHyperDent.Settings.Panels
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
 
                 if (buttonReset != null)
                 {
