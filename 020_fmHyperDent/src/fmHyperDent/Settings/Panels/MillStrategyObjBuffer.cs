@@ -24,14 +24,20 @@ namespace fmHyperDent.Settings.Panels
       foreach (var kvp in this.mProfileToStrategyMap)
       {
         if (null == kvp.Key) continue ;
-        // Only direct children of the given profile are removed; a profile whose base is itself a
-        // child is kept, so deeper descendants keep their cached strategies.
+        // Every descendant of the given profile is removed; the base chain of each cached
+        // profile is followed upward, so deeper descendants are cleared too.
         MillStrategyProfile baseProfile = kvp.Key.BaseProfile;
-        if (null == baseProfile) continue;
-        // Children are matched by ID, so a base held as a different instance with the same ID
-        // still counts.
-        if (baseProfile.ID == profile.ID)
-          profilesToClear.Add(kvp.Key);
+        while (null != baseProfile)
+        {
+          // Children are matched by ID, so a base held as a different instance with the same ID
+          // still counts.
+          if (baseProfile.ID == profile.ID)
+          {
+            profilesToClear.Add(kvp.Key);
+            break;
+          }
+          baseProfile = baseProfile.BaseProfile;
+        }
       }
 
       foreach (var x in profilesToClear)
