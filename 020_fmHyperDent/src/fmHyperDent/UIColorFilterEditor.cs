@@ -158,6 +158,7 @@ namespace fmHyperDent
 
             if (mColorListBox != null)
             {
+                mColorListBox.Items.Clear();
                 // Leer-Eintrag manuell hinzufügen
                 mColorListBox.Items.Add(MultiLanguageUtil.TranslateStringID("General_Filter_None", "-"));
 
