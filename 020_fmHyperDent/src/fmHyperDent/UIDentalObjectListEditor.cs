@@ -31,6 +31,11 @@ namespace fmHyperDent
                 }
             }
 
+            if (propList == null)
+            {
+                return propList;
+            }
+
             PropertyList editPropList = new PropertyList(propList.PropInfo, _propertyList);
 
             {
