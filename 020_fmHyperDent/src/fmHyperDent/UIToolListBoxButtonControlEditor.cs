@@ -240,7 +240,7 @@ namespace fmHyperDent
             // The leading blank entry is selected when nothing is selected, and it takes IntegerID
             // 0 without advancing the counter.
             itemList.Items.Add(new CustomItem(sequenceNo, "  ", selected == null));
-            foreach (Tool tool in Tools)
+            foreach (Tool tool in Tools ?? new List<Tool>())
             {
                 if (tool == null)
                     continue;
