@@ -382,7 +382,7 @@ namespace fmHyperDent.Windows.PropertyGrid
                 if (mInSaveAsNewMode)
                 {
                     SetButtonCancelSaveAsNewLayout();
-                    string currentName = ProfileName;
+                    string currentName = mProfile?.Name ?? string.Empty;
                     int num = 1;
                     string newName;
 
