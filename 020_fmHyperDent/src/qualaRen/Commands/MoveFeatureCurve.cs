@@ -579,7 +579,7 @@ namespace fmHyperDent.Commands
 
                     // Editing is allowed on an empty spline only in Brush mode, because the other
                     // modes need an existing point to grab. If StartModify grabs nothing, the
-                    // transaction stays open and the command ends through FireCommandEnded.
+                    // transaction is rolled back and the command ends through FireCommandEnded.
                     bool editWorkingSurface =
                         mSurface.Spline.Count > 0 ||
                         WorkingSurfaceEditControl.SurfaceEditInitMode == SurfaceInitMode.Brush; // if point count = 0, we can only start if InitMode == Brush
@@ -590,6 +590,12 @@ namespace fmHyperDent.Commands
                             fireCommandEnded = false;
                             mIsModified = true;
                         }
+                    }
+
+                    if (fireCommandEnded)
+                    {
+                        // nothing grabbed. rollback transaction so we don't get a new undo state
+                        mCc.Model?.GetUndoManager()?.RollbackTransaction();
                     }
                 }
 
