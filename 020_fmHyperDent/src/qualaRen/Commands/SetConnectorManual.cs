@@ -362,7 +362,7 @@ namespace fmHyperDent.Commands
             mCc.Selection.DisableChanges = true;
             mCc.Selection.EnableSelectionChangedEvent = true;
 
-            mCc.Selection.Changed -= OnSelectionChanged;
+            mConSelectMode = false;
             return true;
 
         }
@@ -372,6 +372,7 @@ namespace fmHyperDent.Commands
             // Part selection is restored before the saved lock state is written back, because
             // ResetPartSelection always leaves changes disabled.
             ResetPartSelection(true);
+            mCc.Selection.Changed -= OnSelectionChanged;
             mCc.Selection.DisableChanges = mSelectionChangesDisabled;
             mCc.Selection.EnableSelectionChangedEvent = true;
 
@@ -515,7 +516,7 @@ namespace fmHyperDent.Commands
 
                     // The connector is placed on release, not on press. The press only arms
                     // LMouseUp, so a button-down alone creates nothing.
-                    if (bConnectorSetControlPicked ||(pickedObject is NestedPart && !((NestedPart)pickedObject).GetUserLocked() && !((NestedPart)pickedObject).GetSystemLocked() && ((NestedPart)pickedObject).ProcessStatus != 0 && !((NestedPart)pickedObject).IsDeleted()))
+                    if (bConnectorSetControlPicked ||(pickedObject is NestedPart && ((NestedPart)pickedObject).SetConnectorsAllowed && !((NestedPart)pickedObject).GetUserLocked() && !((NestedPart)pickedObject).GetSystemLocked() && ((NestedPart)pickedObject).ProcessStatus != 0 && !((NestedPart)pickedObject).IsDeleted()))
                     {
                         // Any pending up handler is popped before the new one is pushed, so
                         // repeated presses without a release do not stack up handlers.
@@ -559,7 +560,7 @@ namespace fmHyperDent.Commands
 
             bool bConnectorSetControlPicked = mConnectorSetControl != null ? mConnectorSetControl.BelongsToControl(pickedObject as WrappedUnmanaged) : false;
 
-            if (bConnectorSetControlPicked|| pickedObject is NestedPart && !((NestedPart)pickedObject).GetUserLocked() && !((NestedPart)pickedObject).GetSystemLocked() && ((NestedPart)pickedObject).ProcessStatus != 0 && !((NestedPart)pickedObject).IsDeleted())
+            if (bConnectorSetControlPicked|| pickedObject is NestedPart && ((NestedPart)pickedObject).SetConnectorsAllowed && !((NestedPart)pickedObject).GetUserLocked() && !((NestedPart)pickedObject).GetSystemLocked() && ((NestedPart)pickedObject).ProcessStatus != 0 && !((NestedPart)pickedObject).IsDeleted())
             {
                 if (mConnectorSetControl != null)
                 {
