@@ -76,7 +76,7 @@ namespace fmHyperDent
                       // skips the job matching.
                       if (messageItem.ID.Contains("globals") || message.Contains(generalSettingsText))
                       {
-                          messageItems.Add(new MessageItem(messageItem.Severity, messageItem.Message.GetString(), this.generalSettingsText, Color.Black));
+                          messageItems.Add(new MessageItem(messageItem.Severity, message, this.generalSettingsText, Color.Black));
                           continue;
                       }
                   }
@@ -91,7 +91,7 @@ namespace fmHyperDent
 
                           if (messageItem.ID.Contains(job.ID) || message.Contains(job.Name))
                           {
-                            messageItems.Add(new MessageItem(messageItem.Severity, messageItem.Message.GetString(), job.Name, Color.Black));
+                            messageItems.Add(new MessageItem(messageItem.Severity, message, job.Name, Color.Black));
                             break;
                           }
                       }
