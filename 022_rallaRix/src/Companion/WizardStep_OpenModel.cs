@@ -75,7 +75,11 @@ namespace rallaRix.Companion
             // The handler is subscribed before CommandExe, so an end raised during execution is
             // still seen.
             command.CommandEnded += OnCommandEnded;
-            CommandHandler.GetInstance().CommandExe(command);
+            if (!CommandHandler.GetInstance().CommandExe(command))
+            {
+                command.CommandEnded -= OnCommandEnded;
+                StepEnd();
+            }
         }
 
         //----------------------------------------------------------------------
