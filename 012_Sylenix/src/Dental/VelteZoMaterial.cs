@@ -120,6 +120,7 @@ namespace Sylenix.Dental
 						}
 					}
 				}
+				materialSet.Dispose();
 				return materialList;
 			}
 

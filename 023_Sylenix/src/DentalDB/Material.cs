@@ -45,7 +45,7 @@ namespace Sylenix.DentalDB
 
         /// <summary>
         /// Collects the materials whose BelongsToGroup matches this material by name; the
-        /// MaterialSet created here is not disposed.
+        /// MaterialSet created here is disposed before returning.
         /// </summary>
         public List<Material> Materials
         {
@@ -71,6 +71,7 @@ namespace Sylenix.DentalDB
                     }
                 }
 
+                materialSet.Dispose();
                 return materials;
             }
         }
