@@ -69,9 +69,9 @@ namespace Sylenix.DentalDB
       MillTemplateType pSTypeOther = pOther as MillTemplateType;
       if (pSTypeOther != null && this.IsValid() && pSTypeOther.IsValid())
       {
-        // Two valid types are equal when either the value or the string matches, so equality is
+        // Two valid types are equal when either a set value or a non-empty string matches, so equality is
         // not transitive and GetHashCode is not overridden to match it.
-        return (this.mTypeVal == pSTypeOther.mTypeVal || this.mTypeStr == pSTypeOther.mTypeStr) ? true : false;
+        return ((this.mTypeVal != uint.MaxValue && this.mTypeVal == pSTypeOther.mTypeVal) || (!string.IsNullOrEmpty(this.mTypeStr) && this.mTypeStr == pSTypeOther.mTypeStr)) ? true : false;
       }
 
       return false;
