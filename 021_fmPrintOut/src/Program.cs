@@ -61,8 +61,7 @@ namespace fmPrintOut
 
                 // Get calc instance
                 CalculationInstance calcInst = CalculationReader.ReadCalculationFromDateDirectory(System.IO.Path.GetDirectoryName(CommandLineHandler.FilePath), false, true);
-                // When no calculation is read, no report is built and no error is raised; the exit
-                // code is still EXC_OK.
+                // When no calculation is read, no report is built and the exit code is EXC_MODULE.
                 if (calcInst != null)
                 {
                     // Generate Images
@@ -127,6 +126,10 @@ namespace fmPrintOut
 
                     // dispose
                     calcInst.Dispose();
+                }
+                else
+                {
+                    return ExitCode.EXC_MODULE();
                 }
             }
             catch (Exception ex)

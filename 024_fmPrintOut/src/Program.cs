@@ -117,12 +117,16 @@ namespace fmPrintOut
                     // Dispose is skipped when an exception is thrown before this point.
                     helicalInstance.Dispose();
                 }
+                else
+                {
+                    return ExitCode.EXC_MODULE();
+                }
             }
             catch (Exception ex)
             {
                 logger.Log_Debug("fmPrintOut ended with error " + ex.Message, "Program.cs", 44, "fmPrintOut.Program.Main()");
 
-                // Only exceptions give the error exit code; a null calculation or a failed print
+                // Exceptions and a null calculation give the error exit code; a failed print
                 // or export still returns EXC_OK.
                 return ExitCode.EXC_MODULE();
             }

@@ -78,7 +78,7 @@ public class ProgramTests
         try
         {
             string calcInfo = Path.Combine(dir, "calcinfo.xml");
-            Assert.Equal(0, Run("-calcInfo:" + calcInfo, "-exportDoc:pdf"));
+            Assert.Equal(8, Run("-calcInfo:" + calcInfo, "-exportDoc:pdf"));
             Assert.False(File.Exists(Path.Combine(dir, "document.pdf")));
 
             File.WriteAllText(calcInfo, "<calcinfo><blank index=\"0\" height=\"high\" /></calcinfo>");
