@@ -27,10 +27,7 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Only the finalizer path frees memory here; explicit Dispose releases nothing because
-			// the reference-release method is empty.
-			if (!disposing)
-				releaseAndFreeUnmanagedMemoryOwnedByClientAssembly();
+			releaseAndFreeUnmanagedMemoryOwnedByClientAssembly();
 		}
 
 		/// Caution: We need to call Dispose here even if this is the dispose intended to be called from the destructor.  Else the 

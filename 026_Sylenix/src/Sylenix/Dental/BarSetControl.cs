@@ -280,10 +280,7 @@ namespace Sylenix.Dental
             [HandleProcessCorruptedStateExceptions]
             protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
             {
-                if (!A_0)
-                {
-                    this.anzf();
-                }
+                this.anzf();
             }
             private void destroyControl()
             {
