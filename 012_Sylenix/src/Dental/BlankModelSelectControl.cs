@@ -44,17 +44,10 @@ namespace Sylenix.Dental
 			Module1.akdy(mpControl);
 		}
 
-		/// <summary>
-		/// Calls aolu only when disposing is false; Dispose() passes true, so that path does not
-		/// run it.
-		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (!disposing)
-			{
-				aolu();
-			}
+			aolu();
 		}
 
 		public void Dispose()

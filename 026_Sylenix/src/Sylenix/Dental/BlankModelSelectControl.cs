@@ -73,12 +73,12 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Only the finalizer path runs FinalizingMembers. An explicit Dispose releases nothing
-            // here.
-            if (!disposing)
+            // Both the finalizer path and an explicit Dispose run FinalizingMembers.
+            if (disposing)
             {
-                this.FinalizingMembers();
+                this.DisposingMembers();
             }
+            this.FinalizingMembers();
         }
 
         public void Dispose()
