@@ -75,16 +75,10 @@ namespace Sylenix.Dental
 			Module1.akee(mpControl);
 		}
 
-		/// <summary>
-		/// aomq runs only when disposing is false, so Dispose() itself does not call it.
-		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (!disposing)
-			{
-				aomq();
-			}
+			aomq();
 		}
 
 		public void Dispose()

@@ -105,11 +105,12 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // As in the other controls, only finalization triggers FinalizingMembers.
-            if (!disposing)
+            // Both explicit disposal and finalization trigger FinalizingMembers.
+            if (disposing)
             {
-                this.FinalizingMembers();
+                this.DisposingMembers();
             }
+            this.FinalizingMembers();
         }
 
         public void Dispose()
