@@ -107,10 +107,11 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
+            if (disposing)
             {
-                this.FinalizingMembers();
+                this.DisposingMembers();
             }
+            this.FinalizingMembers();
         }
 
         public void Dispose()
