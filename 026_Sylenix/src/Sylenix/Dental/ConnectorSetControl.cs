@@ -162,12 +162,13 @@ namespace Sylenix.Dental
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Only the finalizer path runs FinalizingMembers. Explicit Dispose only suppresses
-            // finalization.
-            if (!disposing)
+            // Both the finalizer path and explicit Dispose run FinalizingMembers; only explicit
+            // Dispose also runs DisposingMembers.
+            if (disposing)
             {
-                this.FinalizingMembers();
+                this.DisposingMembers();
             }
+            this.FinalizingMembers();
         }
 
         public void Dispose()
