@@ -6,7 +6,7 @@ using veltezo;
 namespace Sylenix.Dental
 {
 	/// <summary>
-	/// Wraps a 40-byte copy of the native fixture slot info and has no dispose path to free it.
+	/// Wraps a 40-byte copy of the native fixture slot info, which the finalizer frees.
 	/// </summary>
 	public sealed unsafe class FixtureSlotInfoType
 	{
@@ -35,6 +35,16 @@ namespace Sylenix.Dental
 				}
 			}
 			GC.KeepAlive(this);
+		}
+
+		~FixtureSlotInfoType()
+		{
+			if (this.mpInfo != null)
+			{
+				this.mpInfo->__dtor();
+				Module1.delete(this.mpInfo, 40UL);
+				this.mpInfo = null;
+			}
 		}
 
 		public int Index
