@@ -59,6 +59,7 @@ namespace Sylenix.Dental
                 // released memory.
                 global::Module1.generateBiteSplintParameters_Destroy(pPtr);
                 global::Module1.delete(pPtr, 1ul);
+                mpGenerateBiteSplintParameters = null;
             }
             GC.KeepAlive(this);
 
