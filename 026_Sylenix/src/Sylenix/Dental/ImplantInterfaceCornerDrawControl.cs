@@ -58,16 +58,17 @@ namespace Sylenix.Dental
         }
 
         /// <summary>
-        /// Only the finalizer path calls FinalizeNative; Dispose(true) with SuppressFinalize means
-        /// it never runs after explicit disposal.
+        /// Both the finalizer path and explicit disposal call FinalizeNative; explicit disposal
+        /// runs Destruct first.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing == false)
+            if (disposing)
             {
-                FinalizeNative();
+                Destruct();
             }
+            FinalizeNative();
         }
 
         public void Dispose()
