@@ -279,11 +279,7 @@ namespace Sylenix.Dental {
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected void Dispose ( bool A_0 ) {
-            if(!A_0) {
-                {
-                    FinalizeNative();
-                }
-            }
+            FinalizeNative();
         }
         public void Dispose(  ) {
             Dispose(true);
