@@ -38,6 +38,16 @@ namespace Sylenix.Dental
             GC.KeepAlive(this);
         }
 
+        ~ToolPathInfo()
+        {
+            if (this.mpInfo != null)
+            {
+                this.mpInfo->__dtor();
+                Module1.delete(this.mpInfo, 904UL);
+                this.mpInfo = null;
+            }
+        }
+
         private toolPathInfo* mpInfo;
     }
 }
