@@ -79,7 +79,7 @@ namespace Sylenix.Dental
     
             // A match on either the value or the string is enough, so two templates with different
             // values but the same string are equal.
-            return ((mTypeVal == pt.mTypeVal) || (mTypeStr == pt.mTypeStr)) ? true : false; 
+            return (((mTypeVal != unchecked((uint)(-1))) && (mTypeVal == pt.mTypeVal)) || (!String.IsNullOrEmpty(mTypeStr) && (mTypeStr == pt.mTypeStr))) ? true : false; 
         }
 
         /// <summary>
