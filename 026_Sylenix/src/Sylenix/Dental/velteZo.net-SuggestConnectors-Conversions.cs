@@ -45,11 +45,11 @@ namespace Sylenix.Dental
 
 		private unsafe void DestroyInstance()
 		{
-			// The pointer is not cleared afterwards, so a second Dispose would destroy and free
-			// the same memory again.
+			// The pointer is cleared before it is freed, so a second Dispose does nothing.
 			veltezo.suggestConnectors* instance = this.mpSuggestConnectors;
 			if (instance != null)
 			{
+				this.mpSuggestConnectors = null;
 				Module1.alvy(instance);
 				Module1.delete((void*)instance, 8UL);
 			}
