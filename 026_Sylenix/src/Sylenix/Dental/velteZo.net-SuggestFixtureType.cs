@@ -44,11 +44,11 @@ namespace Sylenix.Dental
 
 		private unsafe void DestroyInstance()
 		{
-			// mpSuggestFixtureType is left non-null after it is freed, so this should only run
-			// once.
+			// mpSuggestFixtureType is set to null before it is freed, so later calls do nothing.
 			veltezo.suggestFixtureType* instance = this.mpSuggestFixtureType;
 			if (instance != null)
 			{
+				this.mpSuggestFixtureType = null;
 				Module1.alwb(instance);
 				Module1.delete((void*)instance, 112UL);
 			}
