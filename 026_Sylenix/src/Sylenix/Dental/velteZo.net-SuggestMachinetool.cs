@@ -44,13 +44,14 @@ namespace Sylenix.Dental
 
 		private unsafe void DestroyInstance()
 		{
-			// mpSuggestMachinetool is left set after it is freed, so a repeated Dispose would free
+			// mpSuggestMachinetool is cleared after it is freed, so a repeated Dispose does not free
 			// it twice.
 			veltezo.suggestMachinetool* instance = this.mpSuggestMachinetool;
 			if (instance != null)
 			{
 				Module1.alwj(instance);
 				Module1.delete((void*)instance, 136UL);
+				this.mpSuggestMachinetool = null;
 			}
 			GC.KeepAlive(this);
 		}
