@@ -23,11 +23,11 @@ namespace Sylenix.Dental
 
 		private unsafe void DestroyInstance()
 		{
-			// The pointer is not cleared after it is freed, so disposing again would free it a
-			// second time.
+			// The pointer is cleared before it is freed, so disposing again does nothing.
 			veltezo.suggestPartTilt* instance = this.mpSuggestPartTilt;
 			if (instance != null)
 			{
+				this.mpSuggestPartTilt = null;
 				Module1.alxm(instance);
 				Module1.delete((void*)instance, 96UL);
 			}
