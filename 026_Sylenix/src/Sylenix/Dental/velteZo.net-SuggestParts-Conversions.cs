@@ -49,9 +49,9 @@ namespace Sylenix.Dental
 
 		private unsafe void DestroyInstance()
 		{
-			// The pointer stays set after it is freed, so this object should be disposed only
-			// once.
+			// The pointer is cleared before it is freed, so a later dispose does nothing.
 			veltezo.suggestPartPositions* instance = this.mpSuggestPartPositions;
+			this.mpSuggestPartPositions = null;
 			if (instance != null)
 			{
 				Module1.alws(instance);
