@@ -443,6 +443,7 @@ namespace Sylenix.Utils
         public LogObj(fmlog.logObj* logObj)
             : base((valmebex.iRefObj*)logObj, true)
         {
+            mpLogObj = logObj;
         }
 
         public fmlog.logObj* logObj()
