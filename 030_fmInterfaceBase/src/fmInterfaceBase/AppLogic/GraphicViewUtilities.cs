@@ -70,10 +70,10 @@ namespace fmInterfaceBase.AppLogic
                         BoundingBox3d bb = GetBoundingBoxFromObject(cc, obj);
                         if (bb == null) continue;
 
-                        // Each focused object with a box replaces the list instead of joining it,
-                        // so only the last one that yields a box decides the pivot; earlier
-                        // focused objects are dropped.
-                        bboxes = new List<BoundingBox3d>() { bb };
+                        // Each focused object with a box joins the list, so all of them decide the
+                        // pivot.
+                        if (bboxes == null) bboxes = new List<BoundingBox3d>();
+                        bboxes.Add(bb);
                     }
                 }
             }
@@ -637,11 +637,11 @@ namespace fmInterfaceBase.AppLogic
 
         /// <summary>
         /// Draws open segments between consecutive points; the last point is not joined back to the
-        /// first. Point 0 is read before Count is checked, so an empty polyline reaches Point(0).
+        /// first. An empty polyline draws nothing.
         /// </summary>
         public static void DrawPolyLine(Polyline2d poly, Graphics g, Pen p, double xOffset, double yOffset, double scaleFac)
         {
-            if (poly == null || g == null || p == null)
+            if (poly == null || poly.Count == 0 || g == null || p == null)
                 return;
 
             Point3d p1 = poly.Point(0);
@@ -675,7 +675,7 @@ namespace fmInterfaceBase.AppLogic
         /// </summary>
         public static void DrawPolyLine(Polyline3d poly, Graphics g, Pen p, double xOffset, double yOffset, double scaleFac)
         {
-            if (poly == null || g == null || p == null)
+            if (poly == null || poly.Count == 0 || g == null || p == null)
                 return;
 
             Point3d p1 = poly.Point(0);
@@ -723,11 +723,14 @@ namespace fmInterfaceBase.AppLogic
                 points[i] = new PointF((float)pt.X, (float)pt.Y);
             }
 
+            if (points.Length == 0)
+                return;
+
             // Winding mode fills self-crossing outlines fully instead of leaving alternate regions
             // empty.
             g.FillPolygon(fillBrush, points, System.Drawing.Drawing2D.FillMode.Winding);
 
-            // With an empty polyline the array has no element 0 and this indexing throws.
+            // An empty polyline has returned above, so the array has an element 0.
             PointF p1 = points[0];
             PointF p2;
             for (int i = 1; i < poly.Count; i++)
@@ -757,6 +760,9 @@ namespace fmInterfaceBase.AppLogic
 
                 points[i] = new PointF((float)pt.X, (float)pt.Y);
             }
+
+            if (points.Length == 0)
+                return;
 
             g.FillPolygon(fillBrush, points, System.Drawing.Drawing2D.FillMode.Winding);
 
