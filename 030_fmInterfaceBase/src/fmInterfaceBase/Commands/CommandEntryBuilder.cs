@@ -211,8 +211,16 @@ namespace fmInterfaceBase.Commands
             foreach (Assembly assembly in projectAssemblies.Where(a => a != null))
             {
                 // Assembly.GetTypes throws ReflectionTypeLoadException when any type cannot be
-                // loaded, and nothing here catches it.
-                Type[] types = assembly.GetTypes();
+                // loaded; the types that did load are then taken from the exception.
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    types = ex.Types;
+                }
 
                 int allTypesLength = 0;
                 if (allTypes != null)
