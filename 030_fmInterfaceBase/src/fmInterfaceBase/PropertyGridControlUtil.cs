@@ -59,9 +59,8 @@ namespace fmInterfaceBase
                             PropertySpec nestedProp = nestedSpec.NestedPropertyBag.Properties[i];
                             if (nestedProp != null)
                                 labelList.Add(GetTextWidth("HHH" + nestedProp.Name, propGrid.Font));
-                            // nestedProp is dereferenced here even when the null check above
-                            // skipped its label.
-                            object defVal = nestedProp.DefaultValue;
+                            // A null nestedProp has no default value to measure.
+                            object defVal = nestedProp != null ? nestedProp.DefaultValue : null;
                             if (defVal != null)
                                 valueList.Add(GetTextWidth(GetObjectString(defVal), propGrid.Font));
                         }
@@ -227,8 +226,8 @@ namespace fmInterfaceBase
                 if (item.Label == propItemName)
                     return item;
 
-                // PropertyDescriptor is used without a null check; category rows may have none.
-                if (item.PropertyDescriptor.Attributes != null)
+                // Category rows may have no PropertyDescriptor; they are skipped here.
+                if (item.PropertyDescriptor != null && item.PropertyDescriptor.Attributes != null)
                 {
                     foreach (Object atr in item.PropertyDescriptor.Attributes)
                     {
