@@ -124,10 +124,10 @@ namespace fmInterfaceBase.Windows.PropertyGrid
                 // If we have a property info than we only look into it.
                 retVal = mPropInfo.IsAValidValue(obj);
             }
-            else
+            else if (obj != null)
             {
-                // This branch is also reached with a null object, and unboxing null throws a
-                // NullReferenceException.
+                // This branch is only reached with a non-null object, since unboxing null would
+                // throw a NullReferenceException.
                 double val = (double)obj;
                 bool valid;
                 bool isSupported;
