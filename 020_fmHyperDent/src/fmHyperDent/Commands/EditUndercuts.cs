@@ -972,10 +972,8 @@ namespace fmHyperDent.Commands
             if (!force)
             {
                 var value = Sylenix.Dental.AppGlobals.Instance()?.GetValue("deleteSelectionQuestion");
-                // The setting is unboxed straight to bool; SetValue below stores the string
-                // "false", so what GetValue returns on the next call depends on how AppGlobals
-                // converts it.
-                bool questionValue = value != null ? (bool)value : false;
+                // The setting is converted to bool, as SetValue below stores the string "false".
+                bool questionValue = value != null ? Convert.ToBoolean(value) : false;
                 if (questionValue)
                 {
                     System.Windows.Forms.CheckState chkState = System.Windows.Forms.CheckState.Indeterminate;

@@ -138,9 +138,8 @@ namespace fmHyperDent.Commands
             var appsettings = app?.AppSettings;
 
             var question = appsettings?.GetValue("deleteSelectionQuestion");
-            // The setting is cast straight to bool, so a stored value of another type throws here.
-            // Execute's catch then shows it as an error.
-            var isQuestion = question != null ? (bool)question : true;
+            // The setting is converted to bool, so it may hold a boxed bool or its string form.
+            var isQuestion = question != null ? Convert.ToBoolean(question) : true;
             if (isQuestion)
             {
                 var checkState = CheckState.Indeterminate;

@@ -360,12 +360,12 @@ namespace fmInterfaceBase.Commands
 
             if(AppGlobals.Instance() != null)
             {
-                // The "deleteSelectionQuestion" setting is cast directly to bool, so it must hold
-                // a boxed bool; any other type makes the cast throw here.
+                // The "deleteSelectionQuestion" setting is converted to bool, so it may hold
+                // a boxed bool or its string form.
                 object? prop = AppGlobals.Instance().GetValue("deleteSelectionQuestion");
                 if(prop != null)
                 {
-                    bool showQuestion = (bool)prop;
+                    bool showQuestion = Convert.ToBoolean(prop);
 
                     if(showQuestion)
                     {
