@@ -49,7 +49,7 @@ namespace fmInterfaceBase
                 this.mMsgBoxVisible = false;
                 // Returning the current property value leaves it unchanged; this needs a context
                 // with a PropertyDescriptor.
-                return typeDescContext.PropertyDescriptor.GetValue((object)this);
+                return typeDescContext.PropertyDescriptor.GetValue(typeDescContext.Instance);
             }
         }
     }
