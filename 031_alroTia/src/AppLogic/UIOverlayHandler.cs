@@ -237,6 +237,7 @@ namespace alroTia.AppLogic
                         // break path search if one link can not be found
                         if (oTemp == null)
                         {
+                            oSection = null;
                             break;
                         }
                         // use found object as new root object for further search down the path
