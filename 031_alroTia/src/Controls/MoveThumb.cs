@@ -105,6 +105,15 @@ namespace alroTia.Controls
                 if (margin.Top > height - movedElement.ActualHeight - edgeDistance)
                     margin.Top = height - movedElement.ActualHeight - edgeDistance;
             }
+
+            if (movedElement.VerticalAlignment != VerticalAlignment.Top)
+            {
+                if (margin.Bottom < edgeDistance)
+                    margin.Bottom = edgeDistance;
+
+                if (margin.Bottom > wndCanvas.ActualHeight - movedElement.ActualHeight - edgeDistance)
+                    margin.Bottom = wndCanvas.ActualHeight - movedElement.ActualHeight - edgeDistance;
+            }
             
             return margin;
         }
