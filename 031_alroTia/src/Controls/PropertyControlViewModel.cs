@@ -154,8 +154,13 @@ namespace alroTia.Controls
 
         public void OnSelectedPropertyItemChanged()
         {
-            // The selected item's TabIndex is the position of its description. Both
-            // SettingsDictionary and the selected item must be non-null here.
+            // The selected item's TabIndex is the position of its description. With no selected
+            // item the description is cleared; otherwise SettingsDictionary must be non-null here.
+            if (mSelectedProperty == null)
+            {
+                DescriptionText = string.Empty;
+                return;
+            }
             DescriptionText = SettingsDictionary.DescriptionText[mSelectedProperty.TabIndex];
         }
 
