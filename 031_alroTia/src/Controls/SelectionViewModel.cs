@@ -38,7 +38,7 @@ namespace alroTia.Controls
             DeregisterEvents();
 
             //Models
-            this.UnbindFromObjectRemovedEvent(Globals.GetInstance().GetCommandContext().Model);
+            this.UnbindFromObjectRemovedEvent(mBoundModel);
             
             //SelectionObjects
             UnbindFromSelectionObjectRemovedEvent();
@@ -137,6 +137,8 @@ namespace alroTia.Controls
             }
         }
 
+        private DomainModel mBoundModel;
+
         /// <summary>
         /// The unbind and bind pair leaves one subscription on the command context's current model,
         /// even if it was already bound. The finally block binds even if unbinding throws.
@@ -146,12 +148,13 @@ namespace alroTia.Controls
             try
             {
                 // unbind old model
-                this.UnbindFromObjectRemovedEvent(Globals.GetInstance().GetCommandContext().Model);
+                this.UnbindFromObjectRemovedEvent(mBoundModel);
             }
             finally
             {
                 // bind new model
-                this.BindToObjectRemovedEvent(Globals.GetInstance().GetCommandContext().Model);
+                mBoundModel = Globals.GetInstance().GetCommandContext().Model;
+                this.BindToObjectRemovedEvent(mBoundModel);
             }
         }
 
