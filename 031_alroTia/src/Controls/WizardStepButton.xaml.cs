@@ -101,9 +101,9 @@ namespace alroTia.Controls
 
         private void OnRequerySuggested(object sender, EventArgs e)
         {
-            // A disabled button is left as it is here; only an IsEnabled change on the step,
-            // handled in OnPropertyChanged, turns it back on.
-            if (!this.IsEnabled) return;
+            // A button whose step is disabled is left as it is here; only an IsEnabled change on
+            // the step, handled in OnPropertyChanged, turns it back on.
+            if (ViewModel != null && !ViewModel.IsEnabled) return;
 
             bool bCanExe = true;
 
