@@ -225,8 +225,11 @@ namespace alroTia.Interaction.WPF
             if (mTimer is object)
                 mTimer.Stop();
 
+            if (mHoldTimer is object)
+                mHoldTimer.Stop();
+
             // Cancelling a completed manipulation without a detected gesture lets WPF promote the
-            // touch to mouse input. The hold timer is not stopped here.
+            // touch to mouse input. The hold timer is stopped above.
             if (!GestureDetected)
                 e.Cancel();
 
