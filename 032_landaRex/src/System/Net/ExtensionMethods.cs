@@ -67,14 +67,14 @@ namespace System.Net
 
         private static Uri GetUri(this WebClient webClient, string path)
         {
-            Uri uri;
+            Uri uri = null;
 
             if (!string.IsNullOrEmpty(webClient.BaseAddress))
                 if (!Uri.TryCreate(new Uri(webClient.BaseAddress), path, out uri))
                     return new Uri(System.IO.Path.GetFullPath(path));
 
             // A path that is not an absolute URI is taken as a local file path and made absolute.
-            if (!Uri.TryCreate(path, UriKind.Absolute, out uri))
+            if (uri == null && !Uri.TryCreate(path, UriKind.Absolute, out uri))
                 return new Uri(System.IO.Path.GetFullPath(path));
 
             return webClient.GetUri(uri);
