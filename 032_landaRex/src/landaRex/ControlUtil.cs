@@ -532,11 +532,13 @@ namespace landaRex
             }
 
             // The size is irrelevant; any height works, because only the difference to the display
-            // rectangle is measured. The group box keeps this height after the call.
+            // rectangle is measured. The group box gets its original height back afterwards.
+            int originalHeight = groupBox.Height;
             groupBox.Height = 100;
             groupBoxHeight = groupBox.Height - groupBox.DisplayRectangle.Height + 
                                                groupBox.Margin.Vertical + 
                                                groupBox.Padding.Vertical;
+            groupBox.Height = originalHeight;
 
             // The box is put back into the same cell it was removed from. Group boxes outside a
             // table are never removed.
@@ -816,7 +818,7 @@ namespace landaRex
                     }
                 }
 
-                panel.RowStyles.Insert(index, row); //add new row in middle / top...
+                panel.RowStyles[index] = row; //add new row in middle / top...
             }
         }
 
@@ -1040,6 +1042,7 @@ namespace landaRex
             }
             else //Vertical
             {
+                label.AutoSize = false;
                 label.Width = 1;
            
                 // Anchoring to top and bottom stretches the 1 px line over the container's height.
