@@ -290,6 +290,7 @@ namespace landaRex
       sb.Append(width.ToString());
       sb.Append('_');
       sb.Append(height.ToString());
+      sb.Append("_aspect");
 
       Bitmap resizedImage = null;
       if (Cache?.BitMap != null && Cache.BitMap.TryGetValue(sb.ToString(), out resizedImage) && resizedImage != null)
@@ -352,7 +353,7 @@ namespace landaRex
 
   /// <summary>
   /// Layers the images into one bitmap, in list order, so later images are drawn on top. The key is
-  /// the hashes of the non-null images joined by '_', so order is part of the key.
+  /// the hashes of the non-null images joined by '_', then the centering flag, so order is part of the key.
   /// </summary>
   public static Bitmap GetMergedBitmap(List<Image> images, bool centerSmallerImages)
     {
@@ -380,6 +381,9 @@ namespace landaRex
         sb.Append(im.GetHashCode().ToString());
         }
       }
+
+    sb.Append('_');
+    sb.Append(centerSmallerImages.ToString());
 
     Bitmap bitMapMerged = null;
     if (Cache?.BitMap != null && Cache.BitMap.TryGetValue(sb.ToString(), out bitMapMerged) && bitMapMerged != null)
