@@ -130,11 +130,10 @@ namespace landaRex
                     continue;
 
                 // With a folder part in fileName, that folder is appended under each candidate;
-                // the trailing backslash makes no difference because Combine then appends
-                // fileName, which still holds its own folder part.
+                // only the bare file name is then appended, so the folder part is not repeated.
                 string prev = (relativeFolder == null || relativeFolder.Equals(String.Empty) ? tmp : Path.Combine(tmp, relativeFolder + "\\"));
 
-                string curPath = Path.Combine(Path.Combine(Application.StartupPath, prev), fileName);
+                string curPath = Path.Combine(Path.Combine(Application.StartupPath, prev), Path.GetFileName(fileName));
 
                 if (File.Exists(curPath))
                     return curPath;
@@ -403,8 +402,7 @@ namespace landaRex
             if (Directory.Exists(destDir) == false)
             {
                 // Missing destination folders are created, including intermediate ones. The target
-                // of a file in a subfolder is not created, so with AllDirectories a nested copy
-                // can fail.
+                // folder of a file in a subfolder is created before that file is copied.
                 Directory.CreateDirectory(destDir);
             }
 
@@ -427,6 +425,7 @@ namespace landaRex
                 // Files already present at the destination are never overwritten.
                 if (File.Exists(pathToNewFile) == false)
                 {
+                    Directory.CreateDirectory(Path.GetDirectoryName(pathToNewFile));
                     File.Copy(pathToOriginalFile, pathToNewFile);
                 }
             }
