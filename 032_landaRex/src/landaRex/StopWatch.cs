@@ -21,6 +21,7 @@ namespace landaRex
         {
             mStopWatch?.Stop();
             mStopWatch = new Stopwatch();
+            mLastTime = TimeSpan.Zero;
             mCheckCount = 0;
         }
 
