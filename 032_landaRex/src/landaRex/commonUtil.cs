@@ -107,9 +107,9 @@ namespace landaRex
           {// проверяем значения на принадлежность типу Enum
             foreach(var enumValue in Enum.GetNames(t))
             {// присваиваем значениям свойств значения Enum
-              // Throws if the switch has no ':' value; an unmatched name leaves the property
+              // A switch with no ':' value or an unmatched name leaves the property
               // unchanged.
-              if(enumValue.ToLower()==value.ToLower())
+              if(value != null && enumValue.ToLower()==value.ToLower())
                 m.SetValue(this, Enum.Parse(t, enumValue), null);
             }
             break;
