@@ -413,7 +413,8 @@ namespace landaRex
             if (strLast == "")
             {
                 var last = pathElements[pathElements.Length - 1];
-                last = last.Substring(last.Length + extraLength + strFirst.Length - maxLength, maxLength - extraLength - strFirst.Length);
+                int keep = Math.Min(last.Length, maxLength - extraLength - strFirst.Length);
+                last = last.Substring(last.Length - keep, keep);
                 strLast = last;
             }
             return strFirst + addStr + strLast;
@@ -606,9 +607,9 @@ namespace landaRex
 
                 foreach (PointF pt in mLineSegments)
                 {
-                    // Each point is mapped as (p + min) * s - min. Example: min X -10, s 0.5 and X
-                    // 20 give (10 * 0.5) + 10 = 15.
-                    ret.Add(new PointF((pt.X + mMinPos.X) * mScaleFactor - mMinPos.X, (pt.Y + mMinPos.Y) * mScaleFactor - mMinPos.Y));
+                    // Each point is mapped as (p - min) * s + min. Example: min X -10, s 0.5 and X
+                    // 20 give (30 * 0.5) - 10 = 5.
+                    ret.Add(new PointF((pt.X - mMinPos.X) * mScaleFactor + mMinPos.X, (pt.Y - mMinPos.Y) * mScaleFactor + mMinPos.Y));
                 }
 
                 return ret;
@@ -624,10 +625,10 @@ namespace landaRex
                 foreach (KeyValuePair<PointF, PointF> kp in mLines)
                 {
                     ret.Add(new KeyValuePair<PointF, PointF>(
-                        new PointF((kp.Key.X + mMinPos.X) * mScaleFactor - mMinPos.X,
-                        (kp.Key.Y + mMinPos.Y) * mScaleFactor - mMinPos.Y),
-                        new PointF((kp.Value.X + mMinPos.X) * mScaleFactor - mMinPos.X,
-                        (kp.Value.Y + mMinPos.Y) * mScaleFactor - mMinPos.Y)));
+                        new PointF((kp.Key.X - mMinPos.X) * mScaleFactor + mMinPos.X,
+                        (kp.Key.Y - mMinPos.Y) * mScaleFactor + mMinPos.Y),
+                        new PointF((kp.Value.X - mMinPos.X) * mScaleFactor + mMinPos.X,
+                        (kp.Value.Y - mMinPos.Y) * mScaleFactor + mMinPos.Y)));
                 }
                 return ret;
             }
@@ -654,6 +655,8 @@ namespace landaRex
                         else
                             mScaleFactor = width / Width;
                     }
+                    else
+                        mScaleFactor = height / Height;
                 }
                 else
                 {
@@ -667,14 +670,16 @@ namespace landaRex
                     else
                         mScaleFactor = 1.0f;
                 }
-                // Rounds the factor to a whole-number ratio 1:n. With scaleDownOnly, Floor is
-                // used: 0.3 gives 1/3.33, then floor 3, so 1/3. Otherwise Math.Round is used,
-                // which rounds .5 to even, so 2.5 becomes 2.
+                // Rounds the factor to a whole-number ratio 1:n. With scaleDownOnly, Ceiling is
+                // used: 0.3 gives 1/3.33, then ceiling 4, so 1/4. Otherwise Math.Round is used,
+                // which rounds .5 to even, so 2.5 becomes 2. An enlarging factor is floored to n:1.
                 if (mScaleFactor != 1.0f && scaleToIntDim)
                 {
                     float factor = 1.0f / mScaleFactor;
-                    if (scaleDownOnly)
-                        mScaleFactor = 1.0f / (float)Math.Floor(factor);
+                    if (factor < 1.0f)
+                        mScaleFactor = (float)Math.Floor(mScaleFactor);
+                    else if (scaleDownOnly)
+                        mScaleFactor = 1.0f / (float)Math.Ceiling(factor);
                     else
                         mScaleFactor = 1.0f / (float)Math.Round(factor);
                 }
@@ -1009,9 +1014,10 @@ namespace landaRex
                                     int x = marginBounds.Left;
                                     for (int j = 0; j < i; j++)
                                     {
-                                        x += colWidths[j];
+                                        if (j < colWidths.Count)
+                                            x += colWidths[j];
                                     }
-                                    if (mTableColumnAlignments != null && mTableColumnAlignments.Count > 0)
+                                    if (mTableColumnAlignments != null && mTableColumnAlignments.Count > i)
                                     {
                                         // Centering and right alignment use the cell width when
                                         // there is one; otherwise they fall back to the right
