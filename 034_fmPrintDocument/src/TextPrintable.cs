@@ -15,6 +15,7 @@ namespace fmPrintDocument
         public bool Printed { get; private set; }
         public bool PrintToPriorBlock { get => false; }
         private landaRex.fmPrintUtil.TextLineGroup mTextCache = new landaRex.fmPrintUtil.TextLineGroup();
+        private bool mPrintStarted;
 
         public TextPrintable(Font fontDocText) : base()
         {
@@ -29,7 +30,11 @@ namespace fmPrintDocument
             { return; }
 
             // Snapshot taken before lines are removed, so Reset can restore them.
-            mTextCache = new landaRex.fmPrintUtil.TextLineGroup(this);
+            if (!mPrintStarted)
+            {
+                mTextCache = new landaRex.fmPrintUtil.TextLineGroup(this);
+                mPrintStarted = true;
+            }
 
             DrawCurrentTextLines(e, brush,
                                  ref lineCount, ref linesOnPage, ref verticalPos, lineDataBegin);
@@ -44,9 +49,10 @@ namespace fmPrintDocument
             // Stops when text runs out or the page is full. Lines are only drawn while the whole
             // remaining group fits, unless the page has just started; this keeps a group from
             // being split except when it cannot fit on any page.
+            bool pageStarted = lineCount == lineDataBegin;
             while (Count > 0 // Text exists
                 && lineCount < linesOnPage // There is space
-                    && /* speciel: boarder should not be overwritten */ (Count < linesOnPage - lineCount || lineCount == lineDataBegin))
+                    && /* speciel: boarder should not be overwritten */ (Count < linesOnPage - lineCount || pageStarted))
             {
                 // Line positions come from the line count times the font height, measured down
                 // from the top margin.
@@ -70,6 +76,7 @@ namespace fmPrintDocument
         public void Reset()
         {
             Printed = false;
+            mPrintStarted = false;
             if (mTextCache != null && mTextCache.Count > 0)
             {
                 Clear();
