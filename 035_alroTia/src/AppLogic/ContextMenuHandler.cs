@@ -362,7 +362,7 @@ namespace alroTia.AppLogic
 				{
 					itemCollection.RemoveAt(0);
 				}
-				if (itemCollection[itemCollection.Count - 1] is System.Windows.Controls.Separator)
+				if (itemCollection.Count > 0 && itemCollection[itemCollection.Count - 1] is System.Windows.Controls.Separator)
 				{
 					itemCollection.RemoveAt(itemCollection.Count - 1);
 				}
