@@ -21,6 +21,7 @@ namespace alroTia.AppLogic
 		private SplashWindow mSplashWindow;
 		private static Splasher mSplasher;
 		private ExtendedWindow mNextWindow;
+		private ManualResetEvent mSplashReady;
 
 		public static Splasher GetInstance()
 		{
@@ -41,6 +42,7 @@ namespace alroTia.AppLogic
 			// The splash window runs its own ShowDialog message loop on this thread, so it keeps
 			// drawing while the main thread is busy. WPF windows need an STA thread, so the
 			// apartment is set before Start.
+			mSplashReady = new ManualResetEvent(false);
 			Thread worker = new Thread(() =>
 			{
 				mSplashWindow = new SplashWindow(imageFile);
@@ -58,9 +60,13 @@ namespace alroTia.AppLogic
 
 		public void CleanUpSplash(ExtendedWindow extWnd)
 		{
-			// mSplashWindow is assigned on the splash thread. If that has not happened yet,
-			// nothing fades and mNextWindow is never activated.
+			// mSplashWindow is assigned on the splash thread, so wait until it has been shown.
 			mNextWindow = extWnd;
+
+			if (mSplashReady != null)
+			{
+				mSplashReady.WaitOne();
+			}
 
 			if (mSplashWindow != null)
 			{
@@ -121,6 +127,7 @@ namespace alroTia.AppLogic
 		private void MSplashWindow_ContentRendered(object sender, EventArgs e)
 		{
 			mSplashWindow.ContentRendered -= MSplashWindow_ContentRendered;
+			mSplashReady.Set();
 		}
 	}
 }
