@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -279,9 +280,9 @@ namespace alroTia.Controls
               }
             }
 
-            // rowCount counts only non-null rows. When it reaches Rows.Count, the More button is
-            // moved into this row's toolbar after its command buttons.
-            if (rowCount == toolbarGroup.Rows.Count)
+            // rowCount counts only non-null rows. When it reaches the number of non-null rows, the
+            // More button is moved into this row's toolbar after its command buttons.
+            if (rowCount == toolbarGroup.Rows.Count(r => r != null))
             {
               // this is the last row, insert 'more button'
               InsertMoreButton(toolbar);
