@@ -117,7 +117,10 @@ namespace alroTia.Controls
                 string label = eventArgs.NewValue as string;
                 string translation = MultiLanguageUtil.TranslateStringID(label);
 
-                userControl.ViewModel.Header = translation;
+                if (userControl.ViewModel != null)
+                {
+                    userControl.ViewModel.Header = translation;
+                }
             }
         }
 
@@ -144,7 +147,10 @@ namespace alroTia.Controls
                 string label = eventArgs.NewValue as string;
                 string translation = MultiLanguageUtil.TranslateStringID(label);
 
-                userControl.ViewModel.ButtonLabel = translation;
+                if (userControl.ViewModel != null)
+                {
+                    userControl.ViewModel.ButtonLabel = translation;
+                }
             }
         }
 
