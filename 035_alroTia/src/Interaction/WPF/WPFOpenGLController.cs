@@ -189,6 +189,16 @@ namespace alroTia.Interaction.WPF
         {
             // Handlers are removed even if never attached; the -= calls are harmless then.
             base.Destroy();
+            lock (manipulationLock)
+            {
+                if (mMouseDownTimer != null)
+                {
+                    mMouseDownTimer.Stop();
+                    mMouseDownTimer.Elapsed -= OnMouseDownTimerElapsed;
+                    mMouseDownTimer.Dispose();
+                    mMouseDownTimer = null;
+                }
+            }
             if (mNavStack != null)
             {
                 (mNavStack as WPFNavigationStack).TouchManipulationToMouse -= OnTouchManipulationToMouse;
@@ -509,6 +519,13 @@ namespace alroTia.Interaction.WPF
                 // Marks a press as due. The timer handler delivers it later, unless completion
                 // stops the timer first.
                 mMouseDownPending = true;
+                if (mMouseDownTimer == null)
+                {
+                    mMouseDownTimer = new Timer();
+                    mMouseDownTimer.Elapsed += OnMouseDownTimerElapsed;
+                }
+                mMouseDownTimer.Stop();
+                mMouseDownTimer.Start();
                 e.Handled = false;
             }
         }
