@@ -513,7 +513,6 @@ namespace talneZo.Controls
                     }
                     else
                     {
-                        machSortedItems.Add(item);
                         changed = true;
                     }
                 }
