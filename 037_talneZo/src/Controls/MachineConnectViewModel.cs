@@ -1164,6 +1164,14 @@ namespace talneZo.Controls
                         this.mSelectedItem.PropertyChanged -= this.OnSelectedItem_PropertyChanged;
                     }
 
+                    MillMachineConnect oldConnect = this.ConnectInstance;
+                    if (oldConnect != null)
+                    {
+                        oldConnect.MachineDataChanged -= this.OnMachineDataChanged;
+                        oldConnect.MachineStatusChanged -= this.OnMachineStatusChanged;
+                        oldConnect.MachineProgressChanged -= this.OnMachineProgressChanged;
+                    }
+
                     this.mSelectedItem = value;
                     this.NotifyPropertyChanged("SelectedItem");
                     new Logger(GetType(), "SelectedItem").Log_Debug(string.Format(@"Selected item has changed: {0}", this.mSelectedItem?.EntryFile ?? "none"));
