@@ -87,9 +87,8 @@ namespace Sylenix.Dental
                 // An invalid type is never equal to anything, not even itself through Equals.
                 if ((!IsValid()) || (!pt.IsValid()))
                     return false;
-                // Unequal only if both the value and the string differ, so a match on either one
-                // counts as equal.
-                if (mTypeVal != pt.mTypeVal && mTypeStr != pt.mTypeStr)
+                // Unequal unless a set value or a non-empty string matches.
+                if ((mTypeVal != pt.mTypeVal || mTypeVal == uint.MaxValue) && (mTypeStr != pt.mTypeStr || string.IsNullOrEmpty(mTypeStr)))
                     return false;
             }
             else
