@@ -51,12 +51,14 @@ namespace Sylenix.Dental
       /// <summary>
       /// The count is the byte span of the native toolpath vector divided by the element size. For
       /// example, 7760 bytes / 776 = 10 toolpaths. The divisor must match the 776 bytes allocated
-      /// per toolPathInfo. This property dereferences mpInfo with no null check.
+      /// per toolPathInfo. This property returns 0 when mpInfo is null.
       /// </summary>
       public virtual unsafe uint NrOfToolpathes
       {
          get
          {
+            if (mpInfo == null)
+               return 0;
             std.ToolPathList* PathInfoToolVector = (std.ToolPathList*)&(mpInfo->toolPathes);
             return (uint)((PathInfoToolVector->be - PathInfoToolVector->bx) / 776);
          }
