@@ -55,11 +55,8 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// On the finalizer path the native control is released through ReleaseUnmanaged.
-			if (!disposing)
-			{
-				this.ReleaseUnmanaged();
-			}
+			// Both paths release the native control through ReleaseUnmanaged.
+			this.ReleaseUnmanaged();
 		}
 
 		public void Dispose()
