@@ -80,10 +80,11 @@ namespace Sylenix.Dental
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
+            if (disposing)
             {
-                FinalizeUnManagedResources();
+                DisposeUnManagedResources();
             }
+            FinalizeUnManagedResources();
         }
 
         #region IDisposable Members
