@@ -55,6 +55,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestBlankType);
                     delete(mpSuggestBlankType);
+                    mpSuggestBlankType = null;
                 }
             }
         }
