@@ -211,6 +211,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestConnectors);
                     delete(mpSuggestConnectors);
+                    mpSuggestConnectors = null;
                 }
             }
         }
