@@ -56,6 +56,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestFixtureType);
                     delete(mpSuggestFixtureType);
+                    mpSuggestFixtureType = null;
                 }
             }
         }
