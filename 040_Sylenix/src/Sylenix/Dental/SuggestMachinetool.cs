@@ -56,6 +56,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestMachinetool);
                     delete(mpSuggestMachinetool);
+                    mpSuggestMachinetool = null;
                 }
             }
         }
