@@ -57,6 +57,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestPartPositions);
                     delete(mpSuggestPartPositions);
+                    mpSuggestPartPositions = null;
                 }
             }
         }
