@@ -220,10 +220,7 @@ namespace Sylenix.Dental
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (!disposing)
-            {
-                FinalizeUnManagedResources();
-            }
+            FinalizeUnManagedResources();
         }
 
         #region IDisposable Members
