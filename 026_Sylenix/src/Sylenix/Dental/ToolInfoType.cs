@@ -67,9 +67,7 @@ namespace Sylenix.Dental
 			}
 			else
 			{
-				// A non-ToolInfoType argument throws InvalidCastException here instead of
-				// returning -1.
-				ToolInfoType tool = (ToolInfoType)obj;
+				ToolInfoType tool = obj as ToolInfoType;
 				bool flag2 = tool == null;
 				if (flag2)
 				{

@@ -68,7 +68,7 @@ namespace Sylenix.Dental
 			}
 			else
 			{
-				NcJobInfo ncJob = (NcJobInfo)obj;
+				NcJobInfo ncJob = obj as NcJobInfo;
 				bool flag2 = ncJob == null;
 				if (flag2)
 				{

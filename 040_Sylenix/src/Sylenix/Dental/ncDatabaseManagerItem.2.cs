@@ -249,13 +249,13 @@ namespace Sylenix.Dental
 
       /// <summary>
       /// Returns 0 when the native records are equal and -1 (~0) otherwise. There is no ordering,
-      /// so this only tests equality. The cast throws when obj is not a ToolInfoType.
+      /// so this only tests equality. An obj that is not a ToolInfoType compares as unequal.
       /// </summary>
       public virtual unsafe int CompareTo(object obj)
       {
          if (obj == null)
             return -1;
-         ToolInfoType rhs = (ToolInfoType)obj;
+         ToolInfoType rhs = obj as ToolInfoType;
          if (rhs == null)
             return -1;
 
@@ -269,13 +269,19 @@ namespace Sylenix.Dental
       }
 
       /// <summary>
-      /// Equality is defined by the native operator==. No matching GetHashCode override is shown
-      /// for this class.
+      /// Equality is defined by the native operator==. GetHashCode returns one value for all
+      /// instances, so it stays consistent with that equality.
       /// </summary>
       [return: MarshalAs(UnmanagedType.U1)]
       public override bool Equals(object obj)
       {
          return (CompareTo(obj) == 0) ? true : false;
+      }
+
+      public override int GetHashCode()
+      {
+         // The fields compared by the native operator== are not visible here.
+         return 0;
       }
 
       unsafe veltezo.toolInfoType* mpInfo;
@@ -432,7 +438,7 @@ namespace Sylenix.Dental
       {
          if (obj == null)
             return -1;
-         NcJobInfo rhs = (NcJobInfo)obj;
+         NcJobInfo rhs = obj as NcJobInfo;
          if (rhs == null)
             return -1;
 
