@@ -65,6 +65,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestPartTilt);
                     delete(mpSuggestPartTilt);
+                    mpSuggestPartTilt = null;
                 }
             }
         }
