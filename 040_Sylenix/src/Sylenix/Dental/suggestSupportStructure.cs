@@ -127,6 +127,7 @@ namespace Sylenix.Dental
                 {
                     destructor(mpSuggestSupportStructure);
                     delete(mpSuggestSupportStructure);
+                    mpSuggestSupportStructure = null;
                 }
             }
         }
