@@ -594,9 +594,8 @@ namespace Sylenix.Dental {
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// OnFinalize runs only on the finalizer path; explicit disposal does nothing beyond
-			// suppressing finalization.
-			if (!disposing)
+			// Explicit disposal releases the native control.
+			if (disposing)
 			{
 				OnFinalize();
 			}
@@ -712,7 +711,7 @@ namespace Sylenix.Dental {
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (!disposing)
+			if (disposing)
 			{
 				OnFinalize();
 			}
@@ -863,7 +862,7 @@ namespace Sylenix.Dental {
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (!disposing)
+			if (disposing)
 			{
 				OnFinalize();
 			}

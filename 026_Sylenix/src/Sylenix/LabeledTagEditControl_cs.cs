@@ -394,8 +394,7 @@ public sealed partial class LabeledTagEditControl : System.IDisposable
   [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
   protected void Dispose(bool disposing)
   {
-    // Native cleanup runs only on the finalizer path; explicit Dispose does no release here.
-    if (!disposing)
+    if (disposing)
       apbz();
   }
 

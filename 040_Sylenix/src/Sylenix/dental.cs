@@ -67,7 +67,7 @@ namespace Sylenix
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool d)
 			{
-				if (!d)
+				if (d)
 				{
 					ReleaseUnmanaged();
 				}
@@ -146,7 +146,7 @@ namespace Sylenix
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool d)
 			{
-				if (!d)
+				if (d)
 				{
 					ReleaseUnmanaged();
 				}
@@ -246,7 +246,7 @@ namespace Sylenix
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool d)
 			{
-				if (!d)
+				if (d)
 				{
 					ReleaseUnmanaged();
 				}
@@ -782,7 +782,7 @@ namespace Sylenix
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool d)
 			{
-				if (!d)
+				if (d)
 				{
 					ReleaseUnmanaged();
 				}
@@ -1064,7 +1064,7 @@ namespace Sylenix
 			[HandleProcessCorruptedStateExceptions]
 			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)]bool d)
 			{
-				if (!d)
+				if (d)
 				{
 					ReleaseUnmanaged();
 				}

@@ -136,21 +136,19 @@ namespace Sylenix.Dental
         }
             
         /// <summary>
-        /// Only the finalizer path releases native state; an explicit Dispose(true) does nothing
-        /// beyond suppressing finalization.
+        /// An explicit Dispose(true) releases the native state.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing == false)
+            if (disposing)
             {
                 FinalizeNative();
             }
         }
 
         /// <summary>
-        /// Suppressing finalization after Dispose(true) means FinalizeNative never runs for an
-        /// explicitly disposed control.
+        /// Dispose(true) has released the native state, so finalization is suppressed.
         /// </summary>
         public void Dispose()
         {
