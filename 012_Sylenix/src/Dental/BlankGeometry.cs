@@ -157,7 +157,7 @@ namespace Sylenix.Dental
     {
       List<BlankGeometry> oBlankGeometries = new List<BlankGeometry>();
 
-      // A new set is created on every read and is never disposed here.
+      // A new set is created on every read.
       BlankGeometrySet lBlankGeometrySet = new BlankGeometrySet();
       BlankGeometry[] lBlankGeometries = lBlankGeometrySet.GetAll();
       if (lBlankGeometries != null)
@@ -172,6 +172,7 @@ namespace Sylenix.Dental
           }
         }
       }
+      lBlankGeometrySet.Dispose();
 
       // Returns a new list on each read; changing it does not affect the native data.
       return oBlankGeometries;

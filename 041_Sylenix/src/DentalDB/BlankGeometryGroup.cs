@@ -39,6 +39,7 @@ namespace Sylenix.DentalDB {
                             l_RetVal.Add( l_BG );
                     }
                 }
+                l_BGS.Dispose();
                 return l_RetVal;
             }
         }
