@@ -73,9 +73,10 @@ return this.mpDrawable;
 [HandleProcessCorruptedStateExceptions]
 protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 {
-if (!disposing) {
-cmc();
+if (disposing) {
+ReleaseManaged();
 }
+cmc();
 }
 public void Dispose()
 {
@@ -768,9 +769,10 @@ return (HotOperationType)result; } }
 [HandleProcessCorruptedStateExceptions]
 protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 {
-if (!disposing) {
-dbf();
+if (disposing) {
+ReleaseManaged();
 }
+dbf();
 }
 public void Dispose()
 {
