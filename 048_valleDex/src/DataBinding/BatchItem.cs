@@ -68,6 +68,8 @@ namespace valleDex.DataBinding
 
         private ToolTip mToolTip;
 
+        private int mIsProcessing;
+
         #endregion
 
         #region Construction
@@ -399,11 +401,26 @@ namespace valleDex.DataBinding
             {
                 return;
             }
+
+            if (System.Threading.Interlocked.CompareExchange(ref mIsProcessing, 1, 0) != 0)
+            {
+                return;
+            }
    
             // Runs the whole session on a thread-pool thread; the result is discarded and all
             // outcomes are reported through Status and the log. Property notifications therefore
             // come from a background thread.
-            System.Threading.Tasks.Task.Run(() => DoProcess());
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    DoProcess();
+                }
+                finally
+                {
+                    System.Threading.Interlocked.Exchange(ref mIsProcessing, 0);
+                }
+            });
         }
 
         private bool CanExecute_Process()
