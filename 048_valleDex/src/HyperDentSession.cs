@@ -84,7 +84,10 @@ namespace valleDex
       mInstanceIn = GetInstance(mApiIn, true, 30);
 
       if (mInstanceIn == null)
+      {
+        UnInitSession();
         throw new Exception("in instance could not be retrieved");
+      }
 
       // Progress and text messages are subscribed only after both connections succeed.
       mInstanceIn.HandleProgressMessageRequest += OnHandleProgressMessageRequest;
@@ -228,10 +231,16 @@ namespace valleDex
     private bool ExecuteInterprocessAction(int timeoutInSeconds, Func<bool> func)
     {
       Task<bool> task = Task.Run(func);
-      if (timeoutInSeconds == -1)
-        task.Wait(); // infinity
-      else
-        task.Wait(timeoutInSeconds * 1000);
+      try
+      {
+        if (timeoutInSeconds == -1)
+          task.Wait(); // infinity
+        else
+          task.Wait(timeoutInSeconds * 1000);
+      }
+      catch (AggregateException)
+      {
+      }
       return task.Status == TaskStatus.RanToCompletion && task.Result;
     }
     #endregion
