@@ -48,12 +48,12 @@ public class BatchTests : IDisposable
     [Fact]
     public void AfterProcessingTheProjectIsRenamedDoneAndItsChildProjectsGetTheirOwnAction()
     {
-        // The child names are combined with the project file's path.
+        // The child names are combined with the project file's folder.
         string project = WriteProject("batch.hdproj", new ProductionInfo
         {
             Id = "b1",
             ActionAfterDone = FileAction.Rename,
-            MultiProjChildren = new List<string> { Path.Combine("..", "child.hdproj"), Path.Combine("..", "kept.hdproj") }
+            MultiProjChildren = new List<string> { "child.hdproj", "kept.hdproj" }
         });
         string child = WriteProject("child.hdproj", new ProductionInfo { Id = "c1", ActionAfterDone = FileAction.Delete });
         string kept = WriteProject("kept.hdproj", new ProductionInfo { Id = "c2", ActionAfterDone = FileAction.None });

@@ -41,12 +41,12 @@ namespace valleDex.Model
     }
 
     /// <summary>
-    /// Child names are combined with the project file path itself, not its folder.
+    /// Child names are combined with the folder of the project file.
     /// </summary>
     private IEnumerable<string> GetChildProjectPaths()
     {
       List<FileInfo> result = new List<FileInfo>();
-      string projectPath = mFileInfo.FullName;
+      string projectPath = mFileInfo.DirectoryName;
       mProductionInfo.MultiProjChildren.ForEach(child =>
       {
         result.Add(new FileInfo(Path.Combine(projectPath, child)));
