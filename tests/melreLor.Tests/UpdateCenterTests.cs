@@ -93,6 +93,23 @@ namespace melreLor.Tests
 		}
 
 		[Fact]
+		public void TheVersionShownFollowsTheComponentJustInstalled()
+		{
+			SerializableComponent offered = download(new Uri((string)mApp.AppSettings.GetValue("updatecenterrootcomponenturl"))).LoadFromString<SerializableComponent>();
+			offered.Version = "1.1";
+			ComponentTreeItem item = new ComponentTreeItem(offered);
+			Assert.False(item.IsUpdateAvailable);
+
+			var changed = new System.Collections.Generic.List<string>();
+			item.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+			item.DatabaseComponent = install();
+
+			Assert.True(item.IsUpdateAvailable);
+			Assert.Contains(nameof(item.IsUpdateAvailable), changed);
+			Assert.Contains(nameof(item.VersionText), changed);
+		}
+
+		[Fact]
 		public void AutoUpdateInfoKeepsTheUpdateTheVersionMayTake()
 		{
 			string file = Path.Combine(mRoot, "update_info.xml");
