@@ -110,6 +110,19 @@ public sealed class MainFormJobRunner : MarshalByRefObject
         return before + "|" + Describe(blankModel) + "|" + blankModel.GetBlank().Name + "|" + unloaded;
     }
 
+    public string SaveBlankCopyBesideAPicture(string folder)
+    {
+        OpenTwoPartsIntoANewBlank(folder);
+        string picture = Path.Combine(folder, "copy.png");
+        File.WriteAllText(picture, "picture");
+        // No preview image is made for saved blanks.
+        Sylenix.Dental.AppGlobals.Instance().SetValue("savedBlanks_DisplayedData_ProjectImageType", 2);
+        fmHyperDent.Commands.SaveBlankCopy save = new fmHyperDent.Commands.SaveBlankCopy();
+        save.SaveNames.Add(Path.Combine(folder, "copy.hdproj"));
+        CommandHandler.GetInstance().CommandExe(save);
+        return File.Exists(Path.Combine(folder, "copy.hdproj")) + "|" + (File.Exists(picture) ? File.ReadAllText(picture) : "deleted");
+    }
+
     public string ExportPart(string folder)
     {
         BlankModel blankModel = OpenTwoPartsIntoANewBlank(folder);
@@ -172,6 +185,12 @@ public class ProjectFileTests : IDisposable
         Assert.Equal(result[0], result[1]);
         Assert.Equal("B1", result[2]);
         Assert.Equal("Blanks unloaded.", result[3]);
+    }
+
+    [Fact]
+    public void SavingABlankCopyLeavesAPictureOfTheSameNameAlone()
+    {
+        Assert.Equal("True|picture", Run("SaveBlankCopyBesideAPicture"));
     }
 
     [Fact]
