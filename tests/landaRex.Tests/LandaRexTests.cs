@@ -26,6 +26,18 @@ public class CommandLineOptionsTests
         Assert.Null(options.Results);   // "-xml" without ':' sets the string to null
         Assert.Equal(7, options.Missing);
     }
+
+    class LevelOptions : CommandLineOptionsBase
+    {
+        public enum Level { Off, Low, High }
+        public Level NoShadow { get; set; } = Level.Low;
+    }
+
+    [Fact]
+    public void AnEnumSwitchWithoutValueKeepsItsDefault()
+    {
+        Assert.Equal(LevelOptions.Level.Low, new LevelOptions().NoShadow);
+    }
 }
 
 public class PathUtilTests
