@@ -97,6 +97,29 @@ public class ObjectCacheTests
         Assert.True(bold.Bold);
         Assert.Same(bold, ObjectCache.GetFont(regular, FontStyle.Bold));
     }
+
+    [Fact]
+    public void ResizedAndMergedCopiesOfOneImageAreCachedPerLayout()
+    {
+        using (var image = new Bitmap(200, 100))
+        {
+            image.SetResolution(96, 96);
+            Assert.Equal(new Size(50, 50), ObjectCache.GetResizedBitmap(image, 50, 50).Size);
+            Assert.Equal(new Size(50, 25), ObjectCache.GetResizedBitmapKeepAspectRatio(image, 50, 50).Size);
+        }
+
+        using (var canvas = new Bitmap(30, 30))
+        using (var mark = new Bitmap(10, 10))
+        {
+            using (var g = Graphics.FromImage(mark))
+                g.Clear(Color.Black);
+            var images = new List<Image> { canvas, mark };
+            Assert.Equal(255, ObjectCache.GetMergedBitmap(images, false).GetPixel(0, 0).A);
+            Bitmap centred = ObjectCache.GetMergedBitmap(images, true);
+            Assert.Equal(0, centred.GetPixel(0, 0).A);
+            Assert.Equal(255, centred.GetPixel(15, 15).A);
+        }
+    }
 }
 
 public class PrintUtilTests
