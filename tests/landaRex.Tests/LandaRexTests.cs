@@ -175,6 +175,30 @@ public class PrintUtilTests
             Assert.False(groups.IsGroupEmpty(0));
         }
     }
+
+    [Fact]
+    public void ATooTallDrawingIsScaledToAWholeRatioThatFitsAndDrawnCentred()
+    {
+        var drawing = new fmPrintUtil.Drawing();
+        drawing.AddLine(new PointF(-50, -50), new PointF(50, 350));
+        // 400 high into 150: 1:2.67 becomes 1:3, as 1:2 would still be too tall.
+        drawing.ScaleToFit(200, 150, true, true);
+        Assert.Equal(1f / 3, drawing.ScaleFactor, 5);
+
+        using (var bitmap = new Bitmap(400, 300))
+        using (var g = Graphics.FromImage(bitmap))
+        using (var brush = new SolidBrush(Color.Black))
+        {
+            g.Clear(Color.White);
+            var groups = new fmPrintUtil.GraphicalGroups();
+            groups.Add(drawing);
+            float end = groups.DrawGroup(0, false, g, Font, brush, new Rectangle(0, 100, 400, 200), new float[] { 50 }, 100);
+            Assert.Equal(100 + 400f / 3, end, 2);
+            // 100 wide at 1:3, centred on 200.
+            Assert.True(DarkPixels(bitmap, 180, 220) > 0);
+            Assert.Equal(0, DarkPixels(bitmap, 0, 180) + DarkPixels(bitmap, 220, 400));
+        }
+    }
 }
 
 public class BaseDynamicDataTests
