@@ -231,6 +231,22 @@ namespace Sylenix.Tests
 			Assert.Equal(new[] { "1 Ball 2.0 1", "2 Ball 1.0 1", "5 End 2.5 0" }, sample.ToolMagazine.Entries.Select(e => e.Position + " " + e.Name + " " + e.Type));
 		}
 
+		/// <summary>
+		/// A calculation listed again has the same tools, also where tools are looked up by hash.
+		/// </summary>
+		[Fact]
+		public void ACalculationListedAgainHasTheSameTools()
+		{
+			this.app.InitClassModel();
+			AppGlobals.Instance().SetValue("calculationpath", Path.Combine(Path.GetDirectoryName(typeof(DentalTests).Assembly.Location), "..", "config", "SampleCalculation"));
+			List<ToolInfoType> first = new NcDatabaseManager().GetAll().Single().ToolInfos;
+			List<ToolInfoType> again = new NcDatabaseManager().GetAll().Single().ToolInfos;
+
+			Assert.Equal(first, again);
+			Assert.Equal(3, first.Union(again).Count());
+			Assert.False(first[0].Equals(first[0].ID));
+		}
+
 		[Fact]
 		public void AnNcInfoFileWhoseValuesDoNotReadIsNoEntryAndTheOthersAreListed()
 		{
