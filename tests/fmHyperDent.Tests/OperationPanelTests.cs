@@ -106,6 +106,34 @@ public class OperationPanelTests
         }
     }
 
+    [Fact]
+    public void TheCategoryMappingDialogMovesTheFocusOnWithTheTabKey()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(PressTabInCategoryMapping);
+
+            Assert.Equal(new object[] { true, true }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] PressTabInCategoryMapping(fmHyperDentForm form)
+    {
+        using (var dialog = new fmHyperDent.Settings.Dialogs.CategoryMappingSettingsDialog())
+        {
+            dialog.Show();
+            Control before = dialog.ActiveControl;
+            Message keyDown = Message.Create(dialog.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            bool handled = dialog.PreProcessMessage(ref keyDown);
+            return new object[] { handled, dialog.ActiveControl != before };
+        }
+    }
+
     static object[] ShowFixturesTab(fmHyperDentForm form)
     {
         using (var dialog = new fmHyperDent.Settings.Dialogs.MachiningSettingsDialog())
