@@ -259,6 +259,28 @@ public class CalculationMergeTests
     }
 
     /// <summary>
+    /// A part and a tool that a later calculation repeats under the same name at another index
+    /// take the merge index of the ones kept, so their toolpaths join the kept part's and tool's.
+    /// </summary>
+    [Fact]
+    public void Merger_MapsToolpathsOfRepeatedPartsAndToolsToTheKeptOnes()
+    {
+        string calcPath = SampleCalculations.NewFolder();
+        var a = CalculationReader.ReadCalculationFromDateDirectory(SampleCalculations.Write(calcPath, "a", "M", "Z",
+            new[] { "Crown:1" }, new[] { "Ball:0" }), false);
+        var b = CalculationReader.ReadCalculationFromDateDirectory(SampleCalculations.Write(calcPath, "b", "M", "Z",
+            new[] { "Bridge:1", "Crown:1" }, new[] { "End:0", "Ball:1" }), false);
+        var calcs = new List<CalculationInstance> { a, b };
+
+        brasaRio.DataModels.CalculationMerger.GetMergedParts(calcs);
+        brasaRio.DataModels.CalculationMerger.GetMergedTools(calcs);
+        brasaRio.DataModels.CalculationMerger.AssignMappedIdxs(calcs);
+
+        Assert.Equal(new[] { 1, 1, 0, 0 }, b.Toolpaths.Select(tp => tp.PartMergeIndex));
+        Assert.Equal(new[] { 1, 0, 1, 0 }, b.Toolpaths.Select(tp => tp.ToolMergeIndex));
+    }
+
+    /// <summary>
     /// The sample calculation's two-slot fixture is a multi-holder of the database: its slot
     /// blank with a successful part is listed.
     /// </summary>
