@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using fmCalculationInfo;
 using fmPrintDocument;
+using landaRex;
 using Xunit;
 
 public class HDProjectPrintDocumentTests
@@ -81,6 +82,51 @@ public class HDProjectPrintDocumentTests
             DentalPrintData withToolPaths = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.Project };
             document.Update(calc, withToolPaths, Params(8.25f, 1), null, new Dictionary<uint, Image>());
             Assert.Equal(new[] { "Crown 11", "Bridge 24-26" }, withToolPaths.PartSelectionPrintTextInfo.Select(p => p.Name));
+        }
+    }
+
+    [Fact]
+    public void SelectionModeSelectsTheSelectedPartsOfEverySlot()
+    {
+        CalculationInstance calc = CalculationReader.ReadCalculationFromDateDirectory(SampleDirectory, false, true);
+        // the first slot's blank holds no selected part, the second slot's blank the splint
+        calc.Parts.Single(p => p.Name == "Splint upper").Selected = true;
+        using (Document document = new Document())
+        {
+            DentalPrintData selected = new DentalPrintData(document) { PartMode = DentalPrintData.PrintPartMode.Selection };
+            document.Update(calc, selected, Params(8.25f, 0), null, new Dictionary<uint, Image>());
+            Assert.Equal(new[] { "Splint upper" }, selected.PartSelectionPrintTextInfo.Select(p => p.Name));
+        }
+    }
+
+    [Fact]
+    public void TextGroupLongerThanAPageFillsEveryPageAndIsWholeAgainAfterReset()
+    {
+        using (Document document = new Document())
+        using (Font font = new Font("Arial", 10f))
+        using (SolidBrush brush = new SolidBrush(Color.Black))
+        using (Bitmap bitmap = new Bitmap(827, 1169))
+        using (Graphics graphics = Graphics.FromImage(bitmap))
+        {
+            TextPrintable text = new TextPrintable(font);
+            for (int i = 0; i < 25; i++)
+                text.Add(new PrintUtil.TextLine("Line " + i, false));
+            PrintPageEventArgs e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), document.DefaultPageSettings);
+
+            // pages of ten lines, the group starting at the top of each
+            List<int> linesPerPage = new List<int>();
+            while (!text.Printed && linesPerPage.Count < 30)
+            {
+                int lineCount = 0, linesOnPage = 10;
+                float verticalPos = 0;
+                text.Print(e, brush, ref lineCount, ref linesOnPage, ref verticalPos, 0, true);
+                linesPerPage.Add(lineCount);
+            }
+            Assert.Equal(new[] { 10, 10, 5 }, linesPerPage);
+
+            text.Reset();
+            Assert.Equal(25, text.Count);
+            Assert.False(text.Printed);
         }
     }
 }
