@@ -2730,6 +2730,7 @@ namespace melreLor
 			if ( runAsAdmin )
 			{
 				msgStr += " as admin";
+				startInfo.UseShellExecute = true;
 				startInfo.Verb = "runas";
 			}
 

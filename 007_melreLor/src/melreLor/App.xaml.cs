@@ -2684,6 +2684,7 @@ namespace melreLor
       if (runAsAdmin)
       {
         msg += " as admin";
+        processStartInfo.UseShellExecute = true;
         processStartInfo.Verb = "runas";
       }
 
