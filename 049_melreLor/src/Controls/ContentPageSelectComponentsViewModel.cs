@@ -446,7 +446,7 @@ namespace melreLor.Controls
 						if (visibleAfter.SequenceEqual(visibleBefore))
 							break;
 						}
-					while (visibleAfter.All(v => v));
+					while (visibleAfter.All(v => v) == false);
 					}
 
 				InstallCommand?.RaiseCanExecuteChanged();
