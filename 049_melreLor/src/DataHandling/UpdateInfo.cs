@@ -92,6 +92,7 @@ namespace melreLor.DataHandling
 
                                 // A download location is optional. Only a non-empty value is
                                 // parsed.
+                                updateInfo.DownloadLocation = null;
                                 if (!string.IsNullOrEmpty(downloadLocation))
                                 {
                                     updateInfo.DownloadLocation = new Uri(downloadLocation);
