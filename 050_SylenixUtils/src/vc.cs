@@ -532,10 +532,11 @@ namespace Sylenix.Utils {
         
         /// <summary>
         /// The pointer is handed to the base as a valmebex.iRefObj with mapped set to true.
-        /// mpLogObj is not assigned in this constructor.
+        /// mpLogObj keeps the same pointer.
         /// </summary>
         public unsafe LogObj(fmlog.logObj* p) : 
                 base(((valmebex.iRefObj*) (p)), true) {
+            this.mpLogObj = p;
         }
         
         public unsafe fmlog.logObj* logObj() {
