@@ -21,6 +21,7 @@ namespace Sylenix.Utils
         /// </summary>
         public LogObj(fmlog.logObj* pLogObj) : base((iRefObj*)pLogObj, true)
         {
+            this.mpLogObj = pLogObj;
         }
 
         public fmlog.logObj* logObj()
