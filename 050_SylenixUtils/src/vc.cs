@@ -506,6 +506,11 @@ namespace Sylenix.Utils {
         }
         
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool isDisposing) {
+            valmebex.missingDirectoryData* tmp = this.mData;
+            if ((tmp != null)) {
+                this.mData = null;
+                Module1.delete(tmp);
+            }
         }
         
         public void Dispose() {

@@ -76,6 +76,12 @@ namespace Sylenix.Utils {
 
         private void release()
         {
+            valmebex.missingDirectoryData* ptr = this.mData;
+            if (ptr != null)
+            {
+                this.mData = null;
+                Module1.delete((void*)ptr, 184UL);
+            }
         }
 
         /// <summary>

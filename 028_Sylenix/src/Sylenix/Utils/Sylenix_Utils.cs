@@ -246,6 +246,12 @@ namespace Sylenix.Utils
         /// </summary>
         void destruct()
         {
+            missingDirectoryData* pData = mData;
+            if (pData != null)
+            {
+                mData = null;
+                Module1.delete(pData, 184ul);
+            }
         }
         #endregion
 
@@ -273,12 +279,12 @@ namespace Sylenix.Utils
 
 
         /// <summary>
-        /// Releases nothing, so the 184-byte native block allocated in the constructors is never
-        /// freed by this class.
+        /// Frees the 184-byte native block allocated in the constructors.
         /// </summary>
         protected void Dispose(
             [MarshalAs(UnmanagedType.U1)] bool A_0)
         {
+            destruct();
         }
         public void Dispose()
         {
