@@ -120,7 +120,9 @@ namespace melreLor.Tests
 			UpdateInfo forOne = UpdateInfo.TryLoadFromFile(file, new Version(1, 5));
 			Assert.Equal(new Version(1, 1), forOne.Version);
 			Assert.Equal(new Uri("file:///srv/u11.zip"), forOne.DownloadLocation);
-			Assert.Equal(new Version(2, 1), UpdateInfo.TryLoadFromFile(file, new Version(2, 0)).Version);
+			UpdateInfo forTwo = UpdateInfo.TryLoadFromFile(file, new Version(2, 0));
+			Assert.Equal(new Version(2, 1), forTwo.Version);
+			Assert.Null(forTwo.DownloadLocation);
 			Assert.Null(UpdateInfo.TryLoadFromFile(Path.Combine(mRoot, "missing.xml"), new Version(1, 0)));
 			Assert.Equal(new Version(1, 0, 0), UpdateInfo.TryLoadFromFile(new Uri((string)mApp.AppSettings.GetValue("updatecenterupdateurl")).LocalPath, new Version(1, 0)).Version);
 		}
