@@ -382,11 +382,8 @@ if (ptr != null) {
 // 1,920,000 bytes; if the viewport size changes between the native capture and this read, the copy
 // length no longer matches what was captured.
 var length = ((this.ViewportWidth() * this.ViewportHeight()) * 4);
-// Keeps the original pointer intact for the release call below, which must receive the same
-// address the capture returned.
-var ptr2 = ptr;
 managedBuffer = new byte[length];
-Marshal.Copy((IntPtr)ptr2, managedBuffer, 0, length);
+Marshal.Copy((IntPtr)ptr, managedBuffer, 0, length);
 // The native frame is handed back only after the copy into the managed array, so the managed array
 // stays valid after the native memory is released; when no frame is returned, managedBuffer stays
 // null.

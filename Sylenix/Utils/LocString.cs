@@ -24,10 +24,9 @@ namespace Sylenix.Utils
             valmebex.locString* ptr = this.mpLocString;
             if (ptr != null)
             {
-                valmebex.locString* locStringPtr = ptr;
-                Module1.brb(locStringPtr);
+                Module1.brb(ptr);
                 // The size 176 must match the allocation size used in ReInit.
-                Module1.delete((void*)locStringPtr, 176UL);
+                Module1.delete((void*)ptr, 176UL);
             }
             this.mpLocString = (valmebex.locString*)null;
             // Keeps this object reachable until the native work ends, so the finalizer cannot run

@@ -26,10 +26,9 @@ namespace Sylenix.Utils
                 {
                     logLevel level = Module1.dap(ptr);
                     GC.KeepAlive((object)this);
-                    logLevel logLevel = level;
                     // The cast requires the managed LogLevel values to equal the native logLevel
                     // values.
-                    return (LogLevel)logLevel;
+                    return (LogLevel)level;
                 }
                 GC.KeepAlive((object)this);
                 return LogLevel.LOG_None;

@@ -38,8 +38,7 @@ namespace Sylenix.Utils {
                 if (!flag)
                     Module1.delete((void*)missingDirectoryDataPtr, 184UL);
             }
-            valmebex.missingDirectoryData* missingDirectoryDataPtr2 = missingDirectoryDataPtr1;
-            this.mData = missingDirectoryDataPtr2;
+            this.mData = missingDirectoryDataPtr1;
             GC.KeepAlive((object)this);
         }
 
@@ -69,8 +68,7 @@ namespace Sylenix.Utils {
                 if (!flag)
                     Module1.delete((void*)missingDirectoryDataPtr1, 184UL);
             }
-            valmebex.missingDirectoryData* missingDirectoryDataPtr3 = missingDirectoryDataPtr2;
-            this.mData = missingDirectoryDataPtr3;
+            this.mData = missingDirectoryDataPtr2;
             GC.KeepAlive((object)this);
         }
 

@@ -16,10 +16,9 @@ namespace Sylenix.Utils {
             valmebex.qrCodeGenerator* ptr = this.mpInstance;
             if (ptr != null)
             {
-                valmebex.qrCodeGenerator* qrCodeGeneratorPtr = ptr;
-                Module1.dcg(qrCodeGeneratorPtr);
+                Module1.dcg(ptr);
                 // 48 must match the generator's allocation size.
-                Module1.delete((void*)qrCodeGeneratorPtr, 48UL);
+                Module1.delete((void*)ptr, 48UL);
                 this.mpInstance = (valmebex.qrCodeGenerator*)null;
             }
             GC.KeepAlive((object)this);

@@ -19,10 +19,9 @@ namespace Sylenix.Utils
             rgbColor* rgbColorPtr = this.mRgbColor;
             if (rgbColorPtr != null)
             {
-                rgbColor* rgbColorPtr1 = rgbColorPtr;
-                Module1.czx(rgbColorPtr1);
+                Module1.czx(rgbColorPtr);
                 // 3 must match the allocation size in both constructors.
-                Module1.delete((void*)rgbColorPtr1, 3UL);
+                Module1.delete((void*)rgbColorPtr, 3UL);
                 // Nulling the pointer makes a second release do nothing.
                 this.mRgbColor = (rgbColor*)null;
             }

@@ -97,9 +97,7 @@ namespace c
                 str3 = this.Message;
             else
                 str3 = string.Empty;
-            string eventOutput = string.Format(formatString, GetType(), str3, str1, str2);
-
-            return eventOutput;
+            return string.Format(formatString, GetType(), str3, str1, str2);
         }
 
         [System.Security.SecurityCritical]
