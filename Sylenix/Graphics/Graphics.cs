@@ -686,7 +686,7 @@ result = 1;
 result = 0;
 }
 GC.KeepAlive(this);
-return (System.Byte)result != 0;
+return result != 0;
 }
 public unsafe void Hover(UInt32 x, UInt32 y, UInt32 selSize)
 {

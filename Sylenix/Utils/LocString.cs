@@ -28,7 +28,7 @@ namespace Sylenix.Utils
                 // The size 176 must match the allocation size used in ReInit.
                 Module1.delete((void*)ptr, 176UL);
             }
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             // Keeps this object reachable until the native work ends, so the finalizer cannot run
             // during release.
             System.GC.KeepAlive((object)this);
@@ -38,42 +38,42 @@ namespace Sylenix.Utils
 
         public LocString(string id, string defStr, string locfileStr)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = false;
             this.ReInit(id, defStr, locfileStr);
         }
 
         public LocString(string id, string defStr, [MarshalAs(UnmanagedType.U1)] bool isCapital)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = isCapital;
             this.ReInit(id, defStr);
         }
 
         public LocString(string idAndDef, [MarshalAs(UnmanagedType.U1)] bool isCapital)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = isCapital;
             this.ReInit(idAndDef);
         }
 
         public LocString(string id, string defStr)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = false;
             this.ReInit(id, defStr);
         }
 
         public LocString(string idAndDef)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = false;
             this.ReInit(idAndDef);
         }
 
         public LocString(char* idAndDef)
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = false;
             this.ReInit(idAndDef);
         }
@@ -83,7 +83,7 @@ namespace Sylenix.Utils
         /// </summary>
         public LocString()
         {
-            this.mpLocString = (valmebex.locString*)null;
+            this.mpLocString = null;
             this.mIsCapital = false;
         }
 
@@ -109,7 +109,7 @@ namespace Sylenix.Utils
                 else
                 {
                     // A null allocation leaves the wrapper holding null instead of throwing.
-                    locStringPtr = (valmebex.locString*)null;
+                    locStringPtr = null;
                     flag = true;
                 }
                 ptr1 = locStringPtr;

@@ -48,6 +48,6 @@ namespace Sylenix.Utils {
         /// <summary>
         /// Starts null; the Instance getter fills it.
         /// </summary>
-        private static ManagedObjectsManager smpInstance = (ManagedObjectsManager)null;
+        private static ManagedObjectsManager smpInstance = null;
     }
 }

@@ -29,7 +29,7 @@ namespace Sylenix.Utils {
                 {
                     // A null allocation leaves mData null, and Behavior then falls back to
                     // Undefined.
-                    missingDirectoryDataPtr1 = (valmebex.missingDirectoryData*)null;
+                    missingDirectoryDataPtr1 = null;
                     flag = true;
                 }
             }
@@ -59,7 +59,7 @@ namespace Sylenix.Utils {
                 }
                 else
                 {
-                    missingDirectoryDataPtr2 = (valmebex.missingDirectoryData*)null;
+                    missingDirectoryDataPtr2 = null;
                     flag = true;
                 }
             }

@@ -19,7 +19,7 @@ namespace Sylenix.Utils {
                 Module1.dcg(ptr);
                 // 48 must match the generator's allocation size.
                 Module1.delete((void*)ptr, 48UL);
-                this.mpInstance = (valmebex.qrCodeGenerator*)null;
+                this.mpInstance = null;
             }
             GC.KeepAlive((object)this);
         }

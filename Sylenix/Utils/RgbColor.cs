@@ -23,7 +23,7 @@ namespace Sylenix.Utils
                 // 3 must match the allocation size in both constructors.
                 Module1.delete((void*)rgbColorPtr, 3UL);
                 // Nulling the pointer makes a second release do nothing.
-                this.mRgbColor = (rgbColor*)null;
+                this.mRgbColor = null;
             }
             GC.KeepAlive((object)this);
         }
@@ -46,10 +46,10 @@ namespace Sylenix.Utils
                 }
                 else
                 {
-                    rgbColorPtr = (valmebex.rgbColor*)null;
+                    rgbColorPtr = null;
                     flag = true;
                 }
-                rgbColor2 = (valmebex.rgbColor*)rgbColorPtr;
+                rgbColor2 = rgbColorPtr;
             }
             finally
             {
@@ -81,7 +81,7 @@ namespace Sylenix.Utils
                 }
                 else
                 {
-                    rgbColor2 = (rgbColor*)null;
+                    rgbColor2 = null;
                     flag = true;
                 }
             }

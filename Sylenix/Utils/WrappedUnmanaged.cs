@@ -19,7 +19,7 @@ namespace Sylenix.Utils
         /// </summary>
         public WrappedUnmanaged([MarshalAs(UnmanagedType.U1)] bool mapped)
         {
-            this.mpUnmanaged = (valmebex.iRefObj*)null;
+            this.mpUnmanaged = null;
             this.mMapped = mapped;
         }
 
