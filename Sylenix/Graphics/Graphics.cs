@@ -168,32 +168,32 @@ public unsafe void InitGfxApiState()
 // The native scene pointer is read into a local once so the null test and the call use the same
 // value; a scene built with the protected constructor has a null pointer and then this call does
 // nothing.
-var value = this.mpScene;
-if (value != null) {
-Module1.cgo(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cgo(scene);
 // Keeps this wrapper reachable until the native call returns, so a finalizer cannot release the
 // scene while native code is still using the pointer.
 GC.KeepAlive(this); }
 }
 public unsafe void SetupForPainting(Int32 width, Int32 height)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cgp(value, width, height);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cgp(scene, width, height);
 GC.KeepAlive(this); }
 }
 public unsafe void SetupForPainting()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cgp(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cgp(scene);
 GC.KeepAlive(this); }
 }
 public unsafe void SetUseTransparentBackground([MarshalAs(UnmanagedType.U1)] Boolean useTB)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cgr(value, useTB);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cgr(scene, useTB);
 GC.KeepAlive(this); }
 }
 public unsafe void SetBackgroundImageTrans(Double backgroundImageTrans)
@@ -270,88 +270,88 @@ return result;
 }
 public virtual unsafe void MoveCamera(Int32 x, Int32 y, Int32 xLast, Int32 yLast)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.chc(value, x, y, xLast, yLast);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.chc(scene, x, y, xLast, yLast);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void RotateCamera(Int32 x, Int32 y, Int32 xLast, Int32 yLast)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.bjh(value, x, y, xLast, yLast);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.bjh(scene, x, y, xLast, yLast);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void Zoom(Int32 x1, Int32 y1, Int32 x2, Int32 y2)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.bji(value, x1, y1, x2, y2);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.bji(scene, x1, y1, x2, y2);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void PushLoadEnded()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.chd(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.chd(scene);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void ZoomAll()
 {
-var value = this.mpScene;
-if (value != null) {
+var scene = this.mpScene;
+if (scene != null) {
 // The first flag asks for an animated zoom; the Immediate variants pass false and may request an
 // exact bounding box through the second flag.
-Module1.che(value, true, false);
+Module1.che(scene, true, false);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void ZoomAllImmediate([MarshalAs(UnmanagedType.U1)] Boolean exactBB)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.che(value, false, exactBB);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.che(scene, false, exactBB);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void ZoomAllImmediate()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.che(value, false, false);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.che(scene, false, false);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void ZoomOut()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.chf(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.chf(scene);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void ZoomSelected()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.chg(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.chg(scene);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void Regenerate()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cic(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cic(scene);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void DrawRubberRect(UInt32 llx, UInt32 lly, UInt32 urx, UInt32 ury)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cid(value, llx, lly, urx, ury);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cid(scene, llx, lly, urx, ury);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void SetRubberRect(UInt32 llx, UInt32 lly, UInt32 urx, UInt32 ury)
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cie(value, llx, lly, urx, ury);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cie(scene, llx, lly, urx, ury);
 GC.KeepAlive(this); }
 }
 [return: MarshalAs(UnmanagedType.U1)]
@@ -359,18 +359,18 @@ public virtual unsafe Boolean ClearRubberRect()
 {
 // With no native scene there is nothing to clear, so false is returned without calling native
 // code.
-var value = this.mpScene;
-if (value == null) {
+var scene = this.mpScene;
+if (scene == null) {
 return false; }
-var result = Module1.cif(value);
+var result = Module1.cif(scene);
 GC.KeepAlive(this);
 return result;
 }
 public virtual unsafe void clearSelection()
 {
-var value = this.mpScene;
-if (value != null) {
-Module1.cij(value);
+var scene = this.mpScene;
+if (scene != null) {
+Module1.cij(scene);
 GC.KeepAlive(this); }
 }
 public virtual unsafe void WriteToBuffer(out Byte[] managedBuffer)
@@ -396,10 +396,10 @@ public virtual unsafe Boolean SmoothViewActive
 [return: MarshalAs(UnmanagedType.U1)]
 get
 {
-var value = this.mpScene;
-if (value == null) {
+var scene = this.mpScene;
+if (scene == null) {
 return false; }
-var result = Module1.bjr(value);
+var result = Module1.bjr(scene);
 GC.KeepAlive(this);
 return result;
 }
@@ -582,11 +582,11 @@ GC.KeepAlive(this); } }
 
 public unsafe Double RotationShpereRadius {
 set {
-var value2 = this.mpControl;
+var control = this.mpControl;
 // The radius is ignored when no native control exists; the ZRotationArea setter also skips a null
 // polyline.
-if (value2 != null) {
-Module1.clj(value2, value);
+if (control != null) {
+Module1.clj(control, value);
 } 
 GC.KeepAlive(this);
 }
@@ -677,10 +677,10 @@ return this.mpControl;
 [return: MarshalAs(UnmanagedType.U1)]
 public unsafe Boolean IsFinished()
 {
-var value = this.mpControl;
+var control = this.mpControl;
 Byte result;
 // Returns false when there is no native control instead of calling into native code.
-if ((value != null) && Module1.cju(value)) {
+if ((control != null) && Module1.cju(control)) {
 result = 1;
 } else {
 result = 0;

@@ -94,32 +94,32 @@ namespace Sylenix.Utils
         {
             this.release();
             valmebex.locString* newPtr = (valmebex.locString*)Module1.@new(176UL);
-            // flag turns true only after construction returns; if cyy throws, the finally block
+            // constructed turns true only after construction returns; if cyy throws, the finally block
             // frees the raw 176-byte block.
-            bool flag = false;
-            valmebex.locString* ptr1;
+            bool constructed = false;
+            valmebex.locString* constructedPtr;
             try
             {
                 valmebex.locString* locStringPtr;
                 if ((IntPtr)newPtr != IntPtr.Zero)
                 {
                     locStringPtr = Module1.cyy(newPtr, idAndDef);
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     // A null allocation leaves the wrapper holding null instead of throwing.
                     locStringPtr = null;
-                    flag = true;
+                    constructed = true;
                 }
-                ptr1 = locStringPtr;
+                constructedPtr = locStringPtr;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                     Module1.delete((void*)newPtr, 176UL);
             }
-            this.mpLocString = ptr1;
+            this.mpLocString = constructedPtr;
             GC.KeepAlive((object)this);
             // Returns this so a call can be chained after construction.
             return this;

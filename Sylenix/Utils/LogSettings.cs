@@ -42,36 +42,36 @@ namespace Sylenix.Utils
         /// </summary>
         public static string LogLevelToDisplayString(LogLevel level)
         {
-            string str;
+            string stringId;
             LocString locString;
             switch (level)
             {
                 case LogLevel.LOG_None:
-                    str = "General_None";
-                    locString = new LocString(str, "None");
+                    stringId = "General_None";
+                    locString = new LocString(stringId, "None");
                     break;
                 case LogLevel.LOG_Trace:
-                    str = "Logging_Trace";
-                    locString = new LocString(str, "Trace");
+                    stringId = "Logging_Trace";
+                    locString = new LocString(stringId, "Trace");
                     break;
                 case LogLevel.LOG_Debug:
-                    str = "Logging_Debug";
-                    locString = new LocString(str, "Debug");
+                    stringId = "Logging_Debug";
+                    locString = new LocString(stringId, "Debug");
                     break;
                 case LogLevel.LOG_Info:
-                    str = "Logging_Info";
-                    locString = new LocString(str, "Info");
+                    stringId = "Logging_Info";
+                    locString = new LocString(stringId, "Info");
                     break;
                 // LOG_UI is tested here so unknown values fall through to None.
                 default:
                     if (level != LogLevel.LOG_UI)
                     {
-                        str = "General_None";
-                        locString = new LocString(str, "None");
+                        stringId = "General_None";
+                        locString = new LocString(stringId, "None");
                         break;
                     }
-                    str = "Logging_UI";
-                    locString = new LocString(str, "User interface");
+                    stringId = "Logging_UI";
+                    locString = new LocString(stringId, "User interface");
                     break;
             }
             return locString.GetString();

@@ -44,9 +44,9 @@ namespace Sylenix.Utils
             logger* ptr = this.mpLogger;
             if (ptr != null)
             {
-                bool flag = Module1.dar(ptr, (logLevel)level);
+                bool allowed = Module1.dar(ptr, (logLevel)level);
                 GC.KeepAlive((object)this);
-                return flag;
+                return allowed;
             }
             else
             {

@@ -13,32 +13,32 @@ namespace Sylenix.Utils {
         /// </summary>
         public MissingDirectoryData(valmebex.missingDirectoryData* data)
         {
-            valmebex.missingDirectoryData* missingDirectoryDataPtr = (valmebex.missingDirectoryData*)Module1.@new(184UL);
-            // flag turns true only after bqm returns; if it throws, the finally block frees the
+            valmebex.missingDirectoryData* memory = (valmebex.missingDirectoryData*)Module1.@new(184UL);
+            // constructed turns true only after bqm returns; if it throws, the finally block frees the
             // raw 184-byte block.
-            bool flag = false;
-            valmebex.missingDirectoryData* missingDirectoryDataPtr1;
+            bool constructed = false;
+            valmebex.missingDirectoryData* constructedPtr;
             try
             {
-                if ((IntPtr)missingDirectoryDataPtr != IntPtr.Zero)
+                if ((IntPtr)memory != IntPtr.Zero)
                 {
-                    missingDirectoryDataPtr1 = Module1.bqm(missingDirectoryDataPtr, data);
-                    flag = true;
+                    constructedPtr = Module1.bqm(memory, data);
+                    constructed = true;
                 }
                 else
                 {
                     // A null allocation leaves mData null, and Behavior then falls back to
                     // Undefined.
-                    missingDirectoryDataPtr1 = null;
-                    flag = true;
+                    constructedPtr = null;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
-                    Module1.delete((void*)missingDirectoryDataPtr, 184UL);
+                if (!constructed)
+                    Module1.delete((void*)memory, 184UL);
             }
-            this.mData = missingDirectoryDataPtr1;
+            this.mData = constructedPtr;
             GC.KeepAlive((object)this);
         }
 
@@ -47,28 +47,28 @@ namespace Sylenix.Utils {
         /// </summary>
         public MissingDirectoryData()
         {
-            valmebex.missingDirectoryData* missingDirectoryDataPtr1 = (valmebex.missingDirectoryData*)Module1.@new(184UL);
-            bool flag = false;
-            valmebex.missingDirectoryData* missingDirectoryDataPtr2;
+            valmebex.missingDirectoryData* memory = (valmebex.missingDirectoryData*)Module1.@new(184UL);
+            bool constructed = false;
+            valmebex.missingDirectoryData* constructedPtr;
             try
             {
-                if ((IntPtr)missingDirectoryDataPtr1 != IntPtr.Zero)
+                if ((IntPtr)memory != IntPtr.Zero)
                 {
-                    missingDirectoryDataPtr2 = Module1.bqm(missingDirectoryDataPtr1);
-                    flag = true;
+                    constructedPtr = Module1.bqm(memory);
+                    constructed = true;
                 }
                 else
                 {
-                    missingDirectoryDataPtr2 = null;
-                    flag = true;
+                    constructedPtr = null;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
-                    Module1.delete((void*)missingDirectoryDataPtr1, 184UL);
+                if (!constructed)
+                    Module1.delete((void*)memory, 184UL);
             }
-            this.mData = missingDirectoryDataPtr2;
+            this.mData = constructedPtr;
             GC.KeepAlive((object)this);
         }
 

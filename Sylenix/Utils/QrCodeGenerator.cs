@@ -58,9 +58,9 @@ namespace Sylenix.Utils {
             valmebex.qrCodeGenerator* qrCodeGeneratorPtr = this.mpInstance;
             if (qrCodeGeneratorPtr == null)
                 return 0;
-            int num = Module1.dcl(qrCodeGeneratorPtr);
+            int size = Module1.dcl(qrCodeGeneratorPtr);
             GC.KeepAlive((object)this);
-            return num;
+            return size;
         }
 
         /// <summary>
@@ -69,9 +69,9 @@ namespace Sylenix.Utils {
         [return: MarshalAs(UnmanagedType.U1)]
         public bool GetModule(int x, int y)
         {
-            bool flag = Module1.dcm(this.mpInstance, x, y);
+            bool isDark = Module1.dcm(this.mpInstance, x, y);
             GC.KeepAlive((object)this);
-            return flag;
+            return isDark;
         }
 
         /// <summary>

@@ -33,31 +33,31 @@ namespace Sylenix.Utils
         /// </summary>
         public RgbColor(rgbColor* rgbColor)
         {
-            valmebex.rgbColor* rgbColor1 = (valmebex.rgbColor*)Module1.@new(3UL);
-            bool flag = false;
-            valmebex.rgbColor* rgbColor2;
+            valmebex.rgbColor* memory = (valmebex.rgbColor*)Module1.@new(3UL);
+            bool constructed = false;
+            valmebex.rgbColor* constructedPtr;
             try
             {
                 valmebex.rgbColor* rgbColorPtr;
-                if ((IntPtr)rgbColor1 != IntPtr.Zero)
+                if ((IntPtr)memory != IntPtr.Zero)
                 {
-                    rgbColorPtr = Module1.bzq(rgbColor1, rgbColor);
-                    flag = true;
+                    rgbColorPtr = Module1.bzq(memory, rgbColor);
+                    constructed = true;
                 }
                 else
                 {
                     rgbColorPtr = null;
-                    flag = true;
+                    constructed = true;
                 }
-                rgbColor2 = rgbColorPtr;
+                constructedPtr = rgbColorPtr;
             }
             finally
             {
-                // Frees the raw 3 bytes only if bzq threw before flag was set.
-                if (!flag)
-                    Module1.delete((void*)rgbColor1, 3UL);
+                // Frees the raw 3 bytes only if bzq threw before constructed was set.
+                if (!constructed)
+                    Module1.delete((void*)memory, 3UL);
             }
-            this.mRgbColor = rgbColor2;
+            this.mRgbColor = constructedPtr;
             GC.KeepAlive((object)this);
         }
 
@@ -66,31 +66,31 @@ namespace Sylenix.Utils
         /// </summary>
         public RgbColor(byte r, byte g, byte b)
         {
-            rgbColor* rgbColor1 = (rgbColor*)Module1.@new(3UL);
-            bool flag = false;
-            rgbColor* rgbColor2;
+            rgbColor* memory = (rgbColor*)Module1.@new(3UL);
+            bool constructed = false;
+            rgbColor* constructedPtr;
             try
             {
-                if ((IntPtr)rgbColor1 != IntPtr.Zero)
+                if ((IntPtr)memory != IntPtr.Zero)
                 {
                     // czz initializes in place, so the allocated pointer itself is kept as the
                     // result.
-                    Module1.czz(rgbColor1, r, g, b);
-                    rgbColor2 = rgbColor1;
-                    flag = true;
+                    Module1.czz(memory, r, g, b);
+                    constructedPtr = memory;
+                    constructed = true;
                 }
                 else
                 {
-                    rgbColor2 = null;
-                    flag = true;
+                    constructedPtr = null;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
-                    Module1.delete((void*)rgbColor1, 3UL);
+                if (!constructed)
+                    Module1.delete((void*)memory, 3UL);
             }
-            this.mRgbColor = rgbColor2;
+            this.mRgbColor = constructedPtr;
             GC.KeepAlive((object)this);
         }
 
@@ -103,9 +103,9 @@ namespace Sylenix.Utils
             get
             {
                 // Requires a native color; the first byte is read with no null check.
-                byte local = *(byte*)this.mRgbColor;
+                byte red = *(byte*)this.mRgbColor;
                 GC.KeepAlive((object)this);
-                return local;
+                return red;
             }
         }
 
@@ -113,9 +113,9 @@ namespace Sylenix.Utils
         {
             get
             {
-                uint num = Module1.daa(this.mRgbColor);
+                uint colorValue = Module1.daa(this.mRgbColor);
                 GC.KeepAlive((object)this);
-                return num;
+                return colorValue;
             }
         }
 
@@ -131,9 +131,9 @@ namespace Sylenix.Utils
             RgbColor otherColors = obj as RgbColor;
             if (otherColors == null)
                 return false;
-            bool flag = Module1.czy(this.mRgbColor, otherColors.mRgbColor);
+            bool equal = Module1.czy(this.mRgbColor, otherColors.mRgbColor);
             GC.KeepAlive((object)this);
-            return flag;
+            return equal;
         }
 
         [HandleProcessCorruptedStateExceptions]

@@ -82,22 +82,22 @@ namespace c
         /// </summary>
         public override string ToString()
         {
-            string str1;
+            string innerText;
             if (InnerException != null)
-                str1 = InnerException.ToString();
+                innerText = InnerException.ToString();
             else
-                str1 = string.Empty;
-            string str2;
+                innerText = string.Empty;
+            string nestedText;
             if (NestedException != null)
-                str2 = NestedException.ToString();
+                nestedText = NestedException.ToString();
             else
-                str2 = string.Empty;
-            string str3;
+                nestedText = string.Empty;
+            string messageText;
             if (this.Message != null)
-                str3 = this.Message;
+                messageText = this.Message;
             else
-                str3 = string.Empty;
-            return string.Format(formatString, GetType(), str3, str1, str2);
+                messageText = string.Empty;
+            return string.Format(formatString, GetType(), messageText, innerText, nestedText);
         }
 
         [System.Security.SecurityCritical]
