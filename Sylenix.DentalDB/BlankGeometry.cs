@@ -17,9 +17,9 @@ namespace Sylenix.DentalDB {
             {
                 // The native object comes from blankGeometry() on each call, so the value is read
                 // fresh and never cached here.
-                bool l__ret = Module1.pmq(blankGeometry());
+                bool result = Module1.pmq(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -31,9 +31,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pli(blankGeometry());
+                double result = Module1.pli(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -48,9 +48,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.plk(blankGeometry());
+                double result = Module1.plk(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -63,9 +63,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pls(blankGeometry());
+                double result = Module1.pls(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -78,9 +78,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.plo(blankGeometry());
+                double result = Module1.plo(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -93,9 +93,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.plm(blankGeometry());
+                double result = Module1.plm(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -108,9 +108,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.plq(blankGeometry());
+                double result = Module1.plq(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -127,9 +127,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pmd(blankGeometry());
+                double result = Module1.pmd(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -137,9 +137,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pmf(blankGeometry());
+                double result = Module1.pmf(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -147,9 +147,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pmb(blankGeometry());
+                double result = Module1.pmb(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -157,9 +157,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pma(blankGeometry());
+                double result = Module1.pma(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -167,9 +167,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pme(blankGeometry());
+                double result = Module1.pme(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -177,9 +177,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pmc(blankGeometry());
+                double result = Module1.pmc(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -189,9 +189,9 @@ namespace Sylenix.DentalDB {
             {
                 // The native enum value is cast as is, so BlankGeometryType must keep the same
                 // numeric values as the native enum.
-                mellanor.eBlankGeometryType l__ret = Module1.plz(blankGeometry());
+                mellanor.eBlankGeometryType result = Module1.plz(blankGeometry());
                 GC.KeepAlive( this );
-                return (BlankGeometryType)(l__ret);
+                return (BlankGeometryType)(result);
             }
         }
         #endregion
@@ -230,9 +230,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.pmo(blankGeometry());
+                bool result = Module1.pmo(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -242,9 +242,9 @@ namespace Sylenix.DentalDB {
             {
                 // The native call returns an unsigned number, and any value other than zero counts
                 // as true.
-                bool l__ret = Module1.pmj(blankGeometry()) != 0u;
+                bool result = Module1.pmj(blankGeometry()) != 0u;
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -252,9 +252,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.pmp(blankGeometry());
+                double result = Module1.pmp(blankGeometry());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
         #endregion

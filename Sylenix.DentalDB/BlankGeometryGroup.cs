@@ -11,9 +11,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.pmt(blankGeometryGroup());
+                bool result = Module1.pmt(blankGeometryGroup());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 

@@ -11,9 +11,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.pnu(blankType());
+                bool result = Module1.pnu(blankType());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -24,9 +24,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.knm(blankType());
+                double result = Module1.knm(blankType());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -36,9 +36,9 @@ namespace Sylenix.DentalDB {
             {
                 // The native enum is cast as is, so BlankTypePartAlignment must keep the same
                 // numeric values as the native enum.
-                mellanor.eBlankTypePartAlignment.eBlankTypePartAlignment l__ret = Module1.kno(blankType());
+                mellanor.eBlankTypePartAlignment.eBlankTypePartAlignment result = Module1.kno(blankType());
                 GC.KeepAlive( this );
-                return (BlankTypePartAlignment)(l__ret);
+                return (BlankTypePartAlignment)(result);
             }
         }
 
@@ -46,9 +46,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.knq(blankType());
+                double result = Module1.knq(blankType());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -57,9 +57,9 @@ namespace Sylenix.DentalDB {
             get
             {
                 // Height always asks for the inner size. The outer size is not exposed here.
-                double l__ret = Module1.pof(blankType(), mellanor.eBlankGeometrySizeType.eInner);
+                double result = Module1.pof(blankType(), mellanor.eBlankGeometrySizeType.eInner);
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -68,9 +68,9 @@ namespace Sylenix.DentalDB {
             get
             {
                 // UsableHeight is a separate native value and is not derived from Height.
-                double l__ret = Module1.poe(blankType());
+                double result = Module1.poe(blankType());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
         #endregion

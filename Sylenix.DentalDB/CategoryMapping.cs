@@ -17,9 +17,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.ppb(categoryMapping());
+                bool result = Module1.ppb(categoryMapping());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
         }
 
@@ -31,9 +31,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                int l__ret = Module1.ppf(categoryMapping());
+                int result = Module1.ppf(categoryMapping());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -48,9 +48,9 @@ namespace Sylenix.DentalDB {
             {
                 // The value is cast both ways, so CategoryMappingType must keep the native enum's
                 // numeric values.
-                mellanor.categoryMappingType.eCategoryMappingType l__ret = Module1.pph(categoryMapping());
+                mellanor.categoryMappingType.eCategoryMappingType result = Module1.pph(categoryMapping());
                 GC.KeepAlive( this );
-                return (CategoryMappingType)(l__ret);
+                return (CategoryMappingType)(result);
             }
             set
             {

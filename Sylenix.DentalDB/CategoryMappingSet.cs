@@ -28,16 +28,16 @@ namespace Sylenix.DentalDB {
         {
             // The pointer is passed without a null check, so calling this after Dispose hands null
             // to the native call.
-            int l__ret = Module1.poz(mpInstance, (mellanor.categoryMappingType.eCategoryMappingType)(mappingType), startingFrom);
+            int result = Module1.poz(mpInstance, (mellanor.categoryMappingType.eCategoryMappingType)(mappingType), startingFrom);
             GC.KeepAlive( this );
-            return l__ret;
+            return result;
         }
 
         public unsafe bool HasMapping(CategoryMappingType mappingType)
         {
-            bool l__ret = Module1.ppa(mpInstance, (mellanor.categoryMappingType.eCategoryMappingType)(mappingType));
+            bool result = Module1.ppa(mpInstance, (mellanor.categoryMappingType.eCategoryMappingType)(mappingType));
             GC.KeepAlive( this );
-            return l__ret;
+            return result;
         }
 
         /// <summary>

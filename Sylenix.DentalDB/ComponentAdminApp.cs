@@ -31,11 +31,11 @@ namespace Sylenix.DentalDB {
             }
             remove
             {
-                DatabaseLoadedHandler l__ret = (DatabaseLoadedHandler)Delegate.Remove(mpDatabaseLoaded, value);
-                mpDatabaseLoaded = l__ret;
+                DatabaseLoadedHandler result = (DatabaseLoadedHandler)Delegate.Remove(mpDatabaseLoaded, value);
+                mpDatabaseLoaded = result;
                 // Once the last handler is gone, checkObserverRequired decides whether the
                 // observer is still needed.
-                if (l__ret == null)
+                if (result == null)
                     checkObserverRequired();
             }
         }
@@ -45,12 +45,12 @@ namespace Sylenix.DentalDB {
         {
             // The handler is copied to a local first so a concurrent remove cannot null it between
             // the check and the call.
-            DatabaseLoadedHandler l__eventHandlerCopy = mpDatabaseLoaded;
-            if (l__eventHandlerCopy != null)
+            DatabaseLoadedHandler handler = mpDatabaseLoaded;
+            if (handler != null)
             {
                 // Handlers run on the calling thread, and an exception from one stops the handlers
                 // after it.
-                l__eventHandlerCopy(pSender);
+                handler(pSender);
             }
         }
 

@@ -14,9 +14,9 @@ namespace Sylenix.DentalDB {
             {
                 // Every native read below is followed by GC.KeepAlive so this wrapper stays
                 // reachable until the native call has returned.
-                int l__ret = Module1.prd(connectorGenerationSinglePartProfile());
+                int result = Module1.prd(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -31,9 +31,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.prf(connectorGenerationSinglePartProfile());
+                double result = Module1.prf(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -49,9 +49,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.prj(connectorGenerationSinglePartProfile());
+                double result = Module1.prj(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -64,9 +64,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.prl(connectorGenerationSinglePartProfile());
+                double result = Module1.prl(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -79,9 +79,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.prn(connectorGenerationSinglePartProfile());
+                bool result = Module1.prn(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -94,9 +94,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                bool l__ret = Module1.prp(connectorGenerationSinglePartProfile());
+                bool result = Module1.prp(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -112,9 +112,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                uint l__ret = Module1.prr(connectorGenerationSinglePartProfile());
+                uint result = Module1.prr(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -130,9 +130,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                double l__ret = Module1.prt(connectorGenerationSinglePartProfile());
+                double result = Module1.prt(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -148,9 +148,9 @@ namespace Sylenix.DentalDB {
         {
             get
             {
-                int l__ret = Module1.prv(connectorGenerationSinglePartProfile());
+                int result = Module1.prv(connectorGenerationSinglePartProfile());
                 GC.KeepAlive( this );
-                return l__ret;
+                return result;
             }
             set
             {
@@ -181,16 +181,16 @@ namespace Sylenix.DentalDB {
             {
                 if (this.StrategyType == 0)
                 {
-                    uint l__groupSize = this.GroupSize;
+                    uint groupSize = this.GroupSize;
                     // The group size is shown as a plain unsigned integer, for example "3".
-                    return l__groupSize.ToString();
+                    return groupSize.ToString();
                 }
                 else if (this.StrategyType == 1)
                 {
-                    double l__pinDistance = this.PinDistance;
+                    double pinDistance = this.PinDistance;
                     // The distance uses the current culture's double format, so the decimal
                     // separator depends on the locale, for example "1.5" or "1,5".
-                    return l__pinDistance.ToString();
+                    return pinDistance.ToString();
                 }
                 // Any StrategyType other than 0 or 1 gives an empty string.
                 return "";

@@ -260,12 +260,12 @@ namespace Sylenix
 			{
 				// Anything that is not a LabeledTagProfile, including null, sorts before this
 				// profile.
-				LabeledTagProfile pTS2 = obj as LabeledTagProfile;
-				if(pTS2 == null)
+				LabeledTagProfile other = obj as LabeledTagProfile;
+				if(other == null)
 					return -1;
 				// Ordinal rules aside, String.Compare uses the current culture, so order can vary
 				// by locale.
-				return String.Compare(Name,pTS2.Name);
+				return String.Compare(Name,other.Name);
 			}
 		};
 

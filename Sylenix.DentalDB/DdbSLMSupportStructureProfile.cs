@@ -565,10 +565,10 @@ namespace Sylenix
 			{
 				// Null and other types sort first; otherwise order is by culture-aware Name
 				// comparison.
-				SLMSupportStructureProfile pTS2 = obj as SLMSupportStructureProfile;
-				if(pTS2 == null)
+				SLMSupportStructureProfile other = obj as SLMSupportStructureProfile;
+				if(other == null)
 					return -1;
-				return String.Compare(Name,pTS2.Name);
+				return String.Compare(Name,other.Name);
 			}
 		}
 

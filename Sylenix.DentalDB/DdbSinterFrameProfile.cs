@@ -212,10 +212,10 @@ namespace Sylenix
 			{
 				// Null and other types sort before this profile; otherwise order is by
 				// culture-aware Name comparison.
-				SinterFrameProfile pTS2 = obj as SinterFrameProfile;
-				if(pTS2 == null)
+				SinterFrameProfile other = obj as SinterFrameProfile;
+				if(other == null)
 					return -1;
-				return String.Compare(Name,pTS2.Name);
+				return String.Compare(Name,other.Name);
 			}
 		}
 

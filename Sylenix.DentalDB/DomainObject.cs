@@ -68,10 +68,10 @@ namespace Sylenix
 			public int CompareTo(object obj)
 			{
 				// Non-machine-type objects and null sort first; otherwise order is by Name.
-				LSMachineType pTS2 = obj as LSMachineType;
-				if(pTS2 == null)
+				LSMachineType other = obj as LSMachineType;
+				if(other == null)
 					return -1;
-				return String.Compare(Name,pTS2.Name);
+				return String.Compare(Name,other.Name);
 			}
 
 			public override String ToString()

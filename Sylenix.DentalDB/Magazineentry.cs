@@ -64,12 +64,12 @@ namespace Sylenix.DentalDB
 			{
 				return 0;
 			}
-			int num = -1;
+			int result = -1;
 			if (this.Position > magazineEntry.Position)
 			{
-				num = -num;
+				result = -result;
 			}
-			return num;
+			return result;
 		}
 
 		/// <summary>
@@ -95,9 +95,9 @@ namespace Sylenix.DentalDB
 		/// The try/finally ensures the base class disposes even if the local clean-up throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected sealed override void Dispose(bool A_0)
+		protected sealed override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -15,9 +15,9 @@ namespace Sylenix.DentalDB
 			{
 				// KeepAlive after the native read keeps this wrapper from being collected while
 				// the call still uses its native pointer.
-				double num = Module1.qox(this.sinterPinProfile());
+				double size = Module1.qox(this.sinterPinProfile());
 				GC.KeepAlive(this);
-				return num;
+				return size;
 			}
 			set
 			{
@@ -30,9 +30,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				bool flag = Module1.qpa(this.sinterPinProfile());
+				bool isUserdefined = Module1.qpa(this.sinterPinProfile());
 				GC.KeepAlive(this);
-				return flag;
+				return isUserdefined;
 			}
 		}
 

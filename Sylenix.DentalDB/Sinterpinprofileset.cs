@@ -30,9 +30,9 @@ namespace Sylenix.DentalDB
 		/// <summary>
 		/// Native release happens only on explicit Dispose; the false path does nothing.
 		/// </summary>
-		protected void Dispose(bool A_0)
+		protected void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				this.DestroyInstance();
 			}

@@ -49,9 +49,9 @@ namespace Sylenix.DentalDB
 			{
 				// No range is enforced here; whatever the native side accepts or returns passes
 				// through.
-				int num = Module1.qqi(this.tagProfile());
+				int contentMaxChars = Module1.qqi(this.tagProfile());
 				GC.KeepAlive(this);
-				return num;
+				return contentMaxChars;
 			}
 			set
 			{
@@ -64,9 +64,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				double num = Module1.qqo(this.tagProfile());
+				double textHeight = Module1.qqo(this.tagProfile());
 				GC.KeepAlive(this);
-				return num;
+				return textHeight;
 			}
 			set
 			{
@@ -79,9 +79,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				bool flag = Module1.qqq(this.tagProfile());
+				bool outlineClosed = Module1.qqq(this.tagProfile());
 				GC.KeepAlive(this);
-				return flag;
+				return outlineClosed;
 			}
 			set
 			{
@@ -94,9 +94,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				bool flag = Module1.qqs(this.tagProfile());
+				bool occlusal = Module1.qqs(this.tagProfile());
 				GC.KeepAlive(this);
-				return flag;
+				return occlusal;
 			}
 			set
 			{
@@ -109,9 +109,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				bool flag = Module1.qqu(this.tagProfile());
+				bool isActive = Module1.qqu(this.tagProfile());
 				GC.KeepAlive(this);
-				return flag;
+				return isActive;
 			}
 			set
 			{
@@ -128,9 +128,9 @@ namespace Sylenix.DentalDB
 		{
 			get
 			{
-				bool flag = Module1.qqx(this.tagProfile());
+				bool isUserdefined = Module1.qqx(this.tagProfile());
 				GC.KeepAlive(this);
-				return flag;
+				return isUserdefined;
 			}
 		}
 

@@ -26,9 +26,9 @@ namespace Sylenix.DentalDB
 				// A null native magazine reports size 0 instead of calling into native code.
 				if (this.toolMagazine() != null)
 				{
-					uint num = Module1.qtn(this.toolMagazine());
+					uint magazineSize = Module1.qtn(this.toolMagazine());
 					GC.KeepAlive(this);
-					return num;
+					return magazineSize;
 				}
 				GC.KeepAlive(this);
 				return 0u;
@@ -45,9 +45,9 @@ namespace Sylenix.DentalDB
 		/// does.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected sealed override void Dispose(bool A_0)
+		protected sealed override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

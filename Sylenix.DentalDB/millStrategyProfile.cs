@@ -15,15 +15,15 @@ namespace Sylenix.DentalDB
 		/// </summary>
 		internal unsafe MillStrategyProfile(global::NativeObjects.NativeMillProfile* p)
 		{
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.setMillStrategyProfile(p);
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
