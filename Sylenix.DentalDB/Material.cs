@@ -57,16 +57,16 @@ namespace Sylenix.DentalDB
                 Material[] mats = materialSet.GetAll();
                 if (mats != null)
                 {
-                    foreach (Material music in mats)
+                    foreach (Material material in mats)
                     {
                         // CompareTo returns -1 for a non-Material, so the "!= 0" test passes for
                         // every entry; only the BelongsToGroup name comparison decides membership.
-                        if (music != null &&
-                            CompareTo(music) != 0 &&
-                            music.BelongsToGroup != null &&
-                            this.CompareTo(music.BelongsToGroup) == 0)
+                        if (material != null &&
+                            CompareTo(material) != 0 &&
+                            material.BelongsToGroup != null &&
+                            this.CompareTo(material.BelongsToGroup) == 0)
                         {
-                            materials.Add(music);
+                            materials.Add(material);
                         }
                     }
                 }
