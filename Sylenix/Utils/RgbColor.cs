@@ -128,10 +128,10 @@ namespace Sylenix.Utils
         {
             if (obj == null)
                 return false;
-            RgbColor otherColors = obj as RgbColor;
-            if (otherColors == null)
+            RgbColor otherColor = obj as RgbColor;
+            if (otherColor == null)
                 return false;
-            bool equal = Module1.czy(this.mRgbColor, otherColors.mRgbColor);
+            bool equal = Module1.czy(this.mRgbColor, otherColor.mRgbColor);
             GC.KeepAlive((object)this);
             return equal;
         }

@@ -49,14 +49,14 @@ namespace b
 			try {
 				System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 				System.Threading.Monitor.Enter(@lock, ref lockTaken);
-				System.Collections.IEnumerator verifier = this.GetEnumerator();
+				System.Collections.IEnumerator handlers = this.GetEnumerator();
 				try {
-					while (verifier.MoveNext()) {
-						((System.EventHandler)verifier.Current)(source, arguments);
+					while (handlers.MoveNext()) {
+						((System.EventHandler)handlers.Current)(source, arguments);
 					}
 				}
 				finally {
-					System.IDisposable disposable = verifier as System.IDisposable;
+					System.IDisposable disposable = handlers as System.IDisposable;
 					if (disposable != null)
 						disposable.Dispose();
 				}
