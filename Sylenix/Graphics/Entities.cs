@@ -58,7 +58,7 @@ set { Module1.PolylineEntitySetLinewidth(Unmanaged(), value); }
 
 public sealed partial class entity
 {
-private unsafe void cmc()
+private unsafe void ReleaseUnmanaged()
 {
 this.mpDrawable = null;
 }
@@ -103,7 +103,7 @@ managedBuffer = mpFrameBuffer == null ? null : Module1.FrameBufferPixels(mpFrame
 GC.KeepAlive(this);
 }
 
-private unsafe void cmh()
+private unsafe void ReleaseUnmanaged()
 {
 Module1.delete(mpFrameBuffer);
 mpFrameBuffer = null;
@@ -161,7 +161,7 @@ public unsafe void SetFunctor(object functor)
 Module1.MoveRotationControlSetFunctor(mpControl, functor);
 }
 
-private unsafe void dbf()
+private unsafe void ReleaseUnmanaged()
 {
 Module1.delete(mpControl);
 mpControl = null;

@@ -76,7 +76,7 @@ protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 if (disposing) {
 ReleaseManaged();
 }
-cmc();
+ReleaseUnmanaged();
 }
 public void Dispose()
 {
@@ -108,7 +108,7 @@ else
 {
 try
 {
-cme();
+ReleaseUnmanaged();
 }
 finally
 {
@@ -434,7 +434,7 @@ protected override void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 if (disposing) {
 try
 {
-cmf();
+ReleaseManaged();
 }
 finally
 {
@@ -445,7 +445,7 @@ else
 {
 try
 {
-cmg();
+ReleaseUnmanaged();
 }
 finally
 {
@@ -464,7 +464,7 @@ private unsafe zendaRo.iFrameBuffer* mpFrameBuffer;
 protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 {
 if (disposing) {
-cmh(); }
+ReleaseUnmanaged(); }
 }
 public void Dispose()
 {
@@ -769,7 +769,7 @@ protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 if (disposing) {
 ReleaseManaged();
 }
-dbf();
+ReleaseUnmanaged();
 }
 public void Dispose()
 {

@@ -86,7 +86,7 @@ Target = center + m * (Target - center);
 Orient(m * Direction, m * Up);
 }
 
-internal void cme()
+internal void ReleaseUnmanaged()
 {
 }
 
@@ -159,12 +159,12 @@ public int ViewportHeight()
 return Camera().Height;
 }
 
-private unsafe void cmf()
+private unsafe void ReleaseManaged()
 {
-cmg();
+ReleaseUnmanaged();
 }
 
-private unsafe void cmg()
+private unsafe void ReleaseUnmanaged()
 {
 if (mpScene != null)
 Module1.delete(mpScene);

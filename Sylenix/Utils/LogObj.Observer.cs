@@ -14,10 +14,10 @@ namespace Sylenix.Utils
         private void checkObserverRequired()
         {
             if (this.mpLogObjDoWrite == null)
-                this.dlu();
+                this.releaseObserver();
         }
 
-        private void dlu()
+        private void releaseObserver()
         {
             if (this.mpObserver == null)
                 return;
@@ -26,6 +26,6 @@ namespace Sylenix.Utils
             this.mpObserver = null;
         }
 
-        private void dlv() => this.dlu();
+        private void cleanupObserver() => this.releaseObserver();
     }
 }

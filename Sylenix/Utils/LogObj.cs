@@ -79,7 +79,7 @@ namespace Sylenix.Utils
             {
                 try
                 {
-                    this.dlu();
+                    this.releaseObserver();
                 }
                 finally
                 {
@@ -90,7 +90,7 @@ namespace Sylenix.Utils
             {
                 try
                 {
-                    this.dlv();
+                    this.cleanupObserver();
                 }
                 finally
                 {

@@ -71,9 +71,9 @@ namespace Sylenix.Utils
             GC.KeepAlive(this);
         }
 
-        private void dlw() => this.dlx();
+        private void releaseLogger() => this.cleanupLogger();
 
-        private void dlx()
+        private void cleanupLogger()
         {
             Module1.delete(this.mpLogger, 8UL);
             this.mpLogger = null;

@@ -87,11 +87,11 @@ namespace Sylenix.Utils
         {
             if (disposing)
             {
-                this.dlw();
+                this.releaseLogger();
             }
             else
             {
-                this.dlx();
+                this.cleanupLogger();
             }
         }
 

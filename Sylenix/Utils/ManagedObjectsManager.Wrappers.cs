@@ -19,7 +19,7 @@ namespace Sylenix.Utils
                 smpInstance = null;
         }
 
-        private void dhw()
+        private void release()
         {
             Module1.delete(this.mpObjectManagerMutex);
             Module1.delete(this.mpMapping);

@@ -8,7 +8,7 @@ namespace Sylenix.Utils {
         private objectMapping* mpMapping;
         private objectCreator* mpCreator;
 
-        private void OnDestroy() => this.dhw();
+        private void OnDestroy() => this.release();
 
         /// <summary>
         /// Created on first access and then reused by every later call.
@@ -31,11 +31,11 @@ namespace Sylenix.Utils {
         {
             if (disposing)
             {
-                this.dhw();
+                this.release();
             }
             else
             {
-                this.dhw();
+                this.release();
             }
         }
 
