@@ -62,8 +62,8 @@ namespace Sylenix.Registration
       {
       string data;
       HttpWebRequest request;
-      Stream stream;
-      Stream stream2;
+      Stream requestStream;
+      Stream responseStream;
       int i;
       byte[] buffer;
       XmlDocument doc;
@@ -107,11 +107,11 @@ namespace Sylenix.Registration
         request.Proxy = webProxy;
         }
     
-      stream = request.GetRequestStream();
-      stream.Write(buffer, 0, buffer.Length);
-      stream.Close();
+      requestStream = request.GetRequestStream();
+      requestStream.Write(buffer, 0, buffer.Length);
+      requestStream.Close();
 
-      stream2 = (request.GetResponse() as HttpWebResponse).GetResponseStream();
+      responseStream = (request.GetResponse() as HttpWebResponse).GetResponseStream();
       doc = new XmlDocument();
       // The document is stored before loading. If Load throws, GetDocument returns an empty
       // document instead of a previous reply.
@@ -119,11 +119,11 @@ namespace Sylenix.Registration
       // Closing the answer frees its connection for the next call.
       try
         {
-        doc.Load(stream2);
+        doc.Load(responseStream);
         }
       finally
         {
-        stream2.Close();
+        responseStream.Close();
         }
 
       // The export script writes a CSV file on the server. After its reply arrives, the file is
