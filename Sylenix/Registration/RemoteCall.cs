@@ -87,7 +87,7 @@ namespace Sylenix.Registration
       // ASCII is enough here because the form-encoded text contains only ASCII characters.
       buffer = System.Text.Encoding.ASCII.GetBytes(data);
 
-      request = (HttpWebRequest) WebRequest.Create(baseUrl + this.function) as HttpWebRequest;
+      request = (HttpWebRequest) WebRequest.Create(baseUrl + this.function);
       request.Method = "POST";
       request.ContentType = "application/x-www-form-urlencoded";
       // The content length must be set before the request stream is opened. It has to equal the
@@ -396,7 +396,7 @@ namespace Sylenix.Registration
       String filename;
 
       filename = rc.values[0];
-      request = (HttpWebRequest) WebRequest.Create(baseUrl + "csvoutput/" + filename) as HttpWebRequest;
+      request = (HttpWebRequest) WebRequest.Create(baseUrl + "csvoutput/" + filename);
 
       if (proxyUsed && proxyUrl != null)
         {
@@ -449,7 +449,7 @@ namespace Sylenix.Registration
 
       filename = rc.values[0];
       path = rc.values[1];
-      request = (HttpWebRequest)WebRequest.Create(baseUrl + "csvoutput/" + filename) as HttpWebRequest;
+      request = (HttpWebRequest)WebRequest.Create(baseUrl + "csvoutput/" + filename);
 
       if (proxyUsed && proxyUrl != null)
         {
