@@ -73,7 +73,7 @@ namespace fmHyperDent {
             // appears to belong to all parts.
             mObjectTypeListView.SetSelectedIndex(hasDifferentPartTypes ? selectedIndex : -1);
 
-            mObjectTypeListView.ObjectListView.CellToolTipShowing += new EventHandler<InterfaceListView.ToolTipShowingEventArgs>(OLV_CellToolTipShowing);
+            mObjectTypeListView.ObjectListView.CellToolTipShowing += new EventHandler<BrightIdeasSoftware.ToolTipShowingEventArgs>(OLV_CellToolTipShowing);
             mObjectTypeListView.ObjectListView.SelectedIndexChanged += new EventHandler(olv_SelectedIndexChanged);
             mObjectTypeListView.ObjectListView.DoubleClick += new EventHandler(olv_DoubleClick);
 
@@ -83,7 +83,7 @@ namespace fmHyperDent {
                 EnableOKButton(false);
         }
 
-        private void OLV_CellToolTipShowing(object sender, InterfaceListView.ToolTipShowingEventArgs e) {
+        private void OLV_CellToolTipShowing(object sender, BrightIdeasSoftware.ToolTipShowingEventArgs e) {
             e.Text = MultiLanguageUtil.TranslateStringID("Form_Dialog_ChangePartType_DoubleClickToolTip", "Double click to assign part type to object(s)");
         }
 
@@ -152,7 +152,7 @@ namespace fmHyperDent {
                 // Handlers are detached only on explicit disposal, because during finalization the
                 // list view may already be collected.
                 if(mObjectTypeListView != null) {
-                    mObjectTypeListView.ObjectListView.CellToolTipShowing -= new EventHandler<InterfaceListView.ToolTipShowingEventArgs>(OLV_CellToolTipShowing);
+                    mObjectTypeListView.ObjectListView.CellToolTipShowing -= new EventHandler<BrightIdeasSoftware.ToolTipShowingEventArgs>(OLV_CellToolTipShowing);
                     mObjectTypeListView.ObjectListView.SelectedIndexChanged -= new EventHandler(olv_SelectedIndexChanged);
                     mObjectTypeListView.ObjectListView.DoubleClick -= new EventHandler(olv_DoubleClick);
                 }

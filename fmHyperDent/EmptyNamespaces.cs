@@ -1,6 +1,5 @@
 // Namespaces that `using` lines of this program name and that no assembly declares.
 // Declared empty so that those lines compile; they hold no types.
-namespace BrightIdeasSoftware { }
 namespace ClippedGCode { }
 namespace CustomControls.Controls { }
 namespace CustomOpenFileDialog { }

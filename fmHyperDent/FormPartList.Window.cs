@@ -7,9 +7,9 @@ using System.Windows.Forms;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Commands;
 using Sylenix.Dental;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using WeifenLuo.WinFormsUI.Docking;
-using OLVColumn = InterfaceListView.OLVColumn;
+using OLVColumn = BrightIdeasSoftware.OLVColumn;
 
 namespace fmHyperDent
 {
@@ -19,7 +19,7 @@ namespace fmHyperDent
 	/// </summary>
 	public sealed class FormPartList : DockContent
 	{
-		private readonly InterfaceListView.ObjectListView mListView;
+		private readonly BrightIdeasSoftware.ObjectListView mListView;
 		private readonly OLVColumn mColumnIcon;
 		private readonly OLVColumn mColumnName;
 		private DomainModel mModel;
@@ -32,7 +32,7 @@ namespace fmHyperDent
 			Name = "FormPartList";
 			CloseButtonVisible = false;
 
-			mListView = new InterfaceListView.ObjectListView();
+			mListView = new BrightIdeasSoftware.ObjectListView();
 			mListView.Dock = DockStyle.Fill;
 			mListView.FullRowSelect = true;
 			mListView.HideSelection = false;

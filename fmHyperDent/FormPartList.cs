@@ -6,14 +6,14 @@ using System.Linq;
 using System.Collections.Generic;
 using Sylenix.Dental;
 using fmHyperDentAPI;
-using InterfaceListView;
-using OLVColumn = InterfaceListView.OLVColumn;
+using BrightIdeasSoftware;
+using OLVColumn = BrightIdeasSoftware.OLVColumn;
 
 namespace fmHyperDent
 {
 	#region PartIconRenderer
 
-	public sealed class PartIconRenderer : InterfaceListView.BaseRenderer
+	public sealed class PartIconRenderer : BrightIdeasSoftware.BaseRenderer
 	{
 		public override void Render(Graphics g, Rectangle r)
 		{
@@ -168,7 +168,7 @@ namespace fmHyperDent
 	#endregion
 
 	#region PartNameRenderer
-	public sealed class PartNameRenderer : InterfaceListView.BaseRenderer
+	public sealed class PartNameRenderer : BrightIdeasSoftware.BaseRenderer
 	{
 		public override void Render(Graphics g, Rectangle r)
 		{

@@ -3,9 +3,9 @@ using System.Linq;
 
 namespace fmHyperDent
 {
-    public sealed class MillStrategyDragSource : InterfaceListView.SimpleDragSource
+    public sealed class MillStrategyDragSource : BrightIdeasSoftware.SimpleDragSource
     {
-        public override object StartDrag(InterfaceListView.ObjectListView olv, System.Windows.Forms.MouseButtons button, InterfaceListView.OLVListItem item)
+        public override object StartDrag(BrightIdeasSoftware.ObjectListView olv, System.Windows.Forms.MouseButtons button, BrightIdeasSoftware.OLVListItem item)
         {
             // The first row (index 0) never starts a drag, and neither does a missing item.
             // Returning null cancels the drag.

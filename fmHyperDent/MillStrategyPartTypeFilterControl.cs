@@ -8,7 +8,7 @@ using Sylenix.Dental;
 
 using fmHyperDent.AppLogic;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
@@ -22,8 +22,8 @@ namespace fmHyperDent
   public class MillStrategyPartTypeFilterControl : UserControl
   {
     private fmInterfaceBase.Components.ProfileObjectListView mPartTypeOLV;
-    private InterfaceListView.OLVColumn olvCategoryIcon;
-    private InterfaceListView.OLVColumn olvCategoryName;
+    private BrightIdeasSoftware.OLVColumn olvCategoryIcon;
+    private BrightIdeasSoftware.OLVColumn olvCategoryName;
     private ImageList mImageList;
 
     /// <summary>

@@ -123,7 +123,7 @@ namespace fmHyperDent
                     // Clear the current grid contents.
                     ClearRows();
 
-                    ((InterfaceListView.ObjectListView)this.ObjectListView).EmptyListMsg = string.Empty;
+                    ((BrightIdeasSoftware.ObjectListView)this.ObjectListView).EmptyListMsg = string.Empty;
 
                     // Put new messages into the grid.
                     object[] accessories = null;
@@ -202,7 +202,7 @@ namespace fmHyperDent
 
                         if (addedItems != null && addedItems.Count > 0)
                         {
-                            ((InterfaceListView.ObjectListView)
+                            ((BrightIdeasSoftware.ObjectListView)
                                 this.ObjectListView).AddObjects(addedItems);
                         }
 
@@ -211,7 +211,7 @@ namespace fmHyperDent
                         // selected.
                         if (partSelected)
                         {
-                            ((InterfaceListView.ObjectListView)
+                            ((BrightIdeasSoftware.ObjectListView)
                                 this.ObjectListView).EmptyListMsg = MultiLanguageUtil.TranslateStringID(
                                     "Form_Dialog_PartMessages_NoMsg", "No messages to display for selected part.");
                         }

@@ -74,7 +74,7 @@ namespace fmHyperDent
             {
                 // Counts the rows currently in the list.
                 return
-                    ((InterfaceListView.ObjectListView)
+                    ((BrightIdeasSoftware.ObjectListView)
                      this.ObjectListView).GetItemCount() > 0;
             }
         }

@@ -11,7 +11,7 @@ using fmInterfaceBase.AppLogic;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using Color = System.Drawing.Color;
 
 namespace fmHyperDent

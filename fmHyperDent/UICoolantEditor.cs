@@ -99,7 +99,7 @@ namespace fmHyperDent
             try
             {
                 mCheckedEvaluation = true;
-                InterfaceListView.OLVListItem? olvli = e.Item as InterfaceListView.OLVListItem;
+                BrightIdeasSoftware.OLVListItem? olvli = e.Item as BrightIdeasSoftware.OLVListItem;
                 if (olvli is null)
                     return;
                 bool itemChecked = olvli.Checked;

@@ -8,7 +8,7 @@ namespace brasaRio.UserControls
     using fmInterfaceBase.Components;
     using fmInterfaceBase.AppLogic;
     using Sylenix.Dental;
-    using InterfaceListView;
+    using BrightIdeasSoftware;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
@@ -115,16 +115,16 @@ namespace brasaRio.UserControls
             this.OLVparts.Frozen = true;
 
             // column TYPE
-            this.OLVpartsType = new InterfaceListView.OLVColumn();
+            this.OLVpartsType = new BrightIdeasSoftware.OLVColumn();
 
             // column NAME
-            this.OLVpartsName = new InterfaceListView.OLVColumn();
+            this.OLVpartsName = new BrightIdeasSoftware.OLVColumn();
 
             // column STRATEGY
-            this.OLVpartsStrategyName = new InterfaceListView.OLVColumn();
+            this.OLVpartsStrategyName = new BrightIdeasSoftware.OLVColumn();
 
             // column FILEPATH
-            this.OLVpartsFilePath = new InterfaceListView.OLVColumn();
+            this.OLVpartsFilePath = new BrightIdeasSoftware.OLVColumn();
 
             this.OLVparts.Columns.Clear();
             this.OLVparts.AllColumns.Clear();
@@ -221,19 +221,19 @@ namespace brasaRio.UserControls
             this.OLVtools.Frozen = true;
 
             // column TYPE
-            this.OLVtoolsType = new InterfaceListView.OLVColumn();
+            this.OLVtoolsType = new BrightIdeasSoftware.OLVColumn();
 
             // column ID
-            this.OLVtoolsID = new InterfaceListView.OLVColumn();
+            this.OLVtoolsID = new BrightIdeasSoftware.OLVColumn();
 
             // column NAME
-            this.OLVtoolsName = new InterfaceListView.OLVColumn();
+            this.OLVtoolsName = new BrightIdeasSoftware.OLVColumn();
 
             // column DIAMETER
-            this.OLVtoolsDiameter = new InterfaceListView.OLVColumn();
+            this.OLVtoolsDiameter = new BrightIdeasSoftware.OLVColumn();
 
             // column LENGTH
-            this.OLVtoolsLength = new InterfaceListView.OLVColumn();
+            this.OLVtoolsLength = new BrightIdeasSoftware.OLVColumn();
 
             this.OLVtools.Columns.Clear();
             this.OLVtools.AllColumns.Clear();

@@ -19,27 +19,27 @@ namespace brasaRio.UserControls
         #region Attributes
 
 		private fmInterfaceBase.Components.ProfileObjectListView OLVparts;
-		private InterfaceListView.OLVColumn OLVpartsStatus;
-		private InterfaceListView.OLVColumn OLVpartsType;
-		private InterfaceListView.OLVColumn OLVpartsName;
-		private InterfaceListView.OLVColumn OLVpartsStrategyName;
-		private InterfaceListView.OLVColumn OLVpartsFilePath;
+		private BrightIdeasSoftware.OLVColumn OLVpartsStatus;
+		private BrightIdeasSoftware.OLVColumn OLVpartsType;
+		private BrightIdeasSoftware.OLVColumn OLVpartsName;
+		private BrightIdeasSoftware.OLVColumn OLVpartsStrategyName;
+		private BrightIdeasSoftware.OLVColumn OLVpartsFilePath;
 
 		private fmInterfaceBase.Components.ProfileObjectListView OLVtools;
-		private InterfaceListView.OLVColumn OLVtoolsType;
-		private InterfaceListView.OLVColumn OLVtoolsID;
-		private InterfaceListView.OLVColumn OLVtoolsName;
-		private InterfaceListView.OLVColumn OLVtoolsDiameter;
-		private InterfaceListView.OLVColumn OLVtoolsLength;
+		private BrightIdeasSoftware.OLVColumn OLVtoolsType;
+		private BrightIdeasSoftware.OLVColumn OLVtoolsID;
+		private BrightIdeasSoftware.OLVColumn OLVtoolsName;
+		private BrightIdeasSoftware.OLVColumn OLVtoolsDiameter;
+		private BrightIdeasSoftware.OLVColumn OLVtoolsLength;
 
 		private fmInterfaceBase.Components.ProfileObjectListView OLVslotBlanks;
-		private InterfaceListView.OLVColumn OLVslotBlanks_SlotName;
-		private InterfaceListView.OLVColumn OLVslotBlanks_BlankName;
-		private InterfaceListView.OLVColumn OLVslotBlanks_ExternalID;
-		private InterfaceListView.OLVColumn OLVslotBlanks_Charge;
-		private InterfaceListView.OLVColumn OLVslotBlanks_TypeName;
-		private InterfaceListView.OLVColumn OLVslotBlanks_MaterialName;
-		private InterfaceListView.OLVColumn OLVslotBlanks_Height;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_SlotName;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_BlankName;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_ExternalID;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_Charge;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_TypeName;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_MaterialName;
+		private BrightIdeasSoftware.OLVColumn OLVslotBlanks_Height;
 
         private Sylenix.Dental.FixtureType[] fixtureTypes = null;
 
@@ -107,11 +107,11 @@ namespace brasaRio.UserControls
 			// the end of this method.
 			OLVparts.Frozen = true;
 
-			OLVpartsStatus = new InterfaceListView.OLVColumn();
-			OLVpartsType = new InterfaceListView.OLVColumn();
-			OLVpartsName = new InterfaceListView.OLVColumn();
-			OLVpartsStrategyName = new InterfaceListView.OLVColumn();
-			OLVpartsFilePath = new InterfaceListView.OLVColumn();
+			OLVpartsStatus = new BrightIdeasSoftware.OLVColumn();
+			OLVpartsType = new BrightIdeasSoftware.OLVColumn();
+			OLVpartsName = new BrightIdeasSoftware.OLVColumn();
+			OLVpartsStrategyName = new BrightIdeasSoftware.OLVColumn();
+			OLVpartsFilePath = new BrightIdeasSoftware.OLVColumn();
 
 			OLVparts.Columns.Clear();
 			
@@ -227,11 +227,11 @@ namespace brasaRio.UserControls
 			OLVtools.Dock = DockStyle.Fill;
 			OLVtools.Frozen = true;
 
-			OLVtoolsType = new InterfaceListView.OLVColumn();
-			OLVtoolsID = new InterfaceListView.OLVColumn();
-			OLVtoolsName = new InterfaceListView.OLVColumn();
-			OLVtoolsDiameter = new InterfaceListView.OLVColumn();
-			OLVtoolsLength = new InterfaceListView.OLVColumn();
+			OLVtoolsType = new BrightIdeasSoftware.OLVColumn();
+			OLVtoolsID = new BrightIdeasSoftware.OLVColumn();
+			OLVtoolsName = new BrightIdeasSoftware.OLVColumn();
+			OLVtoolsDiameter = new BrightIdeasSoftware.OLVColumn();
+			OLVtoolsLength = new BrightIdeasSoftware.OLVColumn();
 
 			OLVtools.Columns.Clear();
 
@@ -337,13 +337,13 @@ namespace brasaRio.UserControls
 			bool showBlankMaterial = globals != null ? (bool)globals.GetValue("savedBlanks_DisplayedData_Material") : true;
 			bool showBlankHeight = globals != null ? (bool)globals.GetValue("savedBlanks_DisplayedData_Height") : true;
 
-			OLVslotBlanks_SlotName = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_BlankName = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_Charge = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_ExternalID = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_TypeName = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_MaterialName = new InterfaceListView.OLVColumn();
-			OLVslotBlanks_Height = new InterfaceListView.OLVColumn();
+			OLVslotBlanks_SlotName = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_BlankName = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_Charge = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_ExternalID = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_TypeName = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_MaterialName = new BrightIdeasSoftware.OLVColumn();
+			OLVslotBlanks_Height = new BrightIdeasSoftware.OLVColumn();
 
 			OLVslotBlanks.Columns.Clear();
 

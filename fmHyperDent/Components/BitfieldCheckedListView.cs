@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmHyperDent
 {
@@ -8,7 +8,7 @@ namespace fmHyperDent
     /// Drop-down list of the bits of a bit field, one checked row each; the row text is the
     /// item's own text.
     /// </summary>
-    public class BitfieldCheckedListView : InterfaceListView.ObjectListView
+    public class BitfieldCheckedListView : BrightIdeasSoftware.ObjectListView
     {
         public BitfieldCheckedListView()
         {

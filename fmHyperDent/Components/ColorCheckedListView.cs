@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Sylenix.Dental;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 using Color = System.Drawing.Color;
 
@@ -14,7 +14,7 @@ namespace fmHyperDent.Components
     /// Checked list of colours and colour schemes (as ColorDefinition rows), each drawn with a
     /// swatch before its name: a colour as one field, a scheme as its layers from top to bottom.
     /// </summary>
-    public class ColorCheckedListView : InterfaceListView.ObjectListView
+    public class ColorCheckedListView : BrightIdeasSoftware.ObjectListView
     {
         private readonly Dictionary<ColorDefinition, Color[]> mSwatches = new Dictionary<ColorDefinition, Color[]>();
         private readonly Dictionary<ColorDefinition, string> mNames = new Dictionary<ColorDefinition, string>();

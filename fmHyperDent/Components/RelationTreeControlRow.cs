@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using fmInterfaceBase;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
@@ -72,7 +72,7 @@ namespace fmHyperDent.Components
             // after the change.
             listViewRelation.ObjectListView.ItemCheck += new ItemCheckEventHandler(checkedListBoxRelation_ItemCheck);
             listViewRelation.ObjectListView.ItemChecked += new ItemCheckedEventHandler(checkedListBoxRelation_ItemChecked);
-           listViewRelation.ObjectListView.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.DoubleClick;
+           listViewRelation.ObjectListView.CellEditActivation = BrightIdeasSoftware.ObjectListView.CellEditActivateMode.DoubleClick;
            listViewRelation.ObjectListView.CellEditStarting += OnCellEditStarting;
            listViewRelation.ObjectListView.Expanded += OnExpanded;
 

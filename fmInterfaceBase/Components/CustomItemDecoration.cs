@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmInterfaceBase.Components
 {

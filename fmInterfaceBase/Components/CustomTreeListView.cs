@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmInterfaceBase.Components
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using Sylenix.Dental;
 using fmInterfaceBase.AppLogic;
 using Color = System.Drawing.Color;

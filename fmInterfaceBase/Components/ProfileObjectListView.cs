@@ -27,14 +27,14 @@ namespace fmInterfaceBase.Components
             olv.HideSelection = false;
 
             olv.InitializeDefaultEmptyListMessageStyle();
-            olv.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.None;
+            olv.CellEditActivation = BrightIdeasSoftware.ObjectListView.CellEditActivateMode.None;
 
             olv.AdditionalFilter = null;
             olv.AllowColumnReorder = true;
             olv.AllowDrop = false;
             olv.Cursor = Cursors.Default;
             olv.FullRowSelect = true;
-            olv.SelectColumnsOnRightClickBehaviour = InterfaceListView.ObjectListView.ColumnSelectBehaviour.Submenu;
+            olv.SelectColumnsOnRightClickBehaviour = BrightIdeasSoftware.ObjectListView.ColumnSelectBehaviour.Submenu;
             olv.ShowCommandMenuOnRightClick = true;
             olv.ShowGroups = false;
             olv.ShowImagesOnSubItems = true;

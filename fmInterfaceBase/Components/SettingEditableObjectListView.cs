@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmInterfaceBase.Components
 {

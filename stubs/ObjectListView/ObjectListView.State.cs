@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace InterfaceListView
+namespace BrightIdeasSoftware
 {
     public partial class ObjectListView
     {

@@ -1,5 +1,4 @@
-// Stand-in for ObjectListView (BrightIdeasSoftware, used here under the namespace
-// InterfaceListView), which no package registry serves. Only the members the project calls,
+// Stand-in for ObjectListView (namespace BrightIdeasSoftware), which no package registry serves. Only the members the project calls,
 // written over a plain WinForms ListView: model objects become rows, columns read their cells
 // through AspectGetter or the AspectName property, owner drawing goes through the column's
 // renderer, and decorations are drawn over their rows.
@@ -10,7 +9,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace InterfaceListView
+namespace BrightIdeasSoftware
 {
     public delegate object AspectGetterDelegate(object rowObject);
     public delegate string AspectToStringConverterDelegate(object value);

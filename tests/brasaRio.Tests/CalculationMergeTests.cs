@@ -135,7 +135,7 @@ public class CalculationMergeTests
 
                     form.CalculationList.ClearSelection();
                     form.CalculationList.SelectDataRow(form.CalculationList.Objects.Single(c => c.DateDirectory.EndsWith("calcA")), true);
-                    shownParts = Find<InterfaceListView.ObjectListView>(Find<brasaRio.UserControls.CalcSelectionInfo>(form).Single())
+                    shownParts = Find<BrightIdeasSoftware.ObjectListView>(Find<brasaRio.UserControls.CalcSelectionInfo>(form).Single())
                         .SelectMany(l => l.Items.Cast<ListViewItem>()).SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()).Select(si => si.Text).ToList();
 
                     blankName = form.MergeInteraction.BlankName;

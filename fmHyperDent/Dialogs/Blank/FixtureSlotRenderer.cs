@@ -6,7 +6,7 @@ using fmInterfaceBase;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
 using landaRex;
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmHyperDent.Dialogs.Blank
 {

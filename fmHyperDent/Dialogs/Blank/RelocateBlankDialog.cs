@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using fmHyperDent.Dialogs.Blank;
 using fmInterfaceBase.AppLogic;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using Sylenix.Dental;
 
 namespace fmHyperDent
@@ -18,7 +18,7 @@ namespace fmHyperDent
     {
         private readonly SlotMode mMode;
         private readonly int mCurrentSlotIdx = -1;
-        private readonly InterfaceListView.ObjectListView mSlotListView;
+        private readonly BrightIdeasSoftware.ObjectListView mSlotListView;
         private readonly Button mButtonOK;
 
         public RelocateBlankDialog(SlotMode mode, BlankModel blankModel)
@@ -30,7 +30,7 @@ namespace fmHyperDent
             MaximizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
 
-            mSlotListView = new InterfaceListView.ObjectListView();
+            mSlotListView = new BrightIdeasSoftware.ObjectListView();
             mSlotListView.Dock = DockStyle.Fill;
             mSlotListView.View = View.Tile;
             mSlotListView.MultiSelect = false;

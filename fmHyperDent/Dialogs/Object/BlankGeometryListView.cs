@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Sylenix.Dental;
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmHyperDent.Dialogs.Object
 {
@@ -176,7 +176,7 @@ namespace fmHyperDent.Dialogs.Object
         // Freezing stops the view from redrawing during the many property changes below. The
         // finally block always unfreezes it, even if setup throws part way.
         ObjectListView.Frozen = true;
-        ObjectListView.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.None;
+        ObjectListView.CellEditActivation = BrightIdeasSoftware.ObjectListView.CellEditActivateMode.None;
         ObjectListView.HeaderStyle = ColumnHeaderStyle.None;
         ObjectListView.FullRowSelect = true;
         ObjectListView.HideSelection = false;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using fmInterfaceBase.AppLogic;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using Sylenix.Dental;
 
 namespace fmHyperDent.Dialogs.Object

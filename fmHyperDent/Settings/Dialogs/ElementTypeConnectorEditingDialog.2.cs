@@ -9,7 +9,7 @@ using Sylenix.Dental;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 using fmHyperDent.Dialogs.Object;
 using fmHyperDent.Settings;

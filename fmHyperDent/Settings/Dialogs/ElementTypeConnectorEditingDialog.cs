@@ -449,7 +449,7 @@ namespace fmHyperDent.Settings.Dialogs
 		/// <summary>
 		/// Every cell shows the same translated tooltip, whatever row it is on.
 		/// </summary>
-		void olv_CellToolTipShowing(object sender, InterfaceListView.ToolTipShowingEventArgs e)
+		void olv_CellToolTipShowing(object sender, BrightIdeasSoftware.ToolTipShowingEventArgs e)
 		{
 			e.Text = MultiLanguageUtil.TranslateStringID("Form_Dialog_PartMessages_ClickToolTip", "Click to assign preselection part type");
 		}

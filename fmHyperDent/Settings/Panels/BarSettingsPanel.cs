@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using fmInterfaceBase.Settings.Panels;
 
 namespace fmHyperDent.Settings.Panels

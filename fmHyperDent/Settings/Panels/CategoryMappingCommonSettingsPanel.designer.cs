@@ -6,7 +6,7 @@ using fmInterfaceBase.Settings.Panels;
 using landaRex;
 using Sylenix.Dental;
 using InfoBox;
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmHyperDent.Settings.Panels
 {

@@ -9,7 +9,7 @@ namespace fmHyperDent.Settings.Panels
     /// <summary>
     /// sealed renderer to achieve better performance
     /// </summary>
-    public sealed class ColorRenderer : InterfaceListView.BaseRenderer
+    public sealed class ColorRenderer : BrightIdeasSoftware.BaseRenderer
     {
         /// <summary>
         /// with of color representation in ObjectListView

@@ -38,8 +38,8 @@ namespace fmHyperDent.Settings.Panels
 
         private BlankColorSchemeSet mColorSchemeSet;
         private ColorSet mColorSet;
-        private InterfaceListView.OLVColumn[] mColumns;
-        private InterfaceListView.OLVColumn[] mToothColorColumns;
+        private BrightIdeasSoftware.OLVColumn[] mColumns;
+        private BrightIdeasSoftware.OLVColumn[] mToothColorColumns;
 
         private CustomTableLayoutPanel CustomTableLayoutPanelContent;
         private Label labelName;
@@ -90,7 +90,7 @@ namespace fmHyperDent.Settings.Panels
         /// <summary>
         /// TopColor header column definition
         /// </summary>
-        private InterfaceListView.OLVColumn mColumnHeaderTopColor = new InterfaceListView.OLVColumn()
+        private BrightIdeasSoftware.OLVColumn mColumnHeaderTopColor = new BrightIdeasSoftware.OLVColumn()
         {
             AspectName = AspectNameTopColor,
             MinimumWidth = ListViewColumnWidthMinimum,
@@ -105,7 +105,7 @@ namespace fmHyperDent.Settings.Panels
         /// <summary>
         /// Data to retrieve the BottomColor value from an item to list view 
         /// </summary>
-        private InterfaceListView.OLVColumn mColumnHeaderBottomColor = new InterfaceListView.OLVColumn()
+        private BrightIdeasSoftware.OLVColumn mColumnHeaderBottomColor = new BrightIdeasSoftware.OLVColumn()
         {
             AspectName = AspectNameBottomColor,
             MinimumWidth = ListViewColumnWidthMinimum,
@@ -150,9 +150,9 @@ namespace fmHyperDent.Settings.Panels
             // the height in percent and 4 is the height in mm. UpdateColumnsVisibility,
             // OnCellEditStarting and OnCellEditFinishing address the height columns by the indexes
             // 3 and 4, so reordering this array changes which column they act on.
-            this.mColumns = new InterfaceListView.OLVColumn[]
+            this.mColumns = new BrightIdeasSoftware.OLVColumn[]
             {
-				new InterfaceListView.OLVColumn()
+				new BrightIdeasSoftware.OLVColumn()
 				{
                     // The row number is computed from the layer's position in the selected scheme,
                     // not from the list row, so it stays correct after layers are swapped.
@@ -166,7 +166,7 @@ namespace fmHyperDent.Settings.Panels
 				},
                 mColumnHeaderTopColor,
                 mColumnHeaderBottomColor,
-                new InterfaceListView.OLVColumn
+                new BrightIdeasSoftware.OLVColumn
                 {
                     AspectName = AspectNameHeight,
                     AspectToStringFormat = "{0:0.0}",
@@ -175,7 +175,7 @@ namespace fmHyperDent.Settings.Panels
                     Width = ListViewColumnWidthInitial,
                     FillsFreeSpace = true,
                 },
-                new InterfaceListView.OLVColumn
+                new BrightIdeasSoftware.OLVColumn
                 {
                     AspectName = AspectNameHeightInMm,
                     AspectToStringFormat = "{0:0.0}",
@@ -187,9 +187,9 @@ namespace fmHyperDent.Settings.Panels
                 },
             };
 
-            this.mToothColorColumns = new InterfaceListView.OLVColumn[]
+            this.mToothColorColumns = new BrightIdeasSoftware.OLVColumn[]
             {
-                new InterfaceListView.OLVColumn()
+                new BrightIdeasSoftware.OLVColumn()
                 {
                     ImageGetter = this.GetToothColorAspectImage,
                     AspectGetter = this.GetToothColorAspectId,
@@ -1284,7 +1284,7 @@ namespace fmHyperDent.Settings.Panels
                 // swap is between index and index - 1.
                 SelectedColorScheme.SwapLayers(selectedLayerIndex--, selectedLayerIndex);
                 listViewLayers.MoveObjects(selectedLayerIndex, listViewLayers.SelectedObjects);
-                listViewLayers.RefreshItem((InterfaceListView.OLVListItem)listViewLayers.Items[selectedLayerIndex + 1]);
+                listViewLayers.RefreshItem((BrightIdeasSoftware.OLVListItem)listViewLayers.Items[selectedLayerIndex + 1]);
                 listViewLayers.SelectedIndex = selectedLayerIndex;
 
                 EnsureSelectedLayerVisible();
@@ -1345,9 +1345,9 @@ namespace fmHyperDent.Settings.Panels
         /// Editing hints are shown only while cell editing is enabled, and only for the color and
         /// height columns.
         /// </summary>
-        private void OnCellToolTipShowing(Object sender, InterfaceListView.ToolTipShowingEventArgs e)
+        private void OnCellToolTipShowing(Object sender, BrightIdeasSoftware.ToolTipShowingEventArgs e)
         {
-            if (((InterfaceListView.ObjectListView)sender).CellEditActivation == InterfaceListView.ObjectListView.CellEditActivateMode.None ||
+            if (((BrightIdeasSoftware.ObjectListView)sender).CellEditActivation == BrightIdeasSoftware.ObjectListView.CellEditActivateMode.None ||
                 String.IsNullOrEmpty(e.Column.AspectName)) { return; }
 
             if (StringUtil.EqualsNonCaseSensitive(e.Column.AspectName, AspectNameTopColor))
@@ -1380,7 +1380,7 @@ namespace fmHyperDent.Settings.Panels
         /// Color cells never use inline editing. A color dialog opens instead, and the edit is
         /// always cancelled. Numeric cells are limited to one decimal, between 0.1 and 100.
         /// </summary>
-        private void OnCellEditStarting(Object sender, InterfaceListView.CellEditEventArgs e)
+        private void OnCellEditStarting(Object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
             LayerViewModel viewModel;
 
@@ -1453,7 +1453,7 @@ namespace fmHyperDent.Settings.Panels
         /// Heights in both units are rounded to one decimal when an edit is committed, matching the
         /// 0.0 display format and the 0.1 steps used in normalization.
         /// </summary>
-        private void OnCellEditFinishing(Object sender, InterfaceListView.CellEditEventArgs e)
+        private void OnCellEditFinishing(Object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
             if (e.Cancel) { return; }
 
@@ -1622,9 +1622,9 @@ namespace fmHyperDent.Settings.Panels
             }
         }
 
-        private void OnToothColorsCellEditStarting(Object sender, InterfaceListView.CellEditEventArgs e)
+        private void OnToothColorsCellEditStarting(Object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
-            InterfaceListView.ObjectListView myObjectListView = sender as InterfaceListView.ObjectListView;
+            BrightIdeasSoftware.ObjectListView myObjectListView = sender as BrightIdeasSoftware.ObjectListView;
             if (myObjectListView.IsChecked(e.RowObject))
                 myObjectListView.UncheckObject(e.RowObject);
             else
@@ -1633,7 +1633,7 @@ namespace fmHyperDent.Settings.Panels
             e.Cancel = true;
         }
 
-        private void OnToothColorsCellEditFinishing(Object sender, InterfaceListView.CellEditEventArgs e)
+        private void OnToothColorsCellEditFinishing(Object sender, BrightIdeasSoftware.CellEditEventArgs e)
         {
         }
 
@@ -1670,7 +1670,7 @@ namespace fmHyperDent.Settings.Panels
         /// </summary>
         private void UpdateColumnsVisibility()
         {
-            InterfaceListView.OLVColumn columnToHide, columnToShow;
+            BrightIdeasSoftware.OLVColumn columnToHide, columnToShow;
 
             if (radioButtonLayerHeightUnitEditInPercent.Checked)
             {
@@ -1782,18 +1782,18 @@ namespace fmHyperDent.Settings.Panels
                 if (listViewLayers != null)
                 {
                     listViewLayers.SelectionChanged -= new EventHandler(OnSelectionChanged);
-                    listViewLayers.CellToolTipShowing -= new EventHandler<InterfaceListView.ToolTipShowingEventArgs>(OnCellToolTipShowing);
+                    listViewLayers.CellToolTipShowing -= new EventHandler<BrightIdeasSoftware.ToolTipShowingEventArgs>(OnCellToolTipShowing);
 
                     // editing
-                    listViewLayers.CellEditStarting -= new InterfaceListView.CellEditEventHandler(OnCellEditStarting);
-                    listViewLayers.CellEditFinishing -= new InterfaceListView.CellEditEventHandler(OnCellEditFinishing);
+                    listViewLayers.CellEditStarting -= new BrightIdeasSoftware.CellEditEventHandler(OnCellEditStarting);
+                    listViewLayers.CellEditFinishing -= new BrightIdeasSoftware.CellEditEventHandler(OnCellEditFinishing);
                 }
 
                 if (listViewToothColors != null)
                 {
                     // editing
-                    listViewToothColors.CellEditStarting -= new InterfaceListView.CellEditEventHandler(OnToothColorsCellEditStarting);
-                    listViewToothColors.CellEditFinishing -= new InterfaceListView.CellEditEventHandler(OnToothColorsCellEditFinishing);
+                    listViewToothColors.CellEditStarting -= new BrightIdeasSoftware.CellEditEventHandler(OnToothColorsCellEditStarting);
+                    listViewToothColors.CellEditFinishing -= new BrightIdeasSoftware.CellEditEventHandler(OnToothColorsCellEditFinishing);
 
                     listViewToothColors.ItemChecked -= new ItemCheckedEventHandler(OnToothColorsItemChecked);
                 }
@@ -2029,7 +2029,7 @@ namespace fmHyperDent.Settings.Panels
             // 
             this.listViewLayers.AllowColumnReorder = true;
             this.listViewLayers.AllowSelection = true;
-            this.listViewLayers.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.DoubleClick;
+            this.listViewLayers.CellEditActivation = BrightIdeasSoftware.ObjectListView.CellEditActivateMode.DoubleClick;
             this.CustomTableLayoutPanelData.SetColumnSpan(this.listViewLayers, 2);
             this.listViewLayers.ColumResize = ColumnResizeMode.AllVisibleColumnsNotSetByUser;
             this.listViewLayers.Cursor = Cursors.Default;
@@ -2205,7 +2205,7 @@ namespace fmHyperDent.Settings.Panels
             this.listViewToothColors.HeaderStyle = ColumnHeaderStyle.None;
             this.listViewToothColors.CheckBoxes = true;
             this.listViewToothColors.RowHeight = 19;
-            this.listViewToothColors.CellEditActivation = InterfaceListView.ObjectListView.CellEditActivateMode.DoubleClick;
+            this.listViewToothColors.CellEditActivation = BrightIdeasSoftware.ObjectListView.CellEditActivateMode.DoubleClick;
             this.listViewToothColors.CellEditStarting += this.OnToothColorsCellEditStarting;
             this.listViewToothColors.CellEditFinishing += this.OnToothColorsCellEditFinishing;
             this.listViewToothColors.ItemChecked += this.OnToothColorsItemChecked;

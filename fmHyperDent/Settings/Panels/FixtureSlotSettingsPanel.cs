@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using InterfaceListView;
+using BrightIdeasSoftware;
 using fmInterfaceBase;
 using fmInterfaceBase.AppLogic;
 using fmInterfaceBase.Components;
@@ -499,7 +499,7 @@ namespace fmHyperDent.Settings.Panels
         #endregion
         #region ColumnData
 
-        protected InterfaceListView.OLVColumn olvProfileName;
+        protected BrightIdeasSoftware.OLVColumn olvProfileName;
         #endregion
         #endregion
     }

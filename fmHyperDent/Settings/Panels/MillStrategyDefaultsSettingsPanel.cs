@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using InterfaceListView;
+using BrightIdeasSoftware;
 
 namespace fmHyperDent.Settings.Panels
 {

@@ -13,7 +13,7 @@ using fmHyperDent.AppLogic;
 using fmHyperDent.Dialogs.Object;
 
 using System.Windows.Forms.Layout;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using fmInterfaceBase.Components;
 using Sylenix.Utils;
 

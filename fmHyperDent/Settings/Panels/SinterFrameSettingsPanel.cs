@@ -8,7 +8,7 @@ using landaRex;
 using Sylenix.Dental;
 using Sylenix.Utils;
 using InfoBox;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

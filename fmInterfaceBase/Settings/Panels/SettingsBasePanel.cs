@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using InfoBox;
-using InterfaceListView;
+using BrightIdeasSoftware;
 using Sylenix.Dental;
 using Sylenix.Utils;
 using fmInterfaceBase.AppLogic;
