@@ -126,7 +126,7 @@ namespace fmHyperDent.Commands
                             using (WaitCursor.Show())
                             {
                                 // load model and process for create nested parts
-                                NestedPart newNestedPart = Globals.GetCommandContext().ModelView.LoadObject(fileDialog.OpenDialog.FileName, null) as NestedPart;
+                                NestedPart newNestedPart = Globals.GetCommandContext().ModelView.LoadObject(fileDialog.OpenDialog.FileName, null);
                                 if (newNestedPart != null && newNestedPart.Part != null)
                                 {
                                     // Properties are copied while the old part still exists,

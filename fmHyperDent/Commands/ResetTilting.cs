@@ -58,7 +58,7 @@ namespace fmHyperDent.Commands
                 }
                 // z-Position reapply
                 Blank blank = cc.Blank_Selected();
-                BlankType bt = (blank != null) ? blank.Type as BlankType : null;
+                BlankType bt = (blank != null) ? blank.Type : null;
                 if (bt != null)
                 {
                     SuggestPartPositions suggestPos = new SuggestPartPositions();

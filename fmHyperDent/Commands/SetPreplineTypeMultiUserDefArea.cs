@@ -176,7 +176,7 @@ namespace fmHyperDent.Commands
 
 								if (comboBoxCatMapping != null)
 								{
-									comboBoxCatMapping.Anchor = ((AnchorStyles)((AnchorStyles.Left | AnchorStyles.Right)));
+									comboBoxCatMapping.Anchor = AnchorStyles.Left | AnchorStyles.Right;
 									comboBoxCatMapping.DropDownStyle = ComboBoxStyle.DropDownList;
 									comboBoxCatMapping.FormattingEnabled = true;
 									comboBoxCatMapping.Name = ("comboBoxCategory");

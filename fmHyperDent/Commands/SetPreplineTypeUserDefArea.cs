@@ -153,7 +153,7 @@ namespace fmHyperDent.Commands
 
                                 if (cmb != null)
                                 {
-                                    cmb.Anchor = ((AnchorStyles)(AnchorStyles.Left | AnchorStyles.Right));
+                                    cmb.Anchor = AnchorStyles.Left | AnchorStyles.Right;
                                     cmb.DropDownStyle = ComboBoxStyle.DropDownList;
                                     cmb.FormattingEnabled = true;
                                     cmb.Name = "comboBoxCategory";

@@ -117,7 +117,7 @@ namespace fmHyperDent.Commands
         public override bool Execute(CommandContext cc)
         {
             fmHyperDentForm form = Globals.GetApplicationForm(
-                ) as fmHyperDentForm;
+                );
 
             if (form != null && cc != null)
             {

@@ -110,7 +110,7 @@ namespace fmHyperDent.Commands
             if (cc != null && cc.ModelView != null)
             {
                 fmHyperDentForm form = Globals.GetApplicationForm(
-                    ) as fmHyperDentForm;
+                    );
 
                 bool dbOk = true;
                 PartStatusManager psm = new PartStatusManager();

@@ -149,7 +149,7 @@ namespace fmHyperDent.Commands
       return (bool)mUnloadBlankVisible;
 
       // command is visible per default, its visibility depends on the app settings
-      Sylenix.Dental.AppGlobals gs = Sylenix.AppBase.Application.Instance?.AppSettings as Sylenix.Dental.AppGlobals;
+      Sylenix.Dental.AppGlobals gs = Sylenix.AppBase.Application.Instance?.AppSettings;
       object o = gs?.GetValue("unloadBlankVisible");
       // The setting is read once and cached for the application's lifetime, so a later change to
       // "unloadBlankVisible" has no effect until restart. A missing setting or missing app
@@ -250,7 +250,7 @@ namespace fmHyperDent.Commands
           commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
 
         // The title shows the blanks still loaded.
-        (Globals.GetApplicationForm() as fmHyperDentForm)?.UpdateBackgroundText();
+        Globals.GetApplicationForm()?.UpdateBackgroundText();
       }
 
       // Must be called
