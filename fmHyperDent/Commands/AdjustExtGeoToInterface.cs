@@ -79,7 +79,7 @@ namespace fmHyperDent.Commands {
                 mCc.Controller?.MouseDown(sender, e);
                 return;
             }
-            Scene scene = (Scene)mCc.Scene;
+            Scene scene = mCc.Scene;
             if(scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 5) == null) {
                 commandMessage.MessageType = CommandMessage.MessageTypeEnum.Error;
                 InsertInformation(commandMessage.ErrorMessage);

@@ -53,7 +53,7 @@ namespace fmHyperDent.Commands
                     return false;
                 }
 
-                ((Scene)cc.Scene).GetViewRayAt(0, 0, out Point3d eye, out Vector3d lookDir);
+                cc.Scene.GetViewRayAt(0, 0, out Point3d eye, out Vector3d lookDir);
                 Vector3d partDir = np.PartToWorldTransformation.Inverse() * lookDir;
 
                 cc.Model.GetUndoManager()?.StartTransaction();

@@ -130,7 +130,7 @@ namespace fmHyperDent.Commands {
 
             // enter bar building mode
 
-            mBarSetControl = new BarSetControl(mPart, (gfx.Scene)cc.Scene);
+            mBarSetControl = new BarSetControl(mPart, cc.Scene);
             mBarSetControl.AttachToScene();
 
             mBarSetControl.Radius = radius_;

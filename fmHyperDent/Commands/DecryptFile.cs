@@ -66,7 +66,7 @@ namespace fmHyperDent.Commands
 
                     // Only a stored string value is used as the start folder; any other stored
                     // type is ignored.
-                    if (((Sylenix.Dental.Properties)AppGlobals.Instance()).GetValue("lastUsedDecryptFolder") is string lastUsedFolder)
+                    if (AppGlobals.Instance().GetValue("lastUsedDecryptFolder") is string lastUsedFolder)
                     {
                         ofd.InitialDirectory = lastUsedFolder;
                     }

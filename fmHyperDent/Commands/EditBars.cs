@@ -276,7 +276,7 @@ namespace fmHyperDent.Commands
             // The pick and cursor update are skipped while the right button is held.
             if (e.RightButton == MouseButtonStates.Up)
             {
-                object obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2); // click on object
+                object obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2); // click on object
 
                 //SetCursor labels etc
                 if (obj == null)
@@ -306,7 +306,7 @@ namespace fmHyperDent.Commands
             }
             else
             {
-                object obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2); // click on object
+                object obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2); // click on object
 
                 if (obj == null)
                 {

@@ -241,7 +241,7 @@ namespace fmHyperDent.Commands
             {
                 // A 2 pixel pick tolerance, the same one LMouseDown uses, so the cursor shape
                 // matches what a click would select.
-                object obj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
+                object obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
                 // -- Cursor changes
                 if (obj == null)
                 {
@@ -273,7 +273,7 @@ namespace fmHyperDent.Commands
                 return;
             }
 
-            object obj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
+            object obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
 
             // Nothing picked, nothing to do
             if (obj == null)

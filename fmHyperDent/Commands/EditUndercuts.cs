@@ -279,7 +279,7 @@ namespace fmHyperDent.Commands
                         mSurface = WorkingSurface.Create();
                         if (mSurface != null)
                         {
-                            mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, (Scene)mCc.Scene, Part);
+                            mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, mCc.Scene, Part);
                             mWorkingSurfaceEditControl.Size = 0.5;
                             mWorkingSurfaceEditControl.AttachToScene();
                         }
@@ -340,7 +340,7 @@ namespace fmHyperDent.Commands
             mSurface = WorkingSurface.Create();
             if (mSurface != null)
             {
-                mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, (Scene)mCc.Scene, Part);
+                mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, mCc.Scene, Part);
                 mWorkingSurfaceEditControl.Size = 0.5;
                 mWorkingSurfaceEditControl.AttachToScene();
                 mWorkingSurfaceEditControl.SurfaceEditInitMode = surfaceInitMode;
@@ -370,7 +370,7 @@ namespace fmHyperDent.Commands
                         // AutoGenUDAs get the pick cursor.
                         if ((mSurface != null) && (mSurface.Spline != null) && (mSurface.Spline.Count == 0))
                         {
-                            var obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
+                            var obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
                             if (obj == null)
                             {
                                 SetCursor(Cursors.Default, e);
@@ -395,7 +395,7 @@ namespace fmHyperDent.Commands
                         mCc.Controller.MouseMoveInfo(sender, e);
                     if (e.RightButton == MouseButtonStates.Released)
                     {
-                        var obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
+                        var obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
                         if (obj == null)
                         {
                             SetCursor(Cursors.Default, e);
@@ -464,7 +464,7 @@ namespace fmHyperDent.Commands
                             {
                                 if (mSurface.Spline.Count == 0)
                                 {
-                                    var obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
+                                    var obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
                                     var prep = obj as PrepLine;
                                     if (prep != null)
                                     {
@@ -484,7 +484,7 @@ namespace fmHyperDent.Commands
 
                                     Point3d p;
                                     Vector3d v;
-                                    ((Scene)mCc.Scene).GetViewRayAt(0, 0, out p, out v);
+                                    mCc.Scene.GetViewRayAt(0, 0, out p, out v);
                                     // The plane passes through the point 80 units back along the
                                     // view ray from the origin, with the view ray as its normal;
                                     // for v = (0, 0, 1) that gives a plane point of (0, 0, -80).
@@ -541,7 +541,7 @@ namespace fmHyperDent.Commands
                         // no contour has been started.
                         if ((mSurface != null) && (mSurface.Spline != null) && (mSurface.Spline.Count == 0))
                         {
-                            var obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
+                            var obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
                             var prep = obj as PrepLine;
                             if (prep != null)
                             {
@@ -577,7 +577,7 @@ namespace fmHyperDent.Commands
                         if (mMouseLMouseUpHandler != null) mCc.NavigationStack.PopMouseUpHandler();
                         mMouseLMouseUpHandler = null;
 
-                        var obj = ((Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
+                        var obj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, (uint)FilterFlags.IS_PREPLINE);
                         var prep = obj as PrepLine;
                         if (prep != null)
                         {
@@ -708,7 +708,7 @@ namespace fmHyperDent.Commands
             mSurface = WorkingSurface.Create();
             if (mSurface != null)
             {
-                mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, (Scene)mCc.Scene, Part);
+                mWorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, mCc.Scene, Part);
                 mWorkingSurfaceEditControl.Size = 0.5;
                 mWorkingSurfaceEditControl.AttachToScene();
                 mWorkingSurfaceEditControl.SurfaceEditInitMode = surfaceInitMode;
@@ -883,9 +883,9 @@ namespace fmHyperDent.Commands
                 prepLineDir = presPrep.ObjectToWorldTransformation * 
                     prepPart.PartToWorldTransformation * (prepLineDir * -1.0);
 
-                ((Scene)mCc.Scene).SetCustomViewDirectionImmediate(prepLineDir.X, prepLineDir.Y, prepLineDir.Z, 
+                mCc.Scene.SetCustomViewDirectionImmediate(prepLineDir.X, prepLineDir.Y, prepLineDir.Z, 
                     GraphicViewUtilities.GetGraphicViewPivotPoint());
-                ((Scene)mCc.Scene).TranslateToMinDistImmediate(presPrep.BoundingBox);
+                mCc.Scene.TranslateToMinDistImmediate(presPrep.BoundingBox);
 
             }
             catch (Exception ex)

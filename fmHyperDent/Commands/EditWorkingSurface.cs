@@ -98,7 +98,7 @@ namespace fmHyperDent.Commands {
             mSurface = WorkingSurface.Create();
             if(mSurface == null)
                 return false;
-            WorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, (Scene)mCc.Scene, Part);
+            WorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, mCc.Scene, Part);
             WorkingSurfaceEditControl.Size = 0.5;
             WorkingSurfaceEditControl.AttachToScene();
             return true;
@@ -150,7 +150,7 @@ namespace fmHyperDent.Commands {
                     mCc.NavigationBinding.RotateEnabled = false;
                 Point3d p;
                 Vector3d v;
-                ((Scene)mCc.Scene).GetViewRayAt(0, 0, out p, out v);
+                mCc.Scene.GetViewRayAt(0, 0, out p, out v);
                 double dd = 80.0;
                 mSurface.PlanePoint = new Point3d(v.X * (-dd), v.Y * (-dd), v.Z * (-dd));
                 mSurface.PlaneNormal = v;

@@ -63,7 +63,7 @@ public sealed class MaxDeflectionAngleOnScrewChannel : fmInterfaceBase.Commands.
           if(schPres != null)
               schPres.ReleaseRecordings();
       }
-      ((Sylenix.Graphics.Scene)cc.Scene).raise_ScenePaint();
+      cc.Scene.raise_ScenePaint();
 
       // Suppresses the generic end-of-command message because the repaint is the feedback.
       commandMessage.MessageType = CommandMessage.MessageTypeEnum.NoAutomaticMessage;

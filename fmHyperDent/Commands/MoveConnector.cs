@@ -40,7 +40,7 @@ namespace fmHyperDent.Commands
             if (connector.NestedPart == null || connector.NestedPart.ProcessStatus == ProcessStatus.NULL)
                 return false;
 
-            mControl = new ConnectorMoveControl(connector, (Sylenix.Graphics.Scene)cc.Scene);
+            mControl = new ConnectorMoveControl(connector, cc.Scene);
             mControl.Size = 0.8;
             mControl.AttachToScene();
             PushHandlers(cc);

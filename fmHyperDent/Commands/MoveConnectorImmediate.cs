@@ -103,7 +103,7 @@ namespace fmHyperDent.Commands
             if (nestedPart == null || nestedPart.ProcessStatus == ProcessStatus.NULL)
                return false;
 
-            mConnectorMoveControl = new ConnectorMoveControl(mConnector, (Sylenix.Graphics.Scene)cc.Scene);
+            mConnectorMoveControl = new ConnectorMoveControl(mConnector, cc.Scene);
             // The control is attached before the input handlers are pushed. That way a false
             // return leaves no handlers on the stack.
             mConnectorMoveControl.Size = 0.8;

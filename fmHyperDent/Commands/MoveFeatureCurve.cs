@@ -404,7 +404,7 @@ namespace fmHyperDent.Commands
             // create surface plane
             Point3d workPlanePoint;
             Vector3d viewDir;
-            ((Sylenix.Graphics.Scene)mCc.Scene).GetViewRayAt(0, 0, out workPlanePoint, out viewDir);
+            mCc.Scene.GetViewRayAt(0, 0, out workPlanePoint, out viewDir);
             // The plane is placed 80 units back along the view ray from the origin and faces the
             // view direction. For viewDir (0,0,-1) this gives PlanePoint (0,0,80). The curve is
             // projected into this plane in view space.
@@ -445,7 +445,7 @@ namespace fmHyperDent.Commands
             }
 
             // create edit control
-            WorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, (Sylenix.Graphics.Scene)mCc.Scene, Part, mFeatureCurve)
+            WorkingSurfaceEditControl = new WorkingSurfaceEditControl(mSurface, mCc.Scene, Part, mFeatureCurve)
             {
                 Size = 0.5,
                 OpenCurve = true

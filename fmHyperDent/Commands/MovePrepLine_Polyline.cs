@@ -94,7 +94,7 @@ namespace fmHyperDent.Commands
           // underneath the edit.
           if (mRelatedPart == null || mRelatedPart.ProcessStatus == ProcessStatus.Computing) return false;
 
-          mPrepEditControl = new PreplineEditControl(mRelatedPart, mPrep, (Scene)cc.Scene);
+          mPrepEditControl = new PreplineEditControl(mRelatedPart, mPrep, cc.Scene);
           mPrepEditControl.Size = 0.5;
           mPrepEditControl.AttachToScene();
       }

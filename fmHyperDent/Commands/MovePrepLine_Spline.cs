@@ -318,7 +318,7 @@ namespace fmHyperDent.Commands
             Point3d pnt;
             // This uses the view ray at pixel (0, 0). Only its direction is used below.
             Vector3d delta;
-            ((Scene)mCc.Scene).GetViewRayAt(0, 0, out pnt, out delta);
+            mCc.Scene.GetViewRayAt(0, 0, out pnt, out delta);
             // place surface plane along the view ray
             double magicAlignFactor = 80.0d;
             // The origin is placed 80 units back along the ray. For example, delta = (0, 0, 1)
@@ -367,7 +367,7 @@ namespace fmHyperDent.Commands
             // working surface controller
             WorkingSurfaceEditControl =
                 new WorkingSurfaceEditControl(mSurface,
-                                              (Scene)mCc.Scene,
+                                              mCc.Scene,
                                               Part,
                                               mPrep);
 
@@ -401,7 +401,7 @@ namespace fmHyperDent.Commands
                 viewDirection = pres.ObjectToWorldTransformation *
                                 Part.PartToWorldTransformation * (viewDirection * -1d);
 
-                ((Scene)mCc.Scene).SetCustomViewDirectionImmediate(viewDirection.X, viewDirection.Y, viewDirection.Z,
+                mCc.Scene.SetCustomViewDirectionImmediate(viewDirection.X, viewDirection.Y, viewDirection.Z,
                     GraphicViewUtilities.GetGraphicViewPivotPoint());
             }
             catch (Exception e)

@@ -144,7 +144,7 @@ namespace fmHyperDent.Commands
 			if (mRelatedPart == null || mRelatedPart.ProcessStatus == ProcessStatus.Sculpting)
 				return false;
 
-			mScrewChannelEditControl = new ScrewChannelEditControl(mRelatedPart, mScrewChannel!, (Sylenix.Graphics.Scene)cc.Scene);
+			mScrewChannelEditControl = new ScrewChannelEditControl(mRelatedPart, mScrewChannel!, cc.Scene);
 			var eventArgs = cc.NavigationBinding.GetMouseMoveEventArgs(cc);
 			mScrewChannelEditControl.Init(SC_Mode.Boundary);
 			mScrewChannelEditControl.Size = 0.5;

@@ -165,7 +165,7 @@ namespace fmHyperDent.Commands
 			if (mRelatedPart == null || mRelatedPart.ProcessStatus == ProcessStatus.Sculpting)
 				return false;
 
-			mScrewChannelEditControl = new ScrewChannelEditControl(mRelatedPart, mScrewChannel!, (Sylenix.Graphics.Scene)cc.Scene);
+			mScrewChannelEditControl = new ScrewChannelEditControl(mRelatedPart, mScrewChannel!, cc.Scene);
 			mScrewChannelEditControl.Init(SC_Mode.Cylinder);
 			mScrewChannelEditControl.Size = 0.5;
 			mScrewChannelEditControl.AttachToScene();

@@ -40,7 +40,7 @@ namespace fmHyperDent.Commands
             if (!CanBeExecuted(cc) || cc.Scene == null)
                 return false;
             mPin = cc.ExactlyOneFreeObjectSelected<SinterPin>();
-            mControl = new MoveRotationControl((Scene)cc.Scene);
+            mControl = new MoveRotationControl(cc.Scene);
             mControl.BaseSystem = mPin.PinToWorldTrafo;
             mControl.XYMovementEnabled = true;
             mControl.ZMovementEnabled = false;

@@ -140,7 +140,7 @@ namespace fmHyperDent.Commands
                             }
 
                             // if paper size was set in properties file, take it for default
-                            object valObj = (( Sylenix.Dental.Properties ) AppGlobals.Instance()).GetValue( "printPagePaperName" );
+                            object valObj = AppGlobals.Instance().GetValue( "printPagePaperName" );
                             // A stored value that is not a string yields null here and is treated
                             // like no stored value, so the A4 default stays.
                             string sPaperName = valObj != null ? ( valObj as string ) : string.Empty;
@@ -177,21 +177,21 @@ namespace fmHyperDent.Commands
                                 oDialog.Document.DefaultPageSettings.Margins = oldMargins;
                             else
                             {
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPagePaperName",
+                                AppGlobals.Instance().SetValue( "printPagePaperName",
                                     oDialog.Document.DefaultPageSettings.PaperSize.PaperName );
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPagePaperSource",
+                                AppGlobals.Instance().SetValue( "printPagePaperSource",
                                     oDialog.Document.DefaultPageSettings.PaperSource.SourceName );
 
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPageLandscape",
+                                AppGlobals.Instance().SetValue( "printPageLandscape",
                                     oDialog.Document.DefaultPageSettings.Landscape );
 
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPageMarginLeft",
+                                AppGlobals.Instance().SetValue( "printPageMarginLeft",
                                     oDialog.Document.DefaultPageSettings.Margins.Left );
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPageMarginRight",
+                                AppGlobals.Instance().SetValue( "printPageMarginRight",
                                     oDialog.Document.DefaultPageSettings.Margins.Right );
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPageMarginTop",
+                                AppGlobals.Instance().SetValue( "printPageMarginTop",
                                     oDialog.Document.DefaultPageSettings.Margins.Top );
-                                (( Sylenix.Dental.Properties ) AppGlobals.Instance()).SetValue( "printPageMarginBottom",
+                                AppGlobals.Instance().SetValue( "printPageMarginBottom",
                                     oDialog.Document.DefaultPageSettings.Margins.Bottom );
                             }
                         }

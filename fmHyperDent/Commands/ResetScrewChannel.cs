@@ -92,7 +92,7 @@ namespace fmHyperDent.Commands
                         scrPres.ReleaseRecordings();
                 }
 
-                ((Scene)cc.Scene).raise_ScenePaint();
+                cc.Scene.raise_ScenePaint();
 
                 commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
 
@@ -125,7 +125,7 @@ namespace fmHyperDent.Commands
             {
                 if (cc.Scene != null)
                 {
-                    ((Scene)cc.Scene).raise_SceneInvalid();
+                    cc.Scene.raise_SceneInvalid();
                 }
             }
             DoAutoSave(mPart);

@@ -40,7 +40,7 @@ namespace fmHyperDent.Commands {
         }
 
         public override bool Execute(CommandContext cc) {
-            SetViewToScrewChannelAxis.SetViewDirection((Scene)cc.Scene, mSurface.PlaneNormal);
+            SetViewToScrewChannelAxis.SetViewDirection(cc.Scene, mSurface.PlaneNormal);
             FireCommandEnded();
             return true;
         }

@@ -382,7 +382,7 @@ namespace fmHyperDent.Commands
 
                     AppGlobals globals = AppGlobals.Instance();
                     if (globals != null)
-                        mode = (int?)((Sylenix.Dental.Properties)globals).GetValue("savedBlanks_DisplayedData_ProjectImageType") ?? 1;
+                        mode = (int?)globals.GetValue("savedBlanks_DisplayedData_ProjectImageType") ?? 1;
 
                     // Mode 0 writes a rendered sketch and mode 1 a real image, both as a PNG next
                     // to the project. Any other mode writes no image.
@@ -464,7 +464,7 @@ namespace fmHyperDent.Commands
                     bool activate = true;
                     if (globals != null)
                     {
-                        object tmp = ((Sylenix.Dental.Properties)globals).GetValue("savedBlank_Activate");
+                        object tmp = globals.GetValue("savedBlank_Activate");
                         if (tmp != null)
                         {
                             activate = (bool)tmp; ;
@@ -485,7 +485,7 @@ namespace fmHyperDent.Commands
                         bool keep = false;
                         if (globals != null)
                         {
-                            object tmp = ((Sylenix.Dental.Properties)globals).GetValue("keepSavedProjectImage");
+                            object tmp = globals.GetValue("keepSavedProjectImage");
                             if (tmp != null)
                             {
                                 keep = (bool)tmp; ;
@@ -530,7 +530,7 @@ namespace fmHyperDent.Commands
 
                 // The last-used folder applies first. The current project's folder overrides it
                 // when known.
-                string initialDirectory = ((Sylenix.Dental.Properties)AppGlobals.Instance()).GetValue("lastUsedProjectFolder") as string;
+                string initialDirectory = AppGlobals.Instance().GetValue("lastUsedProjectFolder") as string;
                 if (!string.IsNullOrEmpty(initialDirectory))
                 {
                     saveFileDialog.InitialDirectory = initialDirectory;

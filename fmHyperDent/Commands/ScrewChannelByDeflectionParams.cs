@@ -84,7 +84,7 @@ namespace fmHyperDent.Commands
                     }
                 }
 
-                ((Sylenix.Graphics.Scene)cc.Scene).raise_ScenePaint();
+                cc.Scene.raise_ScenePaint();
 
                 commandMessage.MessageType = global::fmInterfaceBase.Commands.CommandMessage.MessageTypeEnum.Success;
                 FireCommandEnded();

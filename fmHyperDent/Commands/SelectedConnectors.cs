@@ -174,7 +174,7 @@ namespace fmHyperDent.Commands
             {
                 // Hover uses a tolerance of 4, while clicks use 2. An item can therefore show the
                 // edit cursor but still be missed by a click near its edge.
-                var pickedObj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4/*ToleranceInElements*/);
+                var pickedObj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4/*ToleranceInElements*/);
                 if (pickedObj == null)
                 {
                     SetCursor(Cursors.DEFAULT, e);
@@ -222,7 +222,7 @@ namespace fmHyperDent.Commands
             }
             else
             {
-                var pickedObj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2/*ToleranceInElements*/);
+                var pickedObj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2/*ToleranceInElements*/);
 
                 if (pickedObj != null && pickedObj is Connector && !(pickedObj as Connector).NestedPart.GetUserLocked() && !(pickedObj as Connector).NestedPart.GetSystemLocked() &&
                     (pickedObj as Connector).NestedPart.ProcessStatus != Sylenix.Dental.PartProcessStatus.PRE_PRODUCTION)

@@ -209,7 +209,7 @@ namespace fmHyperDent.Commands
       if (e.RightButton == MouseButtonStates.Up)
       {
         // Check if mouse hovers over a sinter frame by z-buffer picking
-        object oo = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4u);
+        object oo = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4u);
 
         if (oo == null)
         {
@@ -259,7 +259,7 @@ namespace fmHyperDent.Commands
       }
 
       // Click picking uses a tolerance of 2 while hover uses 4.
-      object oo = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
+      object oo = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2u);
 
       if (oo is SinterFrame p && !p.NestedPart.GetUserLocked() && !p.NestedPart.GetSystemLocked() && p.NestedPart.ProcessStatus != NestedPart.ProcessState.NotStarted)
       {

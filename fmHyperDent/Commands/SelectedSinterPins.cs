@@ -172,7 +172,7 @@ namespace fmHyperDent.Commands
             {
                 // Hover uses a tolerance of 4, while clicks in LMouseDown use 2. An item can
                 // therefore show the pin cursor but still be missed by a click near its edge.
-                var pickedObj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4/*ToleranceInElements*/);
+                var pickedObj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4/*ToleranceInElements*/);
                 if (pickedObj == null)
                 {
                     SetCursor(Cursors.DEFAULT, e);
@@ -220,7 +220,7 @@ namespace fmHyperDent.Commands
             }
             else
             {
-                var pickedObj = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2/*ToleranceInElements*/);
+                var pickedObj = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2/*ToleranceInElements*/);
 
                 if (pickedObj != null && pickedObj is SinterPin && !(pickedObj as SinterPin).NestedPart.GetUserLocked() && !(pickedObj as SinterPin).NestedPart.GetSystemLocked() &&
                     (pickedObj as SinterPin).NestedPart.ProcessStatus != Sylenix.Dental.PartProcessStatus.PRE_PRODUCTION)

@@ -160,7 +160,7 @@ namespace fmHyperDent.Commands
             {
                 // The pick tolerance here is 4, wider than the 2 used for a click, so the cursor
                 // can show a tag as selectable slightly before a click would hit it.
-                Object o = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)(e.Position.X), (uint)(e.Position.Y), 4);
+                Object o = mCc.Scene.PickSelect((uint)(e.Position.X), (uint)(e.Position.Y), 4);
 
                 if (o == null)
                 {
@@ -202,7 +202,7 @@ namespace fmHyperDent.Commands
             }
             else
             {
-                Object o = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2);
+                Object o = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 2);
 
                 if (o != null && o is Sylenix.Dental.PartTag &&
                     (o as Sylenix.Dental.PartTag).NestedPart.ProcessStatus != Sylenix.Dental.ProcessStatus.Processed &&

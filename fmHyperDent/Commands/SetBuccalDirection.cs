@@ -160,10 +160,10 @@ namespace fmHyperDent.Commands
 
             // The buccal control is created only after the handlers are pushed, so PostExecute
             // must pop them even when picking never started.
-            mBuccalDirSetControl = new BuccalDirSetControl(nestedPart, (Scene)cc.Scene);
+            mBuccalDirSetControl = new BuccalDirSetControl(nestedPart, cc.Scene);
             mBuccalDirSetControl.AttachToScene();
             // Started without a panel that hands in its draw control, the part gets its own.
-            if(mPartDrawControl is null) SetPartDrawControl(new PartDrawControl(nestedPart, (Scene)cc.Scene));
+            if(mPartDrawControl is null) SetPartDrawControl(new PartDrawControl(nestedPart, cc.Scene));
 
             // remember the selection state and allow changes while the command runs
             mSelectionChangesDisabled = cc.Selection.DisableChanges;

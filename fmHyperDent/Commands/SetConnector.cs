@@ -73,7 +73,7 @@ namespace fmHyperDent.Commands
                 mCc.Controller?.MouseDown(sender, e);
                 return;
             }
-            NestedPart part = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4u) as NestedPart;
+            NestedPart part = mCc.Scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4u) as NestedPart;
             if (part == null || !part.SetConnectorsAllowed || part.GetUserLocked() || part.GetSystemLocked() || part.IsDeleted())
                 return;
             uint before = part.CountConnectors();

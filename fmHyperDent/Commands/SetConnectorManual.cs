@@ -293,7 +293,7 @@ namespace fmHyperDent.Commands
             mKeyDownHandler = new KeyEventHandler(KeyDown);
             cc.NavigationStack.PushKeyDownHandler(mKeyDownHandler);
 
-            mConnectorSetControl = new ConnectorSetManualControl((Scene)cc.Scene);
+            mConnectorSetControl = new ConnectorSetManualControl(cc.Scene);
             mConnectorSetControl.ShapeType = mShapeType;
             mConnectorSetControl.Width = mWidth;
             mConnectorSetControl.Angle = mAngle;
@@ -427,7 +427,7 @@ namespace fmHyperDent.Commands
             {
                 mConnectorSetControl.Hover((UInt32)e.Position.X, (UInt32)e.Position.Y, 4u);
 
-                object pickedObject = ((Scene)mCc.Scene).PickSelect((UInt32)e.Position.X, (UInt32)e.Position.Y, 4u);
+                object pickedObject = mCc.Scene.PickSelect((UInt32)e.Position.X, (UInt32)e.Position.Y, 4u);
 
                 if (pickedObject == null)
                 {
@@ -474,7 +474,7 @@ namespace fmHyperDent.Commands
             else
             {
 
-                object pickedObject = ((Scene)mCc.Scene).PickSelect((UInt32)e.Position.X, (UInt32)e.Position.Y, 2u);
+                object pickedObject = mCc.Scene.PickSelect((UInt32)e.Position.X, (UInt32)e.Position.Y, 2u);
                 if (pickedObject == null)
                     return;
 
@@ -549,12 +549,12 @@ namespace fmHyperDent.Commands
             }
             mMouseLMouseUpHandler = null;
 
-            UInt32 xpos = (UInt32)((MouseEventArgs)e).Position.X;
-            UInt32 ypos = (UInt32)((MouseEventArgs)e).Position.Y;
+            UInt32 xpos = (UInt32)e.Position.X;
+            UInt32 ypos = (UInt32)e.Position.Y;
 
             // The spot is picked again at release time; if the release lands on nothing placeable,
             // no connector is created.
-            object pickedObject = ((Scene)mCc.Scene).PickSelect(xpos, ypos, 2u);
+            object pickedObject = mCc.Scene.PickSelect(xpos, ypos, 2u);
             if (pickedObject == null)
                 return;
 
@@ -571,7 +571,7 @@ namespace fmHyperDent.Commands
                     try
                     {
 
-                        mConnectorSetControl.SetConnectorManual((UInt32)((MouseEventArgs)e).Position.X, (UInt32)((MouseEventArgs)e).Position.Y, 4u);
+                        mConnectorSetControl.SetConnectorManual((UInt32)e.Position.X, (UInt32)e.Position.Y, 4u);
                         mCc.Model.GetUndoManager().CommitTransaction();
                     }
                     catch

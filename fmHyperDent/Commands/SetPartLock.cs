@@ -182,7 +182,7 @@ namespace fmHyperDent.Commands
 			}
 
 			var settings = Sylenix.AppBase.Application.Instance?.AppSettings;
-			object obj = settings != null ? ((Sylenix.Dental.Properties)settings).GetValue("partLockVisible") : null;
+			object obj = settings != null ? settings.GetValue("partLockVisible") : null;
 			// A missing setting or missing application instance defaults to visible.
 			mPartLockVisible = obj != null ? (bool)obj : true;
 

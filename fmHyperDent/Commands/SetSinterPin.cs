@@ -74,7 +74,7 @@ namespace fmHyperDent.Commands
                 mCc.Controller?.MouseDown(sender, e);
                 return;
             }
-            Sylenix.Graphics.Scene scene = (Sylenix.Graphics.Scene)mCc.Scene;
+            Sylenix.Graphics.Scene scene = mCc.Scene;
             NestedPart part = scene.PickSelect((uint)e.Position.X, (uint)e.Position.Y, 4u) as NestedPart;
             if (part == null || !part.SetConnectorsAllowed || part.GetUserLocked() || part.GetSystemLocked() || part.IsDeleted())
                 return;

@@ -109,7 +109,7 @@ namespace fmHyperDent.Commands
                 return;
             EndDrag(false);
 
-            NestedPart part = ((Sylenix.Graphics.Scene)mCc.Scene).PickSelect(x, y, 4u) as NestedPart;
+            NestedPart part = mCc.Scene.PickSelect(x, y, 4u) as NestedPart;
             if (part == null || part.GetUserLocked() || part.GetSystemLocked() || part.IsDeleted())
                 return;
             // The tags on the supports take the tag values of the panel.

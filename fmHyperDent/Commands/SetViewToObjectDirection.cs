@@ -57,7 +57,7 @@ namespace fmHyperDent.Commands
                     return false;
                 }
 
-                SetViewDirection((Scene)cc.Scene, GetViewerDirection(selected, np));
+                SetViewDirection(cc.Scene, GetViewerDirection(selected, np));
             }
             catch (Exception ex)
             {

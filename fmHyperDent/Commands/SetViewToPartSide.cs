@@ -257,24 +257,24 @@ namespace fmHyperDent.Commands
                         if (viewerDir.Z < 0)
                         {
                             if (mImmediate)
-                                ((Scene)cc.Scene).SetTopViewImmediate(o, graphicViewPivotPoint);
+                                cc.Scene.SetTopViewImmediate(o, graphicViewPivotPoint);
                             else
-                                ((Scene)cc.Scene).SetTopView(o, graphicViewPivotPoint, rotationAxis);
+                                cc.Scene.SetTopView(o, graphicViewPivotPoint, rotationAxis);
                         }
                         else
                         {
                             if (mImmediate)
-                                ((Scene)cc.Scene).SetBottomViewImmediate(o, graphicViewPivotPoint);
+                                cc.Scene.SetBottomViewImmediate(o, graphicViewPivotPoint);
                             else
-                                ((Scene)cc.Scene).SetBottomView(o, graphicViewPivotPoint, rotationAxis);
+                                cc.Scene.SetBottomView(o, graphicViewPivotPoint, rotationAxis);
                         }
                     }
                     else
                     {
                         if (mImmediate)
-                            ((Scene)mCc.Scene).SetCustomViewDirectionImmediate(viewerDir.X, viewerDir.Y, viewerDir.Z, graphicViewPivotPoint);
+                            mCc.Scene.SetCustomViewDirectionImmediate(viewerDir.X, viewerDir.Y, viewerDir.Z, graphicViewPivotPoint);
                         else
-                            ((Scene)mCc.Scene).SetCustomViewDirection(viewerDir.X, viewerDir.Y, viewerDir.Z, graphicViewPivotPoint);
+                            mCc.Scene.SetCustomViewDirection(viewerDir.X, viewerDir.Y, viewerDir.Z, graphicViewPivotPoint);
                     }
                 }
 
