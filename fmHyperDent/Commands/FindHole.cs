@@ -22,8 +22,7 @@ namespace fmHyperDent.Commands {
 
         #region FindFeatureBase specifics
         public override List<System.Type> GetValidCommandsInContext(CommandContext cc) {
-            List<System.Type> validTypesInContext= base.GetValidCommandsInContext(cc);
-			return validTypesInContext;
+            return base.GetValidCommandsInContext(cc);
 		}
         #endregion
 

@@ -449,8 +449,7 @@ namespace fmHyperDent.Commands
 
         public static string GetIconName( CommandContext cc )
         {
-            string iconName = "PrintCurrentSelection";
-            return iconName;      
+            return "PrintCurrentSelection";
         }
 
         /// <summary>
