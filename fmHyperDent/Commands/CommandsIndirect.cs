@@ -394,8 +394,8 @@ namespace fmHyperDent.Commands
         protected override bool GenerateData(NestedPart nPart, PrepLine preSelectedPrep)
         {
             // This type string selects the abutment mill macro.
-            GenerateBiteSplintParameters cO3dP = new GenerateBiteSplintParameters();
-            return cO3dP.Generate(nPart, preSelectedPrep, "CMillMacroAbutment");
+            GenerateBiteSplintParameters cMMA = new GenerateBiteSplintParameters();
+            return cMMA.Generate(nPart, preSelectedPrep, "CMillMacroAbutment");
         }
     }
 }

@@ -190,7 +190,7 @@ namespace fmHyperDent.Commands
 						{
 							// The 0.3f argument is passed through to the sketch creator along with
 							// the ImgSize dimensions.
-							using (Bitmap image2 = dlg.CreateProjectSketch(ImgSize.Width, ImgSize.Height, 0.3f))
+							using (Bitmap bitmap = dlg.CreateProjectSketch(ImgSize.Width, ImgSize.Height, 0.3f))
 							{
 								// The preview is written beside the target file under the same
 								// base name with .png, e.g. C:\cases\A1.fmprj gives
@@ -200,11 +200,11 @@ namespace fmHyperDent.Commands
 								{
 									previewWritten = true;
 									if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
-										image2.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
+										bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
 									else if (StringUtil.EqualsNonCaseSensitive(".png", ".png"))
-										image2.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+										bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
 									else
-										image2.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
+										bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
 								}
 							}
 						}
@@ -225,17 +225,17 @@ namespace fmHyperDent.Commands
 							List<BlankImageData> imageData = CalcInfoConverter.GetBlankImageDataFromModel(model, listBlankModels, false);
 							using (BlankImageCreator dlg = new BlankImageCreator(data, imageData, blankModel, null))
 							{
-								using (Bitmap image2 = dlg.GetRealImage(blankModel))
+								using (Bitmap bitmap = dlg.GetRealImage(blankModel))
 								{
 									using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoput + ".png", FileMode.Create, FileAccess.Write))
 									{
 										previewWritten = true;
 										if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
-											image2.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
+											bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
 										else if (StringUtil.EqualsNonCaseSensitive(".png", ".png"))
-											image2.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+											bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
 										else
-											image2.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
+											bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
 									}
 								}
 							}

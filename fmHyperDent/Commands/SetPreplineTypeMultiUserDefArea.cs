@@ -116,10 +116,10 @@ namespace fmHyperDent.Commands
 				Sylenix.Dental.AppGlobals appSettings;
 				if (!mCanCreate_Userdefarea.HasValue)
 				{
-					const string label_MOGPT = "opButtonDrawUserDefAreaVisible";
+					const string settingName = "opButtonDrawUserDefAreaVisible";
 					bool defaultValue = true;
 					appSettings = Sylenix.AppBase.Application.Instance?.AppSettings;
-					object enabled = appSettings?.GetValue(label_MOGPT);
+					object enabled = appSettings?.GetValue(settingName);
 
 					// The setting falls back to true when the application, its settings or the key
 					// are missing. A stored value that is not a bool throws an
