@@ -58,10 +58,10 @@ namespace fmHyperDent.Commands
             bool result = false;
             try
             {
-                List<NestedPart> selNestedPerts = cc.AtLeastOneFreeObjectSelected<NestedPart>();
-                if (selNestedPerts != null)
+                List<NestedPart> selNestedParts = cc.AtLeastOneFreeObjectSelected<NestedPart>();
+                if (selNestedParts != null)
                 {
-                    foreach (NestedPart nPart in selNestedPerts)
+                    foreach (NestedPart nPart in selNestedParts)
                     {
                         if (nPart == null) continue;
                         Vector3d up = new Vector3d(0, 0, 1);

@@ -45,7 +45,7 @@ namespace fmHyperDent.Commands
         /// </summary>
         public override bool Execute(CommandContext cc)
         {
-            bool bUpdateDepedents = mPart.UpdateDependents;
+            bool bUpdateDependents = mPart.UpdateDependents;
             mPart.UpdateDependents = false;
 
             try
@@ -68,7 +68,7 @@ namespace fmHyperDent.Commands
                     // Runs after the commit, so it is not part of the undo transaction above.
                     suggestPos.ApplyZPosSuggestion();
                 }
-                mPart.UpdateDependents = bUpdateDepedents;
+                mPart.UpdateDependents = bUpdateDependents;
                 commandMessage.MessageType = CommandMessage.MessageTypeEnum.SUCCESS;
                 FireCommandEnded();
             }
@@ -76,7 +76,7 @@ namespace fmHyperDent.Commands
             {
                 // mPart may be null if PostExecute already ran; the flag is restored before the
                 // rollback.
-                if (mPart != null) mPart.UpdateDependents = bUpdateDepedents;
+                if (mPart != null) mPart.UpdateDependents = bUpdateDependents;
                 // The rollback uses the model captured in PreExecute, not cc.Model.
                 mModel.GetUndoManager().RollbackTransaction();
 

@@ -164,7 +164,7 @@ namespace fmHyperDent.Commands
 				{
 					ModelDatabase db = new ModelDatabase(saveName);
 					string savePath = Path.GetDirectoryName(saveName);
-					string saveNameWithoput = Path.GetFileNameWithoutExtension(saveName);
+					string saveNameWithoutExt = Path.GetFileNameWithoutExtension(saveName);
 
 					// Defaults to 1 (photo-like image) when no settings store is available; 0
 					// selects the sketch, and any other value writes no preview file.
@@ -196,7 +196,7 @@ namespace fmHyperDent.Commands
 								// base name with .png, e.g. C:\cases\A1.fmprj gives
 								// C:\cases\A1.png; an existing file of that name is overwritten
 								// and then deleted after the save.
-								using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoput + ".png", FileMode.Create, FileAccess.Write))
+								using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoutExt + ".png", FileMode.Create, FileAccess.Write))
 								{
 									previewWritten = true;
 									if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
@@ -227,7 +227,7 @@ namespace fmHyperDent.Commands
 							{
 								using (Bitmap bitmap = dlg.GetRealImage(blankModel))
 								{
-									using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoput + ".png", FileMode.Create, FileAccess.Write))
+									using (FileStream fs = new FileStream(savePath + "\\" + saveNameWithoutExt + ".png", FileMode.Create, FileAccess.Write))
 									{
 										previewWritten = true;
 										if (StringUtil.EqualsNonCaseSensitive(".png", ".jpeg"))
@@ -245,12 +245,12 @@ namespace fmHyperDent.Commands
 
 					// The preview path is passed to the database save so the image is embedded
 					// with the blank; the temporary PNG is removed right after.
-					db.SaveModel(blankModel, previewWritten ? savePath + "\\" + saveNameWithoput + ".png" : string.Empty);
+					db.SaveModel(blankModel, previewWritten ? savePath + "\\" + saveNameWithoutExt + ".png" : string.Empty);
 
 					// Failure to delete the temporary preview is ignored; the blank itself has
 					// already been saved.
 					try
-					{ if (previewWritten) File.Delete(savePath + "\\" + saveNameWithoput + ".png"); }
+					{ if (previewWritten) File.Delete(savePath + "\\" + saveNameWithoutExt + ".png"); }
 					catch { }
 
 					commandMessage.MessageType = CommandMessage.MessageTypeEnum.Success;
