@@ -872,8 +872,7 @@ namespace melreLor
 				case UpdateCycleEnum.Week:
 					{
 						var diff = (int)StartCycleWeek - (int)now.DayOfWeek;
-						var result = now.Date.AddDays ( diff > 0 ? diff - 7 : diff );
-						return result;
+						return now.Date.AddDays ( diff > 0 ? diff - 7 : diff );
 					}
 
 				case UpdateCycleEnum.Month:
