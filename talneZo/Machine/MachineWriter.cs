@@ -113,25 +113,25 @@ namespace talneZo.Machine
                     XmlNode Tools = doc.CreateElement("Tools");
                     foreach (Tool tool in machine.ToolCollection)
                     {
-                        XmlNode attTool = doc.CreateElement("Tool");
+                        XmlNode toolNode = doc.CreateElement("Tool");
 
                         attribute = doc.CreateAttribute("Name");
                         attribute.Value = tool.Name;
-                        attTool.Attributes.Append(attribute);
+                        toolNode.Attributes.Append(attribute);
 
                         attribute = doc.CreateAttribute("StockNumber");
                         attribute.Value = tool.StockNumber.ToString();
-                        attTool.Attributes.Append(attribute);
+                        toolNode.Attributes.Append(attribute);
 
                         attribute = doc.CreateAttribute("ReplaceTime");
                         attribute.Value = tool.ReplaceTime.ToString();
-                        attTool.Attributes.Append(attribute);
+                        toolNode.Attributes.Append(attribute);
 
                         attribute = doc.CreateAttribute("WorkTime");
                         attribute.Value = tool.WorkTime.ToString();
-                        attTool.Attributes.Append(attribute);
+                        toolNode.Attributes.Append(attribute);
 
-                        Tools.AppendChild(attTool);
+                        Tools.AppendChild(toolNode);
                     }
                     machineNode.AppendChild(Tools);
 
