@@ -519,28 +519,28 @@ namespace talneZo.Machine
 
                     LocString locStr = new LocString("Form_MachConnect_Setup_MachineError", "Please fix the machine error on '[name]' to continue.");
                     locStr.InsertParameter("name", machCon.MachineName);
-                    LocString button1 = new LocString("Form_MachConnect_Option_CancelProcess", "Cancel process");
+                    LocString cancelProcessLabel = new LocString("Form_MachConnect_Option_CancelProcess", "Cancel process");
 
                     #region Non-Modal MessageBox
                     // The message holds the localized request, a line break and the joined machine
                     // errors. Its Cancel option is handled in OnMessageItemClick.
                     CreateMessage(MessageItemType.MachineConnectEndedError, locStr.GetString() + "\n" + sbError,
                         new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.Cancel, button1.GetString()),
+                                new MessageOption(MessageItemIcon.Cancel, cancelProcessLabel.GetString()),
                             }, machCon);
                     #endregion
                     #endregion
                     break;
                 case MachineConnect.FatalError:
                     #region FatalError
-                    LocString locStr6 = new LocString("Form_MachConnect_Setup_FatalNamedError", "Fatal error occured on machine '[name]'. Process is being cancelled.");
-                    locStr6.InsertParameter("name", machCon.MachineName);
-                    LocString button6 = new LocString("General_OK", "OK");
+                    LocString fatalErrorText = new LocString("Form_MachConnect_Setup_FatalNamedError", "Fatal error occured on machine '[name]'. Process is being cancelled.");
+                    fatalErrorText.InsertParameter("name", machCon.MachineName);
+                    LocString fatalErrorOkLabel = new LocString("General_OK", "OK");
 
                     #region Non-Modal MessageBox
-                    CreateMessage(MessageItemType.MachineConnectEndedError, locStr6.GetString(),
+                    CreateMessage(MessageItemType.MachineConnectEndedError, fatalErrorText.GetString(),
                         new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button6.GetString()),
+                                new MessageOption(MessageItemIcon.OK, fatalErrorOkLabel.GetString()),
                             }, machCon);
                     #endregion
 
@@ -577,14 +577,14 @@ namespace talneZo.Machine
                     // status changes nothing.
                     if (machCon.IsFinished)
                     {
-                        LocString locStr2 = new LocString("MachineConnect_EndedSucces", "Machining process on '[name]' has been successfully finished.");
-                        locStr2.InsertParameter("name", machCon.MachineName);
-                        LocString button2 = new LocString("General_OK", "OK");
+                        LocString finishedText = new LocString("MachineConnect_EndedSucces", "Machining process on '[name]' has been successfully finished.");
+                        finishedText.InsertParameter("name", machCon.MachineName);
+                        LocString finishedOkLabel = new LocString("General_OK", "OK");
 
                         #region Non-Modal MessageBox
-                        CreateMessage(MessageItemType.MachineConnectEndedSuccess, locStr2.GetString(),
+                        CreateMessage(MessageItemType.MachineConnectEndedSuccess, finishedText.GetString(),
                             new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button2.GetString()),
+                                new MessageOption(MessageItemIcon.OK, finishedOkLabel.GetString()),
                             }, machCon);
                         #endregion
 
@@ -597,16 +597,16 @@ namespace talneZo.Machine
                     #region CancelDone
                     if (!machCon.IsFinished)
                     {
-                        LocString locStr4 = new LocString("Form_MachConnect_Setup_CancelNamedQuestion", "Job was cancelled on machine '[name]'. Do you wish to continue the process?");
-                        locStr4.InsertParameter("name", machCon.MachineName);
-                        LocString button4 = new LocString("General_Continue", "Continue");
-                        LocString button2 = new LocString("General_Cancel", "Cancel");
+                        LocString cancelQuestionText = new LocString("Form_MachConnect_Setup_CancelNamedQuestion", "Job was cancelled on machine '[name]'. Do you wish to continue the process?");
+                        cancelQuestionText.InsertParameter("name", machCon.MachineName);
+                        LocString continueLabel = new LocString("General_Continue", "Continue");
+                        LocString cancelLabel = new LocString("General_Cancel", "Cancel");
 
                         #region Non-Modal MessageBox
-                        CreateMessage(MessageItemType.QuestionYesNoCancel, locStr4.GetString(),
+                        CreateMessage(MessageItemType.QuestionYesNoCancel, cancelQuestionText.GetString(),
                             new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button4.GetString()),
-                                new MessageOption(MessageItemIcon.Cancel, button2.GetString()),
+                                new MessageOption(MessageItemIcon.OK, continueLabel.GetString()),
+                                new MessageOption(MessageItemIcon.Cancel, cancelLabel.GetString()),
                             }, machCon);
                         #endregion
 
@@ -617,14 +617,14 @@ namespace talneZo.Machine
                     }
                     else
                     {
-                        LocString locStr5 = new LocString("Form_MachConnect_Status_CancelledNamed", "Process cancelled on machine '[name]'.");
-                        locStr5.InsertParameter("name", machCon.MachineName);
-                        LocString button5 = new LocString("General_OK", "OK");
+                        LocString cancelledText = new LocString("Form_MachConnect_Status_CancelledNamed", "Process cancelled on machine '[name]'.");
+                        cancelledText.InsertParameter("name", machCon.MachineName);
+                        LocString cancelledOkLabel = new LocString("General_OK", "OK");
 
                         #region Non-Modal MessageBox
-                        CreateMessage(MessageItemType.QuestionYesNoCancel, locStr5.GetString(),
+                        CreateMessage(MessageItemType.QuestionYesNoCancel, cancelledText.GetString(),
                             new List<MessageOption> {
-                                new MessageOption(MessageItemIcon.OK, button5.GetString()),
+                                new MessageOption(MessageItemIcon.OK, cancelledOkLabel.GetString()),
                             }, machCon);
                         #endregion
                     }
