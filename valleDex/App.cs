@@ -637,11 +637,11 @@ namespace valleDex
                 // nothing is cached while mApp is null.
                 if (mProdClass == 0 && mApp != null)
                 {
-                    var profClass = this.CommandLineOptions.ProdClass;
+                    var prodClass = this.CommandLineOptions.ProdClass;
                     // A positive ProdClass from the command line wins. Otherwise it is
                     // ProductContext / 10000 with integer division, e.g. 123456 / 10000 = 12.
-                    if (profClass > 0)
-                        mProdClass = (int)profClass;
+                    if (prodClass > 0)
+                        mProdClass = (int)prodClass;
                     else if (mApp != null)
                         mProdClass = this.ProductContext / 10000;
                 }
