@@ -641,7 +641,7 @@ namespace valleDex
                     // A positive ProdClass from the command line wins. Otherwise it is
                     // ProductContext / 10000 with integer division, e.g. 123456 / 10000 = 12.
                     if (prodClass > 0)
-                        mProdClass = (int)prodClass;
+                        mProdClass = prodClass;
                     else if (mApp != null)
                         mProdClass = this.ProductContext / 10000;
                 }
