@@ -156,9 +156,9 @@ namespace fmMeshReducer
 				string language = null;
 				if (AppGlobals.Instance() != null)
 				{
-					object prop_langauge = AppGlobals.Instance().GetValue("language");
+					object languageValue = AppGlobals.Instance().GetValue("language");
 					// The cast throws if the setting holds a non-string value.
-					language = (prop_langauge != null) ? (string)prop_langauge : string.Empty;
+					language = (languageValue != null) ? (string)languageValue : string.Empty;
 				}
 				if (!string.IsNullOrEmpty(language))
 				{
