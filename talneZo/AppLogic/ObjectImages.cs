@@ -108,167 +108,167 @@ namespace talneZo.AppLogic
             // PartType leaves pType null and ends in the coping fallback.
             pType = iPType as PartType;
 
-            string imgpartpositif = string.Empty;
+            string baseImageName = string.Empty;
             if (pType == PartType.Coping())
             {
-                imgpartpositif = "icon_coping";
+                baseImageName = "icon_coping";
             }
             // This if is not chained to the coping check above. A coping still keeps "icon_coping"
             // only because it matches none of the branches below and the fallback sets the same
             // name.
             if (pType == PartType.CopingFine())
             {
-                imgpartpositif = "icon_copingfine";
+                baseImageName = "icon_copingfine";
             }
             else if (pType == PartType.CopingBridge())
             {
-                imgpartpositif = "icon_coping_bridge";
+                baseImageName = "icon_coping_bridge";
             }
             else if (pType == PartType.Crown())
             {
-                imgpartpositif = "icon_crown";
+                baseImageName = "icon_crown";
             }
             else if (pType == PartType.CrownBridge())
             {
-                imgpartpositif = "icon_crown_bridge";
+                baseImageName = "icon_crown_bridge";
             }
             else if (pType == PartType.Telescope())
             {
-                imgpartpositif = "icon_telescope";
+                baseImageName = "icon_telescope";
             }
             else if (pType == PartType.Abutment())
             {
-                imgpartpositif = "icon_abutment";
+                baseImageName = "icon_abutment";
             }
             else if (pType == PartType.AbutmentCrown())
             {
-                imgpartpositif = "icon_abutmentcrown";
+                baseImageName = "icon_abutmentcrown";
             }
             else if (pType == PartType.AbutmentBridge())
             {
-                imgpartpositif = "icon_abutment_bridge";
+                baseImageName = "icon_abutment_bridge";
             }
             else if (pType == PartType.AbutmentCrownBridge())
             {
-                imgpartpositif = "icon_abutmentcrown_bridge";
+                baseImageName = "icon_abutmentcrown_bridge";
             }
             else if (pType == PartType.Onlay())
             {
-                imgpartpositif = "icon_onlay";
+                baseImageName = "icon_onlay";
             }
             else if (pType == PartType.OnlayCrown())
             {
-                imgpartpositif = "icon_onlaycrown";
+                baseImageName = "icon_onlaycrown";
             }
             else if (pType == PartType.Overpress())
             {
-                imgpartpositif = "icon_overpress";
+                baseImageName = "icon_overpress";
             }
             else if (pType == PartType.OnlayBridge())
             {
-                imgpartpositif = "icon_inlaycoping_bridge";
+                baseImageName = "icon_inlaycoping_bridge";
             }
             else if (pType == PartType.OnlayCrownBridge())
             {
-                imgpartpositif = "icon_inlaycrown_bridge";
+                baseImageName = "icon_inlaycrown_bridge";
             }
             else if (pType == PartType.Test())
             {
                 // Test and Bitesplint share one icon.
-                imgpartpositif = "icon_bitesplint";
+                baseImageName = "icon_bitesplint";
             }
             else if (pType == PartType.Bitesplint())
             {
-                imgpartpositif = "icon_bitesplint";
+                baseImageName = "icon_bitesplint";
             }
             else if (pType == PartType.Model())
             {
-                imgpartpositif = "icon_model";
+                baseImageName = "icon_model";
             }
             else if (pType == PartType.ModelStump())
             {
-                imgpartpositif = "icon_modelstump";
+                baseImageName = "icon_modelstump";
             }
             else if (pType == PartType.LowerDenture())
             {
-                imgpartpositif = "icon_lowerdenture";
+                baseImageName = "icon_lowerdenture";
             }
             else if (pType == PartType.UpperDenture())
             {
-                imgpartpositif = "icon_upperdenture";
+                baseImageName = "icon_upperdenture";
             }
             else if (pType == PartType.BitesplintTooth())
             {
-                imgpartpositif = "icon_AnatomicalBitespint";
+                baseImageName = "icon_AnatomicalBitespint";
             }
             else if (pType == PartType.LowerPartial())
             {
-                imgpartpositif = "icon_LowerPartial";
+                baseImageName = "icon_LowerPartial";
             }
             else if (pType == PartType.VeneerBridge())
             {
-                imgpartpositif = "icon_MarylandBridge";
+                baseImageName = "icon_MarylandBridge";
             }
             else if (pType == PartType.ReducedAbutmentCrown())
             {
-                imgpartpositif = "icon_ReducedAbutmentCrown";
+                baseImageName = "icon_ReducedAbutmentCrown";
             }
             else if (pType == PartType.ReducedAbutmentCrownBridge())
             {
-                imgpartpositif = "icon_ReducedAbutmentCrownBridge";
+                baseImageName = "icon_ReducedAbutmentCrownBridge";
             }
             else if (pType == PartType.SecondaryTelescope())
             {
-                imgpartpositif = "icon_SecondaryTelescope";
+                baseImageName = "icon_SecondaryTelescope";
             }
             else if (pType == PartType.SecondaryTelescopeBridge())
             {
-                imgpartpositif = "icon_SecondaryTelescopeBridge";
+                baseImageName = "icon_SecondaryTelescopeBridge";
             }
             else if (pType == PartType.ThimbleBridge())
             {
-                imgpartpositif = "icon_ThimbleBridge";
+                baseImageName = "icon_ThimbleBridge";
             }
             else if (pType == PartType.UpperPartial())
             {
-                imgpartpositif = "icon_UpperPartial";
+                baseImageName = "icon_UpperPartial";
             }
             else if (pType == PartType.Veneer())
             {
-                imgpartpositif = "icon_veneer";
+                baseImageName = "icon_veneer";
             }
             else
             {
                 // coping as fallback
-                imgpartpositif = "icon_coping";
+                baseImageName = "icon_coping";
             }
 
             // Tries the "_neg" variant first. The second lookup without "_neg" serves as the
             // fallback, and null comes back only if neither resource exists.
-            string imgpartnegative = imgpartpositif;
+            string imageName = baseImageName;
             if (preferNegative)
-                imgpartnegative += "_neg";
+                imageName += "_neg";
 
-            imgpartnegative += $"_{dim}";
+            imageName += $"_{dim}";
 
             rval = null;
-            if (!string.IsNullOrEmpty(imgpartnegative))
+            if (!string.IsNullOrEmpty(imageName))
             {
-                rval = ImageConverter.ConvertImage(imgpartnegative);
+                rval = ImageConverter.ConvertImage(imageName);
                 if (rval != null)
                 {
                     return rval;
                 }
             }
 
-            imgpartnegative = imgpartpositif;
+            imageName = baseImageName;
 
-            imgpartnegative += $"_{dim}";
+            imageName += $"_{dim}";
 
             rval = null;
-            if (!string.IsNullOrEmpty(imgpartnegative))
+            if (!string.IsNullOrEmpty(imageName))
             {
-                rval = ImageConverter.ConvertImage(imgpartnegative);
+                rval = ImageConverter.ConvertImage(imageName);
                 if (rval != null)
                 {
                     return rval;
