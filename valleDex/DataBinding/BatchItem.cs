@@ -38,17 +38,17 @@ namespace valleDex.DataBinding
         /// Progress milestones in percent, in session order: open project 8, check parts 12, select
         /// models 13, calculate from 14, calculation maps 19 to 99, closing 99, finished 100.
         /// </summary>
-        private const int ProgressPercentage1 = 8;
+        private const int ProgressOpenProject = 8;
 
-        private const int ProgressPercentage2 = 12;
+        private const int ProgressCheckParts = 12;
 
-        private const int ProgressPercentage3 = 13;
+        private const int ProgressSelectModels = 13;
 
-        private const int ProgressPercentage4 = 14;
+        private const int ProgressCalculate = 14;
 
-        private const int ProgressPercentage5 = 19;
+        private const int ProgressCalculationStart = 19;
 
-        private const int ProgressPercentage6 = 99;
+        private const int ProgressCalculationEnd = 99;
 
         #endregion
         #region Fields
@@ -111,7 +111,7 @@ namespace valleDex.DataBinding
         {
             // Maps the session's 0..100 calculation progress onto 19..99, e.g. 50 gives 19 + 50 *
             // 80 / 100 = 59.
-            ProgressPercentage = ProgressPercentage5 + progressPercentage * (ProgressPercentage6 - ProgressPercentage5) / 100;
+            ProgressPercentage = ProgressCalculationStart + progressPercentage * (ProgressCalculationEnd - ProgressCalculationStart) / 100;
         }
 
         /// <summary>
@@ -488,7 +488,7 @@ namespace valleDex.DataBinding
             session.ProgressChanged += OnProgressChanged;
             session.TextMessageReceived += OnTextMessageReceived;
 
-            ProgressPercentage = ProgressPercentage1;
+            ProgressPercentage = ProgressOpenProject;
             ProgressText = new LocString("ProductionCenter_Progress_OpeningProject", "Opening project");
 
             var logText = new LocString("ProductionCenter_LogMessage_OpeningProject", "Opening project \"[projectPath]\"");
@@ -507,7 +507,7 @@ namespace valleDex.DataBinding
                 return false;
             }
 
-            ProgressPercentage = ProgressPercentage2;
+            ProgressPercentage = ProgressCheckParts;
             text = new LocString("ProductionCenter_Progress_CheckingParts", "Checking parts");
             ProgressText = text;
             WriteLogMessage(text, BatchLogMessageClient.ProductionCenter, BatchLogMessageLevel.Info);
@@ -580,7 +580,7 @@ namespace valleDex.DataBinding
                 return false;
             }
 
-            ProgressPercentage = ProgressPercentage3;
+            ProgressPercentage = ProgressSelectModels;
             text = new LocString("ProductionCenter_Progress_SelectingModels", "Selecting models");
             ProgressText = text;
             WriteLogMessage(text, BatchLogMessageClient.ProductionCenter, BatchLogMessageLevel.Info);
@@ -597,7 +597,7 @@ namespace valleDex.DataBinding
                 return false;
             }
 
-            ProgressPercentage = ProgressPercentage4;
+            ProgressPercentage = ProgressCalculate;
             text = new LocString("ProductionCenter_Progress_Calculating", "Calculating");
             ProgressText = text;
             WriteLogMessage(text, BatchLogMessageClient.ProductionCenter, BatchLogMessageLevel.Info);
@@ -607,7 +607,7 @@ namespace valleDex.DataBinding
             var success = session.Calculate();
             session.ProgressChanged -= OnProgressChanged;
             
-            ProgressPercentage = ProgressPercentage6;
+            ProgressPercentage = ProgressCalculationEnd;
             text = new LocString("ProductionCenter_Progress_ClosingInstance", "Closing instance");
             ProgressText = text;
             WriteLogMessage(text, BatchLogMessageClient.ProductionCenter, BatchLogMessageLevel.Info);
