@@ -101,7 +101,7 @@ namespace talneZo.Machine
 
                     // Tool slots 0 to 19 are polled. Slots with a null or empty name are skipped,
                     // so ToolCollection keeps slot order but can hold fewer than 20 tools.
-                    for (int j = 0; j < 20; j++)
+                    for (int j = 0; j < Constants.ToolStockMAX; j++)
                     {
                         string toolName = api.GetToolName(machineName, j);
                         if (!string.IsNullOrEmpty(toolName))
