@@ -208,22 +208,22 @@ namespace talneZo.Machine
         {
             get
             {
-                string strTemp = string.Empty;
+                string ppOutMode = string.Empty;
 
                 var appSettings = Sylenix.AppBase.Application.Instance.AppSettings;
 
                 if (appSettings != null)
                 {
-                    var tempObj = appSettings.GetValue("ppoutmode");
-                    if (tempObj != null)
+                    var ppOutModeValue = appSettings.GetValue("ppoutmode");
+                    if (ppOutModeValue != null)
                     {
-                        strTemp = (string)tempObj;
+                        ppOutMode = (string)ppOutModeValue;
                     }
                 }
 
                 // True only when the "ppoutmode" setting is exactly "autoexec". A non-string
                 // setting value makes the cast throw.
-                if (!string.IsNullOrEmpty(strTemp) && strTemp == "autoexec")
+                if (!string.IsNullOrEmpty(ppOutMode) && ppOutMode == "autoexec")
                 {
                     return true;
                 }
