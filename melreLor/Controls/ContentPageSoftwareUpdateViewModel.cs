@@ -433,14 +433,14 @@ namespace melreLor.Controls
                 // if a remote-access-URL has expired a re-query would be done anyway on clicking the button
                 // so it is okay if the determination(-request) fails
                 var lastTaskInLine = new Task(() => { });
-                var lineOfDetItems = lastTaskInLine;
+                var firstTaskInLine = lastTaskInLine;
                 foreach (var item in Items)
                 {
                     // each continuation runs after the previous one whether it failed or not, so
                     // one failed size request does not stop the rest
                     lastTaskInLine = lastTaskInLine.ContinueWith(t => item.DetermineFileSize());
                 }
-                BackgroundThreads.AddAndStart(lineOfDetItems);
+                BackgroundThreads.AddAndStart(firstTaskInLine);
             }
             logger.Log_Debug("passed");
         }
