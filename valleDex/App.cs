@@ -33,7 +33,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using wf = System.Windows.Forms;
-using xint = fmInterfaceBase;
+using interfaceBase = fmInterfaceBase;
 using Application = System.Windows.Application;
 
 namespace valleDex
@@ -350,23 +350,23 @@ namespace valleDex
                 Visible = true
             };
 
-            mMenuItemShow = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Show", "Show"), Globals.GetImage("show_24"), (s, e) => Execute_Show());
+            mMenuItemShow = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Show", "Show"), Globals.GetImage("show_24"), (s, e) => Execute_Show());
             // Bold marks Show as the default action, matching the left double-click on the icon.
             mMenuItemShow.Font = new System.Drawing.Font(mMenuItemShow.Font, System.Drawing.FontStyle.Bold);
             mNotifyIcon.MouseDoubleClick += OnMouseDoubleClick;
 
-            mMenuItemPause = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Pause", "Pause"), Globals.GetImage("pause_24"), (s, e) => Execute_PlayPause());
-            mMenuItemPlay = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Play", "Play"), Globals.GetImage("start_24"), (s, e) => Execute_PlayPause());
+            mMenuItemPause = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Pause", "Pause"), Globals.GetImage("pause_24"), (s, e) => Execute_PlayPause());
+            mMenuItemPlay = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Play", "Play"), Globals.GetImage("start_24"), (s, e) => Execute_PlayPause());
             BatchProcessor.StateChanged += OnStateChanged;
             UpdateNotifyIconPlayPause();
 
             menu.Items.Add(new wf.ToolStripSeparator());
             // Tag links each command to its menu item so OnCanExecuteChanged can enable or disable
             // it.
-            SettingsCommand.Tag = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Settings", "Settings"), Globals.GetImage("settings_24"), (s, e) => SettingsCommand.Execute(null));
-            AboutCommand.Tag = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_About", "About"), Globals.GetImage("info_24"), (s, e) => AboutCommand.Execute(null));
+            SettingsCommand.Tag = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Settings", "Settings"), Globals.GetImage("settings_24"), (s, e) => SettingsCommand.Execute(null));
+            AboutCommand.Tag = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_About", "About"), Globals.GetImage("info_24"), (s, e) => AboutCommand.Execute(null));
             menu.Items.Add(new wf.ToolStripSeparator());
-            ExitCommand.Tag = menu.Items.Add(xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Exit", "Exit"), Globals.GetImage("CloseApp_24"), (s, e) => Execute_Exit());
+            ExitCommand.Tag = menu.Items.Add(interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_ContextMenuItem_Exit", "Exit"), Globals.GetImage("CloseApp_24"), (s, e) => Execute_Exit());
         }
 
         private void ShowBalloonTip(string tipText, wf.ToolTipIcon tipIcon)
@@ -392,7 +392,7 @@ namespace valleDex
             // Example: with 2 running batches while paused, the text is the app name + "
             // (paused)\n2 batches currently processing". The singular string is used only for
             // exactly 1; 0 uses the plural.
-            string pause = BatchProcessor.State == BatchProcessorState.Paused ? " (" + xint::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_Tooltip_Paused", "paused") + ")" : string.Empty;
+            string pause = BatchProcessor.State == BatchProcessorState.Paused ? " (" + interfaceBase::AppLogic.MultiLanguageUtil.TranslateStringID("ProductionCenter_Tooltip_Paused", "paused") + ")" : string.Empty;
             var runningProcessesCount = BatchProcessor.RunningProcessesCount;
             LocString locBatchesCurrentlyProcessing;
             if (runningProcessesCount == 1)
@@ -560,7 +560,7 @@ namespace valleDex
             this.IsShowingModalDialog = true;
             try
             {
-                xint::Commands.CommandHandler.GetInstance()?.CommandExe(new SettingsDialog());
+                interfaceBase::Commands.CommandHandler.GetInstance()?.CommandExe(new SettingsDialog());
                 AppGlobalsListener.SendAppGlobalsMessage();
                 // Applies the AutoStart setting as left by the dialog. The line above first loads
                 // the current state into the settings so the dialog shows it.
