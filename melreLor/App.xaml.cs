@@ -1188,13 +1188,13 @@ namespace melreLor
 			Dispatch (
 				( ) =>
 				{
-					if ( sender is ContentPageSoftwareUpdateViewModel viewModel )
+					if ( sender is ContentPageSoftwareUpdateViewModel softwareUpdateViewModel )
 					{
 						var doProceed = true;
 
 						// install update
-						var item = viewModel.GetLatestAvailableUpdateFor ( ApplicationId, Overlay );
-						if ( viewModel.CanExecute_InstallCommand ( ) )
+						var item = softwareUpdateViewModel.GetLatestAvailableUpdateFor ( ApplicationId, Overlay );
+						if ( softwareUpdateViewModel.CanExecute_InstallCommand ( ) )
 						{
 							var sb = new StringBuilder ( );
 							sb.AppendLine ( TranslateStringID ( "UpdateCenter_Message_SoftwareUpdate", "The following software update is available for installation:" ) );
@@ -1210,7 +1210,7 @@ namespace melreLor
 							{
 								doProceed = false;
 								TellUserToCloseHyperDent ( );
-								viewModel.Execute_InstallCommand ( );
+								softwareUpdateViewModel.Execute_InstallCommand ( );
 								RestoreLastUpdateTimestamp ( );
 							}
 							else if ( result == InformationBoxResult.User1 )
@@ -1240,11 +1240,11 @@ namespace melreLor
 						nextViewModel.XmlDownloadDone += OnXmlDownloadDone;
 						nextViewModel.OnLoaded ( );
 					}
-					else if ( sender is ContentPageSelectComponentsViewModel viewModel2 )
+					else if ( sender is ContentPageSelectComponentsViewModel selectComponentsViewModel )
 					{
 						var doProceed = true;
 
-						if ( viewModel2.CanExecute_UpdateAllCommand ( ) )
+						if ( selectComponentsViewModel.CanExecute_UpdateAllCommand ( ) )
 						{
 							bool doInstall;
 							if ( AppUiMode == UiMode.Silent )
@@ -1253,7 +1253,7 @@ namespace melreLor
 							}
 							else
 							{
-								var components = viewModel2.TreeItemsForUpdateAll;
+								var components = selectComponentsViewModel.TreeItemsForUpdateAll;
 								var sb = new StringBuilder ( );
 								if ( components.Skip ( 1 ).Any ( ) )
 								{
@@ -1286,7 +1286,7 @@ namespace melreLor
 							if ( doInstall )
 							{
 								doProceed = false;
-								viewModel2.Execute_UpdateAllCommand();
+								selectComponentsViewModel.Execute_UpdateAllCommand();
 							}
 						}
 
@@ -1302,9 +1302,9 @@ namespace melreLor
 						nextViewModel.XmlDownloadDone += OnXmlDownloadDone;
 						nextViewModel.OnLoaded ( );
 					}
-					else if ( sender is ContentPageNewsViewModel viewModel3 )
+					else if ( sender is ContentPageNewsViewModel newsViewModel )
 					{
-						if ( viewModel3.CurrentNewsItem != null )
+						if ( newsViewModel.CurrentNewsItem != null )
 						{
 							var args = new List<string> { $"-{nameof(UiMode)}:{UiMode.Regular}", "-PushNews" };
 							LaunchExe ( Globals.GetInstance ( ).ExecutingAssemblyLocation, HelperMode.None, true, false, args ); // show as much as possible of DorriVex

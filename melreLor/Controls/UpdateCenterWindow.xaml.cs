@@ -391,28 +391,28 @@ namespace melreLor.Controls
         {
             // Each view model reports its download only once; the handler detaches itself after
             // the first "IsXmlDownloadDone" change.
-            if (sender is ContentPageSelectComponentsViewModel viewModel)
+            if (sender is ContentPageSelectComponentsViewModel selectComponentsViewModel)
             {
                 if (e.PropertyName == "IsXmlDownloadDone")
                 {
                     this.mViewModel.IsSelectComponentsXmlDownloadDone = true;
-                    viewModel.PropertyChanged -= OnPropertyChanged;
+                    selectComponentsViewModel.PropertyChanged -= OnPropertyChanged;
                 }
             }
-            else if (sender is ContentPageSoftwareUpdateViewModel viewModel2)
+            else if (sender is ContentPageSoftwareUpdateViewModel softwareUpdateViewModel)
             {
                 if (e.PropertyName == "IsXmlDownloadDone")
                 {
                     this.mViewModel.IsSoftwareUpdateXmlDownloadDone = true;
-                    viewModel2.PropertyChanged -= OnPropertyChanged;
+                    softwareUpdateViewModel.PropertyChanged -= OnPropertyChanged;
                 }
             }
-            else if (sender is ContentPageNewsViewModel viewModel3)
+            else if (sender is ContentPageNewsViewModel newsViewModel)
             {
                 if (e.PropertyName == "IsXmlDownloadDone")
                 {
                     this.mViewModel.IsNewsXmlDownloadDone = true;
-                    viewModel3.PropertyChanged -= OnPropertyChanged;
+                    newsViewModel.PropertyChanged -= OnPropertyChanged;
                 }
             }
         }
