@@ -2531,10 +2531,10 @@ namespace melreLor
 					var locString = TranslateStringID ( "UpdateCenter_Message_DownloadFinished", "Download finished." );
 					if ( failedDownloads.Any ( ) )
 					{
-						var locString2 = failedDownloads.Count == 1 ? new LocString ( "UpdateCenter_Message_DownloadFailed", "The following download failed:\n[files]" ) : new LocString ( "UpdateCenter_Message_DownloadsFailed", "The following downloads failed:\n[files]" );
-						locString2.InsertParameter ( "files", string.Join ( "\n", failedDownloads.Select ( m => $"• {m}" ) ) );
+						var failedDownloadsText = failedDownloads.Count == 1 ? new LocString ( "UpdateCenter_Message_DownloadFailed", "The following download failed:\n[files]" ) : new LocString ( "UpdateCenter_Message_DownloadsFailed", "The following downloads failed:\n[files]" );
+						failedDownloadsText.InsertParameter ( "files", string.Join ( "\n", failedDownloads.Select ( m => $"• {m}" ) ) );
 
-						locString += "\n\n" + locString2.GetString ( );
+						locString += "\n\n" + failedDownloadsText.GetString ( );
 					}
 
 					ShowCustomMessageBox ( locString, InformationBoxIcon.Information );
@@ -2613,12 +2613,12 @@ namespace melreLor
 					return;
 				}
 
-				var locString2 = missingFilenames.Count == 1
+				var missingFilesText = missingFilenames.Count == 1
 						? new LocString ( "UpdateCenter_Message_DownloadedFileMissing", "The following downloaded file is missing:\n[files]\n\nContinue anyway?" )
 						: new LocString ( "UpdateCenter_Message_DownloadedFilesMissing", "The following downloaded files are missing:\n[files]\n\nContinue anyway?" );
 
-				locString2.InsertParameter ( "files", string.Join ( "\n", missingFilenames.Select ( m => $"• {m}" ) ) );
-				if ( ShowCustomMessageBox ( locString2.GetString ( ), InformationBoxIcon.Question, InformationBoxButtons.OKCancel ) != InformationBoxResult.OK )
+				missingFilesText.InsertParameter ( "files", string.Join ( "\n", missingFilenames.Select ( m => $"• {m}" ) ) );
+				if ( ShowCustomMessageBox ( missingFilesText.GetString ( ), InformationBoxIcon.Question, InformationBoxButtons.OKCancel ) != InformationBoxResult.OK )
 				{
 					return;
 				}
