@@ -588,7 +588,7 @@ namespace melreLor.Controls
 			}
 		}
 
-		private void AfterDownloadXml(Task obj)
+		private void AfterDownloadXml(Task task)
 		{
 			Logger logger = new Logger(GetType(), nameof(AfterDownloadXml));
 

@@ -917,7 +917,7 @@ namespace melreLor.Controls
 				SetTreeItemVisibility(parentTreeItem, allTreeItems);
 			}
 
-		private void AfterDownloadXml(Task obj)
+		private void AfterDownloadXml(Task task)
 			{
 			var log = new Logger(GetType(), nameof(AfterDownloadXml));
 			log.Log_Debug("entered");

@@ -445,7 +445,7 @@ namespace melreLor.Controls
             logger.Log_Debug("passed");
         }
 
-        private void AfterDownloadXml(Task obj)
+        private void AfterDownloadXml(Task task)
         {
             var logger = new Logger(GetType(), "AfterDownloadXml");
             logger.Log_Debug("entered");

@@ -748,7 +748,7 @@ namespace melreLor.Controls
 
 
     // gets called after xml download
-    private void AfterDownloadXml(Task obj)
+    private void AfterDownloadXml(Task task)
     {
       var logger = new Logger(GetType(), "AfterDownloadXml");
       logger.Log_Debug("entered");

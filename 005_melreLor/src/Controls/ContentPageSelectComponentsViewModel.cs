@@ -892,7 +892,7 @@ public sealed class ContentPageSelectComponentsViewModel : INotifyPropertyChange
 	/// The download flag is set before the refresh. Passwords are re-read so that remote items
 	/// unlocked by installed components become visible.
 	/// </summary>
-	private void AfterDownloadXml(Task obj)
+	private void AfterDownloadXml(Task task)
 	{
 		Logger l = new Logger(this.GetType(), "AfterDownloadXml");
 		l.Log_Debug("entered", (LogObj) null, "C:\\Development\\8.1.xx\\hyperDENT\\projects\\melreLor\\Controls\\ContentPageSelectComponentsViewModel.cs", 873, "AfterDownloadXml");

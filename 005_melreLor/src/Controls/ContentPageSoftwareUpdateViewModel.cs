@@ -484,7 +484,7 @@ namespace melreLor.Controls
       log.Log_Debug("passed");
     }
 
-    private void AfterDownloadXml(Task obj)
+    private void AfterDownloadXml(Task task)
     {
       /* set flag */
       var log = new Logger(GetType(), "AfterDownloadXml");
