@@ -333,37 +333,37 @@ namespace fmHyperDent.Operations
                     Matrix3d pwTransform                                    = mSelectedPart.PartToWorldTransformation;
                     ScrewChannelDataUIAccess sa                             = new ScrewChannelDataUIAccess(mSelectedScrewChannel);
 
-                    bool flagSingle                                         = sa.IsSingleDiameterScrewChannel;
+                    bool isSingleDiameter                                   = sa.IsSingleDiameterScrewChannel;
                     // Detected diameters are twice the stored radii, for example MaxRadius 1.25
                     // gives 2.5.
-                    decimal vals2                                           = (decimal) (sa.MaxRadius * 2);
-                    decimal vals3                                           = (decimal) (sa.MinRadius * 2);
+                    decimal detectedMaxDiameter                             = (decimal) (sa.MaxRadius * 2);
+                    decimal detectedMinDiameter                             = (decimal) (sa.MinRadius * 2);
                     // The nominal diameter falls back to the detected diameter unless it was
                     // explicitly modified. An unmodified channel with MaxRadius 1.25 therefore
                     // shows a nominal value of 2.5.
-                    decimal vals4                                           = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : vals2;
-                    decimal vals5                                           = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : vals3;
-                    decimal vals6                                           = (decimal) sa.GetScaledMaxDiameter(pwTransform);
-                    decimal vals7                                           = (decimal) sa.GetScaledMinDiameter(pwTransform);
+                    decimal nominalMaxDiameter                              = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : detectedMaxDiameter;
+                    decimal nominalMinDiameter                              = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : detectedMinDiameter;
+                    decimal scaledMaxDiameter                               = (decimal) sa.GetScaledMaxDiameter(pwTransform);
+                    decimal scaledMinDiameter                               = (decimal) sa.GetScaledMinDiameter(pwTransform);
 
-                    SetTextFromNumVal(vals2, Globals.NrDecimalDigits(), labelContentMaxDiameterDetected);
-                    SetTextFromNumVal(vals6, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
+                    SetTextFromNumVal(detectedMaxDiameter, Globals.NrDecimalDigits(), labelContentMaxDiameterDetected);
+                    SetTextFromNumVal(scaledMaxDiameter, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
                     // Value is assigned after the 0..15 range is set. A nominal or detected
                     // diameter above 15 throws there, and the finally block still runs.
                     customNumericUpDownMaxDiameterNominal.Maximum               = 15;
                     customNumericUpDownMaxDiameterNominal.Minimum               = 0;
-                    customNumericUpDownMaxDiameterNominal.Value                 = vals4;
+                    customNumericUpDownMaxDiameterNominal.Value                 = nominalMaxDiameter;
                     customNumericUpDownMaxDiameterNominal.Enabled               = true;
 
                     customNumericUpDownMinDiameterNominal.Maximum               = 15;
                     customNumericUpDownMinDiameterNominal.Minimum               = 0;
-                    customNumericUpDownMinDiameterNominal.Value                 = vals5;
+                    customNumericUpDownMinDiameterNominal.Value                 = nominalMinDiameter;
                     // The minimum nominal diameter is only editable for channels that have
                     // separate minimum and maximum diameters.
-                    customNumericUpDownMinDiameterNominal.Enabled               = !flagSingle;
+                    customNumericUpDownMinDiameterNominal.Enabled               = !isSingleDiameter;
 
-                    SetTextFromNumVal(vals3, Globals.NrDecimalDigits(), labelContentMinDiameterDetected);
-                    SetTextFromNumVal(vals7, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
+                    SetTextFromNumVal(detectedMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterDetected);
+                    SetTextFromNumVal(scaledMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
 
                 }
                 else
@@ -371,25 +371,24 @@ namespace fmHyperDent.Operations
                 && mSelectedScrewChannels.Count                             > 1)
                 {
                     Matrix3d pwTransform                                    = mSelectedPart.PartToWorldTransformation;
-                    bool flagSingleScrewChannels                            = true;
+                    bool allSingleDiameter                                  = true;
 
-                    decimal vals2                                           = 0;
-                    decimal vals3                                           = 0;
-                    decimal vals4                                           = 0;
-                    decimal vals5                                           = 0;
-                    decimal vals6                                           = 0;
-                    decimal vals7                                           = 0;
+                    decimal firstDetectedMaxDiameter                        = 0;
+                    decimal firstDetectedMinDiameter                        = 0;
+                    decimal firstNominalMaxDiameter                         = 0;
+                    decimal firstNominalMinDiameter                         = 0;
+                    decimal firstScaledMaxDiameter                          = 0;
+                    decimal firstScaledMinDiameter                          = 0;
 
-                    // flag0 marks the first non-null channel, whose values become the displayed
-                    // reference. flag1x, flag2x and flag3x record differences in detected, nominal
-                    // and scaled diameter; a final digit of 0 means maximum and 1 means minimum.
-                    bool flag0                                              = true;
-                    bool flag10                                             = false;
-                    bool flag11                                             = false;
-                    bool flag21                                             = false;
-                    bool flag20                                             = false;
-                    bool flag30                                             = false;
-                    bool flag31                                             = false;
+                    // isFirst marks the first non-null channel, whose values become the displayed
+                    // reference. Each ...IsDifferent flag records that a later channel differs from it.
+                    bool isFirst                                            = true;
+                    bool detectedMaxDiameterIsDifferent                     = false;
+                    bool detectedMinDiameterIsDifferent                     = false;
+                    bool nominalMinDiameterIsDifferent                      = false;
+                    bool nominalMaxDiameterIsDifferent                      = false;
+                    bool scaledMaxDiameterIsDifferent                       = false;
+                    bool scaledMinDiameterIsDifferent                       = false;
 
                     foreach(ScrewChannel sc in mSelectedScrewChannels)
                     {
@@ -401,61 +400,61 @@ namespace fmHyperDent.Operations
                         // One channel with two diameters is enough to enable minimum-nominal
                         // editing for the whole selection.
                         if(! sa.IsSingleDiameterScrewChannel)
-                            flagSingleScrewChannels                         = false;
+                            allSingleDiameter                               = false;
                         
-                        if(flag0)
+                        if(isFirst)
                         {
-                            vals2                                           = (decimal) (sa.MaxRadius * 2);
-                            vals3                                           = (decimal) (sa.MinRadius * 2);
-                            vals4                                           = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : vals2;
-                            vals5                                           = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : vals3;
-                            vals6                                           = (decimal) sa.GetScaledMaxDiameter(pwTransform);
-                            vals7                                           = (decimal) sa.GetScaledMinDiameter(pwTransform);
-                            flag0                                           = false;
+                            firstDetectedMaxDiameter                        = (decimal) (sa.MaxRadius * 2);
+                            firstDetectedMinDiameter                        = (decimal) (sa.MinRadius * 2);
+                            firstNominalMaxDiameter                         = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : firstDetectedMaxDiameter;
+                            firstNominalMinDiameter                         = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : firstDetectedMinDiameter;
+                            firstScaledMaxDiameter                          = (decimal) sa.GetScaledMaxDiameter(pwTransform);
+                            firstScaledMinDiameter                          = (decimal) sa.GetScaledMinDiameter(pwTransform);
+                            isFirst                                         = false;
                             continue;
                         }
 
-                        decimal val2                                        = (decimal) (sa.MaxRadius * 2);
-                        decimal val3                                        = (decimal) (sa.MinRadius * 2);
-                        decimal val4                                        = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : val2;
-                        decimal val5                                        = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : val3;
-                        decimal val6                                        = (decimal) sa.GetScaledMaxDiameter(pwTransform);
-                        decimal val7                                        = (decimal) sa.GetScaledMinDiameter(pwTransform);
+                        decimal detectedMaxDiameter                         = (decimal) (sa.MaxRadius * 2);
+                        decimal detectedMinDiameter                         = (decimal) (sa.MinRadius * 2);
+                        decimal nominalMaxDiameter                          = sa.NominalMaxDiameterModified ? (decimal) sa.NominalMaxDiameter : detectedMaxDiameter;
+                        decimal nominalMinDiameter                          = sa.NominalMinDiameterModified ? (decimal) sa.NominalMinDiameter : detectedMinDiameter;
+                        decimal scaledMaxDiameter                           = (decimal) sa.GetScaledMaxDiameter(pwTransform);
+                        decimal scaledMinDiameter                           = (decimal) sa.GetScaledMinDiameter(pwTransform);
 
                         // Comparing after rounding to three decimals keeps sub-micron noise from
                         // marking a field as differing. For example, 2.5004 and 2.4996 both round
                         // to 2.500 and count as equal.
-                        if(Math.Round(val2,3)                               != Math.Round(vals2,3)) flag10  = true;
-                        if(Math.Round(val4,3)                               != Math.Round(vals4,3)) flag20  = true;
-                        if(Math.Round(val6,3)                               != Math.Round(vals6,3)) flag30  = true;
-                        if(Math.Round(val3,3)                               != Math.Round(vals3,3)) flag11  = true;
-                        if(Math.Round(val5,3)                               != Math.Round(vals5,3)) flag21  = true;
-                        if(Math.Round(val7,3)                               != Math.Round(vals7,3)) flag31  = true;
+                        if(Math.Round(detectedMaxDiameter,3)                != Math.Round(firstDetectedMaxDiameter,3)) detectedMaxDiameterIsDifferent = true;
+                        if(Math.Round(nominalMaxDiameter,3)                 != Math.Round(firstNominalMaxDiameter,3)) nominalMaxDiameterIsDifferent = true;
+                        if(Math.Round(scaledMaxDiameter,3)                  != Math.Round(firstScaledMaxDiameter,3)) scaledMaxDiameterIsDifferent = true;
+                        if(Math.Round(detectedMinDiameter,3)                != Math.Round(firstDetectedMinDiameter,3)) detectedMinDiameterIsDifferent = true;
+                        if(Math.Round(nominalMinDiameter,3)                 != Math.Round(firstNominalMinDiameter,3)) nominalMinDiameterIsDifferent = true;
+                        if(Math.Round(scaledMinDiameter,3)                  != Math.Round(firstScaledMinDiameter,3)) scaledMinDiameterIsDifferent = true;
 
                     }
-                    SetTextFromNumVal(vals2, Globals.NrDecimalDigits(), labelContentMaxDiameterDetected);
-                    SetTextFromNumVal(vals6, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
+                    SetTextFromNumVal(firstDetectedMaxDiameter, Globals.NrDecimalDigits(), labelContentMaxDiameterDetected);
+                    SetTextFromNumVal(firstScaledMaxDiameter, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
                     customNumericUpDownMaxDiameterNominal.Maximum   = 15;
                     customNumericUpDownMaxDiameterNominal.Minimum   = 0;
-                    customNumericUpDownMaxDiameterNominal.Value     = (decimal)vals4;
+                    customNumericUpDownMaxDiameterNominal.Value     = (decimal)firstNominalMaxDiameter;
                     customNumericUpDownMaxDiameterNominal.Enabled   = true;
 
                     customNumericUpDownMinDiameterNominal.Maximum   = 15;
                     customNumericUpDownMinDiameterNominal.Minimum   = 0;
-                    customNumericUpDownMinDiameterNominal.Value     = (decimal)vals5;
-                    customNumericUpDownMinDiameterNominal.Enabled   = !flagSingleScrewChannels;
+                    customNumericUpDownMinDiameterNominal.Value     = (decimal)firstNominalMinDiameter;
+                    customNumericUpDownMinDiameterNominal.Enabled   = !allSingleDiameter;
 
-                    SetTextFromNumVal(vals3, Globals.NrDecimalDigits(), labelContentMinDiameterDetected);
-                    SetTextFromNumVal(vals7, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
+                    SetTextFromNumVal(firstDetectedMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterDetected);
+                    SetTextFromNumVal(firstScaledMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
 
                     // The italics are applied after the text and values have been set. The fonts
                     // were reset to regular at the top, so only differing fields end up italic.
-                    if(flag10) labelContentMaxDiameterDetected.Font             = ItalFont;
-                    if(flag30) labelContentMaxDiameterScaled.Font               = ItalFont;
-                    if(flag20) customNumericUpDownMaxDiameterNominal.Font       = ItalFont;
-                    if(flag11) labelContentMinDiameterDetected.Font             = ItalFont;
-                    if(flag31) labelContentMinDiameterScaled.Font               = ItalFont;
-                    if(flag21) customNumericUpDownMinDiameterNominal.Font       = ItalFont;
+                    if(detectedMaxDiameterIsDifferent) labelContentMaxDiameterDetected.Font = ItalFont;
+                    if(scaledMaxDiameterIsDifferent) labelContentMaxDiameterScaled.Font = ItalFont;
+                    if(nominalMaxDiameterIsDifferent) customNumericUpDownMaxDiameterNominal.Font = ItalFont;
+                    if(detectedMinDiameterIsDifferent) labelContentMinDiameterDetected.Font = ItalFont;
+                    if(scaledMinDiameterIsDifferent) labelContentMinDiameterScaled.Font = ItalFont;
+                    if(nominalMinDiameterIsDifferent) customNumericUpDownMinDiameterNominal.Font = ItalFont;
                 }
             }
             finally

@@ -174,10 +174,10 @@ namespace fmHyperDent.Operations
                         // deflection values are read below.
                         mSelectedPart.CalcInitialDeflectionParams(singleScrewChannel);
 
-                        decimal value1 = (decimal)singleScrewChannel.DeflectionHeightInner;
-                        decimal value2 = (decimal)singleScrewChannel.DeflectionHeightOuter;
-                        decimal value3 = (decimal)singleScrewChannel.DeflectionAngleMax;
-                        bool value4 = singleScrewChannel.MinimizedHole;
+                        decimal innerHeight = (decimal)singleScrewChannel.DeflectionHeightInner;
+                        decimal outerHeight = (decimal)singleScrewChannel.DeflectionHeightOuter;
+                        decimal maxAngle = (decimal)singleScrewChannel.DeflectionAngleMax;
+                        bool minimizedHole = singleScrewChannel.MinimizedHole;
 
                         if (singleScrewChannel.ExternalGeometry != null)
                         {
@@ -189,10 +189,10 @@ namespace fmHyperDent.Operations
                                 // differ. Otherwise the selected channel's own values are shown.
                                 if (channels[0].DeflectionHeightInner != channels[0].DeflectionHeightOuter)
                                 {
-                                    value1 = (decimal)channels[0].DeflectionHeightInner;
-                                    value2 = (decimal)channels[0].DeflectionHeightOuter;
-                                    value3 = (decimal)channels[0].DeflectionAngleMax;
-                                    value4 = channels[0].MinimizedHole;
+                                    innerHeight = (decimal)channels[0].DeflectionHeightInner;
+                                    outerHeight = (decimal)channels[0].DeflectionHeightOuter;
+                                    maxAngle = (decimal)channels[0].DeflectionAngleMax;
+                                    minimizedHole = channels[0].MinimizedHole;
                                 }
                             }
                         }
@@ -201,7 +201,7 @@ namespace fmHyperDent.Operations
                         // the value assigned next has to fall within that range.
                         customNumericUpDownControlInnerDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlInnerDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlInnerDeflectionHeight.Value = Math.Max(0m, value1);
+                        customNumericUpDownControlInnerDeflectionHeight.Value = Math.Max(0m, innerHeight);
                         // Deflection settings are editable only when no external geometry is
                         // attached. With external geometry they stay disabled and only display
                         // values.
@@ -210,19 +210,19 @@ namespace fmHyperDent.Operations
 
                         customNumericUpDownControlOuterDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlOuterDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlOuterDeflectionHeight.Value = Math.Max(0m, value2);
+                        customNumericUpDownControlOuterDeflectionHeight.Value = Math.Max(0m, outerHeight);
                         if (mSelectedScrewChannel.ExternalGeometry == null)
                             customNumericUpDownControlOuterDeflectionHeight.Enabled = true;
 
                         customNumericUpDownControlMaxDeflectionAngle.Maximum = 89;
                         customNumericUpDownControlMaxDeflectionAngle.Minimum = 0;
-                        customNumericUpDownControlMaxDeflectionAngle.Value = value3;
+                        customNumericUpDownControlMaxDeflectionAngle.Value = maxAngle;
                         if (mSelectedScrewChannel.ExternalGeometry == null)
                             customNumericUpDownControlMaxDeflectionAngle.Enabled = true;
 
                         if (mSelectedScrewChannel.ExternalGeometry == null)
                             checkboxMinimizedHole.Enabled = true;
-                        if (value4)
+                        if (minimizedHole)
                         {
                             checkboxMinimizedHole.Checked = true;
                         }
@@ -522,22 +522,21 @@ namespace fmHyperDent.Operations
                     customNumericUpDownControlMaxDeflectionAngle.Enabled = true;
                     checkboxMinimizedHole.Enabled = true;
 
-                    // The mapping is: oldVal3 is the angle, oldVal1 is without-cavity-cylinder,
-                    // oldVal4 is the inner height, oldVal5 is the outer height, oldVal6 is the
-                    // maximum angle and oldVal2 is the minimized hole. Each isIndeterminateN
-                    // matches its oldValN. These compare exactly, without rounding.
-                    bool oldVal1 = false;
-                    bool oldVal2 = false;
-                    double oldVal3 = 0;
-                    double oldVal4 = 0;
-                    double oldVal5 = 0;
-                    double oldVal6 = 0;
-                    bool isIndeterminate1 = false;
-                    bool isIndeterminate2 = false;
-                    bool isIndeterminate3 = false;
-                    bool isIndeterminate4 = false;
-                    bool isIndeterminate5 = false;
-                    bool isIndeterminate6 = false;
+                    // The first non-null channel is the reference. Each firstX value has its
+                    // xIsDifferent flag, set when a later channel differs from it. These compare
+                    // exactly, without rounding.
+                    bool firstWithoutCavityCylinder = false;
+                    bool firstMinimizedHole = false;
+                    double firstAngle = 0;
+                    double firstInnerHeight = 0;
+                    double firstOuterHeight = 0;
+                    double firstMaxAngle = 0;
+                    bool withoutCavityCylinderIsDifferent = false;
+                    bool minimizedHoleIsDifferent = false;
+                    bool angleIsDifferent = false;
+                    bool innerHeightIsDifferent = false;
+                    bool outerHeightIsDifferent = false;
+                    bool maxAngleIsDifferent = false;
                     bool firstTime = true;
 
                     foreach (ScrewChannel channel in screwChannels)
@@ -549,21 +548,21 @@ namespace fmHyperDent.Operations
                         // its values are read.
                         mSelectedPart.CalcInitialDeflectionParams(channel);
 
-                        double value = 0;
+                        double angle = 0;
                         ScrewChannelDataUIAccess scda = new ScrewChannelDataUIAccess(channel);
 
                         // Non-angled channels contribute an angle of 0, so a mix of angled and
                         // non-angled channels is shown as differing.
                         if (scda.IsAngledScrewChannel)
                         {
-                            value = fmHyperDent.AppLogic.GeometricUtilities.CalculateAngleToAxis(channel.MainAxis, channel.OccAxis);
+                            angle = fmHyperDent.AppLogic.GeometricUtilities.CalculateAngleToAxis(channel.MainAxis, channel.OccAxis);
                         }
 
-                        bool val1 = channel.IsAngledScrewChannelWithoutCavityCylinder;
-                        double val3 = channel.DeflectionHeightInner;
-                        double val4 = channel.DeflectionHeightOuter;
-                        double val5 = channel.DeflectionAngleMax;
-                        bool val6 = channel.MinimizedHole;
+                        bool withoutCavityCylinder = channel.IsAngledScrewChannelWithoutCavityCylinder;
+                        double innerHeight = channel.DeflectionHeightInner;
+                        double outerHeight = channel.DeflectionHeightOuter;
+                        double maxAngle = channel.DeflectionAngleMax;
+                        bool minimizedHole = channel.MinimizedHole;
 
                         // One channel whose external geometry overrides the deflection values is
                         // enough to disable deflection editing for the whole selection.
@@ -574,10 +573,10 @@ namespace fmHyperDent.Operations
                             {
                                 if (channels[0].DeflectionHeightInner != channels[0].DeflectionHeightOuter)
                                 {
-                                    val3 = channels[0].DeflectionHeightInner;
-                                    val4 = channels[0].DeflectionHeightOuter;
-                                    val5 = channels[0].DeflectionAngleMax;
-                                    val6 = channels[0].MinimizedHole;
+                                    innerHeight = channels[0].DeflectionHeightInner;
+                                    outerHeight = channels[0].DeflectionHeightOuter;
+                                    maxAngle = channels[0].DeflectionAngleMax;
+                                    minimizedHole = channels[0].MinimizedHole;
 
                                     // selections with a custom external geo can't be edited
                                     customNumericUpDownControlInnerDeflectionHeight.Enabled = false;
@@ -591,49 +590,49 @@ namespace fmHyperDent.Operations
                         if (firstTime)
                         {
                             firstTime = false;
-                            oldVal3 = value;
-                            oldVal1 = val1;
-                            oldVal4 = val3;
-                            oldVal5 = val4;
-                            oldVal6 = val5;
-                            oldVal2 = val6;
+                            firstAngle = angle;
+                            firstWithoutCavityCylinder = withoutCavityCylinder;
+                            firstInnerHeight = innerHeight;
+                            firstOuterHeight = outerHeight;
+                            firstMaxAngle = maxAngle;
+                            firstMinimizedHole = minimizedHole;
                         }
                         else
                         {
-                            if (oldVal3 != value)
+                            if (firstAngle != angle)
                             {
-                                isIndeterminate3 = true;
+                                angleIsDifferent = true;
                             }
-                            if (oldVal1 != val1)
+                            if (firstWithoutCavityCylinder != withoutCavityCylinder)
                             {
-                                isIndeterminate1 = true;
+                                withoutCavityCylinderIsDifferent = true;
                             }
-                            if (oldVal4 != val3)
+                            if (firstInnerHeight != innerHeight)
                             {
-                                isIndeterminate4 = true;
+                                innerHeightIsDifferent = true;
                             }
-                            if (oldVal5 != val4)
+                            if (firstOuterHeight != outerHeight)
                             {
-                                isIndeterminate5 = true;
+                                outerHeightIsDifferent = true;
                             }
-                            if (oldVal6 != val5)
+                            if (firstMaxAngle != maxAngle)
                             {
-                                isIndeterminate6 = true;
+                                maxAngleIsDifferent = true;
                             }
-                            if (oldVal2 != val6)
+                            if (firstMinimizedHole != minimizedHole)
                             {
-                                isIndeterminate2 = true;
+                                minimizedHoleIsDifferent = true;
                             }
                         }
                     }
 
-                    SetTextFromNumVal((decimal)oldVal3, Globals.NrDecimalDigits(), labelAngledScrewChannelAngle);
-                    labelAngledScrewChannelAngle.Font = (true == isIndeterminate3 ? ItalFont : RegularFont);
+                    SetTextFromNumVal((decimal)firstAngle, Globals.NrDecimalDigits(), labelAngledScrewChannelAngle);
+                    labelAngledScrewChannelAngle.Font = (true == angleIsDifferent ? ItalFont : RegularFont);
 
                     // Checked is set from the reference first; Indeterminate then replaces it when
                     // channels disagree.
-                    checkboxAngledScrewChannelWithoutCavityCylinder.Checked = oldVal1;
-                    if (isIndeterminate1)
+                    checkboxAngledScrewChannelWithoutCavityCylinder.Checked = firstWithoutCavityCylinder;
+                    if (withoutCavityCylinderIsDifferent)
                     {
                         checkboxAngledScrewChannelWithoutCavityCylinder.CheckState = CheckState.Indeterminate;
                     }
@@ -642,21 +641,21 @@ namespace fmHyperDent.Operations
                     // 0..10 of a single channel.
                     customNumericUpDownControlInnerDeflectionHeight.Maximum = 10;
                     customNumericUpDownControlInnerDeflectionHeight.Minimum = -10;
-                    customNumericUpDownControlInnerDeflectionHeight.Value = (decimal)oldVal4;
-                    customNumericUpDownControlInnerDeflectionHeight.Font = (true == isIndeterminate4 ? ItalFont : RegularFont);
+                    customNumericUpDownControlInnerDeflectionHeight.Value = (decimal)firstInnerHeight;
+                    customNumericUpDownControlInnerDeflectionHeight.Font = (true == innerHeightIsDifferent ? ItalFont : RegularFont);
 
                     customNumericUpDownControlOuterDeflectionHeight.Maximum = 10;
                     customNumericUpDownControlOuterDeflectionHeight.Minimum = -10;
-                    customNumericUpDownControlOuterDeflectionHeight.Value = (decimal)oldVal5;
-                    customNumericUpDownControlOuterDeflectionHeight.Font = (true == isIndeterminate5 ? ItalFont : RegularFont);
+                    customNumericUpDownControlOuterDeflectionHeight.Value = (decimal)firstOuterHeight;
+                    customNumericUpDownControlOuterDeflectionHeight.Font = (true == outerHeightIsDifferent ? ItalFont : RegularFont);
 
                     customNumericUpDownControlMaxDeflectionAngle.Maximum = 89;
                     customNumericUpDownControlMaxDeflectionAngle.Minimum = 0;
-                    customNumericUpDownControlMaxDeflectionAngle.Value = (decimal)oldVal6;
-                    customNumericUpDownControlMaxDeflectionAngle.Font = (true == isIndeterminate6 ? ItalFont : RegularFont);
+                    customNumericUpDownControlMaxDeflectionAngle.Value = (decimal)firstMaxAngle;
+                    customNumericUpDownControlMaxDeflectionAngle.Font = (true == maxAngleIsDifferent ? ItalFont : RegularFont);
 
-                    checkboxMinimizedHole.Checked = oldVal2;
-                    if (isIndeterminate2)
+                    checkboxMinimizedHole.Checked = firstMinimizedHole;
+                    if (minimizedHoleIsDifferent)
                     {
                         checkboxMinimizedHole.CheckState = CheckState.Indeterminate;
                     }
