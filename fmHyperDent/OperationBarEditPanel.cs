@@ -561,7 +561,7 @@ namespace fmHyperDent
 
         public decimal Param_Diameter
         {
-            get { return (decimal)mCustomUpDownDiameter.Value; }
+            get { return mCustomUpDownDiameter.Value; }
             set {
                     // Both events are detached while the value is set, so loading a bar value does
                     // not count as a user edit. Both must be re-attached afterwards, or this
@@ -580,7 +580,7 @@ namespace fmHyperDent
 
         public decimal Param_Width
         {
-            get { return (decimal)mCustomUpDownWidth.Value; }
+            get { return mCustomUpDownWidth.Value; }
             set {
                     mCustomUpDownWidth.ValueChangedEvent -= new CustomNumericUpDownControl.ValueChanged(OnValueChanged);
                     mCustomUpDownWidth.ValueTextChangedEvent -= new CustomNumericUpDownControl.ValueTextChanged(OnValueChanged);
@@ -596,7 +596,7 @@ namespace fmHyperDent
 
         public decimal Param_Height
         {
-            get { return (decimal)mCustomUpDownHeight.Value; }
+            get { return mCustomUpDownHeight.Value; }
             set {
                     mCustomUpDownHeight.ValueChangedEvent -= new CustomNumericUpDownControl.ValueChanged(OnValueChanged);
                     mCustomUpDownHeight.ValueTextChangedEvent -= new CustomNumericUpDownControl.ValueTextChanged(OnValueChanged);
@@ -628,7 +628,7 @@ namespace fmHyperDent
 
         public decimal Param_IntrusionDistance
         {
-            get { return (decimal)mCustomUpDownIntrusionDistance.Value; }
+            get { return mCustomUpDownIntrusionDistance.Value; }
             set
             {
                 mCustomUpDownIntrusionDistance.ValueChangedEvent -= new CustomNumericUpDownControl.ValueChanged(OnValueChanged);
@@ -644,7 +644,7 @@ namespace fmHyperDent
 
         public decimal Param_ConeHeight
         {
-            get { return (decimal)mCustomUpDownConeHeight.Value; }
+            get { return mCustomUpDownConeHeight.Value; }
             set
             {
                 mCustomUpDownConeHeight.ValueChangedEvent -= new CustomNumericUpDownControl.ValueChanged(OnValueChanged);

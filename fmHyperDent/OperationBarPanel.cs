@@ -204,7 +204,7 @@ namespace fmHyperDent
 					{
                     // Only the first selected object is used; if it is not a NestedPart,
                     // mSelectedPart becomes null and the panel reports failure.
-                    mSelectedPart = ((Object[])selection.GetObjects())[0] as NestedPart;
+                    mSelectedPart = selection.GetObjects()[0] as NestedPart;
                     // Profiles are loaded before the command is created so the first
                     // UpdateBarObjectParameters in SetBarCommandExe already sees the profile
                     // values.

@@ -512,7 +512,7 @@ namespace fmHyperDent
 		/// </summary>
 		public override void CloseDown()
 		{
-			(CommandHandler.GetInstance() as CommandHandler)?.EndAllCommands();
+			CommandHandler.GetInstance()?.EndAllCommands();
 
 			SaveConnectorParameters();
 
@@ -527,7 +527,7 @@ namespace fmHyperDent
 			// Layout is suspended while commands and profile controls change, and resumed at the
 			// end. An exception thrown in between would leave it suspended.
 			CustomTableLayoutPanelContent.SuspendLayoutMode();
-			(CommandHandler.GetInstance() as CommandHandler)?.EndAllCommands();
+			CommandHandler.GetInstance()?.EndAllCommands();
 			var appGlobals = AppGlobals.Instance();
 			// Ends the running command first, then starts the command that matches the selected
 			// tab. In connector mode, when neither the automatic nor the manual option is checked,

@@ -551,7 +551,7 @@ namespace fmHyperDent
         /// </summary>
         private void LoadProfileSettings()
         {
-            AppGlobals appGlobals = (AppGlobals)Sylenix.Dental.AppGlobals.Instance();
+            AppGlobals appGlobals = Sylenix.Dental.AppGlobals.Instance();
             // If the global is missing or is not a bool, editing stays allowed.
             bool profileEdit = (appGlobals?.GetValue("connectorSettingEdit")) as bool? ?? true;
             if (!profileEdit)

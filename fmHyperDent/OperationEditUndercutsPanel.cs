@@ -496,7 +496,7 @@ namespace fmHyperDent
                     if (customUpDownPrepCategory != null)
                         return (int)customUpDownPrepCategory.Value;
                 }
-                return (int)1;
+                return 1;
             }
         }
 
@@ -881,10 +881,10 @@ namespace fmHyperDent
             {
                 // Without a fixture, the saved lock decides the axis. When locked, Y is used if
                 // "tiltingUseYAxis" is set and X otherwise.
-                object val2 = ((Sylenix.Dental.Properties)(object)Sylenix.Dental.AppGlobals.Instance()).GetValue("tiltingLockToAxis");
+                object val2 = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingLockToAxis");
                 if ((bool)val2)
                 {
-                    val2 = ((Sylenix.Dental.Properties)(object)Sylenix.Dental.AppGlobals.Instance()).GetValue("tiltingUseYAxis");
+                    val2 = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingUseYAxis");
                     if ((bool)val2)
                         checkBoxRotationAxisY.Checked = true;
                     else
@@ -903,7 +903,7 @@ namespace fmHyperDent
             }
 
             //numericUpDown_MaxDeviation
-            d = (double)((Sylenix.Dental.Properties)(object)Sylenix.Dental.AppGlobals.Instance()).GetValue("tiltingMaxAngleUpperBound");
+            d = (double)Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingMaxAngleUpperBound");
             // The maximum is set before any value is assigned. This way, the clamp below and the
             // control's range use the new limit. A non-positive bound keeps 90.
             if (d > 0)
@@ -923,7 +923,7 @@ namespace fmHyperDent
             }
             else
             {
-                d = (double)((Sylenix.Dental.Properties)(object)Sylenix.Dental.AppGlobals.Instance()).GetValue("tiltingMaxAngleLastEntered");
+                d = (double)Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingMaxAngleLastEntered");
                 // A last entry of zero or less is ignored. A larger one is clamped to the maximum;
                 // for example, 120 with a maximum of 90 gives 90.
                 if (d > 0)

@@ -800,7 +800,7 @@ namespace fmHyperDent.AppLogic
                             }
                         }
 
-                        filteredObjects.Add((Sylenix.Dental.BlankType)item);
+                        filteredObjects.Add(item);
                     }
                 }
 

@@ -302,7 +302,7 @@ namespace fmHyperDent.Operations
 
             this.tabControlExplicit.Selected -= new System.Windows.Forms.TabControlEventHandler(this.tabControlExplicit_Selected);
             
-            ((fmInterfaceBase.Commands.CommandHandler)fmInterfaceBase.Commands.CommandHandler.GetInstance()).CommandRunningEvent -= new fmInterfaceBase.Commands.CommandHandler.CommandRunning(OnCommandRunning);
+            fmInterfaceBase.Commands.CommandHandler.GetInstance().CommandRunningEvent -= new fmInterfaceBase.Commands.CommandHandler.CommandRunning(OnCommandRunning);
 
             ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).SetValue("findScrewChannelMinCylinderLength", (double)customUpDownShortestCylinder.Value);
 

@@ -436,12 +436,12 @@ namespace fmHyperDent.Operations
                     SetTextFromNumVal(firstScaledMaxDiameter, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
                     customNumericUpDownMaxDiameterNominal.Maximum   = 15;
                     customNumericUpDownMaxDiameterNominal.Minimum   = 0;
-                    customNumericUpDownMaxDiameterNominal.Value     = (decimal)firstNominalMaxDiameter;
+                    customNumericUpDownMaxDiameterNominal.Value     = firstNominalMaxDiameter;
                     customNumericUpDownMaxDiameterNominal.Enabled   = true;
 
                     customNumericUpDownMinDiameterNominal.Maximum   = 15;
                     customNumericUpDownMinDiameterNominal.Minimum   = 0;
-                    customNumericUpDownMinDiameterNominal.Value     = (decimal)firstNominalMinDiameter;
+                    customNumericUpDownMinDiameterNominal.Value     = firstNominalMinDiameter;
                     customNumericUpDownMinDiameterNominal.Enabled   = !allSingleDiameter;
 
                     SetTextFromNumVal(firstDetectedMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterDetected);

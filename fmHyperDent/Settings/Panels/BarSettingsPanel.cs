@@ -433,7 +433,7 @@ namespace fmHyperDent.Settings.Panels
       this.comboBoxMaterials.Items.Add(mMaterialListView.GeneralGroup);
       Sylenix.Dental.MaterialSet materialSet = new Sylenix.Dental.MaterialSet();
       // If GetAll does not return a Material array, only the general group is listed.
-      mMaterials = materialSet.GetAll() as Sylenix.Dental.Material[];
+      mMaterials = materialSet.GetAll();
       if ((mMaterials != null) && (mMaterials.Length > 0))
       {
         // Sorting uses the materials' own comparison, so the list order follows
@@ -551,7 +551,7 @@ namespace fmHyperDent.Settings.Panels
       profileOLV.ClearObjects();
 
       pinProfileSet = new Sylenix.Dental.BarProfileSet();
-      Sylenix.Dental.BarProfile[] barProfiles = pinProfileSet.GetAll() as Sylenix.Dental.BarProfile[];
+      Sylenix.Dental.BarProfile[] barProfiles = pinProfileSet.GetAll();
       if ((barProfiles != null) && (barProfiles.Length > 0))
       {
         Array.Sort(barProfiles);
@@ -703,7 +703,7 @@ namespace fmHyperDent.Settings.Panels
               pinProfileSet = new Sylenix.Dental.BarProfileSet();
             }
             Sylenix.Dental.BarProfile profile = (profileOLV.SelectedObject as ProfileItem).ItemObject as Sylenix.Dental.BarProfile;
-            Sylenix.Dental.BarProfile m = profile as Sylenix.Dental.BarProfile;
+            Sylenix.Dental.BarProfile m = profile;
             if ((profile != null) && (m.Mat != null))
             {
               if (checkBoxDefaultForMaterial.Checked)

@@ -1401,7 +1401,7 @@ namespace fmHyperDent.Settings.Panels
                 {
                     CustomColors = new List<int>();
                     Sylenix.Dental.Color[] colors = ColorSet.GetAll();
-                    foreach (var c in colors) { CustomColors.Add((int)c.ColorValue); }
+                    foreach (var c in colors) { CustomColors.Add(c.ColorValue); }
                 }
 
                 myDialog.CustomColors = CustomColors.ToArray();

@@ -20,7 +20,7 @@ namespace fmHyperDent.Settings.Panels
                 // Walking from the last point to the first reverses the order, so the first level
                 // is built from the polyline's last point; LevelDefinitionsToPolyline reverses
                 // again, so a round trip keeps the order.
-                for (int i = (int)headPoly.Count - 1; i >= 0; i--)
+                for (int i = headPoly.Count - 1; i >= 0; i--)
                 {
                     Sylenix.Geo.Point3d p3D = headPoly.Point((uint)i);
                     // Null points are skipped, so the list can be shorter than headPoly.Count.

@@ -684,7 +684,7 @@ namespace fmHyperDent.Settings.Panels {
                             continue;
 
                         ProfileItem itemPart = obj as ProfileItem;
-                        ProfileItem part = (itemPart as ProfileItem);
+                        ProfileItem part = itemPart;
                         if (part == null || part.ItemObject == null)
                             continue;
                         MillStrategyProfile profile = part.ItemObject as MillStrategyProfile;
@@ -889,7 +889,7 @@ namespace fmHyperDent.Settings.Panels {
                         name = copyName;
 
                     ProfileItem itemPart = obj as ProfileItem;
-                    ProfileItem profileItem = (itemPart as ProfileItem);
+                    ProfileItem profileItem = itemPart;
                     if (profileItem == null || profileItem.ItemObject == null)
                         continue;
 
