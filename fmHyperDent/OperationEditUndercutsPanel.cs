@@ -863,10 +863,10 @@ namespace fmHyperDent
             if (fix != null)
             {
                 Sylenix.Dental.Properties p = fix == null || fix.Type == null ? null : fix.Type.Properties;
-                object val2 = p == null ? null : p.GetValue("ptiltaxis");
-                if (val2 != null)
+                object tiltAxis = p == null ? null : p.GetValue("ptiltaxis");
+                if (tiltAxis != null)
                 {
-                    string s = (string)val2;
+                    string s = (string)tiltAxis;
                     if (s == "xonly" || s == "xpref")
                     {
                         checkBoxRotationAxisX.Checked = true;
@@ -881,11 +881,11 @@ namespace fmHyperDent
             {
                 // Without a fixture, the saved lock decides the axis. When locked, Y is used if
                 // "tiltingUseYAxis" is set and X otherwise.
-                object val2 = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingLockToAxis");
-                if ((bool)val2)
+                object settingValue = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingLockToAxis");
+                if ((bool)settingValue)
                 {
-                    val2 = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingUseYAxis");
-                    if ((bool)val2)
+                    settingValue = Sylenix.Dental.AppGlobals.Instance().GetValue("tiltingUseYAxis");
+                    if ((bool)settingValue)
                         checkBoxRotationAxisY.Checked = true;
                     else
                         checkBoxRotationAxisX.Checked = true;

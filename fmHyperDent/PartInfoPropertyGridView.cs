@@ -350,28 +350,28 @@ namespace fmHyperDent
         }
 
         // Signal that the data has changed in the grid.
-        private void PartInfoProperties_FieldChanged(object p1, string p2)
+        private void PartInfoProperties_FieldChanged(object sender, string fieldname)
         {
             // Check if a part is attached.
-            if (p1 == null || p2 == string.Empty ||
+            if (sender == null || fieldname == string.Empty ||
                 mSelectedPart == null ||
                 mSelectedPart.Part == null || mSelectedPart.Part.UserProperties == null)
                 return;
 
             // Copies the edited value under the same key into the part's UserProperties. A null
             // value is never written.
-            Sylenix.Dental.Properties source = p1 as Sylenix.Dental.Properties;
+            Sylenix.Dental.Properties source = sender as Sylenix.Dental.Properties;
 
             if (source == null)
                 return;
 
-            object val = source.GetValue(p2);
+            object val = source.GetValue(fieldname);
 
             if (val == null) return;
 
             if (mSelectedPart.Part.UserProperties != null)
             {
-                mSelectedPart.Part.UserProperties.SetValue(p2, val);
+                mSelectedPart.Part.UserProperties.SetValue(fieldname, val);
             }
 
 

@@ -67,10 +67,10 @@ namespace fmHyperDent.Operations
                     // at the reset defaults.
                     if(mSelectedScrewChannel.CountCylinders                 > 0)
                     {
-                        decimal lVal1                                       = (decimal) mSelectedScrewChannel.DeflectionHeightInner;
-                        decimal lVal2                                       = (decimal) mSelectedScrewChannel.DeflectionHeightOuter;
-                        decimal lVal3                                       = (decimal) mSelectedScrewChannel.DeflectionAngleMax;
-                        bool lFlag                                          = mSelectedScrewChannel.MinimizedHole;
+                        decimal innerHeight                                 = (decimal) mSelectedScrewChannel.DeflectionHeightInner;
+                        decimal outerHeight                                 = (decimal) mSelectedScrewChannel.DeflectionHeightOuter;
+                        decimal maxAngle                                    = (decimal) mSelectedScrewChannel.DeflectionAngleMax;
+                        bool minimizedHole                                  = mSelectedScrewChannel.MinimizedHole;
 
                         // When external geometry holds exactly one screw channel, and that
                         // channel's inner and outer heights differ, its values are shown instead
@@ -85,10 +85,10 @@ namespace fmHyperDent.Operations
                             {
                                 if(scs[0].DeflectionHeightInner             != scs[0].DeflectionHeightOuter)
                                 {
-                                    lVal1                                   = (decimal) scs[0].DeflectionHeightInner;
-                                    lVal2                                   = (decimal) scs[0].DeflectionHeightOuter;
-                                    lVal3                                   = (decimal) scs[0].DeflectionAngleMax;
-                                    lFlag                                   = scs[0].MinimizedHole;
+                                    innerHeight                             = (decimal) scs[0].DeflectionHeightInner;
+                                    outerHeight                             = (decimal) scs[0].DeflectionHeightOuter;
+                                    maxAngle                                = (decimal) scs[0].DeflectionAngleMax;
+                                    minimizedHole                           = scs[0].MinimizedHole;
                                 }
                             }
                         }
@@ -98,7 +98,7 @@ namespace fmHyperDent.Operations
                         // the finally block then only re-attaches the handlers.
                         customNumericUpDownControlInnerDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlInnerDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlInnerDeflectionHeight.Value   = lVal1;
+                        customNumericUpDownControlInnerDeflectionHeight.Value   = innerHeight;
                         // Channels with attached external geometry are shown read-only. The values
                         // can only be edited when no external geometry is present.
                         if(mSelectedScrewChannel.ExternalGeometry              == null)
@@ -106,7 +106,7 @@ namespace fmHyperDent.Operations
 
                         customNumericUpDownControlOuterDeflectionHeight.Maximum = 10;
                         customNumericUpDownControlOuterDeflectionHeight.Minimum = 0;
-                        customNumericUpDownControlOuterDeflectionHeight.Value   = lVal2;
+                        customNumericUpDownControlOuterDeflectionHeight.Value   = outerHeight;
                         if(mSelectedScrewChannel.ExternalGeometry              == null)
                             customNumericUpDownControlOuterDeflectionHeight.Enabled = true;
 
@@ -114,7 +114,7 @@ namespace fmHyperDent.Operations
                         // never reaches 90.
                         customNumericUpDownControlMaxDeflectionAngle.Maximum    = 89;
                         customNumericUpDownControlMaxDeflectionAngle.Minimum    = 0;
-                        customNumericUpDownControlMaxDeflectionAngle.Value      = lVal3;
+                        customNumericUpDownControlMaxDeflectionAngle.Value      = maxAngle;
                         if(mSelectedScrewChannel.ExternalGeometry              == null)
                             customNumericUpDownControlMaxDeflectionAngle.Enabled= true;
 
@@ -123,7 +123,7 @@ namespace fmHyperDent.Operations
 
                         // For a single channel the checkbox only ever takes Checked or Unchecked,
                         // never Indeterminate.
-                        if(lFlag)
+                        if(minimizedHole)
                         {
                             checkboxMinimizedHole.Checked   = true;
                         }

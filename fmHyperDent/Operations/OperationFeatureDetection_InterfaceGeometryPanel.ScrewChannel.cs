@@ -267,14 +267,14 @@ namespace fmHyperDent.Operations
                     SetTextFromNumVal(scaledMinDiameter, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
 
                     // update selected screw channel
-                    ScrewChannel[] screwChannels2 = mSelectedPart.Part.GetImplantInterfaces();
-                    if (screwChannels2 != null)
+                    ScrewChannel[] implantInterfaces = mSelectedPart.Part.GetImplantInterfaces();
+                    if (implantInterfaces != null)
                     {
                         // The shown number is the 1-based position of the channel among the part's
                         // implant interfaces, matched by ID. If it is not found, the label keeps
                         // the empty text from the reset.
                         int index = 1;
-                        foreach (ScrewChannel channel in screwChannels2)
+                        foreach (ScrewChannel channel in implantInterfaces)
                         {
                             if (channel.ID == singleScrewChannel.ID)
                             {

@@ -237,9 +237,9 @@ namespace fmHyperDent.Operations.LaserSintering
 									{
 										ls.InsertParameter("p1", paramDialog.ProfileName);
 										InfoBox.InformationBoxResult rslt;
-										using (Sylenix.Utils.LocString ls2 = new LocString("Msg_Title_Warning", "Warning"))
+										using (Sylenix.Utils.LocString title = new LocString("Msg_Title_Warning", "Warning"))
 										{
-											rslt = Globals.ShowMessageBox(ls.GetString(), ls2.GetString(), InfoBox.InformationBoxButtons.YesNo, InfoBox.InformationBoxIcon.Warning);
+											rslt = Globals.ShowMessageBox(ls.GetString(), title.GetString(), InfoBox.InformationBoxButtons.YesNo, InfoBox.InformationBoxIcon.Warning);
 										}
 										if (rslt != InfoBox.InformationBoxResult.Yes)
 										{

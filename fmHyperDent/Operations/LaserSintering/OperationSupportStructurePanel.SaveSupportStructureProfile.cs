@@ -382,9 +382,9 @@ namespace fmHyperDent.Operations.LaserSintering
                                     using (LocString txt = new LocString("Form_Operation_SupportStructure_SaveProf", string.Format("Overwrite support structure profile '{0}' with the selected parameters?", dlg.ProfileName)))
                                     {
                                         txt.InsertParameter("p1", dlg.ProfileName);
-                                        using (LocString txt2 = new LocString("Msg_Title_Warning", "Warning"))
+                                        using (LocString title = new LocString("Msg_Title_Warning", "Warning"))
                                         {
-                                            ibres = Globals.ShowMessageBox(txt.GetString(), new object[] { txt2.GetString(), InformationBoxButtons.YesNo, InformationBoxIcon.Question });
+                                            ibres = Globals.ShowMessageBox(txt.GetString(), new object[] { title.GetString(), InformationBoxButtons.YesNo, InformationBoxIcon.Question });
                                         }
                                     }
                                     if (ibres != InformationBoxResult.Yes)

@@ -866,15 +866,15 @@ namespace fmHyperDent.Settings.Panels
       if ((obj == null) || (mEditedObjectBackup == null))
         return;
 
-      Sylenix.Dental.BarProfile mod = mEditedObjectBackup as Sylenix.Dental.BarProfile;
-      if (mod == null)
+      Sylenix.Dental.BarProfile backup = mEditedObjectBackup as Sylenix.Dental.BarProfile;
+      if (backup == null)
         return;
 
-      Sylenix.Dental.BarProfile mod2 = obj as Sylenix.Dental.BarProfile;
-      if (mod2 == null)
+      Sylenix.Dental.BarProfile profile = obj as Sylenix.Dental.BarProfile;
+      if (profile == null)
         return;
 
-      SetBarValues(mod, mod2);
+      SetBarValues(backup, profile);
     }
 
     protected override bool EditSelectedObject()

@@ -296,10 +296,10 @@ namespace fmHyperDent.Settings.Panels
         {
             if (GetTypeFromComboBox() == CategoryMappingType.None)
             {
-                LocString locString1 = new LocString("Msg_SelectSpecificPlease", "Please select [p1]");
-                locString1.InsertParameter(MessageParameter1, MultiLanguageUtil.TranslateStringID("General_type", "type"));
-                LocString locString2 = new LocString("Msg_Title_Error", "Error");
-                Globals.ShowMessageBox(locString1.GetString(), new object[] { locString2.GetString(), InfoBox.InformationBoxButtons.OK, InfoBox.InformationBoxIcon.Error });
+                LocString message = new LocString("Msg_SelectSpecificPlease", "Please select [p1]");
+                message.InsertParameter(MessageParameter1, MultiLanguageUtil.TranslateStringID("General_type", "type"));
+                LocString title = new LocString("Msg_Title_Error", "Error");
+                Globals.ShowMessageBox(message.GetString(), new object[] { title.GetString(), InfoBox.InformationBoxButtons.OK, InfoBox.InformationBoxIcon.Error });
                 return false;
             }
 

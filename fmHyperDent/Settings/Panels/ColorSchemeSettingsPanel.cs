@@ -1738,15 +1738,15 @@ namespace fmHyperDent.Settings.Panels
                 foreach (BlankColorSchemeLayer theColorschemeLayer in theLayers)
                 {
                     // determine top and bottom of the gradient
-                    double theY1 = theCurrentLayerHeight;
-                    // This is the running top position in percent of the strip. theY2 and theY3
+                    double theTopPercent = theCurrentLayerHeight;
+                    // This is the running top position in percent of the strip. theTopY and theBottomY
                     // convert the layer's start and end into pixels.
                     theCurrentLayerHeight += (theColorschemeLayer.Height * 100 / theTotalHeight);
-                    double theY2 = theY1 / 100 * theLayerHeight;
-                    double theY3 = theCurrentLayerHeight / 100 * theLayerHeight;
+                    double theTopY = theTopPercent / 100 * theLayerHeight;
+                    double theBottomY = theCurrentLayerHeight / 100 * theLayerHeight;
 
                     // define the gradient brush for the layer and draw the layer
-                    RectangleF theLayerRect = new RectangleF(0, 2 + (float)theY2, 24, (float)(theY3 - theY2));
+                    RectangleF theLayerRect = new RectangleF(0, 2 + (float)theTopY, 24, (float)(theBottomY - theTopY));
 
                     LinearGradientBrush theGradientBrush = new LinearGradientBrush(
                         theLayerRect,

@@ -383,7 +383,7 @@ namespace fmHyperDent.Windows.PropertyGrid
                 {
                     SetButtonCancelSaveAsNewLayout();
                     string currentName = mProfile?.Name ?? string.Empty;
-                    int num = 1;
+                    int profileNumber = 1;
                     string newName;
 
                     // Appends a counter until the name is free among the global profiles. For
@@ -391,8 +391,8 @@ namespace fmHyperDent.Windows.PropertyGrid
                     // first name is taken.
                     do
                     {
-                        newName = currentName + " (profile " + num.ToString() + ")";
-                        num++;
+                        newName = currentName + " (profile " + profileNumber.ToString() + ")";
+                        profileNumber++;
                     } while (CheckProfileNameExists(newName));
 
                     textBoxProfileName.Text = newName;
