@@ -148,11 +148,11 @@ namespace fmPrintOut
             string printerFound = string.Empty;
             // The loop does not break, so with several matches the last installed printer whose
             // name contains "XPS Document Writer", in any case, is used.
-            foreach (string temp in PrinterSettings.InstalledPrinters)
+            foreach (string printerName in PrinterSettings.InstalledPrinters)
             {
-                if (!string.IsNullOrEmpty(temp) && temp.ToLower(CultureInfo.InvariantCulture).Contains(xpsWriterName.ToLower(CultureInfo.InvariantCulture)))
+                if (!string.IsNullOrEmpty(printerName) && printerName.ToLower(CultureInfo.InvariantCulture).Contains(xpsWriterName.ToLower(CultureInfo.InvariantCulture)))
                 {
-                    printerFound = temp;
+                    printerFound = printerName;
                 }
             }
 

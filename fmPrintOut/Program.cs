@@ -65,7 +65,7 @@ namespace fmPrintOut
                 if (calcInst != null)
                 {
                     // Generate Images
-                    Dictionary<UInt32, Image> listImage = new Dictionary<UInt32, Image>();
+                    Dictionary<UInt32, Image> images = new Dictionary<UInt32, Image>();
 
                     // load images from path given
                     if (!string.IsNullOrEmpty(CommandLineHandler.ImagePath))
@@ -80,7 +80,7 @@ namespace fmPrintOut
                         // The -reportImage: file itself gets key 0.
                         if (System.IO.File.Exists(factoryImage))
                         {
-                            listImage.Add(0, Image.FromFile(factoryImage));
+                            images.Add(0, Image.FromFile(factoryImage));
                         }
 
                         // Sibling images use a two-digit suffix and take keys 1 to 19. Example:
@@ -89,10 +89,10 @@ namespace fmPrintOut
                         for (uint i = 1; i < 20; i++)
                         {
                             // Build file name
-                            string filecPrt = filePathClean + string.Format("_{0:00}", i) + System.IO.Path.GetExtension(CommandLineHandler.ImagePath);
-                            if (System.IO.File.Exists(filecPrt))
+                            string siblingImage = filePathClean + string.Format("_{0:00}", i) + System.IO.Path.GetExtension(CommandLineHandler.ImagePath);
+                            if (System.IO.File.Exists(siblingImage))
                             {
-                                listImage.Add(i, Image.FromFile(filecPrt));
+                                images.Add(i, Image.FromFile(siblingImage));
                             }
                         }
                     }
@@ -107,7 +107,7 @@ namespace fmPrintOut
                     // printSketchTopView.
                     printData.TopFrame = (DentalPrintData.FrameMode)printDataParams.PrintSketchTopView;
 
-                    document.Update(calcInst, printData, printDataParams, null, listImage);
+                    document.Update(calcInst, printData, printDataParams, null, images);
 
                     // Printing must run before export, because ExportDoc retargets this same
                     // document to the XPS writer. Return values are not checked, so a failed print
