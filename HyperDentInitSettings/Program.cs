@@ -134,10 +134,10 @@ namespace fmHyperDent
 					bool showBackupSettingsMessage = true;
 					// The backup warning is shown by default; only a stored false value suppresses
 					// it.
-					object sbm = hyperDENTApp.AppSettings.GetValue("showBackupSettingsMessage");
-					if (sbm != null)
+					object storedSetting = hyperDENTApp.AppSettings.GetValue("showBackupSettingsMessage");
+					if (storedSetting != null)
 					{
-						showBackupSettingsMessage = (bool)sbm;
+						showBackupSettingsMessage = (bool)storedSetting;
 					}
 					
 					if (showBackupSettingsMessage)
