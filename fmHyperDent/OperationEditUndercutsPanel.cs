@@ -484,11 +484,9 @@ namespace fmHyperDent
                     {
                         return catMapping.Number;
                     }
-                    int result;
                     if (item is int)
                     {
-                        result = (int)item;
-                        return result;
+                        return (int)item;
                     }
                 }
                 else
