@@ -703,14 +703,13 @@ namespace fmHyperDent.Settings.Panels
               pinProfileSet = new Sylenix.Dental.BarProfileSet();
             }
             Sylenix.Dental.BarProfile profile = (profileOLV.SelectedObject as ProfileItem).ItemObject as Sylenix.Dental.BarProfile;
-            Sylenix.Dental.BarProfile m = profile;
-            if ((profile != null) && (m.Mat != null))
+            if ((profile != null) && (profile.Mat != null))
             {
               if (checkBoxDefaultForMaterial.Checked)
               {
                 // Only profiles of the same material are checked. The user is asked once for every
                 // profile that is already a default for it.
-                Sylenix.Dental.BarProfile[] barProfiles = pinProfileSet.GetAll(m.Mat);
+                Sylenix.Dental.BarProfile[] barProfiles = pinProfileSet.GetAll(profile.Mat);
                 if (barProfiles != null)
                 {
                   foreach (Sylenix.Dental.BarProfile p in barProfiles)
@@ -718,15 +717,15 @@ namespace fmHyperDent.Settings.Panels
                     if ((p == null)||(p.Mat == null))
                       continue;
 
-                    if (p.Mat.CompareTo(m.Mat)!=0)
+                    if (p.Mat.CompareTo(profile.Mat)!=0)
                       continue;;
 
                     if (pinProfileSet.IsADefault(p))
                     {
                       Sylenix.Utils.LocString locStrMsg = new Sylenix.Utils.LocString
-                        ("Form_Settings_Profile_OverwriteDefault", string.Format("The profile '[p1]' is already default for the material '[p2]'. Overwrite?",p.Name,m.Mat.Name));
+                        ("Form_Settings_Profile_OverwriteDefault", string.Format("The profile '[p1]' is already default for the material '[p2]'. Overwrite?",p.Name,profile.Mat.Name));
                       locStrMsg.InsertParameter("p1", p.Name);
-                      locStrMsg.InsertParameter("p2", m.Mat.Name);
+                      locStrMsg.InsertParameter("p2", profile.Mat.Name);
 
                       InfoBox.InformationBoxResult r = fmInterfaceBase.Globals.ShowMessageBox(locStrMsg.GetString(), fmInterfaceBase.AppLogic.MultiLanguageUtil.TranslateStringID("Msg_Title_Warning", "Warning"), InfoBox.InformationBoxButtons.YesNo, InfoBox.InformationBoxIcon.Warning);
 
@@ -740,13 +739,13 @@ namespace fmHyperDent.Settings.Panels
                     }
                   }
                 }
-                pinProfileSet.SetAsDefault(m);
+                pinProfileSet.SetAsDefault(profile);
               }
               else
               {
                 // Unchecking removes only this profile's default mark. No other profile is
                 // promoted.
-                pinProfileSet.RemoveAsDefault(m);
+                pinProfileSet.RemoveAsDefault(profile);
               }
             }
           }

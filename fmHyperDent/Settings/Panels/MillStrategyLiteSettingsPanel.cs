@@ -683,8 +683,7 @@ namespace fmHyperDent.Settings.Panels {
                         if (obj == null)
                             continue;
 
-                        ProfileItem itemPart = obj as ProfileItem;
-                        ProfileItem part = itemPart;
+                        ProfileItem part = obj as ProfileItem;
                         if (part == null || part.ItemObject == null)
                             continue;
                         MillStrategyProfile profile = part.ItemObject as MillStrategyProfile;
@@ -888,8 +887,7 @@ namespace fmHyperDent.Settings.Panels {
                     if (string.IsNullOrEmpty(name))
                         name = copyName;
 
-                    ProfileItem itemPart = obj as ProfileItem;
-                    ProfileItem profileItem = itemPart;
+                    ProfileItem profileItem = obj as ProfileItem;
                     if (profileItem == null || profileItem.ItemObject == null)
                         continue;
 

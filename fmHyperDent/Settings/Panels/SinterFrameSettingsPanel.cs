@@ -592,17 +592,16 @@ namespace fmHyperDent.Settings.Panels
                         }
 
                         SinterFrameProfile selProfile = (profileOLV.SelectedObject as ProfileItem).ItemObject as SinterFrameProfile;
-                        SinterFrameProfile item = selProfile;
                         // A profile without a material cannot be a default, so checking or
                         // unchecking the box then has no effect on the set.
-                        if ((selProfile != null) && (item.Mat != null))
+                        if ((selProfile != null) && (selProfile.Mat != null))
                         {
                             if (checkBoxDefaultForMaterial.Checked)
                             {
                                 // Only profiles of the same material are checked for an existing
                                 // default. The CompareTo test below filters again in case GetAll
                                 // returns profiles of other materials.
-                                SinterFrameProfile[] frames = frameProfileSet.GetAll(item.Mat);
+                                SinterFrameProfile[] frames = frameProfileSet.GetAll(selProfile.Mat);
                                 if (frames != null)
                                 {
                                     foreach (SinterFrameProfile frame in frames)
@@ -610,7 +609,7 @@ namespace fmHyperDent.Settings.Panels
                                         if ((frame == null) || (frame.Mat == null))
                                             continue;
 
-                                        if (frame.Mat.CompareTo(item.Mat) != 0)
+                                        if (frame.Mat.CompareTo(selProfile.Mat) != 0)
                                             continue;
 
                                         // Each existing default of this material, possibly
@@ -622,7 +621,7 @@ namespace fmHyperDent.Settings.Panels
                                             LocString locStrQuestion = new LocString("Form_Settings_Profile_OverwriteDefault",
                                                 $"The profile '[p1]' is already default for the material '[p2]'. Overwrite?");
                                             locStrQuestion.InsertParameter("p1", frame.Name);
-                                            locStrQuestion.InsertParameter("p2", item.Mat.Name);
+                                            locStrQuestion.InsertParameter("p2", selProfile.Mat.Name);
                                             InformationBoxResult res = Globals.ShowMessageBox(locStrQuestion.GetString(),
                                                 new object[] { MultiLanguageUtil.TranslateStringID("Msg_Title_Warning", "Warning"), InformationBoxButtons.YesNo, InformationBoxIcon.Question });
                                             if (res != InformationBoxResult.Yes)
@@ -635,11 +634,11 @@ namespace fmHyperDent.Settings.Panels
                                 }
                                 // SetAsDefault is reached only after every conflicting default was
                                 // confirmed. Nothing is saved here; persisting is left to the set.
-                                frameProfileSet.SetAsDefault(item);
+                                frameProfileSet.SetAsDefault(selProfile);
                             }
                             else
                             {
-                                frameProfileSet.RemoveAsDefault(item);
+                                frameProfileSet.RemoveAsDefault(selProfile);
                             }
                         }
                     }
@@ -991,10 +990,9 @@ namespace fmHyperDent.Settings.Panels
                         sNameToSelect = copyName;
                     }
                     ProfileItem profileItem = item as ProfileItem;
-                    ProfileItem item2 = profileItem;
-                    if ((profileItem == null) || (item2.ItemObject == null)) { continue; }
+                    if ((profileItem == null) || (profileItem.ItemObject == null)) { continue; }
 
-                    if (item2.ItemObject is SinterFrameProfile sinterFrame)
+                    if (profileItem.ItemObject is SinterFrameProfile sinterFrame)
                     {
                         // Multi-copy takes values from each stored profile, not from the form, so
                         // the stored base and plate thickness are copied as they are.
