@@ -260,11 +260,11 @@ namespace fmHyperDent.Operations
       {
         // The old value is kept so the activate and deactivate hooks run only on a real change;
         // setting the same value twice does nothing.
-        bool tmp = isActive;
+        bool wasActive = isActive;
         isActive = value;
 
-        if (isActive && !tmp) OnPanelActivate();
-        if (!isActive && tmp) OnPanelDeactivate();
+        if (isActive && !wasActive) OnPanelActivate();
+        if (!isActive && wasActive) OnPanelDeactivate();
 
       }
     }
