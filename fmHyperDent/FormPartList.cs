@@ -96,16 +96,16 @@ namespace fmHyperDent
 			// Coping is the default when a user type has no icon and its base type does not
 			// resolve to a PartType.
 			PartType partType = PartType.Coping();
-			IPartType parIPartType=null;
+			IPartType typeOfPart=null;
 
 			if (part != null && part.Type != null)
-				parIPartType = part.Type;
+				typeOfPart = part.Type;
 
-			if (parIPartType != null && parIPartType is UserPartType)
+			if (typeOfPart != null && typeOfPart is UserPartType)
 			{
-				UserPartType uParType = (parIPartType as UserPartType);
+				UserPartType userPartType = (typeOfPart as UserPartType);
 
-				Bitmap partIcon = uParType.Icon;
+				Bitmap partIcon = userPartType.Icon;
 				
 				if (partIcon != null)
 				{
@@ -124,7 +124,7 @@ namespace fmHyperDent
 			{
 				// A type that is neither UserPartType nor PartType gives null here, which matches
 				// no entry below and reaches the coping fallback.
-				partType = (parIPartType as PartType);
+				partType = (typeOfPart as PartType);
 			}
 
 			// Only the listed types have their own icon. A new PartType needs a line here, or it

@@ -186,12 +186,12 @@ namespace fmHyperDent.Settings.Print
 						&& ((mGraphicalGroups.GetGroupHeight(0, fontHeightDoc)
 								< marginBounds.Bottom - verticalPos | lrad)) )
 					{
-						float viDraw = verticalPos;
+						float positionBeforeDraw = verticalPos;
 						verticalPos = mGraphicalGroups.DrawGroup(0, true, e.Graphics, mFontDocText, brush, marginBounds, tabs, verticalPos);
 						// If DrawGroup did not move the position, the group cannot be drawn in the
 						// space left. Stopping here sends the group to the next page instead of
 						// looping forever on this one.
-						if (viDraw == verticalPos)
+						if (positionBeforeDraw == verticalPos)
 						{
 							break;
 						}
