@@ -39,16 +39,16 @@ namespace fmHyperDent {
 
             IPartType[] partTypes = mObjectTypeListView.AllPartTypes;
             IPartType previousSelectedPartType = null;
-            // Despite its name, this flag stays true while all matched parts share one type and
+            // This flag stays true while all matched parts share one type and
             // turns false once a second type is found.
-            bool hasDifferentPartTypes = true;
+            bool isSinglePartType = true;
             // Finds the list index of the first part type among the parts. With parts of types B
             // and B it stays true and selects B; with B and C it turns false and nothing is
             // preselected.
             for(int i = 0; i < partTypes.Length; i++) {
                 // Once a second type is found, the remaining types are still iterated but no parts
                 // are scanned.
-                if(hasDifferentPartTypes && mNestedParts != null) {
+                if(isSinglePartType && mNestedParts != null) {
                     foreach(NestedPart p in mNestedParts) {
                         if(p == null || p.Part == null) continue;
 
@@ -58,7 +58,7 @@ namespace fmHyperDent {
                                 selectedIndex = i;
                             } else {
                                 if(!previousSelectedPartType.EqualsPartType(p.Part.Type)) {
-                                    hasDifferentPartTypes = false;
+                                    isSinglePartType = false;
                                     break;
                                 }
                             }
@@ -71,7 +71,7 @@ namespace fmHyperDent {
             DataPanel.ControlWithInitFocus = mObjectTypeListView.ObjectListView;
             // With mixed types, -1 leaves the list without a selection so that no single type
             // appears to belong to all parts.
-            mObjectTypeListView.SetSelectedIndex(hasDifferentPartTypes ? selectedIndex : -1);
+            mObjectTypeListView.SetSelectedIndex(isSinglePartType ? selectedIndex : -1);
 
             mObjectTypeListView.ObjectListView.CellToolTipShowing += new EventHandler<BrightIdeasSoftware.ToolTipShowingEventArgs>(OLV_CellToolTipShowing);
             mObjectTypeListView.ObjectListView.SelectedIndexChanged += new EventHandler(olv_SelectedIndexChanged);

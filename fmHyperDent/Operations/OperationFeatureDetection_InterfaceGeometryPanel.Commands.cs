@@ -343,7 +343,7 @@ namespace fmHyperDent.Operations
         private void checkBoxAngledScrewChannelWithoutCavityCylinder_CheckedChanged(object sender, EventArgs e)
         {
             bool bSet = false;
-            bool bEquals = false;
+            bool bDiffers = false;
             bool first = true;
             
             bool angledScrewWithoutCavity = checkboxAngledScrewChannelWithoutCavityCylinder.Checked;
@@ -369,9 +369,9 @@ namespace fmHyperDent.Operations
                     {
                         if (bSet != scT.IsAngledScrewChannel)
                         {
-                            // Set when the selected channels disagree. Despite its name, true
+                            // Set when the selected channels disagree, so true
                             // means "not all equal".
-                            bEquals = true;
+                            bDiffers = true;
                         }
                     }
                 }
@@ -382,7 +382,7 @@ namespace fmHyperDent.Operations
             if (checkboxAngledScrewChannel != null)
             {
                 checkboxAngledScrewChannel.Checked = bSet;
-                if (bEquals)
+                if (bDiffers)
                 {
                     checkboxAngledScrewChannel.CheckState = System.Windows.Forms.CheckState.Indeterminate;
                 }

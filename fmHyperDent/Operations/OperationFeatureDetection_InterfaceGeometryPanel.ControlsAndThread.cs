@@ -253,15 +253,15 @@ namespace fmHyperDent.Operations
                 customNumericUpDownMaxDiameterNominal.Font = RegularFont;
                 labelContentMaxDiameterScaled.Font = RegularFont;
 
-                // Despite its name, this holds the nominal diameter shown in the control. It is
+                // This holds the nominal diameter shown in the control. It is
                 // written as the nominal max diameter of every selected channel.
-                decimal radius = customNumericUpDownMaxDiameterNominal.Value;
+                decimal enteredDiameter = customNumericUpDownMaxDiameterNominal.Value;
                 foreach (ScrewChannel screwChannel in mSelectedScrewChannels)
                 {
                     if (screwChannel == null)
                         continue;
                     ScrewChannelDataUIAccess screwChannelUI = new ScrewChannelDataUIAccess(screwChannel);
-                    screwChannelUI.NominalMaxDiameter = (double)radius;
+                    screwChannelUI.NominalMaxDiameter = (double)enteredDiameter;
                 }
 
                 // When no part is selected, the scaled diameters are computed with a
@@ -314,7 +314,7 @@ namespace fmHyperDent.Operations
 
                 // A nominal value of 0 is replaced by the first channel's nominal diameter. The
                 // channels have already received 0 in the loop above.
-                if (radius == 0)
+                if (enteredDiameter == 0)
                     customNumericUpDownMaxDiameterNominal.Value = nominalDiameter;
 
                 // Only the first channel's values are displayed. Italics mark whether the other
@@ -364,13 +364,13 @@ namespace fmHyperDent.Operations
 
                 // Holds the nominal core diameter from the min control, applied to every selected
                 // channel.
-                decimal radius = customNumericUpDownMinDiameterNominal.Value;
+                decimal enteredCoreDiameter = customNumericUpDownMinDiameterNominal.Value;
                 foreach (ScrewChannel screwChannel in mSelectedScrewChannels)
                 {
                     if (screwChannel == null)
                         continue;
                     ScrewChannelDataUIAccess screwChannelUI = new ScrewChannelDataUIAccess(screwChannel);
-                    screwChannelUI.NominalMinDiameter = (double)radius;
+                    screwChannelUI.NominalMinDiameter = (double)enteredCoreDiameter;
                 }
 
                 Matrix3d unitToWorldTransformation = mSelectedPart != null ? mSelectedPart.PartToWorldTransformation : new Matrix3d();
@@ -415,7 +415,7 @@ namespace fmHyperDent.Operations
                 SetTextFromNumVal(diameterAfterInvCycle, Globals.NrDecimalDigits(), labelContentMaxDiameterScaled);
 
                 // A min value of 0 is replaced by the first channel's nominal core diameter.
-                if (radius == 0)
+                if (enteredCoreDiameter == 0)
                     customNumericUpDownMinDiameterNominal.Value = nominalCoreDiameter;
                 SetTextFromNumVal(coreDiameterAfterInvCycle, Globals.NrDecimalDigits(), labelContentMinDiameterScaled);
 
