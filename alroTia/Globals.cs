@@ -157,7 +157,7 @@ namespace alroTia
 		{
 			get
 			{
-				return new SolidColorBrush(System.Windows.Media.Color.FromArgb((Byte)0x40, (byte)0xC0, (byte)0xC0, (byte)0xC0));
+				return new SolidColorBrush(System.Windows.Media.Color.FromArgb(0x40, 0xC0, 0xC0, 0xC0));
 			}
 		}
 

@@ -108,7 +108,7 @@ namespace alroTia.Controls
         // call below runs it again, also when the value is unchanged.
         SetValue(IsFixedProperty, value);
         OnIsFixedChanged(this, new DependencyPropertyChangedEventArgs(IsFixedProperty,
-                                                                      old, (bool)value));
+                                                                      old, value));
       }
     }
 

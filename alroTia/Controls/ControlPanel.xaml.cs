@@ -47,7 +47,7 @@ namespace alroTia.Controls
     {
       get
       {
-        return HeaderGrid as UIElement;
+        return HeaderGrid;
       }
     }
 

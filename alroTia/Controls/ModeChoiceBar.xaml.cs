@@ -189,7 +189,7 @@ namespace alroTia.Controls
             {
                 foreach (ModeChoiceButton b in buttons.Where(b => b != null))
                 {
-                    ToggleButton t = b as ToggleButton;
+                    ToggleButton t = b;
 
                     // Removing a handler that was never attached does nothing, so this may run
                     // before any binding.

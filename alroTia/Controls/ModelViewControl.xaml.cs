@@ -211,7 +211,7 @@ namespace alroTia.Controls
 			// The scene is null until the OpenGL control has applied its template.
 			if (mNestedPart != null && mGraphicsView3d.Controller.Scene != null)
 			{
-				mPartDrawControl = new PartDrawControl(mNestedPart, (Scene)mGraphicsView3d.Controller.Scene);
+				mPartDrawControl = new PartDrawControl(mNestedPart, mGraphicsView3d.Controller.Scene);
 				mPartDrawControl.AttachToScene();
 				mSceneSet = true;
 			}
@@ -238,7 +238,7 @@ namespace alroTia.Controls
 				bb.Minimum.Z -= (depth * enlargePercentage);
 				bb.Maximum.Z += (depth * enlargePercentage);
 
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomToImmediate(bb);
+				mGraphicsView3d.Controller.Scene.ZoomToImmediate(bb);
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace alroTia.Controls
 				bb.Minimum.Z -= (depth * newSceneEnlargePercentage);
 				bb.Maximum.Z += (depth * newSceneEnlargePercentage);
 
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomToImmediate(bb);
+				mGraphicsView3d.Controller.Scene.ZoomToImmediate(bb);
 			}
 		}
 
@@ -302,7 +302,7 @@ namespace alroTia.Controls
 				bb.Minimum.Z -= (depth * enlargePercentage);
 				bb.Maximum.Z += (depth * enlargePercentage);
 
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomToImmediate(bb);
+				mGraphicsView3d.Controller.Scene.ZoomToImmediate(bb);
 			}
 		}
 
@@ -333,7 +333,7 @@ namespace alroTia.Controls
 					bb.Maximum.Z += (depth * enlargePercentage);
 				}
 
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomTo(bb);
+				mGraphicsView3d.Controller.Scene.ZoomTo(bb);
 			}
 		}
 
@@ -344,7 +344,7 @@ namespace alroTia.Controls
 		{
 			if (mGraphicsView3d != null && mGraphicsView3d.Controller != null && mGraphicsView3d.Controller.Scene != null)
 			{
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomAllImmediate();
+				mGraphicsView3d.Controller.Scene.ZoomAllImmediate();
 			}
 		}
 
@@ -352,7 +352,7 @@ namespace alroTia.Controls
 		{
 			if (mGraphicsView3d != null && mGraphicsView3d.Controller != null && mGraphicsView3d.Controller.Scene != null)
 			{
-				((Scene)mGraphicsView3d.Controller.Scene).ZoomAll();
+				mGraphicsView3d.Controller.Scene.ZoomAll();
 			}
 		}
 		#endregion
@@ -407,7 +407,7 @@ namespace alroTia.Controls
 					this.mGraphicsView3d.Controller != null &&
 					this.mGraphicsView3d.Controller.Scene != null)
 				{
-					((Scene)this.mGraphicsView3d.Controller.Scene).SetFrontLeftViewImmediate(new Matrix3d(), new Point3d(0, 0, 0));
+					this.mGraphicsView3d.Controller.Scene.SetFrontLeftViewImmediate(new Matrix3d(), new Point3d(0, 0, 0));
 				}
 				ZoomToObject();
 			}
@@ -664,7 +664,7 @@ namespace alroTia.Controls
 					// zoom, paint, then copy the pixels. The buffer holds only what was painted
 					// before WriteToBuffer.
 					modelView.Controller.ResizeOffscreen(screenSize);
-					((Scene)modelView.Controller.Scene).SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
+					modelView.Controller.Scene.SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
 					ZoomToObject();
 					modelView.Controller.PaintOffscreen(screenSize);
 					byte[] buffer;
@@ -741,7 +741,7 @@ namespace alroTia.Controls
 				{
 
 					modelView.Controller.ResizeOffscreen(screenSize);
-					((Scene)modelView.Controller.Scene).SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
+					modelView.Controller.Scene.SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
 					ZoomToBlank();
 					modelView.Controller.PaintOffscreen(screenSize);
 					byte[] buffer;
@@ -868,7 +868,7 @@ namespace alroTia.Controls
 			using (FrameBuffer frameBuffer = modelView.Controller.CreateFrameBuffer(screenSize))
 			{
 				modelView.Controller.ResizeOffscreen(screenSize);
-				((Scene)modelView.Controller.Scene).SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
+				modelView.Controller.Scene.SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
 				ZoomToObjectAndBB(workingConnector.BoundingBox);
 
 				modelView.Controller.PaintOffscreen(screenSize);
@@ -964,7 +964,7 @@ namespace alroTia.Controls
 			{
 				modelView.Controller.ResizeOffscreen(screenSize);
 
-				((Scene)modelView.Controller.Scene).SetCustomViewDirectionImmediate(-0.5, 0, -0.33, new Point3d(0, 0, 0));
+				modelView.Controller.Scene.SetCustomViewDirectionImmediate(-0.5, 0, -0.33, new Point3d(0, 0, 0));
 				ZoomToObjectAndBB(workingConnector.BoundingBox);
 
 				modelView.Controller.PaintOffscreen(screenSize);
@@ -1058,7 +1058,7 @@ namespace alroTia.Controls
 			using (FrameBuffer frameBuffer = modelView.Controller.CreateFrameBuffer(screenSize))
 			{
 				modelView.Controller.ResizeOffscreen(screenSize);
-				((Scene)modelView.Controller.Scene).SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
+				modelView.Controller.Scene.SetFrontLeftViewImmediate(new Matrix3d(), new Point3d());
 				ZoomToObjectAndBB(workingPin.BoundingBox);
 
 				modelView.Controller.PaintOffscreen(screenSize);
@@ -1131,7 +1131,7 @@ namespace alroTia.Controls
 				// The zoom runs before the view direction is set. The final camera comes from the
 				// top view followed by the slightly tilted custom direction around the box centre.
 				ZoomToObject();
-				((Scene)modelView.Controller.Scene).SetTopViewImmediate(new Matrix3d(), new Point3d());
+				modelView.Controller.Scene.SetTopViewImmediate(new Matrix3d(), new Point3d());
 				Vector3d viewDir = new Vector3d(0.1, 0.1, -1);
 				// This needs mNestedPart to be non-null. SetMesh leaves it null when the mesh is
 				// null, and it is never assigned when there is no blank model.
@@ -1139,7 +1139,7 @@ namespace alroTia.Controls
 				// The camera rotates around the centre of the part's box. A box from (0,0,0) to
 				// (10,4,2) gives the centre (5,2,1).
 				Point3d rotateCenter = new Point3d((bb.Maximum.X + bb.Minimum.X) / 2, (bb.Maximum.Y + bb.Minimum.Y) / 2, (bb.Maximum.Z + bb.Minimum.Z) / 2);
-				((Scene)modelView.Controller.Scene).SetCustomViewDirectionImmediate(viewDir.X, viewDir.Y, viewDir.Z, rotateCenter);
+				modelView.Controller.Scene.SetCustomViewDirectionImmediate(viewDir.X, viewDir.Y, viewDir.Z, rotateCenter);
 				modelView.Controller.PaintOffscreen(screenSize);
 				byte[] buffer;
 				frameBuffer.WriteToBuffer(out buffer);
@@ -1270,7 +1270,7 @@ namespace alroTia.Controls
 				using (FrameBuffer frameBuffer = modelView.Controller.CreateFrameBuffer(screenSize))
 				{
 					modelView.Controller.ResizeOffscreen(screenSize);
-					((Scene)modelView.Controller.Scene).SetTopViewImmediate(new Matrix3d(), new Point3d());
+					modelView.Controller.Scene.SetTopViewImmediate(new Matrix3d(), new Point3d());
 					ZoomToFixture();
 					modelView.Controller.PaintOffscreen(screenSize);
 					byte[] buffer;

@@ -68,7 +68,7 @@ namespace alroTia.Controls
 						// Looks for the size-specific image "<ImageSrc>_<size>"; buttons without
 						// one keep their current image and text.
 						var image = zalviNor.Image.ImageHandler.GetOverlayImageName(Globals.GetInstance().ImagesPath,
-							((String)(comButton.ImageSrc + String.Format("_{0}", iconSize))));
+							(comButton.ImageSrc + String.Format("_{0}", iconSize)));
 						if (!String.IsNullOrEmpty(image))
 						{
 							comButton.SetButtonImageIfExists(image);

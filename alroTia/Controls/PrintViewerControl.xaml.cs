@@ -44,7 +44,7 @@ namespace alroTia.Controls
 		{
 			get
 			{
-				var windowsFormHost = printPreview as System.Windows.Forms.Integration.WindowsFormsHost;
+				var windowsFormHost = printPreview;
 
 				// This returns null while the host has no PrintPreviewControl child. All setters
 				// here dereference it directly.

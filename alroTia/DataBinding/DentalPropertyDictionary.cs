@@ -520,7 +520,7 @@ namespace alroTia.DataBinding
 
                 if (propInfo.IsConstant || isReadOnly)
                 {
-                    ((PropertyGridEditorColorPicker)colorPicker).IsEnabled = false;
+                    colorPicker.IsEnabled = false;
                 }
 
                 return colorPicker;
@@ -612,7 +612,7 @@ namespace alroTia.DataBinding
                 // value beyond decimal range makes the decimal cast throw OverflowException.
                 doubleUpDown.Minimum = int.MinValue;
                 doubleUpDown.Maximum = int.MaxValue;
-                doubleUpDown.Increment = (decimal)IncrNumUpDown;
+                doubleUpDown.Increment = IncrNumUpDown;
                 doubleUpDown.UnitText = propInfo.Unit.GetString();
 
                 doubleUpDown.Value = (decimal)(double)value;
@@ -865,7 +865,7 @@ namespace alroTia.DataBinding
             // Value rather than SetValue.
             var rgbVal = new RgbColor(newVal.R, newVal.G, newVal.B);
             
-            ((CustomPropertyItem)propItem).Value = rgbVal;
+            propItem.Value = rgbVal;
         }
 
         void OnTextBoxKeyUp(object sender, System.Windows.Input.KeyEventArgs e)

@@ -88,7 +88,7 @@ namespace alroTia.Interaction.Tooltip
                 // false, while a non-bool value throws on the cast.
                 if (mShowInformation == null)
                 {
-                    object showTooltip = (Sylenix.Dental.AppGlobals.Instance() as Sylenix.Dental.Properties).GetValue(
+                    object showTooltip = Sylenix.Dental.AppGlobals.Instance().GetValue(
                         "toolTip_ShowInformation");
 
                     mShowInformation = (showTooltip != null && (bool)showTooltip);
