@@ -179,7 +179,7 @@ namespace fmHyperDentCompact
         if (ExitCode.LastErrorCode == ExitCode.EXC_GSETTINGS())
         {
           InfoBox.CustomMessageBox.ShowMessageBox("Global settings are corrupt, missing or inaccessible. hyperDENT will close.", "hyperDENT", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-          this.Shutdown((int)ExitCode.EXC_GSETTINGS());
+          this.Shutdown(ExitCode.EXC_GSETTINGS());
           return;
         }
 
@@ -235,7 +235,7 @@ namespace fmHyperDentCompact
         if (AppChecks.CheckConfigDirs() == false)
         {
           InfoBox.CustomMessageBox.ShowMessageBox("Global settings are corrupt, missing or inaccessible. hyperDENT will close.", "hyperDENT", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-          this.Shutdown((int)ExitCode.EXC_GSETTINGS());
+          this.Shutdown(ExitCode.EXC_GSETTINGS());
           return;
         }
       }
@@ -352,7 +352,7 @@ namespace fmHyperDentCompact
               // after it is shown, with EXC_SOFTWARE. Warnings continue to the next message.
               if ((message.Icon == System.Windows.Forms.MessageBoxIcon.Hand) || (message.Icon == System.Windows.Forms.MessageBoxIcon.Hand))
               {
-                this.Shutdown((int)ExitCode.EXC_SOFTWARE());
+                this.Shutdown(ExitCode.EXC_SOFTWARE());
                 return;
               }
             }

@@ -120,7 +120,7 @@ namespace fmHyperDentCompact
     private void OnControlBarFocusChanged()
     {
       var controller = ModelViewHandler.Instance.CurrentSceneView?.ModelView.Controller;
-      Scene currScene = controller?.Scene as Scene;
+      Scene currScene = controller?.Scene;
 
       if (currScene != null)
       {

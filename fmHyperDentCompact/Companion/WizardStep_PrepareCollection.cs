@@ -330,7 +330,7 @@ namespace fmHyperDentCompact.Companion
                 var cSceneView = fmHyperDentWPF.AppLogic.ModelViewHandler.Instance?.CurrentSceneView;
                 var curModelView = cSceneView != null ? cSceneView.ModelView : null;
                 var controller = curModelView != null ? curModelView.Controller : null;
-                var scene = controller != null ? controller.Scene as Sylenix.Dental.ModelScene3d : null;
+                var scene = controller != null ? controller.Scene : null;
                 if(scene != null) scene.ZoomOut();
             }
         }
