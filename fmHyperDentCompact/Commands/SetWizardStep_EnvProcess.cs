@@ -84,8 +84,8 @@ namespace fmHyperDentCompact.Commands
             }
             catch (Exception Ex)
             {
-                LocString mxS_Err = new LocString("Msg_Title_Error", "Error");
-                CustomMessageBox.ShowMessageBox(Ex.Message, mxS_Err.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
+                LocString errorTitle = new LocString("Msg_Title_Error", "Error");
+                CustomMessageBox.ShowMessageBox(Ex.Message, errorTitle.GetString(), InformationBoxButtons.OK, InformationBoxIcon.Error);
                 FireCommandEnded();
 
                 return false;

@@ -114,15 +114,15 @@ namespace fmHyperDentCompact.Companion
             {
                 // Holds the parts created in the preview model, not the ones passed in. Null
                 // entries and failed adds are skipped, so this can be shorter than nParts.
-                var srcParts = new System.Collections.Generic.List<NestedPart>(nParts.Count);
-                foreach (NestedPart sP in nParts)
+                var previewParts = new System.Collections.Generic.List<NestedPart>(nParts.Count);
+                foreach (NestedPart sourcePart in nParts)
                 {
-                    if (sP != null)
+                    if (sourcePart != null)
                     {
-                        NestedPart cP = ModelViewHandler.Instance.PreparePartSceneView.Model.AddPart(sP.Part);
-                        if(cP != null)
+                        NestedPart previewPart = ModelViewHandler.Instance.PreparePartSceneView.Model.AddPart(sourcePart.Part);
+                        if(previewPart != null)
                         {
-                            srcParts.Add(cP);
+                            previewParts.Add(previewPart);
                         }
                     }
                 }
@@ -130,7 +130,7 @@ namespace fmHyperDentCompact.Companion
                 var control = ModelViewHandler.Instance.PreparePartSceneView.OperationView as Controls.PrepareInqueueOperationControl;
                 if (control != null)
                 {
-                    control?.ViewModel?.SetFixedParts(srcParts);
+                    control?.ViewModel?.SetFixedParts(previewParts);
 
                     // One-shot handler that removes itself on the first layout pass. Zooming waits
                     // until the control has been laid out, and any later layout updates do not

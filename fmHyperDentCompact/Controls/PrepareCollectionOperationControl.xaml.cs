@@ -84,11 +84,11 @@ namespace fmHyperDentCompact.Controls
 
             AppNavigations.Instance.RegisterKeyDown(AppKeyDown);
 
-            System.Windows.Window warpIt = Globals.GetInstance().GetMainAppWindow();
-            if (warpIt != null)
+            System.Windows.Window mainWindow = Globals.GetInstance().GetMainAppWindow();
+            if (mainWindow != null)
             {
-                warpIt.Focus();
-                warpIt.Activate();
+                mainWindow.Focus();
+                mainWindow.Activate();
             }
         }
 

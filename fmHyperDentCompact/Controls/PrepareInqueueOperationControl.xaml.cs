@@ -234,11 +234,11 @@ namespace fmHyperDentCompact.Controls
 
                 if (!string.IsNullOrEmpty(selModeKey))
                 {
-                    foreach (var o1 in GetModeButtons())
+                    foreach (var modeButton in GetModeButtons())
                     {
-                        if (o1 != null && o1.ModeKey == selModeKey)
+                        if (modeButton != null && modeButton.ModeKey == selModeKey)
                         {
-                            o1.IsChecked = true;
+                            modeButton.IsChecked = true;
                             break;
                         }
                     }
@@ -402,30 +402,30 @@ namespace fmHyperDentCompact.Controls
 
                     // at this point, we are certain that the new mode should be applied and state switching should be done
                     var allButtons = this.GetModeButtons();
-                    foreach (var o1 in allButtons)
+                    foreach (var modeButton in allButtons)
                     {
-                        if (o1 != null)
+                        if (modeButton != null)
                         {
-                            if (o1 != btn)
+                            if (modeButton != btn)
                             {
-                                o1.IsChecked = false;
+                                modeButton.IsChecked = false;
                             }
                         }
                     }
 
                     if (this.ViewModel != null)
                     {
-                        foreach (var o2 in this.ViewModel.PrepareModes)
+                        foreach (var prepareMode in this.ViewModel.PrepareModes)
                         {
-                            if (o2 != null)
+                            if (prepareMode != null)
                             {
-                                if (o2.ModeKey == btn.ModeKey)
+                                if (prepareMode.ModeKey == btn.ModeKey)
                                 {
                                     // An unchecked button clears SelectedPrepareMode, which
                                     // switches the panel into free mode through OnPropertyChanged.
                                     // If no PrepareModes entry matches the button's ModeKey, the
                                     // selection is left untouched.
-                                    this.ViewModel.SelectedPrepareMode = ((btn.IsChecked.HasValue && btn.IsChecked == true) ? o2 : null);
+                                    this.ViewModel.SelectedPrepareMode = ((btn.IsChecked.HasValue && btn.IsChecked == true) ? prepareMode : null);
                                     break;
                                 }
                             }
@@ -822,9 +822,9 @@ namespace fmHyperDentCompact.Controls
                 var p = o as StackPanel;
                 if (p != null)
                 {
-                    foreach (var co in p.Children)
+                    foreach (var child in p.Children)
                     {
-                        var btn = co as ModeChoiceButton;
+                        var btn = child as ModeChoiceButton;
                         if (btn != null)
                         {
                             res.Add(btn);

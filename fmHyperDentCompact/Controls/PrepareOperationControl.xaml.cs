@@ -52,11 +52,11 @@ namespace fmHyperDentCompact.Controls
 
             AppNavigations.Instance.RegisterKeyDown(AppKeyDown);
 
-            System.Windows.Window warpIt = zalviNor.Globals.GetInstance().GetMainAppWindow();
-            if (warpIt != null)
+            System.Windows.Window mainWindow = zalviNor.Globals.GetInstance().GetMainAppWindow();
+            if (mainWindow != null)
             {
-                warpIt.Focus();
-                warpIt.Activate();
+                mainWindow.Focus();
+                mainWindow.Activate();
             }
         }
 
@@ -97,10 +97,10 @@ namespace fmHyperDentCompact.Controls
                 // "nextPart" and "checkOK" turn the Next button into the apply style, labelled
                 // with the item's Label. The translated text is used only when the item is null.
                 // Every other key uses the plain Next style.
-                string nexkKey = ViewModel != null && ViewModel.NextPrepareModeItem != null ? ViewModel.NextPrepareModeItem.ModeKey : string.Empty;
+                string nextKey = ViewModel != null && ViewModel.NextPrepareModeItem != null ? ViewModel.NextPrepareModeItem.ModeKey : string.Empty;
 
                 // next prepare mode is "next part"?
-                if (!string.IsNullOrEmpty(nexkKey) && nexkKey == "nextPart")
+                if (!string.IsNullOrEmpty(nextKey) && nextKey == "nextPart")
                 {
                     string buttonText = ViewModel != null && ViewModel.NextPrepareModeItem != null ?
                         ViewModel.NextPrepareModeItem.Label : MultiLanguageUtil.TranslateStringID("Compact_NextPart", "Next part");
@@ -109,7 +109,7 @@ namespace fmHyperDentCompact.Controls
                     nextModeButtonTextBlock.Foreground = zalviNor.Globals.GetInstance().GetResource("ThemeLightForegroundBrush") as Brush;
                     nextModeButton.Style = TryFindResource("NextButtonApplyStyle") as Style;
                 }
-                else if (!string.IsNullOrEmpty(nexkKey) && nexkKey == "checkOK")
+                else if (!string.IsNullOrEmpty(nextKey) && nextKey == "checkOK")
                 {
                     string buttonText = ViewModel != null && ViewModel.NextPrepareModeItem != null ?
                         ViewModel.NextPrepareModeItem.Label : MultiLanguageUtil.TranslateStringID("General_OK", "OK");

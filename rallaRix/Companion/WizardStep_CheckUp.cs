@@ -71,9 +71,9 @@ namespace rallaRix.Companion
                 DomainModel model = sView.CommandContext.Model;
                 if (model == null) return 0;
 
-                uint num;
-                num = model.CountBlankmodels();
-                for (uint i = 0; i < num; i++)
+                uint blankCount;
+                blankCount = model.CountBlankmodels();
+                for (uint i = 0; i < blankCount; i++)
                 {
                     var block = model.GetBlankmodelAt(i);
                     NestedPart[] parts = block.GetParts();
