@@ -45,10 +45,10 @@ namespace alroTia
 				fmInterfaceBase.Globals.GetOperationInfo += OnGetOperationInfo;
 				fmInterfaceBase.Globals.GetExternalImageFolders += OnGetExternalImageFolders;
 
-				var tmpObj = Application.Instance?.AppSettings?.GetValue("enableTouchManipulation");
+				var settingValue = Application.Instance?.AppSettings?.GetValue("enableTouchManipulation");
 				// A missing "enableTouchManipulation" setting means false. The cast expects a
 				// bool.
-				var enableTouchManipulation = tmpObj != null && (bool)tmpObj;
+				var enableTouchManipulation = settingValue != null && (bool)settingValue;
 				HandleTouchManipulation(enableTouchManipulation);
 			}
 			catch (Exception ex)
@@ -170,8 +170,8 @@ namespace alroTia
 				string cultureString = null;
 				if (AppGlobals.Instance() != null)
 				{
-					var tmpObj = AppGlobals.Instance().GetValue("language");
-					cultureString = (tmpObj != null ? (string)tmpObj : string.Empty);
+					var settingValue = AppGlobals.Instance().GetValue("language");
+					cultureString = (settingValue != null ? (string)settingValue : string.Empty);
 				}
 				// Be sure we have a language.
 				if (!string.IsNullOrEmpty(cultureString))
@@ -295,10 +295,10 @@ namespace alroTia
 		{
 			get
 			{
-				var tmpObj = Application.Instance?.AppSettings?.GetValue("displayScaling");
+				var settingValue = Application.Instance?.AppSettings?.GetValue("displayScaling");
 				// "displayScaling" 0 gives 85, 2 gives 115, and 1, a missing value or any other
 				// value gives 100.
-				switch (tmpObj != null ? (int)tmpObj : 1)
+				switch (settingValue != null ? (int)settingValue : 1)
 				{
 					case 0:
 						return ZoomPercentage_Small;

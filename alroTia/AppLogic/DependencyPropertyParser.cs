@@ -92,22 +92,22 @@ namespace alroTia.AppLogic
 
 			try
 			{
-				string valuableValue = val.ToLower(System.Globalization.CultureInfo.InvariantCulture);
+				string lowerValue = val.ToLower(System.Globalization.CultureInfo.InvariantCulture);
 				if (depProperty == UIElement.VisibilityProperty)
 				{
-					if (valuableValue == "visible")
+					if (lowerValue == "visible")
 					{
 						return Visibility.Visible;
 					}
-					else if (valuableValue == "hidden")
+					else if (lowerValue == "hidden")
 					{
 						return Visibility.Hidden;
 					}
-					else if (valuableValue == "collapsed")
+					else if (lowerValue == "collapsed")
 					{
 						return Visibility.Collapsed;
 					}
-					else if (valuableValue == "true" || valuableValue == "1")
+					else if (lowerValue == "true" || lowerValue == "1")
 					{
 						// A true value belongs to the "hidden" setting and so collapses the
 						// element. Anything not recognised becomes Visible.
@@ -120,11 +120,11 @@ namespace alroTia.AppLogic
 				}
 				else if (depProperty == UIElement.IsEnabledProperty)
 				{
-					if (valuableValue == "true" || valuableValue == "1")
+					if (lowerValue == "true" || lowerValue == "1")
 					{
 						return true;
 					}
-					else if (valuableValue == "false" || valuableValue == "0")
+					else if (lowerValue == "false" || lowerValue == "0")
 					{
 						return false;
 					}
@@ -137,7 +137,7 @@ namespace alroTia.AppLogic
 				else if (depProperty == FrameworkElement.WidthProperty || depProperty == FrameworkElement.HeightProperty)
 				{
 					// Parsed with the current culture. Non-numeric text such as "auto" gives 100.
-					if (Double.TryParse(valuableValue, out double width))
+					if (Double.TryParse(lowerValue, out double width))
 					{
 						return width;
 					}
@@ -148,15 +148,15 @@ namespace alroTia.AppLogic
 				}
 				else if (depProperty == FrameworkElement.HorizontalAlignmentProperty)
 				{
-					if (valuableValue == "center")
+					if (lowerValue == "center")
 					{
 						return HorizontalAlignment.Center;
 					}
-					else if (valuableValue == "left")
+					else if (lowerValue == "left")
 					{
 						return HorizontalAlignment.Left;
 					}
-					else if (valuableValue == "right")
+					else if (lowerValue == "right")
 					{
 						return HorizontalAlignment.Right;
 					}
@@ -167,19 +167,19 @@ namespace alroTia.AppLogic
 				}
 				else if (depProperty == FrameworkElement.VerticalAlignmentProperty)
 				{
-					if (valuableValue == "center")
+					if (lowerValue == "center")
 					{
 						return VerticalAlignment.Center;
 					}
-					else if (valuableValue == "top")
+					else if (lowerValue == "top")
 					{
 						return VerticalAlignment.Top;
 					}
-					else if (valuableValue == "bottom")
+					else if (lowerValue == "bottom")
 					{
 						return VerticalAlignment.Bottom;
 					}
-					else if (valuableValue == "stretch")
+					else if (lowerValue == "stretch")
 					{
 						return VerticalAlignment.Stretch;
 					}
@@ -193,7 +193,7 @@ namespace alroTia.AppLogic
 					// One token gives a uniform thickness, and four give left, top, right, bottom.
 					// "5" gives 5 on every side, "1,2,3,4" gives left 1 and bottom 4. Any other
 					// count, such as "1,2", or a token that does not parse gives 0.
-					string[] tokens = valuableValue.SeperateString(',');
+					string[] tokens = lowerValue.SeperateString(',');
 					if (tokens != null && tokens.Length > 0)
 					{
 						if (tokens.Length == 1)
@@ -219,11 +219,11 @@ namespace alroTia.AppLogic
 				}
 				else if (depProperty == StackPanel.OrientationProperty)
 				{
-					if (valuableValue == "horizontal")
+					if (lowerValue == "horizontal")
 					{
 						return Orientation.Horizontal;
 					}
-					else if (valuableValue == "vertical")
+					else if (lowerValue == "vertical")
 					{
 						return Orientation.Vertical;
 					}
@@ -236,7 +236,7 @@ namespace alroTia.AppLogic
 				{
 					// Text the converter cannot read throws. The catch below reports it, and the
 					// method returns null.
-					var colObj = System.Windows.Media.ColorConverter.ConvertFromString(valuableValue);
+					var colObj = System.Windows.Media.ColorConverter.ConvertFromString(lowerValue);
 					if (colObj != null)
 					{
 						var col = (System.Windows.Media.Color)colObj;
@@ -249,15 +249,15 @@ namespace alroTia.AppLogic
 				}
 				else if (depProperty == System.Windows.Window.WindowStateProperty)
 				{
-					if (valuableValue == "maximized")
+					if (lowerValue == "maximized")
 					{
 						return WindowState.Maximized;
 					}
-					else if (valuableValue == "minimized")
+					else if (lowerValue == "minimized")
 					{
 						return WindowState.Minimized;
 					}
-					else if (valuableValue == "normal")
+					else if (lowerValue == "normal")
 					{
 						return WindowState.Normal;
 					}

@@ -175,24 +175,24 @@ namespace alroTia.AppLogic
                         }
 
                         // look for logical child first (as it also might be that a menu is accessible via FindChild)
-                        DependencyObject oTemp = null;
+                        DependencyObject foundElement = null;
 
                         // check if sender is the element itself
                         if (o is FrameworkElement && ((FrameworkElement)o).Name.ToLowerInvariant() == elem.ToLowerInvariant())
                         {
-                            oTemp = o;
+                            foundElement = o;
                         }
 
                         // find descendant as logical or visual child
-                        if (oTemp == null)
+                        if (foundElement == null)
                         {
-                            oTemp = VisualUtil.FindLogicalChild<DependencyObject>(o, elem);
+                            foundElement = VisualUtil.FindLogicalChild<DependencyObject>(o, elem);
                         }
-                        if (oTemp == null)
+                        if (foundElement == null)
                         {
-                            oTemp = VisualUtil.FindChild<DependencyObject>(o, elem);
+                            foundElement = VisualUtil.FindChild<DependencyObject>(o, elem);
                         }
-                        if (oTemp == null)
+                        if (foundElement == null)
                         {
                             // Only "graphiccontextmenu", in any case, counts as a match for the
                             // context menu itself. Any other context menu is registered with
@@ -200,7 +200,7 @@ namespace alroTia.AppLogic
                             // ends.
                             if (o is ContextMenu && elem.ToLowerInvariant() == "graphiccontextmenu")
                             {
-                                oTemp = o;
+                                foundElement = o;
                                 ContextMenuHandler.Instance.SetMainMenu(o as ContextMenu);
                             }
                             else if (o is ContextMenu)
@@ -224,7 +224,7 @@ namespace alroTia.AppLogic
                                                 var menuItem = item as MenuItem;
                                                 if (menuItem != null && menuItem.Name.ToLowerInvariant() == elem.ToLowerInvariant())
                                                 {
-                                                    oTemp = menuItem;
+                                                    foundElement = menuItem;
                                                     break;
                                                 }
                                             }
@@ -235,13 +235,13 @@ namespace alroTia.AppLogic
                         }
 
                         // break path search if one link can not be found
-                        if (oTemp == null)
+                        if (foundElement == null)
                         {
                             oSection = null;
                             break;
                         }
                         // use found object as new root object for further search down the path
-                        oSection = oTemp;
+                        oSection = foundElement;
                     }
 
                     // no object could be found, jump to next overlay

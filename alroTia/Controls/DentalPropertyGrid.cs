@@ -143,10 +143,10 @@ namespace alroTia.Controls
 
             var obj = mSelectedObjectCache ?? SelectedObject;
 
-            if (obj is DentalPropertyDictionary dicti)
+            if (obj is DentalPropertyDictionary dictionary)
             {
                 // The dictionary builds the editor and is told whether the grid is read-only.
-                return dicti.EvaluateCustomEditor(propertyItem, IsGridReadOnly);
+                return dictionary.EvaluateCustomEditor(propertyItem, IsGridReadOnly);
             }
 
             return null;

@@ -66,9 +66,9 @@ namespace alroTia.Controls
 					FrameworkPropertyMetadataOptions.Inherits,
 					OnColumnCountChanged));
 
-        private static void OnColumnCountChanged(DependencyObject debObj, DependencyPropertyChangedEventArgs eventArgs)
+        private static void OnColumnCountChanged(DependencyObject depObj, DependencyPropertyChangedEventArgs eventArgs)
         {
-            GridMatrix grid = (GridMatrix)debObj;
+            GridMatrix grid = (GridMatrix)depObj;
             if (grid != null)
                 grid.UpdateGridMatrix();
         }

@@ -70,9 +70,9 @@ namespace alroTia.Controls
                 {
                     var combo = ValueElement as ComboBox;
                     // For a combo box, an int original value is taken as the selected index.
-                    if ((combo != null) && (origVal is int ci))
+                    if ((combo != null) && (origVal is int selectedIndex))
                     {
-                        combo.SelectedIndex = ci;
+                        combo.SelectedIndex = selectedIndex;
                     }
 
                     var colorPicker = ValueElement as PropertyGridEditorColorPicker;
@@ -93,9 +93,9 @@ namespace alroTia.Controls
                         {
                             upDown.Value = ui;
                         }
-                        if (origVal is double ud)
+                        if (origVal is double doubleValue)
                         {
-                            upDown.Value = (decimal)ud;
+                            upDown.Value = (decimal)doubleValue;
                         }
                     }
 

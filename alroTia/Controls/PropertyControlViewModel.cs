@@ -221,13 +221,13 @@ namespace alroTia.Controls
                     string[] cs = Properties.GetCategories(true);
                     if (cs != null)
                     {
-                        foreach (var c1 in cs)
+                        foreach (var rawCategory in cs)
                         {
-                            if (!string.IsNullOrEmpty(c1))
+                            if (!string.IsNullOrEmpty(rawCategory))
                             {
                                 // Strips line breaks from both ends, for example "Scan\r\n"
                                 // becomes "Scan".
-                                var category = c1.Trim(new char[] { '\n' }).Trim(new char[] { '\r' });
+                                var category = rawCategory.Trim(new char[] { '\n' }).Trim(new char[] { '\r' });
 
                                 string s = MultiLanguageUtil.TranslateStringID(category);
                                 categories.Add(s);
@@ -299,32 +299,32 @@ namespace alroTia.Controls
                         categoryIDs = processedCategoryIDs;
                         categories = processedCategories;
 
-                        List<CategoryItem> cis = new List<CategoryItem>();
+                        List<CategoryItem> categoryItems = new List<CategoryItem>();
                         int index = 0;
                         for (int p = 0; p < categories.Count; p++)
                         {
                             string icon = string.Empty;
                             if (CategoryIcons != null)
                             {
-                                string cn = categories[p];
+                                string categoryName = categories[p];
                                 if (p < categoryIDs.Count)
                                 {
                                     // On a miss TryGetValue sets icon to null. Icon stays
                                     // string.Empty only when there are fewer IDs than names.
                                     CategoryIcons.TryGetValue(categoryIDs[p], out icon);
                                 }
-                                cis.Add(new CategoryItem(cn, icon, index));
+                                categoryItems.Add(new CategoryItem(categoryName, icon, index));
                             }
                             else
                             {
-                                cis.Add(new CategoryItem(categories[p], icon, index));
+                                categoryItems.Add(new CategoryItem(categories[p], icon, index));
                             }
                             // The index always equals the item's position in CategoryCollection.
                             // The language handler relies on this.
                             index++;
                         }
 
-                        CategoryCollection = new ObservableCollection<CategoryItem>(cis);
+                        CategoryCollection = new ObservableCollection<CategoryItem>(categoryItems);
                     }
 
                 }

@@ -163,7 +163,7 @@ namespace alroTia.Controls
 			// to the shape.
 			double progressWidth = pathWidth * (percentCompleted/100.0);
 
-			RectangleGeometry r1 = new RectangleGeometry(new Rect(0, 0, progressWidth, pathHeight));
+			RectangleGeometry progressRect = new RectangleGeometry(new Rect(0, 0, progressWidth, pathHeight));
 			
 			List<PathFigure> figures = new List<PathFigure>();
 			List<PathSegment> segments = new List<PathSegment>();
@@ -178,11 +178,11 @@ namespace alroTia.Controls
 			figure.Segments = new PathSegmentCollection(segments);
 			figure.IsClosed = true;
 			figures.Add(figure);
-			PathGeometry p1 = new PathGeometry(figures);
+			PathGeometry outline = new PathGeometry(figures);
 
 			// Intersecting the progress rectangle with the outline makes the bar follow the notch
 			// and edges instead of showing as a plain rectangle.
-			pathController.Data = new CombinedGeometry(GeometryCombineMode.Intersect, r1, p1);
+			pathController.Data = new CombinedGeometry(GeometryCombineMode.Intersect, progressRect, outline);
 
 			Brush brush = null;
 

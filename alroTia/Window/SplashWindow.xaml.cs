@@ -182,7 +182,7 @@ namespace alroTia.Window
             }
 
             Storyboard storyboardMoveXOut = (Storyboard)Resources[ "moveOutXStoryBoard" ];
-            Storyboard storyboardMovieYOut = (Storyboard)Resources[ "moveOutYStoryBoard" ];
+            Storyboard storyboardMoveYOut = (Storyboard)Resources[ "moveOutYStoryBoard" ];
             Storyboard storyboardScaleOutX = (Storyboard)Resources[ "scaleOutXStoryBoard" ];
             Storyboard storyboardScaleOutY = (Storyboard)Resources[ "scaleOutYStoryBoard" ];
             Storyboard storyboardOpacityOut = (Storyboard)Resources[ "opacityOutStoryBoard" ];
@@ -200,8 +200,8 @@ namespace alroTia.Window
             if ( storyboardMoveXOut != null ) {
                 splashGrid.BeginStoryboard( storyboardMoveXOut );
             }
-            if ( storyboardMovieYOut != null ) {
-                splashGrid.BeginStoryboard( storyboardMovieYOut );
+            if ( storyboardMoveYOut != null ) {
+                splashGrid.BeginStoryboard( storyboardMoveYOut );
             }
             if ( storyboardOpacityOut != null ) {
                 splashGrid.BeginStoryboard( storyboardOpacityOut );

@@ -106,20 +106,20 @@ namespace alroTia.Interaction.WPF
             if (AppGlobals.Instance() is AppGlobals appGlobals)
             {
                 // Time in milliseconds which elapses before a movement to mark the gesture as detected 
-                if (appGlobals.GetValue("gesture_msForDelay") is object val1)
-                    sMsForDelay = (uint)(int)val1;
+                if (appGlobals.GetValue("gesture_msForDelay") is object msForDelay)
+                    sMsForDelay = (uint)(int)msForDelay;
 
                 // Number of Touchpoints which are tracked in order to compute the single touch Points, relations and gesture
-                if (appGlobals.GetValue("gesture_tpToIdentify") is object val2)
-                    sTPToIdentify = (uint)(int)val2;
+                if (appGlobals.GetValue("gesture_tpToIdentify") is object tpToIdentify)
+                    sTPToIdentify = (uint)(int)tpToIdentify;
 
                 // Distance a single touch point requires to travel in order to be considered the touch point moved
-                if (appGlobals.GetValue("gesture_motionDistThresh") is object val3)
-                    sMotionDistThresh = (uint)(int)val3;
+                if (appGlobals.GetValue("gesture_motionDistThresh") is object motionDistThresh)
+                    sMotionDistThresh = (uint)(int)motionDistThresh;
 
                 // Distance for which two touch points are still considered to be together and not be moved apart
-                if (appGlobals.GetValue("gesture_relationDistThresh") is object val4)
-                    sRelationDistThresh = (uint)(int)val4;
+                if (appGlobals.GetValue("gesture_relationDistThresh") is object relationDistThresh)
+                    sRelationDistThresh = (uint)(int)relationDistThresh;
             }
 
             // Register the UIElement for handling

@@ -693,12 +693,12 @@ namespace alroTia.Interaction.WPF
 
                     // Unlike Rotate, this rotates between the combined origin and the current
                     // combined point, not between two successive samples of one finger.
-                    System.Windows.Point pO = mGestureDetector.OriginCombined;
+                    System.Windows.Point pOrigin = mGestureDetector.OriginCombined;
                     System.Windows.Point pCur = mGestureDetector.OriginCombinedCurrent;
-                    if ((pO.X == 0 && pO.Y == 0) || (pCur.X == 0 && pCur.Y == 0)) //irregular value detected?
+                    if ((pOrigin.X == 0 && pOrigin.Y == 0) || (pCur.X == 0 && pCur.Y == 0)) //irregular value detected?
                         return;
 
-                    mScene.RotateCamera((int)pCur.X, (int)pCur.Y, (int)pO.X, (int)pO.Y, mPivotPoint);
+                    mScene.RotateCamera((int)pCur.X, (int)pCur.Y, (int)pOrigin.X, (int)pOrigin.Y, mPivotPoint);
                 }
                 else if (mGestureDetector.CurrentGesture == Gesture.Rotate2Pivot)
                 {
