@@ -187,7 +187,7 @@ namespace alroTia.Interaction.WPF
             mGestureDetected = false;
 
             // Evaluate Manipulation
-            EvaluteManipulationFirstLast(sender as IInputElement, e.Manipulators);
+            EvaluateManipulationFirstLast(sender as IInputElement, e.Manipulators);
 
             if (ManipulationStarted is object)
                 ManipulationStarted(sender, e);
@@ -210,7 +210,7 @@ namespace alroTia.Interaction.WPF
             }
 
             // Evaluate Manipulation
-            EvaluteManipulationFirstLast(sender as IInputElement, e.Manipulators);
+            EvaluateManipulationFirstLast(sender as IInputElement, e.Manipulators);
 
             if (ManipulationDelta is object)
                 ManipulationDelta(sender, e);
@@ -606,7 +606,7 @@ namespace alroTia.Interaction.WPF
         /// mTouchTracked, and once sTPToIdentify samples exist the gesture is classified from the
         /// first and last sample only.
         /// </summary>
-        private void EvaluteManipulationFirstLast(IInputElement sender, IEnumerable<IManipulator> iManipulators)
+        private void EvaluateManipulationFirstLast(IInputElement sender, IEnumerable<IManipulator> iManipulators)
         {
             // Assert object is existing
             if (sender == null)
