@@ -25,9 +25,9 @@ namespace Sylenix.Dental
             /// <summary>
             /// The native object is freed only on an explicit Dispose, not from the finalizer path.
             /// </summary>
-            protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (A_0)
+                if (disposing)
                 {
                         Module1.delete((void*)mpAutoFeatureDetection, 1UL);
                         GC.KeepAlive(this);

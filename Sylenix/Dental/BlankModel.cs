@@ -140,13 +140,13 @@ namespace Sylenix.Dental
         /// see them, so base.Dispose still runs on both paths.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected sealed override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+        protected sealed override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            // A_0 is true for an explicit Dispose and false when called from the finalizer. Both
+            // disposing is true for an explicit Dispose and false when called from the finalizer. Both
             // branches end in the same native release. The finally guarantees the base class is
             // disposed with the matching flag even if release throws; swapping the flags would
             // make the base run its explicit-dispose work on the finalizer thread.
-            if (A_0){try{Destructor();} finally {base.Dispose(true);}}
+            if (disposing){try{Destructor();} finally {base.Dispose(true);}}
             else{try{Finalizer();} finally {base.Dispose(false);}}
         }
     }

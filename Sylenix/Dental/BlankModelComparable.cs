@@ -82,8 +82,8 @@ namespace Sylenix.Dental
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0) {
+        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+            if (disposing) {
                 this.DestroyComparable();
                 return;
             }

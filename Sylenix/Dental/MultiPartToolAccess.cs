@@ -256,12 +256,12 @@ namespace Sylenix.Dental
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
             this.FinalizeControl();
         }
 
         public unsafe void Dispose() {
-            Dispose(A_0: true);
+            Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
     }
@@ -387,8 +387,8 @@ namespace Sylenix.Dental
         /// As in DestroyInstance, release happens only on explicit Dispose, and at most once per
         /// wrapper.
         /// </summary>
-        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0) {
+        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+            if (disposing) {
                 veltezo.tagProfileSet* val = this.mpInstance;
                 if (val != null) {
                     this.mpInstance = null;
@@ -397,7 +397,7 @@ namespace Sylenix.Dental
             }
         }
         public unsafe void Dispose() {
-            Dispose(A_0: true);
+            Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
     }
@@ -617,8 +617,8 @@ namespace Sylenix.Dental
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0) {
+        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+            if (disposing) {
                 this.DestroyControl();
                 return;
             }

@@ -12,9 +12,9 @@ namespace Sylenix.Dental
 	public sealed partial class ProductionCenterApp : Application
 	{
 		[HandleProcessCorruptedStateExceptions]
-		protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -114,8 +114,8 @@ namespace Sylenix.Dental
         /// <summary>
         /// Only the explicit Dispose path releases native memory; there is no finalizer branch.
         /// </summary>
-        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0) {
+        protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+            if (disposing) {
                 this.DestroyStructure();
             }
         }

@@ -118,11 +118,11 @@ namespace Sylenix.Dental
 			}
 		}
 
-		/// <param name="A_0"></param>
+		/// <param name="disposing"></param>
 
-		unsafe protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		unsafe protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				InstanceFinalize();
 			}

@@ -135,9 +135,9 @@ namespace Sylenix.Dental
 		/// Case-sensitive ordinal-culture comparison by Name; null or a non-Material returns -1, so
 		/// the ordering is not symmetric for those.
 		/// </summary>
-		public int CompareTo(Object A_0)
+		public int CompareTo(Object obj)
 		{
-			Material material = A_0 as Material;
+			Material material = obj as Material;
 			if (material == null) // cmp with null or alien type is invalid
 				return -1;
 			return String.Compare(this.Name, material.Name, false);
@@ -166,11 +166,11 @@ namespace Sylenix.Dental
 			}
 		}
 
-		/// <param name="A_0"></param>
+		/// <param name="disposing"></param>
 
-		unsafe protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		unsafe protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				InstanceFinalize();
 			}

@@ -32,13 +32,13 @@ namespace Sylenix.Dental
     /// <summary>
     /// Releases allocated non memory resources like files, sockets, ...
     /// </summary>
-    /// <param name="A_0"></param>
+    /// <param name="disposing"></param>
 		[HandleProcessCorruptedStateExceptions]
-		protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// base.Dispose runs in finally on both paths, so the base cleanup happens even if the
 			// local cleanup throws.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -106,12 +106,12 @@ namespace Sylenix.Dental
     /// <summary>
     /// Releases allocated non memory resources like files, sockets, ...
     /// </summary>
-    /// <param name="A_0"></param>
+    /// <param name="disposing"></param>
     [HandleProcessCorruptedStateExceptions]
-    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both branches do the same native release; the flag only selects which path runs.
-			if (A_0)
+			if (disposing)
 			{
 				InstanceFinalize();
       }

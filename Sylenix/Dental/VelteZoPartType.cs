@@ -520,10 +520,10 @@ namespace Sylenix.Dental
 			return false;
 		}
 
-		/// <param name="A_0"></param>
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		/// <param name="disposing"></param>
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				InstanceFinalize();
 			}

@@ -37,12 +37,12 @@ namespace Sylenix.Utils
 		}
 
 		/// Premature release, do some save cleaning of unsed stuff.
-		/// <param name="A_0"></param>
+		/// <param name="disposing"></param>
 		[HandleProcessCorruptedStateExceptions]
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// True means an explicit Dispose call; false selects the unmanaged-only cleanup path.
-			if (A_0)
+			if (disposing)
 			{
 				InstanceFinalize();
 			}

@@ -84,10 +84,10 @@ namespace Sylenix.Dental {
             else return false;
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected void Dispose ( bool A_0 ) {
+        protected void Dispose ( bool disposing ) {
             // True means an explicit Dispose call and false means the finalizer path. Both release
             // the same native object.
-            if(A_0) {
+            if(disposing) {
                 {
                     DisposeNative();
                 }

@@ -121,8 +121,8 @@ namespace Sylenix.Dental {
 
             return baseParams;
         }
-        protected void Dispose ( bool A_0 ) {
-            if(A_0) {
+        protected void Dispose ( bool disposing ) {
+            if(disposing) {
                 {
                     DisposeNative();
                 }

@@ -278,7 +278,7 @@ namespace Sylenix.Dental {
             }
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected void Dispose ( bool A_0 ) {
+        protected void Dispose ( bool disposing ) {
             FinalizeNative();
         }
         public void Dispose(  ) {

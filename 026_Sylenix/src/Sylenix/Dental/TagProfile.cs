@@ -135,8 +135,8 @@ namespace Sylenix.Dental {
             }
             GC.KeepAlive(this);
         }
-        protected void Dispose ( bool A_0 ) {
-            if(A_0) {
+        protected void Dispose ( bool disposing ) {
+            if(disposing) {
                 {
                     DisposeNative();
                 }

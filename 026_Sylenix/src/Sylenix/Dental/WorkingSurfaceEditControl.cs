@@ -132,10 +132,10 @@ namespace Sylenix.Dental {
             }
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected void Dispose ( bool A_0 ) {
+        protected void Dispose ( bool disposing ) {
             // True means an explicit Dispose and false means the finalizer. The native control is
             // released by either DisposeNative or FinalizeNative.
-            if(A_0) {
+            if(disposing) {
                 {
                     DisposeNative();
                 }
