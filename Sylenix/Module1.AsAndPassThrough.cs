@@ -218,31 +218,31 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static genericValue* AllocateBuffer(BufferAllocator* a, ulong _Count)
 	{
-		ulong V_0 = _Count * 8ul;
+		ulong bytes = _Count * 8ul;
 		// The bound is the largest count whose byte size still fits in a ulong, and the check must
 		// run after the multiply so it overrides the wrapped value.
 		if(2305843009213693951ul < _Count)
 		{
-			V_0 = ulong.MaxValue;
+			bytes = ulong.MaxValue;
 		}
 		
-		void* val_3;
+		void* block;
 		// Requests of 4096 bytes or more go to the large-block allocator. A count of 512 gives
 		// 4096 bytes and takes this path, while 511 gives 4088 bytes and goes to @new.
-		if(V_0 >= 4096ul)
+		if(bytes >= 4096ul)
 		{
-			val_3 = AllocateLargeBlock(V_0);
+			block = AllocateLargeBlock(bytes);
 		}
-		else if(V_0 != 0ul)
+		else if(bytes != 0ul)
 		{
-			val_3 = @new(V_0);
+			block = @new(bytes);
 		}
 		else
 		{
-			val_3 = null;
+			block = null;
 		}
 		
-		return (genericValue*)val_3;
+		return (genericValue*)block;
 	}
 	
 	internal static BufferAllocator* PassThroughBufferHandle(BufferAllocator* a)
@@ -265,7 +265,7 @@ internal unsafe partial class Module1
 		return a;
 	}
 	
-	internal static ulong MaxBufferCount(BufferAllocator* A_0)
+	internal static ulong MaxBufferCount(BufferAllocator* a)
 	{
 		return 2305843009213693951ul;
 	}
@@ -305,13 +305,13 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static ulong ClampAllocationBytes(ulong _Count)
 	{
-		ulong V_0 = _Count * 8ul;
+		ulong bytes = _Count * 8ul;
 		if(2305843009213693951ul < _Count)
 		{
-			V_0 = ulong.MaxValue;
+			bytes = ulong.MaxValue;
 		}
 		
-		return V_0;
+		return bytes;
 	}
 	
 	/// <summary>
@@ -1007,16 +1007,16 @@ internal unsafe partial class Module1
 		// The first eight bytes hold a GCHandle converted with ToIntPtr. A zero value makes
 		// FromIntPtr throw. A live target of another type makes the cast throw
 		// InvalidCastException, and a handle whose target is null returns null.
-		GCHandle val_5 = GCHandle.FromIntPtr(new IntPtr(*(long*)a));
-		return (Sylenix.Dental.BlankModel)val_5.Target;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)a));
+		return (Sylenix.Dental.BlankModel)handle.Target;
 	}
 	
 	[SecuritySafeCritical]
 	internal static Sylenix.Dental.BlankModel GetBlankModelFromHandleAlt(msclr.BlankModelRoot* a)
 	{
 		// Same handle read as GetBlankModelFromHandle, with the same failure cases.
-		GCHandle val_5 = GCHandle.FromIntPtr(new IntPtr(*(long*)a));
-		return (Sylenix.Dental.BlankModel)val_5.Target;
+		GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)a));
+		return (Sylenix.Dental.BlankModel)handle.Target;
 	}
 	
 	/// <summary>

@@ -395,31 +395,31 @@ internal partial class Module1
 
 	internal static unsafe SylenixInterop.NativeBlock096* AllocateElements(NativeLayouts.tl* allocator, ulong _Count)
 	{
-		ulong num = _Count * 16;
-		ulong num2;
+		ulong bytes = _Count * 16;
+		ulong block;
 		if (1152921504606846975L >= _Count)
 		{
-			if (num < 4096)
+			if (bytes < 4096)
 			{
-				if (num != 0)
+				if (bytes != 0)
 				{
-					num2 = (ulong)(char*)@new(num);
+					block = (ulong)(char*)@new(bytes);
 				}
 				else
 				{
-					num2 = 0uL;
+					block = 0uL;
 				}
 			}
 			else
 			{
-				num2 = (ulong)(char*)xzx(num);
+				block = (ulong)(char*)xzx(bytes);
 			}
 		}
 		else
 		{
-			num2 = (ulong)(char*)xzx(18446744073709551615uL);
+			block = (ulong)(char*)xzx(18446744073709551615uL);
 		}
-		return (SylenixInterop.NativeBlock096*)num2;
+		return (SylenixInterop.NativeBlock096*)block;
 	}
 
 	internal static unsafe SylenixInterop.aef** GetAefPointerPointer(NativeLayouts.Block24Slot12* block)
@@ -798,31 +798,31 @@ internal partial class Module1
 
 	internal static unsafe uint* AllocateUints(NativeLayouts.aua* allocator, ulong _Count)
 	{
-		ulong num = _Count * 4;
-		ulong num2;
+		ulong bytes = _Count * 4;
+		ulong block;
 		if (4611686018427387903L >= _Count)
 		{
-			if (num < 4096)
+			if (bytes < 4096)
 			{
-				if (num != 0)
+				if (bytes != 0)
 				{
-					num2 = (ulong)(char*)@new(num);
+					block = (ulong)(char*)@new(bytes);
 				}
 				else
 				{
-					num2 = 0uL;
+					block = 0uL;
 				}
 			}
 			else
 			{
-				num2 = (ulong)(char*)xzx(num);
+				block = (ulong)(char*)xzx(bytes);
 			}
 		}
 		else
 		{
-			num2 = (ulong)(char*)xzx(18446744073709551615uL);
+			block = (ulong)(char*)xzx(18446744073709551615uL);
 		}
-		return (uint*)num2;
+		return (uint*)block;
 	}
 
 	internal static unsafe NativeLayouts.auk* GetAukFromAuj(NativeLayouts.auj* block)

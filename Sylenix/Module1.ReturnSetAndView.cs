@@ -453,26 +453,26 @@ partial class Module1
     {
         // Byte size is count times the 16-byte element stride. For example, 3 elements give 48
         // bytes and 256 elements give 4096 bytes.
-        ulong num = _Count * 0x10;
+        ulong bytes = _Count * 0x10;
         // Any count above 2^60 - 1 would wrap the 64-bit multiply. The size is pinned to
         // ulong.MaxValue so the allocator is asked for an impossible amount instead of a wrapped,
         // too-small one. 2^60 - 1 is ulong.MaxValue divided by 16, the largest count whose byte
         // size still fits.
         if (_Count > (ulong)1152921504606846975)
         {
-            num = ulong.MaxValue;
+            bytes = ulong.MaxValue;
         }
         void* ptr;
         // Requests of 4096 bytes or more go through xzx and smaller ones through new. Memory from
         // the two paths must be released along the matching path, so this threshold has to agree
         // with the deallocation side.
-        if (num >= 0x1000)
+        if (bytes >= 0x1000)
         {
-            ptr = Module1.xzx(num);
+            ptr = Module1.xzx(bytes);
         }
-        else if (num != 0)
+        else if (bytes != 0)
         {
-            ptr = Module1.@new(num);
+            ptr = Module1.@new(bytes);
         }
         else
         {
@@ -747,21 +747,21 @@ partial class Module1
     {
         // Same sizing rule as AllocateElements, with a 16-byte stride: count times 16, pinned to
         // ulong.MaxValue above 2^60 - 1 so the multiply cannot wrap.
-        ulong num = _Count * 0x10;
+        ulong bytes = _Count * 0x10;
         if (_Count > (ulong)1152921504606846975)
         {
-            num = ulong.MaxValue;
+            bytes = ulong.MaxValue;
         }
         void* ptr;
         // At 4096 bytes or more xzx is used, below that new, and zero bytes give null. The release
         // side must follow the same split.
-        if (num >= 0x1000)
+        if (bytes >= 0x1000)
         {
-            ptr = Module1.xzx(num);
+            ptr = Module1.xzx(bytes);
         }
-        else if (num != 0)
+        else if (bytes != 0)
         {
-            ptr = Module1.@new(num);
+            ptr = Module1.@new(bytes);
         }
         else
         {
@@ -790,21 +790,21 @@ partial class Module1
     {
         // Same sizing rule as the other allocators, with a 16-byte stride. For example, 10
         // elements give 160 bytes, and counts above 2^60 - 1 are pinned to ulong.MaxValue.
-        ulong num = _Count * 0x10;
+        ulong bytes = _Count * 0x10;
         if (_Count > (ulong)1152921504606846975)
         {
-            num = ulong.MaxValue;
+            bytes = ulong.MaxValue;
         }
         void* ptr;
         // At 4096 bytes or more xzx is used, below that new, and zero bytes give null. The release
         // side must follow the same split.
-        if (num >= 0x1000)
+        if (bytes >= 0x1000)
         {
-            ptr = Module1.xzx(num);
+            ptr = Module1.xzx(bytes);
         }
-        else if (num != 0)
+        else if (bytes != 0)
         {
-            ptr = Module1.@new(num);
+            ptr = Module1.@new(bytes);
         }
         else
         {

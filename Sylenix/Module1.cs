@@ -48,12 +48,12 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void ResetIteratorBase(NativeLayouts._Iterator_base0* a, void* A_0)
+	internal static unsafe void ResetIteratorBase(NativeLayouts._Iterator_base0* a, void* _Parent)
 	{
 	}
 
 	[SpecialName]
-	internal static unsafe NativeLayouts._Container_base12* AssignContainerBase(NativeLayouts._Container_base12* a, NativeLayouts._Container_base12* A_0)
+	internal static unsafe NativeLayouts._Container_base12* AssignContainerBase(NativeLayouts._Container_base12* a, NativeLayouts._Container_base12* other)
 	{
 		*(long*)a = 0L;
 		return a;
@@ -137,7 +137,7 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe NativeLayouts.jy* AssignIdentity(NativeLayouts.jy* a, NativeLayouts.jy* A_0)
+	internal static unsafe NativeLayouts.jy* AssignIdentity(NativeLayouts.jy* a, NativeLayouts.jy* other)
 	{
 		return a;
 	}
@@ -162,16 +162,16 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe SylenixInterop.dataAccessFlags* CopyDataAccessFlags(SylenixInterop.dataAccessFlags* a, SylenixInterop.dataAccessFlags* A_0)
+	internal static unsafe SylenixInterop.dataAccessFlags* CopyDataAccessFlags(SylenixInterop.dataAccessFlags* a, SylenixInterop.dataAccessFlags* other)
 	{
-		*(sbyte*)a = *(sbyte*)A_0;
+		*(sbyte*)a = *(sbyte*)other;
 		return a;
 	}
 
 	[SpecialName]
-	internal static unsafe SylenixInterop.dataAccessFlags* AssignDataAccessFlags(SylenixInterop.dataAccessFlags* a, SylenixInterop.dataAccessFlags* A_0)
+	internal static unsafe SylenixInterop.dataAccessFlags* AssignDataAccessFlags(SylenixInterop.dataAccessFlags* a, SylenixInterop.dataAccessFlags* other)
 	{
-		*(sbyte*)a = *(sbyte*)A_0;
+		*(sbyte*)a = *(sbyte*)other;
 		return a;
 	}
 
@@ -376,10 +376,10 @@ internal partial class Module1
 		// VARIANT rather than uninitialized memory. A negative result is raised as an error and a
 		// is not returned.
 		VariantInit((tagVARIANT*)a);
-		int num = VariantCopy((tagVARIANT*)a, (tagVARIANT*)varSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)a, (tagVARIANT*)varSrc);
+		if (hr < 0)
 		{
-			_com_issue_error(num);
+			_com_issue_error(hr);
 		}
 		return a;
 	}
@@ -459,16 +459,16 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe fmGeo.la* AssignLa(fmGeo.la* a, fmGeo.la* A_0)
+	internal static unsafe fmGeo.la* AssignLa(fmGeo.la* a, fmGeo.la* other)
 	{
-		ajqd((fmGeo.matrix2d*)a, (fmGeo.matrix2d*)A_0);
+		ajqd((fmGeo.matrix2d*)a, (fmGeo.matrix2d*)other);
 		return a;
 	}
 
 	[SpecialName]
-	internal static unsafe fmGeo.lb* AssignLb(fmGeo.lb* a, fmGeo.lb* A_0)
+	internal static unsafe fmGeo.lb* AssignLb(fmGeo.lb* a, fmGeo.lb* other)
 	{
-		ajqi((fmGeo.matrix3d*)a, (fmGeo.matrix3d*)A_0);
+		ajqi((fmGeo.matrix3d*)a, (fmGeo.matrix3d*)other);
 		return a;
 	}
 
@@ -997,7 +997,7 @@ internal partial class Module1
 		return (NativeLayouts.Layout24Block01*)a;
 	}
 
-	internal static unsafe void ClearLcRange(NativeLayouts.lc* a, SylenixInterop.NativeBlock114* A_0, SylenixInterop.NativeBlock114* A_1)
+	internal static unsafe void ClearLcRange(NativeLayouts.lc* a, SylenixInterop.NativeBlock114* _First, SylenixInterop.NativeBlock114* _Last)
 	{
 	}
 
