@@ -133,8 +133,8 @@ internal partial class Module1
 	{
 		// The slot holds the handle as a 64-bit value, so this code assumes an 8-byte slot.
 		IntPtr value = new IntPtr(*(long*)slot);
-		GCHandle gCHandle = (GCHandle)value;
-		return (string)gCHandle.Target;
+		GCHandle handle = (GCHandle)value;
+		return (string)handle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -142,8 +142,8 @@ internal partial class Module1
 	internal unsafe static NativeHandleSlot* SetHandleTarget(NativeHandleSlot* slot, string t)
 	{
 		IntPtr value = new IntPtr(*(long*)slot);
-		GCHandle gCHandle = (GCHandle)value;
-		gCHandle.Target = t;
+		GCHandle handle = (GCHandle)value;
+		handle.Target = t;
 		return slot;
 	}
 
@@ -152,10 +152,10 @@ internal partial class Module1
 	internal unsafe static void FreeHandle(NativeHandleSlot* slot)
 	{
 		IntPtr value = new IntPtr(*(long*)slot);
-		GCHandle gCHandle = (GCHandle)value;
+		GCHandle handle = (GCHandle)value;
 		// After the handle is freed, both 32-bit halves of the slot are zeroed so that the stale
 		// handle value cannot be used again.
-		gCHandle.Free();
+		handle.Free();
 		*(int*)slot = 0;
 		((int*)slot)[1] = 0;
 	}

@@ -87,12 +87,12 @@ namespace Sylenix.Dental
     /// </summary>
     public sealed override bool Equals(object pOther)
     {
-      MillTemplateType te1 = pOther as MillTemplateType;
-      if ((te1 == (MillTemplateType)null) || !(IsValid()) || !(te1.IsValid()))
+      MillTemplateType other = pOther as MillTemplateType;
+      if ((other == (MillTemplateType)null) || !(IsValid()) || !(other.IsValid()))
       {
         return (false);
       }
-      return (mTypeVal == te1.mTypeVal && mTypeStr == te1.mTypeStr);
+      return (mTypeVal == other.mTypeVal && mTypeStr == other.mTypeStr);
      }
     public static bool operator ==(MillTemplateType pt1, MillTemplateType pt2)
     {

@@ -63,48 +63,48 @@ namespace Sylenix.Dental
             }
 
             if (genProfiles != null) {
-                SLMSupportStructureGenerationSinglePartProfile sLMSupportStructureGenerationSinglePartProfile = null;
+                SLMSupportStructureGenerationSinglePartProfile matchingProfile = null;
                 // First match wins. Null entries and profiles that are not single-part are
                 // skipped.
                 foreach (SLMSupportStructureGenerationProfile generationProfile in genProfiles) {
                     if (generationProfile != null) {
                         SLMSupportStructureGenerationSinglePartProfile profile = generationProfile as SLMSupportStructureGenerationSinglePartProfile;
                         if (profile != null) {
-                            IPartType type2 = profile.Type;
-                            string profileTypeName = (type2.IdentifierString != type2.BaseIdentifierString) ? type2.IdentifierString : type2.BaseIdentifierString;
+                            IPartType profileType = profile.Type;
+                            string profileTypeName = (profileType.IdentifierString != profileType.BaseIdentifierString) ? profileType.IdentifierString : profileType.BaseIdentifierString;
                             // profileTypeName is dereferenced, so a profile type with a null
                             // identifier throws here.
                             if (profileTypeName.Equals(partTypeName)) {
-                                sLMSupportStructureGenerationSinglePartProfile = profile;
+                                matchingProfile = profile;
                                 break;
                             }
                         }
                     }
                 }
 
-                if (sLMSupportStructureGenerationSinglePartProfile != null) {
+                if (matchingProfile != null) {
                     // A fresh object is built so the caller's baseParams is never mutated.
-                    SLMSupportStructureParams sLMSupportStructureParams = new SLMSupportStructureParams();
-                    sLMSupportStructureParams.AlgoType = (uint)sLMSupportStructureGenerationSinglePartProfile.AlgoType;
-                    sLMSupportStructureParams.BarDiameter = sLMSupportStructureGenerationSinglePartProfile.BarDiameter;
-                    sLMSupportStructureParams.BarDistance = sLMSupportStructureGenerationSinglePartProfile.BarDistance;
-                    sLMSupportStructureParams.BarZOffset = sLMSupportStructureGenerationSinglePartProfile.BarZOffset;
-                    sLMSupportStructureParams.BorderLength = sLMSupportStructureGenerationSinglePartProfile.BorderLength;
-                    sLMSupportStructureParams.ConDiameter = sLMSupportStructureGenerationSinglePartProfile.ConDiameter;
-                    sLMSupportStructureParams.ConGoInside = sLMSupportStructureGenerationSinglePartProfile.ConGoInside;
-                    sLMSupportStructureParams.ConHighness = sLMSupportStructureGenerationSinglePartProfile.ConHighness;
+                    SLMSupportStructureParams partParams = new SLMSupportStructureParams();
+                    partParams.AlgoType = (uint)matchingProfile.AlgoType;
+                    partParams.BarDiameter = matchingProfile.BarDiameter;
+                    partParams.BarDistance = matchingProfile.BarDistance;
+                    partParams.BarZOffset = matchingProfile.BarZOffset;
+                    partParams.BorderLength = matchingProfile.BorderLength;
+                    partParams.ConDiameter = matchingProfile.ConDiameter;
+                    partParams.ConGoInside = matchingProfile.ConGoInside;
+                    partParams.ConHighness = matchingProfile.ConHighness;
                     // The profile's InnerDistance feeds the GridDistance setting.
-                    sLMSupportStructureParams.GridDistance = sLMSupportStructureGenerationSinglePartProfile.InnerDistance;
-                    sLMSupportStructureParams.MaximumAngle = sLMSupportStructureGenerationSinglePartProfile.MaximumAngle;
-                    sLMSupportStructureParams.MinimalDistance = sLMSupportStructureGenerationSinglePartProfile.MinimalDistance;
-                    sLMSupportStructureParams.PinDiameter = sLMSupportStructureGenerationSinglePartProfile.PinDiameter;
-                    sLMSupportStructureParams.SafetyOffset = sLMSupportStructureGenerationSinglePartProfile.SafetyOffset;
-                    sLMSupportStructureParams.DistToPrep = sLMSupportStructureGenerationSinglePartProfile.DistToPrep;
-                    sLMSupportStructureParams.PinSegmentAngle = sLMSupportStructureGenerationSinglePartProfile.PinSegmentAngle;
+                    partParams.GridDistance = matchingProfile.InnerDistance;
+                    partParams.MaximumAngle = matchingProfile.MaximumAngle;
+                    partParams.MinimalDistance = matchingProfile.MinimalDistance;
+                    partParams.PinDiameter = matchingProfile.PinDiameter;
+                    partParams.SafetyOffset = matchingProfile.SafetyOffset;
+                    partParams.DistToPrep = matchingProfile.DistToPrep;
+                    partParams.PinSegmentAngle = matchingProfile.PinSegmentAngle;
                     // Resample resolution is not part of a profile and always comes from the base
                     // settings.
-                    sLMSupportStructureParams.ResampleRes = baseParams.ResampleRes;
-                    return sLMSupportStructureParams;
+                    partParams.ResampleRes = baseParams.ResampleRes;
+                    return partParams;
                 }
             }
 
