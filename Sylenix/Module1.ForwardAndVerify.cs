@@ -42,14 +42,12 @@ internal partial class Module1
 			memory = null;
 		}
 
-		blankInfoType* result = (blankInfoType*)memory;
-		return result;
+		return (blankInfoType*)memory;
 	}
 
 	internal static unsafe Layout24Block32* GetNativeBlock057Layout(NativeBlock057Storage* self)
 	{
-		Layout24Block32* result = (Layout24Block32*)self;
-		return result;
+		return (Layout24Block32*)self;
 	}
 
 	internal static unsafe void VerifyNativeBlock057Iterators(Block8Slot23* self, Block8Slot23* _Right)
@@ -70,8 +68,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock057Allocator* GetNativeBlock057AllocatorOf(Block24Slot31* self)
 	{
-		NativeBlock057Allocator* result = (NativeBlock057Allocator*)self;
-		return result;
+		return (NativeBlock057Allocator*)self;
 	}
 
 	internal static unsafe void DisposeBlock24Slot31(Block24Slot31* self)
@@ -87,14 +84,12 @@ internal partial class Module1
 
 	internal static unsafe CalPointerValues* GetCalPointerValues(CalPointerStorage* self)
 	{
-		CalPointerValues* result = (CalPointerValues*)self;
-		return result;
+		return (CalPointerValues*)self;
 	}
 
 	internal static unsafe CalPointerAllocator* GetCalPointerAllocator(CalPointerStorage* self)
 	{
-		CalPointerAllocator* result = (CalPointerAllocator*)self;
-		return result;
+		return (CalPointerAllocator*)self;
 	}
 
 	internal static unsafe void VerifyCalIterators(Block8Slot29* self, Block8Slot29* _Right)
@@ -133,32 +128,27 @@ internal partial class Module1
 
 	internal static unsafe NativeRecordAllocator* GetNativeRecordAllocator(NativeRecordStorage* self)
 	{
-		NativeRecordAllocator* result = (NativeRecordAllocator*)self;
-		return result;
+		return (NativeRecordAllocator*)self;
 	}
 
 	internal static unsafe NativeRecord** GetNativeRecordFirst(Block24Slot58* self)
 	{
-		NativeRecord** result = (NativeRecord**)self;
-		return result;
+		return (NativeRecord**)self;
 	}
 
 	internal static unsafe BlankAllocatorView* GetBlankAllocatorView(FixtureSlotStorage* self)
 	{
-		BlankAllocatorView* result = (BlankAllocatorView*)self;
-		return result;
+		return (BlankAllocatorView*)self;
 	}
 
 	internal static unsafe BlankAllocatorView* GetBlankAllocatorViewConst(FixtureSlotStorage* self)
 	{
-		BlankAllocatorView* result = (BlankAllocatorView*)self;
-		return result;
+		return (BlankAllocatorView*)self;
 	}
 
 	internal static unsafe FixtureSlotInfoAllocator* GetFixtureSlotInfoAllocator(FixtureSlotStorage* self)
 	{
-		FixtureSlotInfoAllocator* result = (FixtureSlotInfoAllocator*)self;
-		return result;
+		return (FixtureSlotInfoAllocator*)self;
 	}
 
 	/// <summary>
@@ -172,20 +162,17 @@ internal partial class Module1
 
 	internal static unsafe FixtureSlotAllocatorView* GetFixtureSlotAllocatorView(BlankStorage* self)
 	{
-		FixtureSlotAllocatorView* result = (FixtureSlotAllocatorView*)self;
-		return result;
+		return (FixtureSlotAllocatorView*)self;
 	}
 
 	internal static unsafe FixtureSlotAllocatorView* GetFixtureSlotAllocatorViewConst(BlankStorage* self)
 	{
-		FixtureSlotAllocatorView* result = (FixtureSlotAllocatorView*)self;
-		return result;
+		return (FixtureSlotAllocatorView*)self;
 	}
 
 	internal static unsafe BlankInfoAllocator* GetBlankInfoAllocator(BlankStorage* self)
 	{
-		BlankInfoAllocator* result = (BlankInfoAllocator*)self;
-		return result;
+		return (BlankInfoAllocator*)self;
 	}
 
 	/// <summary>
@@ -198,20 +185,17 @@ internal partial class Module1
 
 	internal static unsafe PartAllocatorView* GetPartAllocatorView(NcJobStorage* self)
 	{
-		PartAllocatorView* result = (PartAllocatorView*)self;
-		return result;
+		return (PartAllocatorView*)self;
 	}
 
 	internal static unsafe PartAllocatorView* GetPartAllocatorViewConst(NcJobStorage* self)
 	{
-		PartAllocatorView* result = (PartAllocatorView*)self;
-		return result;
+		return (PartAllocatorView*)self;
 	}
 
 	internal static unsafe NcJobInfoAllocator* GetNcJobInfoAllocator(NcJobStorage* self)
 	{
-		NcJobInfoAllocator* result = (NcJobInfoAllocator*)self;
-		return result;
+		return (NcJobInfoAllocator*)self;
 	}
 
 	/// <summary>
@@ -224,8 +208,7 @@ internal partial class Module1
 
 	internal static unsafe NcJobAllocatorView* GetNcJobAllocatorView(ToolPathStorage* self)
 	{
-		NcJobAllocatorView* result = (NcJobAllocatorView*)self;
-		return result;
+		return (NcJobAllocatorView*)self;
 	}
 
 	/// <summary>
@@ -238,56 +221,47 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock057Allocator* GetNativeBlock057Allocator(NativeBlock057Storage* self)
 	{
-		NativeBlock057Allocator* result = (NativeBlock057Allocator*)self;
-		return result;
+		return (NativeBlock057Allocator*)self;
 	}
 
 	internal static unsafe NativeBlock057** GetNativeBlock057First(Block24Slot31* self)
 	{
-		NativeBlock057** result = (NativeBlock057**)self;
-		return result;
+		return (NativeBlock057**)self;
 	}
 
 	internal static unsafe NativeBlock076** GetCalPointerFirst(Block24Slot37* self)
 	{
-		NativeBlock076** result = (NativeBlock076**)self;
-		return result;
+		return (NativeBlock076**)self;
 	}
 
 	internal static unsafe CalPointerValues* GetCalPointerValuesOf(Block24Slot37* self)
 	{
-		CalPointerValues* result = (CalPointerValues*)self;
-		return result;
+		return (CalPointerValues*)self;
 	}
 
 	internal static unsafe NativeRecordValues* GetNativeRecordValues(Block24Slot58* self)
 	{
-		NativeRecordValues* result = (NativeRecordValues*)self;
-		return result;
+		return (NativeRecordValues*)self;
 	}
 
 	internal static unsafe Layout24Block32* GetLayout24Block32(Block24Slot31* self)
 	{
-		Layout24Block32* result = (Layout24Block32*)self;
-		return result;
+		return (Layout24Block32*)self;
 	}
 
 	internal static unsafe CalPointerValues* GetCalPointerValuesConst(CalPointerStorage* self)
 	{
-		CalPointerValues* result = (CalPointerValues*)self;
-		return result;
+		return (CalPointerValues*)self;
 	}
 
 	internal static unsafe NativeRecordValues* GetNativeRecordValuesOf(NativeRecordStorage* self)
 	{
-		NativeRecordValues* result = (NativeRecordValues*)self;
-		return result;
+		return (NativeRecordValues*)self;
 	}
 
 	internal static unsafe Layout24Block32* GetNativeBlock057LayoutConst(NativeBlock057Storage* self)
 	{
-		Layout24Block32* result = (Layout24Block32*)self;
-		return result;
+		return (Layout24Block32*)self;
 	}
 
 	internal static unsafe ncJobInfo* CopyNcJobInfos(ToolPathCopySource* self, ncJobInfo* _First, ncJobInfo* _Last, ncJobInfo* _Dest)
@@ -299,8 +273,7 @@ internal partial class Module1
 
 	internal static unsafe toolPathInfo* AddressOfToolPathInfo(toolPathInfo* _Ptr)
 	{
-		toolPathInfo* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe void DestroyToolPathInfoAt(ToolPathInfoAllocator* allocator, toolPathInfo* _Ptr)
@@ -328,50 +301,42 @@ internal partial class Module1
 
 	internal static unsafe Layout24Block32* ForwardLayout24Block32(Layout24Block32* _Val)
 	{
-		Layout24Block32* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal static unsafe NativeRecordValues* ForwardNativeRecordValues(NativeRecordValues* _Val)
 	{
-		NativeRecordValues* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal static unsafe CalPointerValues* ForwardCalPointerValues(CalPointerValues* _Val)
 	{
-		CalPointerValues* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal static unsafe NativeBlock076* ForwardCalPointer(NativeBlock076* _Arg)
 	{
-		NativeBlock076* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe NativeBlock076* MoveCalPointer(NativeBlock076* _Arg)
 	{
-		NativeBlock076* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe NativeBlock076* UnfancyCalPointer(NativeBlock076* _Ptr)
 	{
-		NativeBlock076* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe StringAllocatorBase* ForwardStringAllocatorBase(StringAllocatorBase* _Arg)
 	{
-		StringAllocatorBase* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe StringAllocator* ForwardStringAllocator(StringAllocator* _Arg)
 	{
-		StringAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -439,20 +404,17 @@ internal partial class Module1
 			// ToolPathInfoDistance. All three stay in step at 904 bytes.
 			delete(self, 904uL);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe NativeBlock057Allocator* IdentityNativeBlock057Allocator(NativeBlock057Allocator* self)
 	{
-		NativeBlock057Allocator* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe NativeRecordAllocator* IdentityNativeRecordAllocator(NativeRecordAllocator* self)
 	{
-		NativeRecordAllocator* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe void CopyCalPointers(CalPointerVector* self, NativeBlock076* _First, NativeBlock076* _Last, NativeBlock076* _Dest)
@@ -501,14 +463,12 @@ internal partial class Module1
 			memory = null;
 		}
 
-		NativeBlock076* result = (NativeBlock076*)memory;
-		return result;
+		return (NativeBlock076*)memory;
 	}
 
 	internal static unsafe CalPointerAllocator* IdentityCalPointerAllocator(CalPointerAllocator* self)
 	{
-		CalPointerAllocator* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe ulong CalPointerMaxCountOf(CalPointerAllocator* self)
@@ -518,8 +478,7 @@ internal partial class Module1
 
 	internal static unsafe CalPointerAllocator* GetCalPointerAllocatorOf(Block24Slot37* self)
 	{
-		CalPointerAllocator* result = (CalPointerAllocator*)self;
-		return result;
+		return (CalPointerAllocator*)self;
 	}
 
 	internal static unsafe void CopyCalPointersTagged(CalPointerVector* self, NativeBlock076* _First, NativeBlock076* _Last, NativeBlock076* _Dest, IteratorCategoryTag2 tag)
@@ -529,20 +488,17 @@ internal partial class Module1
 
 	internal static unsafe CalPointerAllocator* GetCalPointerAllocatorConst(CalPointerStorage* self)
 	{
-		CalPointerAllocator* result = (CalPointerAllocator*)self;
-		return result;
+		return (CalPointerAllocator*)self;
 	}
 
 	internal static unsafe ncJobInfo* UnfancyNcJobInfo(ncJobInfo* _Ptr)
 	{
-		ncJobInfo* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe NcJobInfoAllocator* ForwardNcJobInfoAllocator(NcJobInfoAllocator* _Arg)
 	{
-		NcJobInfoAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -557,14 +513,12 @@ internal partial class Module1
 
 	internal static unsafe toolPathInfo* UnfancyToolPathInfo(toolPathInfo* _Ptr)
 	{
-		toolPathInfo* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe ToolPathInfoAllocator* ForwardToolPathInfoAllocator(ToolPathInfoAllocator* _Arg)
 	{
-		ToolPathInfoAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -578,14 +532,12 @@ internal partial class Module1
 
 	internal static unsafe fixtureslotInfoType* UnfancyFixtureSlotInfo(fixtureslotInfoType* _Ptr)
 	{
-		fixtureslotInfoType* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe FixtureSlotInfoAllocator* ForwardFixtureSlotInfoAllocator(FixtureSlotInfoAllocator* _Arg)
 	{
-		FixtureSlotInfoAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -598,14 +550,12 @@ internal partial class Module1
 
 	internal static unsafe blankInfoType* UnfancyBlankInfo(blankInfoType* _Ptr)
 	{
-		blankInfoType* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe BlankInfoAllocator* ForwardBlankInfoAllocator(BlankInfoAllocator* _Arg)
 	{
-		BlankInfoAllocator* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -632,14 +582,12 @@ internal partial class Module1
 
 	internal static unsafe ncJobInfo* UnwrapNcJobInfo(ncJobInfo* _Src, long unused)
 	{
-		ncJobInfo* result = _Src;
-		return result;
+		return _Src;
 	}
 
 	internal static unsafe ncJobInfo* ToAddressNcJobInfo(ncJobInfo* _Ptr)
 	{
-		ncJobInfo* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	/// <summary>
@@ -658,8 +606,7 @@ internal partial class Module1
 
 	internal static unsafe toolPathInfo* UnwrapToolPathInfo(toolPathInfo* _Src, long unused)
 	{
-		toolPathInfo* result = _Src;
-		return result;
+		return _Src;
 	}
 
 	internal static unsafe void SeekToolPathInfo(toolPathInfo** _It, toolPathInfo* _UIt)
@@ -674,14 +621,12 @@ internal partial class Module1
 
 	internal static unsafe fixtureslotInfoType* UnwrapFixtureSlotInfo(fixtureslotInfoType* _Src, long unused)
 	{
-		fixtureslotInfoType* result = _Src;
-		return result;
+		return _Src;
 	}
 
 	internal static unsafe fixtureslotInfoType* ToAddressFixtureSlotInfo(fixtureslotInfoType* _Ptr)
 	{
-		fixtureslotInfoType* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe void SeekFixtureSlotInfo(fixtureslotInfoType** _It, fixtureslotInfoType* _UIt)
@@ -696,14 +641,12 @@ internal partial class Module1
 
 	internal static unsafe blankInfoType* UnwrapBlankInfo(blankInfoType* _Src, long unused)
 	{
-		blankInfoType* result = _Src;
-		return result;
+		return _Src;
 	}
 
 	internal static unsafe blankInfoType* ToAddressBlankInfo(blankInfoType* _Ptr)
 	{
-		blankInfoType* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe void SeekBlankInfo(blankInfoType** _It, blankInfoType* _UIt)
@@ -719,20 +662,17 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock057* ToAddressNativeBlock057(NativeBlock057* _Ptr)
 	{
-		NativeBlock057* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe NativeRecord* ToAddressNativeRecord(NativeRecord* _Ptr)
 	{
-		NativeRecord* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe NativeBlock076* ToAddressCalPointer(NativeBlock076* _Ptr)
 	{
-		NativeBlock076* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal static unsafe long CalPointerDistanceTagged(NativeBlock076** _First, NativeBlock076** _Last, random_access_iterator_tag tag)
@@ -742,8 +682,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock076* UnwrapCalPointer(NativeBlock076* _Src, long unused)
 	{
-		NativeBlock076* result = _Src;
-		return result;
+		return _Src;
 	}
 
 	internal static unsafe void SeekCalPointer(NativeBlock076** _It, NativeBlock076* _UIt)
@@ -762,14 +701,12 @@ internal partial class Module1
 		{
 			delete(self, 160uL);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe ncJobInfo* ForwardNcJobInfo(ncJobInfo* _Arg)
 	{
-		ncJobInfo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe void ConstructNcJobInfoAt(NcJobInfoAllocator* allocator, ncJobInfo* _Ptr, ncJobInfo* source)
@@ -779,8 +716,7 @@ internal partial class Module1
 
 	internal static unsafe toolPathInfo* ForwardToolPathInfo(toolPathInfo* _Arg)
 	{
-		toolPathInfo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe void ConstructToolPathInfoAt(ToolPathInfoAllocator* allocator, toolPathInfo* _Ptr, toolPathInfo* source)
@@ -790,14 +726,12 @@ internal partial class Module1
 
 	internal static unsafe fixtureslotInfoType* ForwardFixtureSlotInfo(fixtureslotInfoType* _Arg)
 	{
-		fixtureslotInfoType* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe blankInfoType* ForwardBlankInfo(blankInfoType* _Arg)
 	{
-		blankInfoType* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe void ConstructBlankInfoAt(BlankInfoAllocator* allocator, blankInfoType* _Ptr, blankInfoType* source)
@@ -807,8 +741,7 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock076* ForwardCalPointerArg(NativeBlock076* _Arg)
 	{
-		NativeBlock076* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static unsafe void ConstructCalPointerAt(CalPointerAllocator* allocator, NativeBlock076* _Ptr, NativeBlock076* source)
@@ -1095,38 +1028,32 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock084** GetEqFirst(Block24Slot41* self)
 	{
-		NativeBlock084** result = (NativeBlock084**)self;
-		return result;
+		return (NativeBlock084**)self;
 	}
 
 	internal static unsafe NativeBlock084** GetEqFirstConst(Block24Slot41* self)
 	{
-		NativeBlock084** result = (NativeBlock084**)self;
-		return result;
+		return (NativeBlock084**)self;
 	}
 
 	internal static unsafe ApmIteratorBase* GetApmIteratorBase(Block24Slot41* self)
 	{
-		ApmIteratorBase* result = (ApmIteratorBase*)self;
-		return result;
+		return (ApmIteratorBase*)self;
 	}
 
 	internal static unsafe ApmIteratorBase* GetApmIteratorBaseConst(Block24Slot41* self)
 	{
-		ApmIteratorBase* result = (ApmIteratorBase*)self;
-		return result;
+		return (ApmIteratorBase*)self;
 	}
 
 	internal static unsafe EqAllocatorBase* GetEqAllocatorBase(Block24Slot41* self)
 	{
-		EqAllocatorBase* result = (EqAllocatorBase*)self;
-		return result;
+		return (EqAllocatorBase*)self;
 	}
 
 	internal static unsafe EqAllocatorBase* GetEqAllocatorBaseConst(Block24Slot41* self)
 	{
-		EqAllocatorBase* result = (EqAllocatorBase*)self;
-		return result;
+		return (EqAllocatorBase*)self;
 	}
 
 	internal static unsafe void InitBlock24Slot41(Block24Slot41* self, EqAllocatorBase* _Al)
@@ -1135,20 +1062,17 @@ internal partial class Module1
 
 	internal static unsafe millTemplateType** GetMillTemplateFirst(Block24Slot80* self)
 	{
-		millTemplateType** result = (millTemplateType**)self;
-		return result;
+		return (millTemplateType**)self;
 	}
 
 	internal static unsafe millTemplateType** GetMillTemplateFirstConst(Block24Slot80* self)
 	{
-		millTemplateType** result = (millTemplateType**)self;
-		return result;
+		return (millTemplateType**)self;
 	}
 
 	internal static unsafe NestedPartAllocatorBase* GetNestedPartAllocatorBase(Block24Slot80* self)
 	{
-		NestedPartAllocatorBase* result = (NestedPartAllocatorBase*)self;
-		return result;
+		return (NestedPartAllocatorBase*)self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1176,32 +1100,27 @@ internal partial class Module1
 
 	internal static unsafe ApmAllocator* CopyApmAllocator(ApmAllocator* self, ApmAllocator* _Al)
 	{
-		ApmAllocator* result = self;
-		return result;
+		return self;
 	}
 
 	internal static unsafe NativeBlock087** GetApmFirst(Block24Slot42* self)
 	{
-		NativeBlock087** result = (NativeBlock087**)self;
-		return result;
+		return (NativeBlock087**)self;
 	}
 
 	internal static unsafe NativeBlock087** GetApmFirstConst(Block24Slot42* self)
 	{
-		NativeBlock087** result = (NativeBlock087**)self;
-		return result;
+		return (NativeBlock087**)self;
 	}
 
 	internal static unsafe ApmVectorBase* GetApmVectorBase(Block24Slot42* self)
 	{
-		ApmVectorBase* result = (ApmVectorBase*)self;
-		return result;
+		return (ApmVectorBase*)self;
 	}
 
 	internal static unsafe ApmAllocator* GetApmAllocator(Block24Slot42* self)
 	{
-		ApmAllocator* result = (ApmAllocator*)self;
-		return result;
+		return (ApmAllocator*)self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1230,20 +1149,17 @@ internal partial class Module1
 
 	internal static unsafe NativeBlock082** GetEnFirst(Block24Slot40* self)
 	{
-		NativeBlock082** result = (NativeBlock082**)self;
-		return result;
+		return (NativeBlock082**)self;
 	}
 
 	internal static unsafe IdentityHolder* GetIdentityHolder(Block24Slot40* self)
 	{
-		IdentityHolder* result = (IdentityHolder*)self;
-		return result;
+		return (IdentityHolder*)self;
 	}
 
 	internal static unsafe ObjectInfoAllocatorBase* GetObjectInfoAllocatorBase(Block24Slot11* self)
 	{
-		ObjectInfoAllocatorBase* result = (ObjectInfoAllocatorBase*)self;
-		return result;
+		return (ObjectInfoAllocatorBase*)self;
 	}
 
 	internal static unsafe void OrphanMillTemplateRange(NestedPartAllocator* self, millTemplateType* first, millTemplateType* last)
@@ -1264,26 +1180,22 @@ internal partial class Module1
 
 	internal static unsafe ApmIteratorBase* GetApmIteratorBaseOf(EqVectorStorage* self)
 	{
-		ApmIteratorBase* result = (ApmIteratorBase*)self;
-		return result;
+		return (ApmIteratorBase*)self;
 	}
 
 	internal static unsafe ApmIteratorBase* GetApmIteratorBaseOfConst(EqVectorStorage* self)
 	{
-		ApmIteratorBase* result = (ApmIteratorBase*)self;
-		return result;
+		return (ApmIteratorBase*)self;
 	}
 
 	internal static unsafe EqAllocatorBase* GetEqAllocatorBaseOf(EqVectorStorage* self)
 	{
-		EqAllocatorBase* result = (EqAllocatorBase*)self;
-		return result;
+		return (EqAllocatorBase*)self;
 	}
 
 	internal static unsafe EqAllocatorBase* GetEqAllocatorBaseOfConst(EqVectorStorage* self)
 	{
-		EqAllocatorBase* result = (EqAllocatorBase*)self;
-		return result;
+		return (EqAllocatorBase*)self;
 	}
 
 	internal static unsafe void DisposeBlock24Slot41(Block24Slot41* self)
@@ -1292,20 +1204,17 @@ internal partial class Module1
 
 	internal static unsafe NestedPartAllocatorBase* GetNestedPartAllocatorBaseOf(ApmVectorOwner* self)
 	{
-		NestedPartAllocatorBase* result = (NestedPartAllocatorBase*)self;
-		return result;
+		return (NestedPartAllocatorBase*)self;
 	}
 
 	internal static unsafe ApmVectorProxy* GetApmVectorProxy(Block24Slot80* self)
 	{
-		ApmVectorProxy* result = (ApmVectorProxy*)self;
-		return result;
+		return (ApmVectorProxy*)self;
 	}
 
 	internal static unsafe ApmVectorProxy* GetApmVectorProxyConst(Block24Slot80* self)
 	{
-		ApmVectorProxy* result = (ApmVectorProxy*)self;
-		return result;
+		return (ApmVectorProxy*)self;
 	}
 
 	internal static unsafe void DisposeBlock24Slot80(Block24Slot80* self)
@@ -1314,14 +1223,12 @@ internal partial class Module1
 
 	internal static unsafe ApmVectorBase* GetApmVectorBaseOf(ApmVectorWrapper* self)
 	{
-		ApmVectorBase* result = (ApmVectorBase*)self;
-		return result;
+		return (ApmVectorBase*)self;
 	}
 
 	internal static unsafe ApmAllocator* GetApmAllocatorOf(ApmVectorWrapper* self)
 	{
-		ApmAllocator* result = (ApmAllocator*)self;
-		return result;
+		return (ApmAllocator*)self;
 	}
 
 	internal static unsafe void VerifyApmIterators(Block8Slot34* self, Block8Slot34* _Right)
@@ -1342,14 +1249,12 @@ internal partial class Module1
 
 	internal static unsafe ApmVectorBase* GetApmVectorBaseConst(Block24Slot42* self)
 	{
-		ApmVectorBase* result = (ApmVectorBase*)self;
-		return result;
+		return (ApmVectorBase*)self;
 	}
 
 	internal static unsafe ApmAllocator* GetApmAllocatorConst(Block24Slot42* self)
 	{
-		ApmAllocator* result = (ApmAllocator*)self;
-		return result;
+		return (ApmAllocator*)self;
 	}
 
 	internal static unsafe void DisposeBlock24Slot42(Block24Slot42* self)
@@ -1358,8 +1263,7 @@ internal partial class Module1
 
 	internal static unsafe IdentityHolder* GetIdentityHolderOf(IdentityHolderStorage* self)
 	{
-		IdentityHolder* result = (IdentityHolder*)self;
-		return result;
+		return (IdentityHolder*)self;
 	}
 
 	internal static unsafe void VerifyEnIterators(Block8Slot32* self, Block8Slot32* _Right)
@@ -1368,20 +1272,17 @@ internal partial class Module1
 
 	internal static unsafe ObjectInfoAllocatorBase* GetObjectInfoAllocatorBaseOf(ObjectInfoVectorWrapper* self)
 	{
-		ObjectInfoAllocatorBase* result = (ObjectInfoAllocatorBase*)self;
-		return result;
+		return (ObjectInfoAllocatorBase*)self;
 	}
 
 	internal static unsafe objectInfo** GetObjectInfoFirst(Block24Slot11* self)
 	{
-		objectInfo** result = (objectInfo**)self;
-		return result;
+		return (objectInfo**)self;
 	}
 
 	internal static unsafe Layout24Block12* GetLayout24Block12(Block24Slot11* self)
 	{
-		Layout24Block12* result = (Layout24Block12*)self;
-		return result;
+		return (Layout24Block12*)self;
 	}
 
 	internal static unsafe void DisposeBlock24Slot11(Block24Slot11* self)

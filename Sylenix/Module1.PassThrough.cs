@@ -15,8 +15,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsNotNull(lsMachineTypePropertiesSetPtr* pointer)
 	{
-		bool result = *(long*)pointer != 0L;
-		return result;
+		return *(long*)pointer != 0L;
 	}
 
 	/// <summary>

@@ -22,8 +22,7 @@ namespace Sylenix.Dental
 
 		internal unsafe veltezo.blankModelSelectControl* @unmanaged()
 		{
-			veltezo.blankModelSelectControl* bPointer = mpControl;
-			return bPointer;
+			return mpControl;
 		}
 
 		/// <summary>

@@ -10,8 +10,7 @@ namespace Sylenix.Dental
 
 		internal unsafe veltezo.buccalDirSetControl* @unmanaged()
 		{
-			veltezo.buccalDirSetControl* bPointer = mpControl;
-			return bPointer;
+			return mpControl;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -163,15 +163,13 @@ namespace Sylenix.Dental
 			{
 				if (StrategyType == 0)
 				{
-					string str = GroupSize.ToString();
-					return str;
+					return GroupSize.ToString();
 				}
 				else
 				{
 					if (StrategyType == 1)
 					{
-						string str1 = PinDistance.ToString();
-						return str1;
+						return PinDistance.ToString();
 					}
 					return "";
 				}

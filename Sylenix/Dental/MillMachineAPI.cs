@@ -48,8 +48,7 @@ namespace Sylenix.Dental
       add
       {
         // The first subscription to any event creates the shared native observer.
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -62,8 +61,7 @@ namespace Sylenix.Dental
         this.mpMachineDataChanged = (MachineDataChangedHandler)multicastDelegate;
         // Only emptying this event's list triggers the observer check, because other events may
         // still use it.
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -74,8 +72,7 @@ namespace Sylenix.Dental
     public void raise_MachineDataChanged(object pSender)
     {
       // Raising with no subscribers does nothing.
-      bool flag = this.mpMachineDataChanged != null;
-      if(flag)
+      if(this.mpMachineDataChanged != null)
       {
         this.mpMachineDataChanged(pSender);
       }
@@ -85,8 +82,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -96,8 +92,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachinesAdded, value);
         this.mpMachinesAdded = (MachinesAddedHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -107,8 +102,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_MachinesAdded(object pSender, List<string> machines)
     {
-      bool flag = this.mpMachinesAdded != null;
-      if(flag)
+      if(this.mpMachinesAdded != null)
       {
         // The list goes to handlers as the same object. Changes a handler makes are visible to
         // later handlers.
@@ -120,8 +114,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -131,8 +124,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachinesRemoved, value);
         this.mpMachinesRemoved = (MachinesRemovedHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -142,8 +134,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_MachinesRemoved(object pSender, List<string> machines)
     {
-      bool flag = this.mpMachinesRemoved != null;
-      if(flag)
+      if(this.mpMachinesRemoved != null)
       {
         this.mpMachinesRemoved(pSender, machines);
       }

@@ -44,8 +44,7 @@ namespace Sylenix.Dental
       [param: MarshalAs(UnmanagedType.U1)]
       set
       {
-        bool flag = this.machineConnect() != null;
-        if(flag)
+        if(this.machineConnect() != null)
         {
           // The flag is written on the native side. There is no managed copy.
           Module1.g_velteZo_dll_MillMachineConnect_SetIsInProcess(this.machineConnect(), value);
@@ -72,8 +71,7 @@ namespace Sylenix.Dental
       [param: MarshalAs(UnmanagedType.U1)]
       set
       {
-        bool flag = this.machineConnect() != null;
-        if(flag)
+        if(this.machineConnect() != null)
         {
           Module1.g_velteZo_dll_MillMachineConnect_SetIsOnMachine(this.machineConnect(), value);
         }
@@ -269,8 +267,7 @@ namespace Sylenix.Dental
       add
       {
         // The first subscription to any event creates the shared native observer.
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -281,8 +278,7 @@ namespace Sylenix.Dental
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineDataChanged, value);
         this.mpMachineDataChanged = (MachineDataChangedHandler)multicastDelegate;
         // Only emptying this event's list triggers the observer check.
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -292,8 +288,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_MachineDataChanged(object pSender)
     {
-      bool flag = this.mpMachineDataChanged != null;
-      if(flag)
+      if(this.mpMachineDataChanged != null)
       {
         this.mpMachineDataChanged(pSender);
       }
@@ -303,8 +298,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -314,8 +308,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineStatusChanged, value);
         this.mpMachineStatusChanged = (MachineStatusChangedHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -326,8 +319,7 @@ namespace Sylenix.Dental
     public void raise_MachineStatusChanged(object pSender, MachineConnect status)
     {
       // status passes through unchanged.
-      bool flag = this.mpMachineStatusChanged != null;
-      if(flag)
+      if(this.mpMachineStatusChanged != null)
       {
         this.mpMachineStatusChanged(pSender, status);
       }
@@ -337,8 +329,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -348,8 +339,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineProgressChanged, value);
         this.mpMachineProgressChanged = (MachineProgressChangedHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -359,8 +349,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_MachineProgressChanged(object pSender, string message, string jobName, int partIdx, TimeSpan timePassed, TimeSpan timeRemain, uint percComplete)
     {
-      bool flag = this.mpMachineProgressChanged != null;
-      if(flag)
+      if(this.mpMachineProgressChanged != null)
       {
         // All progress values are forwarded without range checks, percComplete included.
         this.mpMachineProgressChanged(pSender, message, jobName, partIdx, timePassed, timeRemain, percComplete);

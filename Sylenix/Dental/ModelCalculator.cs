@@ -130,8 +130,7 @@ namespace Sylenix.Dental
       {
         // The native observer is created lazily by the first subscription to any event. Events
         // nobody subscribes to cost nothing natively.
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -146,8 +145,7 @@ namespace Sylenix.Dental
         this.mpCalculationStatusChanged = (CalculationStatusChangedHandler)multicastDelegate;
         // Only when this event's list becomes empty is the observer checked. It may still be
         // needed by other events.
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -159,8 +157,7 @@ namespace Sylenix.Dental
     {
       // Raising with no subscribers is a no-op, so native callbacks can fire before anyone
       // listens.
-      bool flag = this.mpCalculationStatusChanged != null;
-      if(flag)
+      if(this.mpCalculationStatusChanged != null)
       {
         // Handlers run on whatever thread raises the event. Nothing here marshals to a UI thread.
         this.mpCalculationStatusChanged(pSender, cs);
@@ -171,8 +168,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -182,8 +178,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpNCCalculationStatusChanged, value);
         this.mpNCCalculationStatusChanged = (NCCalculationStatusChangedHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -193,8 +188,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_NCCalculationStatusChanged(object pSender, [MarshalAs(UnmanagedType.U1)] bool finalEvent, string file)
     {
-      bool flag = this.mpNCCalculationStatusChanged != null;
-      if(flag)
+      if(this.mpNCCalculationStatusChanged != null)
       {
         // finalEvent and file are passed through as received. This layer never builds or checks
         // the path.
@@ -206,8 +200,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -217,8 +210,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMessageOutput, value);
         this.mpMessageOutput = (MessageOutputHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -228,8 +220,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_MessageOutput(object pSender, string message, [MarshalAs(UnmanagedType.U1)] bool overwrite, [MarshalAs(UnmanagedType.U1)] bool serious)
     {
-      bool flag = this.mpMessageOutput != null;
-      if(flag)
+      if(this.mpMessageOutput != null)
       {
         // overwrite and serious are passed unchanged; handlers decide how to show the message.
         this.mpMessageOutput(pSender, message, overwrite, serious);
@@ -240,8 +231,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -251,8 +241,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpProgressOutput, value);
         this.mpProgressOutput = (ProgressOutputHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -262,8 +251,7 @@ namespace Sylenix.Dental
     [SpecialName]
     public void raise_ProgressOutput(object pSender, int nth, int nall)
     {
-      bool flag = this.mpProgressOutput != null;
-      if(flag)
+      if(this.mpProgressOutput != null)
       {
         // nth and nall are forwarded without checks. This layer does not guard against nall being
         // zero.
@@ -275,8 +263,7 @@ namespace Sylenix.Dental
     {
       add
       {
-        bool flag = this.mpObserver == null;
-        if(flag)
+        if(this.mpObserver == null)
         {
           this.setupObserver();
         }
@@ -286,8 +273,7 @@ namespace Sylenix.Dental
       {
         MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpQuestionOutput, value);
         this.mpQuestionOutput = (QuestionOutputHandler)multicastDelegate;
-        bool flag = multicastDelegate == null;
-        if(flag)
+        if(multicastDelegate == null)
         {
           this.checkObserverRequired();
         }
@@ -298,9 +284,8 @@ namespace Sylenix.Dental
     public Answer raise_QuestionOutput(object pSender, string message, Buttons buttons)
     {
       // A question needs an answer even when nobody listens.
-      bool flag = this.mpQuestionOutput != null;
       Answer result;
-      if(flag)
+      if(this.mpQuestionOutput != null)
       {
         // With several handlers, a multicast delegate returns only the last handler's answer.
         result = this.mpQuestionOutput(pSender, message, buttons);

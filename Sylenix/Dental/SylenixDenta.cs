@@ -1086,8 +1086,7 @@ namespace Sylenix.Dental {
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool HasContent() {
 			// Any content count above zero means the component has content.
-			bool hasCon = global::Module1.akmc(databaseComponent()) > 0; 
-			return hasCon;
+			return global::Module1.akmc(databaseComponent()) > 0;
 		}
 
 		public override sealed string ToString() {

@@ -73,12 +73,9 @@ namespace Sylenix.Dental
     /// </summary>
     unsafe private void InstanceFinalize()
     {
-      veltezo.modelDatabaseInfo* info;
-
-      veltezo.modelDatabaseInfo* info2 = mpInfo;
-      if (info2 != null)
+      veltezo.modelDatabaseInfo* info = mpInfo;
+      if (info != null)
       {
-        info = info2;
         Module1.alfd(info);
         // The size passed here must match the native allocation size of modelDatabaseInfo.
         Module1.delete((void*)info, 648ul);
@@ -88,12 +85,9 @@ namespace Sylenix.Dental
 
     unsafe private void InstanceFinalizeUnmanaged()
     {
-      veltezo.modelDatabaseInfo* info;
-
-      veltezo.modelDatabaseInfo* info2 = mpInfo;
-      if (info2 != null)
+      veltezo.modelDatabaseInfo* info = mpInfo;
+      if (info != null)
       {
-        info = info2;
         Module1.alfd(info);
         Module1.delete((void*)info, 648ul);
       }
