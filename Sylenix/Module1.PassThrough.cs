@@ -1299,17 +1299,17 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static long CountBetween(NativeBlock074** _First, NativeBlock074** _Last)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static long CountBetween(NativeBlock022** _First, NativeBlock022** _Last)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static long CountBetween(NativeBlock023** _First, NativeBlock023** _Last)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static bvc* DestroyNodeAlt(bvc* node)
@@ -1357,7 +1357,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static long CountBetween(NativeBlock074** _First, NativeBlock074** _Last, random_access_iterator_tag tag)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static NativeBlock074* PassThroughPointer(NativeBlock074* _Src, long offset)
@@ -1380,7 +1380,7 @@ internal partial class Module1
 
 	internal unsafe static long CountBetween(NativeBlock022** _First, NativeBlock022** _Last, random_access_iterator_tag tag)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static NativeBlock022* PassThroughPointer(NativeBlock022* _Src, long offset)
@@ -1400,7 +1400,7 @@ internal partial class Module1
 
 	internal unsafe static long CountBetween(NativeBlock023** _First, NativeBlock023** _Last, random_access_iterator_tag tag)
 	{
-		return ((long)(*(long*)_Last) - (long)(*(long*)_First)) / 16L;
+		return (*(long*)_Last - *(long*)_First) / 16L;
 	}
 
 	internal unsafe static NativeBlock023* PassThroughPointer(NativeBlock023* _Src, long offset)

@@ -88,7 +88,7 @@ namespace Sylenix.Dental
     public sealed override bool Equals(object pOther)
     {
       MillTemplateType other = pOther as MillTemplateType;
-      if ((other == (MillTemplateType)null) || !(IsValid()) || !(other.IsValid()))
+      if ((other == null) || !(IsValid()) || !(other.IsValid()))
       {
         return (false);
       }
