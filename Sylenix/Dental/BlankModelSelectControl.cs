@@ -46,7 +46,7 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			aolu();
+			ReleaseUnmanaged();
 		}
 
 		public void Dispose()

@@ -77,7 +77,7 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			aomq();
+			ReleaseUnmanaged();
 		}
 
 		public void Dispose()

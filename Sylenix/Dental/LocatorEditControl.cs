@@ -98,7 +98,7 @@ public sealed partial class LocatorEditControl : System.IDisposable
     // Native cleanup runs only from the finalizer; explicit Dispose leaves the native control to
     // its owner.
     if (!disposing)
-      apew();
+      ReleaseUnmanaged();
   }
 
   public void Dispose()

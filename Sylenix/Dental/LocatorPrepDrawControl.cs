@@ -83,9 +83,9 @@ public sealed partial class LocatorPrepDrawControl : System.IDisposable
     // Unlike the other controls, both the explicit and the finalizer path release native state,
     // through different routines.
     if (disposing)
-      apfk();
+      releaseUnmanagedObjectsReferencedByThisManagedObject();
     else
-      apfl();
+      releaseAndFreeUnmanagedMemoryOwnedByClientAssembly();
   }
 
   public void Dispose()

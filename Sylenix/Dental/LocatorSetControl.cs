@@ -90,7 +90,7 @@ public sealed partial class LocatorSetControl : System.IDisposable
   {
     // Native cleanup runs only on the finalizer path.
     if (!disposing)
-      apga();
+      ReleaseUnmanaged();
   }
 
   public void Dispose()

@@ -25,7 +25,7 @@ namespace Sylenix.Dental
 
 	public sealed partial class BlankModelSelectControl
 	{
-		internal unsafe void aolu()
+		internal unsafe void ReleaseUnmanaged()
 		{
 			this.mpControl = null;
 		}
@@ -33,7 +33,7 @@ namespace Sylenix.Dental
 
 	public sealed partial class BuccalDirSetControl
 	{
-		internal unsafe void aomq()
+		internal unsafe void ReleaseUnmanaged()
 		{
 			this.mpControl = null;
 		}
@@ -89,7 +89,7 @@ namespace Sylenix.Dental
 
 	public sealed partial class LocatorEditControl
 	{
-		internal unsafe void apew()
+		internal unsafe void ReleaseUnmanaged()
 		{
 			this.mpControl = null;
 		}
@@ -97,12 +97,12 @@ namespace Sylenix.Dental
 
 	public sealed partial class LocatorPrepDrawControl
 	{
-		internal unsafe void apfk()
+		internal unsafe void releaseUnmanagedObjectsReferencedByThisManagedObject()
 		{
 			this.mpControl = null;
 		}
 
-		internal unsafe void apfl()
+		internal unsafe void releaseAndFreeUnmanagedMemoryOwnedByClientAssembly()
 		{
 			this.mpControl = null;
 		}
@@ -110,7 +110,7 @@ namespace Sylenix.Dental
 
 	public sealed partial class LocatorSetControl
 	{
-		internal unsafe void apga()
+		internal unsafe void ReleaseUnmanaged()
 		{
 			this.mpControl = null;
 		}
