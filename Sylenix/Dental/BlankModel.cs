@@ -77,16 +77,16 @@ namespace Sylenix.Dental
         {
             if ((pDObject != null)) 
             {
-                NestedPart p1 = pDObject as NestedPart; if ((p1 != null)) {return p1;}
-                PrepLine p2 = pDObject as PrepLine; if ((p2 != null)) {return FindPartOf(p2);}
-                FeatureCurve p3 = pDObject as FeatureCurve; if ((p3 != null)) {return FindPartOf(p3);}
-                PonticPos p5 = pDObject as PonticPos; if ((p5 != null)) {return FindPartOf(p5);}
-                Locator p6 = pDObject as Locator; if ((p6 != null)) {return FindPartOf(p6);}
-                ScrewChannel p7 = pDObject as ScrewChannel; if ((p7 != null)) {return FindPartOf(p7);}
+                NestedPart part = pDObject as NestedPart; if ((part != null)) {return part;}
+                PrepLine prepLine = pDObject as PrepLine; if ((prepLine != null)) {return FindPartOf(prepLine);}
+                FeatureCurve featureCurve = pDObject as FeatureCurve; if ((featureCurve != null)) {return FindPartOf(featureCurve);}
+                PonticPos ponticPos = pDObject as PonticPos; if ((ponticPos != null)) {return FindPartOf(ponticPos);}
+                Locator locator = pDObject as Locator; if ((locator != null)) {return FindPartOf(locator);}
+                ScrewChannel screwChannel = pDObject as ScrewChannel; if ((screwChannel != null)) {return FindPartOf(screwChannel);}
                 // A mill boundary with no screw channel returns null here. The remaining type
                 // tests are not tried.
-                MillBoundary p8 = pDObject as MillBoundary; if ((p8 != null)) {ScrewChannel sc = FindScrewChannelOf(p8); if ((sc != null)) {return FindPartOf(sc);} return null;}
-                ImplantInterfaceCorner p10 = pDObject as ImplantInterfaceCorner; if ((p10 != null)) {ScrewChannel sc = FindScrewChannelOf(p10); if ((sc != null)) {return FindPartOf(sc);} return null;}
+                MillBoundary millBoundary = pDObject as MillBoundary; if ((millBoundary != null)) {ScrewChannel sc = FindScrewChannelOf(millBoundary); if ((sc != null)) {return FindPartOf(sc);} return null;}
+                ImplantInterfaceCorner corner = pDObject as ImplantInterfaceCorner; if ((corner != null)) {ScrewChannel sc = FindScrewChannelOf(corner); if ((sc != null)) {return FindPartOf(sc);} return null;}
             } return null;
         }
         
