@@ -77,12 +77,12 @@ namespace Sylenix.Dental
         {
           // Returns only -1, 0 or 1. Example: Position 5 against 3 gives 1, and 3 against 5 gives
           // -1.
-          int num = -1;
+          int sign = -1;
           if (this.Position > magazineEntry.Position)
           {
-            num = -num;
+            sign = -sign;
           }
-          result = num;
+          result = sign;
         }
       }
       return result;

@@ -49,41 +49,41 @@ namespace Sylenix.Dental
     {
       // The native calculator can be absent. Each control call checks for null and silently does
       // nothing in that case.
-      veltezo.modelCalculator* pCalcuator = this.modelCalculator();
-      if (pCalcuator != null)
+      veltezo.modelCalculator* pCalculator = this.modelCalculator();
+      if (pCalculator != null)
       {
         // Suspend and resume are separate native calls. This layer does not track whether a
         // suspend is pending.
-        Module1.g_velteZo_dll_ModelCalculator_SuspendCalculations(pCalcuator);
+        Module1.g_velteZo_dll_ModelCalculator_SuspendCalculations(pCalculator);
       }
     }
     // ---------------------------------------------------------------------------	
     public unsafe void ResumeCalculations()
     {
-      veltezo.modelCalculator* pCalcuator = this.modelCalculator();
-      if (pCalcuator != null)
+      veltezo.modelCalculator* pCalculator = this.modelCalculator();
+      if (pCalculator != null)
       {
-        Module1.g_velteZo_dll_ModelCalculator_ResumeCalculations(pCalcuator);
+        Module1.g_velteZo_dll_ModelCalculator_ResumeCalculations(pCalculator);
       }
     }
     // ---------------------------------------------------------------------------	
     public unsafe void TryStopCalculations()
     {
-      veltezo.modelCalculator* pCalcuator = this.modelCalculator();
-      if (pCalcuator != null)
+      veltezo.modelCalculator* pCalculator = this.modelCalculator();
+      if (pCalculator != null)
       {
         // A try-stop request. Whether it takes effect is left to the native side; no result is
         // returned.
-        Module1.g_velteZo_dll_ModelCalculator_TryStopCalculations(pCalcuator);
+        Module1.g_velteZo_dll_ModelCalculator_TryStopCalculations(pCalculator);
       }
     }
     // ---------------------------------------------------------------------------	
     public unsafe void CancelCalculations()
     {
-      veltezo.modelCalculator* pCalcuator = this.modelCalculator();
-      if (pCalcuator != null)
+      veltezo.modelCalculator* pCalculator = this.modelCalculator();
+      if (pCalculator != null)
       {
-        Module1.g_velteZo_dll_ModelCalculator_CancelCalculations(pCalcuator);
+        Module1.g_velteZo_dll_ModelCalculator_CancelCalculations(pCalculator);
       }
     }
     // ---------------------------------------------------------------------------	

@@ -429,10 +429,10 @@ namespace Sylenix.Dental {
 				return false;
 
 			PartType baseType = BaseType;
-			PartType othtType = pOther as PartType;
+			PartType otherType = pOther as PartType;
 
-			if (baseType != null && othtType != null)
-				return baseType.TypeValue == othtType.TypeValue;
+			if (baseType != null && otherType != null)
+				return baseType.TypeValue == otherType.TypeValue;
 			else
 				return false;
 		}
