@@ -251,15 +251,15 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe apz* CopyGcHandle(apz* handle, apz* source)
 	{
-		IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(long*)source)).Target));
-		*(long*)handle = (long)intPtr;
+		IntPtr newHandle = GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(long*)source)).Target));
+		*(long*)handle = (long)newHandle;
 		return handle;
 	}
 
 	internal static unsafe apz* AllocateGcHandle(apz* handle, AutonestingModule t)
 	{
-		IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-		*(long*)handle = (long)intPtr;
+		IntPtr newHandle = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(long*)handle = (long)newHandle;
 		return handle;
 	}
 
@@ -308,8 +308,8 @@ internal partial class Module1
 	[SpecialName]
 	internal static unsafe aqd* CopyGcHandleAqd(aqd* handle, aqd* source)
 	{
-		IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(long*)source)).Target));
-		*(long*)handle = (long)intPtr;
+		IntPtr newHandle = GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(long*)source)).Target));
+		*(long*)handle = (long)newHandle;
 		return handle;
 	}
 
@@ -349,8 +349,8 @@ internal partial class Module1
 
 	internal static unsafe aqd* AllocateGcHandleFromObject(aqd* handle, object t)
 	{
-		IntPtr intPtr = GCHandle.ToIntPtr(GCHandle.Alloc(t));
-		*(long*)handle = (long)intPtr;
+		IntPtr newHandle = GCHandle.ToIntPtr(GCHandle.Alloc(t));
+		*(long*)handle = (long)newHandle;
 		return handle;
 	}
 
