@@ -17,8 +17,7 @@ namespace Sylenix.Dental
             /// </summary>
             public unsafe AutoFeatureDetection()
             {
-                var __pTmp = (veltezo.autoFeatureDetection*)Module1.@new(1UL);
-                mpAutoFeatureDetection = __pTmp;
+                mpAutoFeatureDetection = (veltezo.autoFeatureDetection*)Module1.@new(1UL);
                 // Keeps this wrapper reachable until the native pointer has been stored.
                 GC.KeepAlive(this);
             }
