@@ -51,13 +51,13 @@ namespace Sylenix.Dental
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool _result;
+                bool result;
                 if (this.calculationDatabase() == null)
-                    _result = false;
+                    result = false;
                 else
-                    _result = global::Module1.ajrt(this.calculationDatabase());
+                    result = global::Module1.ajrt(this.calculationDatabase());
                 GC.KeepAlive(this);
-                return _result;
+                return result;
             }
         }
 
