@@ -57,11 +57,11 @@ namespace Sylenix.Dental
       remove
       {
         // Removing a handler that was never added is a no-op.
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineDataChanged, value);
-        this.mpMachineDataChanged = (MachineDataChangedHandler)multicastDelegate;
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachineDataChanged, value);
+        this.mpMachineDataChanged = (MachineDataChangedHandler)remainingHandlers;
         // Only emptying this event's list triggers the observer check, because other events may
         // still use it.
-        if(multicastDelegate == null)
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -90,9 +90,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachinesAdded, value);
-        this.mpMachinesAdded = (MachinesAddedHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachinesAdded, value);
+        this.mpMachinesAdded = (MachinesAddedHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -122,9 +122,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachinesRemoved, value);
-        this.mpMachinesRemoved = (MachinesRemovedHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachinesRemoved, value);
+        this.mpMachinesRemoved = (MachinesRemovedHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }

@@ -275,10 +275,10 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineDataChanged, value);
-        this.mpMachineDataChanged = (MachineDataChangedHandler)multicastDelegate;
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachineDataChanged, value);
+        this.mpMachineDataChanged = (MachineDataChangedHandler)remainingHandlers;
         // Only emptying this event's list triggers the observer check.
-        if(multicastDelegate == null)
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -306,9 +306,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineStatusChanged, value);
-        this.mpMachineStatusChanged = (MachineStatusChangedHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachineStatusChanged, value);
+        this.mpMachineStatusChanged = (MachineStatusChangedHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -337,9 +337,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMachineProgressChanged, value);
-        this.mpMachineProgressChanged = (MachineProgressChangedHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMachineProgressChanged, value);
+        this.mpMachineProgressChanged = (MachineProgressChangedHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }

@@ -141,11 +141,11 @@ namespace Sylenix.Dental
       remove
       {
         // Removing a handler that was never added leaves the list unchanged.
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpCalculationStatusChanged, value);
-        this.mpCalculationStatusChanged = (CalculationStatusChangedHandler)multicastDelegate;
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpCalculationStatusChanged, value);
+        this.mpCalculationStatusChanged = (CalculationStatusChangedHandler)remainingHandlers;
         // Only when this event's list becomes empty is the observer checked. It may still be
         // needed by other events.
-        if(multicastDelegate == null)
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -176,9 +176,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpNCCalculationStatusChanged, value);
-        this.mpNCCalculationStatusChanged = (NCCalculationStatusChangedHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpNCCalculationStatusChanged, value);
+        this.mpNCCalculationStatusChanged = (NCCalculationStatusChangedHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -208,9 +208,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpMessageOutput, value);
-        this.mpMessageOutput = (MessageOutputHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpMessageOutput, value);
+        this.mpMessageOutput = (MessageOutputHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -239,9 +239,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpProgressOutput, value);
-        this.mpProgressOutput = (ProgressOutputHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpProgressOutput, value);
+        this.mpProgressOutput = (ProgressOutputHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
@@ -271,9 +271,9 @@ namespace Sylenix.Dental
       }
       remove
       {
-        MulticastDelegate multicastDelegate = (MulticastDelegate)Delegate.Remove(this.mpQuestionOutput, value);
-        this.mpQuestionOutput = (QuestionOutputHandler)multicastDelegate;
-        if(multicastDelegate == null)
+        MulticastDelegate remainingHandlers = (MulticastDelegate)Delegate.Remove(this.mpQuestionOutput, value);
+        this.mpQuestionOutput = (QuestionOutputHandler)remainingHandlers;
+        if(remainingHandlers == null)
         {
           this.checkObserverRequired();
         }
