@@ -13,9 +13,9 @@ using System;
 internal unsafe partial class Module1
 {
 	internal static void AdoptErrorInfo(global::ExceptionInfoHolder* p0, global::error_info_container* p1) { }
-	internal static void* AllocateLarge(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
-	internal static void* AllocateLargeBlock(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
-	internal static void* AllocateManuallyAligned(ulong p0) => (void*)NativeKernel.Alloc((ulong)p0);
+	internal static void* AllocateLarge(ulong p0) => NativeKernel.Alloc(p0);
+	internal static void* AllocateLargeBlock(ulong p0) => NativeKernel.Alloc(p0);
+	internal static void* AllocateManuallyAligned(ulong p0) => NativeKernel.Alloc(p0);
 	internal static bool AreCharIteratorsEqual(global::CharIterator* p0, global::CharIterator* p1) => DentalKernel.SameValue(p0, p1, sizeof(IntPtr));
 	internal static bool AreTimestampsEqual(global::timestamp* p0, global::timestamp* p1) => DentalKernel.SameValue(p0, p1, sizeof(long));
 	internal static void AutoCleanup() { }
@@ -194,7 +194,7 @@ internal unsafe partial class Module1
 	internal static bool ajcv(global::veltezo.millStrategy* p0) => !string.IsNullOrEmpty(DentalKernel.Get<string>(p0, "Password"));
 	internal static double ajde(global::veltezo.lsMachineType* p0) => DentalKernel.Failure<double>();
 	internal static double ajdh(global::veltezo.lsMachineType* p0) => DentalKernel.Get<double>(p0, "Transparency");
-	internal static int ajdj(global::veltezo.lsMachineType* p0) => (int)NativeKernel.Fail;
+	internal static int ajdj(global::veltezo.lsMachineType* p0) => NativeKernel.Fail;
 	internal static void ajdo(global::veltezo.connector* p0, bool p1) => DentalKernel.Set(p0, "BlankDependent", p1);
 	internal static bool ajdp(global::veltezo.connector* p0) => DentalKernel.Get<bool>(p0, "BlankDependent");
 	internal static void ajdu(global::veltezo.connector* p0, double p1) => DentalKernel.Set(p0, "Diameter", p1);
@@ -287,7 +287,7 @@ internal unsafe partial class Module1
 	internal static void ajku(global::veltezo.material* p0, double p1) => DentalKernel.Set(p0, "ToolpathLengthFactor", p1);
 	internal static bool ajlw(global::part* p0) => HasMessage(p0, Sylenix.Dental.MessageSeverity.Warning);
 	internal static bool ajlx(global::part* p0) => HasMessage(p0, Sylenix.Dental.MessageSeverity.Error);
-	internal static void* ajma(global::part* p0) => (void*)DentalKernel.GetPtr(p0, "PartMatrix");
+	internal static void* ajma(global::part* p0) => DentalKernel.GetPtr(p0, "PartMatrix");
 	internal static uint ajmf(global::part* p0) => (uint)NativeKernel.List(p0, "elementprepline").Count;
 	internal static uint ajmq(global::part* p0) => (uint)NativeKernel.List(p0, "implantinterface").Count;
 	internal static uint ajmr(global::part* p0) => (uint)NativeKernel.List(p0, "anyhole").Count;
@@ -297,7 +297,7 @@ internal unsafe partial class Module1
 	internal static global::SylenixInterop.genericValue* ajnz(global::SylenixInterop.genericSet* p0, global::SylenixInterop.scString* p1) => (global::SylenixInterop.genericValue*)DentalKernel.GetPtr(p0, "TryGetBoolSetting");
 	internal static void ajoo(global::SylenixInterop.conditions.logicalCondition* p0) { }
 	internal static void ajoq(global::SylenixInterop.binaryBuffer* p0, global::SylenixInterop.binaryBuffer* p1) { }
-	internal static void* ajor(ulong p0) => (void*)DentalKernel.New("ajor");
+	internal static void* ajor(ulong p0) => DentalKernel.New("ajor");
 	internal static void ajos(void* p0) { }
 	internal static bool ajou(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => *(double*)p0 < *(double*)p1;
 	internal static bool ajov(global::SylenixInterop.angle* p0, global::SylenixInterop.angle* p1) => *(double*)p0 > *(double*)p1;
@@ -668,7 +668,7 @@ internal unsafe partial class Module1
 	internal static bool alpx(global::veltezo.screwChannelThread* p0) => DentalKernel.Get<bool>(p0, "Direction");
 	internal static void alpy(global::veltezo.screwChannelThread* p0, bool p1) => DentalKernel.Set(p0, "Direction", p1);
 	internal static bool alqa(global::veltezo.frame* p0) => DentalKernel.Failure<bool>();
-	internal static void* alrw(global::part* p0) => (void*)DentalKernel.GetPtr(p0, "PartTransform");
+	internal static void* alrw(global::part* p0) => DentalKernel.GetPtr(p0, "PartTransform");
 	internal static global::veltezo.suggestPartPositions.blankComparable* alyf(global::veltezo.suggestPartPositions.blankComparable* p0) => p0;
 	internal static void alyg(global::veltezo.suggestPartPositions.blankComparable* p0) { }
 	internal static bool alyj(global::veltezo.suggestPartPositions.blankComparable* p0, global::veltezo.suggestPartPositions.blankComparable* p1) => false;
@@ -1015,7 +1015,7 @@ internal unsafe partial class Module1
 	internal static void xqf(global::SylenixInterop.@string* p0, global::SylenixInterop.@string* p1, global::NativeLayouts.StringAllocatorBase* p2) { }
 	internal static void xqp(global::SylenixInterop.NativeBlock114* p0, global::SylenixInterop.NativeBlock114* p1, global::SylenixInterop.NativeBlock114* p2, global::NativeLayouts.vd* p3) { }
 	internal static bool xxz(global::SylenixInterop.genericValue* p0, bool* p1) => TryConvert(NativeKernel.Get<object>(p0, "value"), p1);
-	internal static void* xzx(ulong p0) => (void*)DentalKernel.New("xzx");
+	internal static void* xzx(ulong p0) => DentalKernel.New("xzx");
 	internal static void yix(global::fmdental.conditionalAddCfgParam* p0) { }
 	internal static void yja(global::NativeLayouts.AfaEntry* p0) { }
 	internal static void ymb(global::NativeLayouts.aig* p0, global::NativeLayouts.aig* p1) { }
