@@ -25,7 +25,7 @@ namespace fmInterfaceBase
             {
                 // Only string input is reformatted first; any other input, or a null result, goes
                 // to the base parser unchanged.
-                object obj = decValue is string valueStr ? (object)StringConverter.FormatUiDoubleString(valueStr) : (object)null;
+                object obj = decValue is string valueStr ? StringConverter.FormatUiDoubleString(valueStr) : null;
                 return base.ConvertFrom(typeDescContext, cultureInfo, obj != null ? obj : decValue);
             }
             catch (Exception)
@@ -35,15 +35,15 @@ namespace fmInterfaceBase
                 if (!this.mMsgBoxVisible)
                 {
                     this.mMsgBoxVisible = true;
-                    using (LocString locString1 = new LocString("Msg_Property_NotValidDecimal", string.Format("{0} is not a valid decimal number", (object)decValue.ToString())))
+                    using (LocString locString1 = new LocString("Msg_Property_NotValidDecimal", string.Format("{0} is not a valid decimal number", decValue.ToString())))
                     {
                         locString1.InsertParameter("p1", decValue.ToString());
                         using (LocString locString2 = new LocString("Msg_Title_Error", "Error"))
                             Globals.ShowMessageBox(locString1.GetString(), new object[3]
                             {
-                (object) locString2.GetString(),
-                (object) MessageBoxButtons.OK,
-                (object) MessageBoxIcon.Hand
+                locString2.GetString(),
+                MessageBoxButtons.OK,
+                MessageBoxIcon.Hand
                             });
                     }
                 }

@@ -24,7 +24,7 @@ namespace fmInterfaceBase
             {
                 // Only string input is reformatted first; any other input, or a null result, goes
                 // to the base parser unchanged.
-                object obj = intValue is string valueStr ? (object)StringConverter.FormatUiIntString(valueStr) : (object)null;
+                object obj = intValue is string valueStr ? StringConverter.FormatUiIntString(valueStr) : null;
                 return base.ConvertFrom(typeDescContext, cultureInfo, obj != null ? obj : intValue);
             }
             catch (Exception)
@@ -34,15 +34,15 @@ namespace fmInterfaceBase
                 if (!this.mMsgBoxVisible)
                 {
                     this.mMsgBoxVisible = true;
-                    using (LocString locString1 = new LocString("Msg_Property_NotValidInteger", string.Format("{0} is not a valid integer number", (object)intValue.ToString())))
+                    using (LocString locString1 = new LocString("Msg_Property_NotValidInteger", string.Format("{0} is not a valid integer number", intValue.ToString())))
                     {
                         locString1.InsertParameter("p1", intValue.ToString());
                         using (LocString locString2 = new LocString("Msg_Title_Error", "Error"))
                             Globals.ShowMessageBox(locString1.GetString(), new object[3]
                             {
-                (object) locString2.GetString(),
-                (object) MessageBoxButtons.OK,
-                (object) MessageBoxIcon.Hand
+                locString2.GetString(),
+                MessageBoxButtons.OK,
+                MessageBoxIcon.Hand
                             });
                     }
                 }

@@ -31,7 +31,7 @@ namespace fmInterfaceBase
           Type destinationType)
         {
             // Every value, null included, shows as "(...)" whatever the destination type.
-            return (object)"(...)";
+            return "(...)";
         }
 
         public override object ConvertFrom(

@@ -30,7 +30,7 @@ namespace fmInterfaceBase
         {
             // A null path stays null instead of going to the base converter.
             if (path == null)
-                return (object)null;
+                return null;
             // A string is returned as is, even when the destination type is not string; other
             // types use the base conversion.
             return path.GetType() == typeof(string) ? path : base.ConvertTo(typeDescContext, cultureInfo, path, destinationType);
@@ -42,7 +42,7 @@ namespace fmInterfaceBase
           object path)
         {
             if (path == null)
-                return (object)null;
+                return null;
             // Strings are returned without any check or change to the path.
             return path.GetType() == typeof(string) ? path : base.ConvertFrom(typeDescContext, cultureInfo, path);
         }

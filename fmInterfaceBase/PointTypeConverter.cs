@@ -31,14 +31,14 @@ namespace fmInterfaceBase
           Type destinationType)
         {
             if (objPt == null)
-                return (object)null;
+                return null;
             // Only an exact Point3d going to string is formatted here; when formatting fails, the
             // base conversion is used instead.
             if (destinationType == typeof(string) && objPt.GetType() == typeof(Point3d))
             {
                 string pstrVal = string.Empty;
                 if (Point3d.DtConvert(ref pstrVal, (Point3d)objPt))
-                    return (object)pstrVal;
+                    return pstrVal;
             }
             return base.ConvertTo(typeDescContext, cultureInfo, objPt, destinationType);
         }
@@ -49,20 +49,20 @@ namespace fmInterfaceBase
           object displayName)
         {
             if (displayName == null)
-                return (object)null;
+                return null;
             // Only exact strings are parsed; any other type goes to the base converter.
             if (!(displayName.GetType() == typeof(string)))
                 return base.ConvertFrom(typeDescContext, cultureInfo, displayName);
             Point3d pArg = new Point3d();
             if (Point3d.DtConvert(ref pArg, (string)displayName))
-                return (object)pArg;
+                return pArg;
             // When parsing fails, the value shown in the grid row is kept, or null when there is
             // no context, no grid item or no value.
             if (typeDescContext == null)
-                return (object)null;
+                return null;
             GridItem gridItem = typeDescContext as GridItem;
             if (gridItem == null || gridItem.Value == null)
-                return (object)null;
+                return null;
             // This returns null if the row's value is not a Point3d.
             return gridItem.Value as Point3d;
         }

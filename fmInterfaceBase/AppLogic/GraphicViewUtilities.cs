@@ -293,7 +293,7 @@ namespace fmInterfaceBase.AppLogic
             
             BoundingBox3d bb = connector.BoundingBox;
 
-            NestedPart nPart = connector.NestedPart as NestedPart;
+            NestedPart nPart = connector.NestedPart;
             if (nPart != null && nPart.Part != null && cc.Scene != null)
             {
                 Matrix3d whatToWorld = new Matrix3d();
@@ -320,7 +320,7 @@ namespace fmInterfaceBase.AppLogic
 
             BoundingBox3d bb = sinterPin.BoundingBox;
 
-            NestedPart nPart = sinterPin.NestedPart as NestedPart;
+            NestedPart nPart = sinterPin.NestedPart;
             if (nPart != null && nPart.Part != null && cc.Scene != null)
             {
                 Matrix3d whatToWorld = new Matrix3d();
@@ -344,7 +344,7 @@ namespace fmInterfaceBase.AppLogic
 
             BoundingBox3d bb = sinterFrame.BoundingBox;
 
-            NestedPart nPart = sinterFrame.NestedPart as NestedPart;
+            NestedPart nPart = sinterFrame.NestedPart;
             if (nPart != null && nPart.Part != null && cc.Scene != null)
             {
                 Matrix3d whatToWorld = new Matrix3d();
@@ -551,7 +551,7 @@ namespace fmInterfaceBase.AppLogic
             
             BoundingBox3d bb = structure.BoundingBox;
 
-            NestedPart nPart = structure.NestedPart as NestedPart;
+            NestedPart nPart = structure.NestedPart;
             if (nPart != null && nPart.Part != null && cc.Scene != null)
             {
                 Matrix3d whatToWorld = new Matrix3d();
@@ -575,7 +575,7 @@ namespace fmInterfaceBase.AppLogic
 
             BoundingBox3d bb = tag.BoundingBox;
 
-            NestedPart nPart = tag.NestedPart as NestedPart;
+            NestedPart nPart = tag.NestedPart;
             if (nPart != null && nPart.Part != null && cc.Scene != null)
             {
                 Matrix3d whatToWorld = new Matrix3d();

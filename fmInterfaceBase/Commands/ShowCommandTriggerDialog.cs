@@ -86,7 +86,7 @@ namespace fmInterfaceBase.Commands
                 Form dlg = new Windows.Dialogs.CommandTriggerDialog();
                 Globals.SetFormIcon(dlg, "ShowCommandTriggerDialog");
                 
-                Windows.Dialogs.DialogUtil.ShowNonModalDialog((Form)dlg, Globals.GetApplicationForm());
+                Windows.Dialogs.DialogUtil.ShowNonModalDialog(dlg, Globals.GetApplicationForm());
             }
             catch (Exception e)
             {

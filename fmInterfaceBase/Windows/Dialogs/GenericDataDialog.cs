@@ -16,7 +16,7 @@ namespace fmInterfaceBase.Windows.Dialogs
         private readonly Button mOkButton;
 
         public GenericDataDialog(string title, bool resizeForm, bool showVertScroll)
-            : this(title, (int)Globals.StandardDataPanelWidth, (int)Globals.StandardDataPanelLabelColumnWidth, 0, resizeForm, showVertScroll)
+            : this(title, Globals.StandardDataPanelWidth, (int)Globals.StandardDataPanelLabelColumnWidth, 0, resizeForm, showVertScroll)
         {
         }
 

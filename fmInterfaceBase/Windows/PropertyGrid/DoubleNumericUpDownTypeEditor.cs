@@ -21,7 +21,7 @@ namespace fmInterfaceBase.Windows.PropertyGrid
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
 #pragma warning disable 0618
-                object obj = ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).GetValue("incrNumUpDown");
+                object obj = Sylenix.Dental.AppGlobals.Instance().GetValue("incrNumUpDown");
 #pragma warning restore 0618
 
                 // The stored setting must be a boxed double; any other boxed type makes the
