@@ -835,7 +835,7 @@ namespace landaRex
         foreach (Cursor cursor in CursorMap.Values)
           {
           // The cast makes the comparison use Cursor's == operator.
-          if (cursor != (Cursor)null)
+          if (cursor != null)
             {
             cursor.Dispose();
             }

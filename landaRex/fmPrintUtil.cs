@@ -940,7 +940,7 @@ namespace landaRex
                             if (mUseSeparatorLine)
                             {
                                 float xExtent = 10;
-                                float yExtent = (int)fBold.Height / 2;
+                                float yExtent = fBold.Height / 2;
                                 g.DrawLine(Pens.Gray, xPos + xExtent, verticalPos + yExtent, useExtraData ? xPosRight - xExtent : xPosRight, verticalPos + yExtent);
                             }
                         }
