@@ -72,12 +72,12 @@ namespace brasaRio
 
                 if (Sylenix.Dental.AppGlobals.Instance() != null)
                 {
-                    ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged += new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
+                    Sylenix.Dental.AppGlobals.Instance().FieldChanged += new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
                 }
 
                 if (Sylenix.Dental.AppGlobals.Instance() != null)
                 {
-                    ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged += new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
+                    Sylenix.Dental.AppGlobals.Instance().FieldChanged += new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
                 }
 
                 // The font is set before InitializeComponent. With AutoScaleMode.Font, the
@@ -87,7 +87,7 @@ namespace brasaRio
                 // The child controls are created here. InitializeUIComponent relies on them when
                 // attaching toolbars and the context menu, so it must run afterwards.
                 InitializeComponent();
-                ((Sylenix.AppBase.Application)Sylenix.Dental.CalculationMergeApp.Instance).FinalizeInitialization();
+                Sylenix.Dental.CalculationMergeApp.Instance.FinalizeInitialization();
                 InitializeUIComponent();
 
                 this.BackColor = fmInterfaceBaseForm.MainWindowBackgroundColor;
@@ -101,7 +101,7 @@ namespace brasaRio
             {
                 // The splash screen is ended before the exception is rethrown, so a failed start
                 // does not leave it open.
-                SplashScreen.EndSplashScreen(0, (Form)this);
+                SplashScreen.EndSplashScreen(0, this);
                 throw;
             }
         }
@@ -405,7 +405,7 @@ namespace brasaRio
             bool maximized = false;
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
-                object value = ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).GetValue("mainformMaximised");
+                object value = Sylenix.Dental.AppGlobals.Instance().GetValue("mainformMaximised");
                 // A missing value leaves the window in its normal state. A stored value must be a
                 // bool, or the unboxing throws.
                 if (value != null)
@@ -453,12 +453,12 @@ namespace brasaRio
 
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
-                ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
+                Sylenix.Dental.AppGlobals.Instance().FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
             }
 
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
-                ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
+                Sylenix.Dental.AppGlobals.Instance().FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
             }
 
             if (CalculationList != null)
@@ -524,7 +524,7 @@ namespace brasaRio
             // The maximised flag is saved separately and read back in fmInterfaceBaseForm_Load.
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
-                ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).SetValue("mainformMaximised",
+                Sylenix.Dental.AppGlobals.Instance().SetValue("mainformMaximised",
                     this.WindowState == FormWindowState.Maximized);
             }
         }
@@ -570,13 +570,13 @@ namespace brasaRio
             double ratio = 0.5;
 
             if (Sylenix.Dental.AppGlobals.Instance() != null &&
-                ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).GetValue(propName) != null)
+                Sylenix.Dental.AppGlobals.Instance().GetValue(propName) != null)
             {
                 // The stored value is unboxed straight to double, so the property must hold a
                 // double. Any other type throws InvalidCastException here.
-                ratio = (double)((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).GetValue(propName);
+                ratio = (double)Sylenix.Dental.AppGlobals.Instance().GetValue(propName);
 
-                Sylenix.Dental.PropertyInfo info = ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).GetInfo(propName);
+                Sylenix.Dental.PropertyInfo info = Sylenix.Dental.AppGlobals.Instance().GetInfo(propName);
                 // Tag keeps the property's default value so that a double-click can reset the
                 // splitter to it. Tag is only set when a stored value exists. Otherwise the
                 // double-click handler falls back to 0.5.
@@ -615,7 +615,7 @@ namespace brasaRio
 
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
-                ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).SetValue(propName, ratio);
+                Sylenix.Dental.AppGlobals.Instance().SetValue(propName, ratio);
             }
         }
 
@@ -737,12 +737,12 @@ namespace brasaRio
 
                 if (Sylenix.Dental.AppGlobals.Instance() != null)
                 {
-                    ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
+                    Sylenix.Dental.AppGlobals.Instance().FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globals_FieldChanged);
                 }
 
                 if (Sylenix.Dental.AppGlobals.Instance() != null)
                 {
-                    ((Sylenix.Dental.Properties)Sylenix.Dental.AppGlobals.Instance()).FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
+                    Sylenix.Dental.AppGlobals.Instance().FieldChanged -= new Sylenix.Dental.FieldChangedHandler(globalsCalcMerge_FieldChanged);
                 }
             }
             base.Dispose(disposing);

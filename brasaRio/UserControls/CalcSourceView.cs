@@ -34,7 +34,7 @@ namespace brasaRio.UserControls
 				if (this.toolbarCalcSource != null)
 				{
 					this.toolbarCalcSource.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-					((System.Windows.Forms.TableLayoutPanel)this.CustomTableLayoutPanelContent).Controls.Add(this.toolbarCalcSource, 0, 0);
+					this.CustomTableLayoutPanelContent.Controls.Add(this.toolbarCalcSource, 0, 0);
 				}
 			}
 		}
