@@ -61,9 +61,7 @@ namespace draviLio.Serialization
         public static T LoadFromString<T>(string text)
         {
             var txtReader = new StringReader(text);
-            var result = (T) new XmlSerializer(typeof(T)).Deserialize(txtReader);
-
-            return result;
+            return (T) new XmlSerializer(typeof(T)).Deserialize(txtReader);
         }
     }
 }
