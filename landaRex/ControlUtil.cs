@@ -492,13 +492,13 @@ namespace landaRex
 
             int row = -1;
             int column = -1;
-            Control contman = groupBox.Parent;
+            Control parentControl = groupBox.Parent;
 
             // While inside a table cell, the layout could override the test height, so the group
             // box is taken out temporarily and put back afterwards.
-            if (contman != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), contman))
+            if (parentControl != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), parentControl))
             {
-                TableLayoutPanel tableLayoutPanel = contman as TableLayoutPanel;
+                TableLayoutPanel tableLayoutPanel = parentControl as TableLayoutPanel;
 
                 //remove the current groupBox to determine its original height
                 for (int r = 0; r < tableLayoutPanel.RowCount; r++)
@@ -542,9 +542,9 @@ namespace landaRex
 
             // The box is put back into the same cell it was removed from. Group boxes outside a
             // table are never removed.
-            if (contman != null && CommonUtil.IsFromBaseType(typeof (TableLayoutPanel), contman) && row >= 0 && column >= 0)
+            if (parentControl != null && CommonUtil.IsFromBaseType(typeof (TableLayoutPanel), parentControl) && row >= 0 && column >= 0)
             {
-                (contman as TableLayoutPanel).Controls.Add(groupBox, column, row);
+                (parentControl as TableLayoutPanel).Controls.Add(groupBox, column, row);
             }
             return groupBoxHeight;
         }
@@ -559,11 +559,11 @@ namespace landaRex
 
             int row = -1;
             int column = -1;
-            Control contman = groupBox.Parent;
+            Control parentControl = groupBox.Parent;
 
-            if (contman != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), contman))
+            if (parentControl != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), parentControl))
             {
-                TableLayoutPanel tableLayoutPanel = contman as TableLayoutPanel;
+                TableLayoutPanel tableLayoutPanel = parentControl as TableLayoutPanel;
 
                 //remove the current groupBox to determine its original width
                 for (int r = 0; r < tableLayoutPanel.RowCount; r++)
@@ -601,9 +601,9 @@ namespace landaRex
                                               groupBox.Margin.Horizontal + 
                                               groupBox.Padding.Horizontal;
 
-            if (contman != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), contman) && row >= 0 && column >= 0)
+            if (parentControl != null && CommonUtil.IsFromBaseType(typeof(TableLayoutPanel), parentControl) && row >= 0 && column >= 0)
             {
-                (contman as TableLayoutPanel).Controls.Add(groupBox, column, row);
+                (parentControl as TableLayoutPanel).Controls.Add(groupBox, column, row);
             }
             return groupBoxWidth;
         }
@@ -644,9 +644,9 @@ namespace landaRex
                                 if (ctrlFromPossition != null)
                                 {
                                     bool exists = false;
-                                    foreach (Control ctrl1 in controls)
+                                    foreach (Control listedControl in controls)
                                     {
-                                        if (ctrl1 != null && ctrlFromPossition.Equals(ctrl1))
+                                        if (listedControl != null && ctrlFromPossition.Equals(listedControl))
                                         {
                                             exists = true;
                                         }

@@ -203,13 +203,13 @@ namespace landaRex
                 g.DrawRectangle(pen, marginBounds.Left, verticalPos + lineHorzOffset, marginBounds.Right - marginBounds.Left, heightBoxVert);
                 if (widthColumns != null && widthColumns.Count() > 0)
                 {
-                    int acker = marginBounds.Left;
+                    int separatorX = marginBounds.Left;
                     // Separators are placed at running sums of the widths from the left margin.
                     // Example: widths 100, 50, 80 put lines at Left+100 and Left+150.
                     for (int i = 0; i < widthColumns.Count - 1; i++)
                     {
-                        acker = acker + widthColumns[i];
-                        g.DrawLine(pen, acker, verticalPos + lineHorzOffset, acker, verticalPos + lineHorzOffset + heightBoxVert);
+                        separatorX = separatorX + widthColumns[i];
+                        g.DrawLine(pen, separatorX, verticalPos + lineHorzOffset, separatorX, verticalPos + lineHorzOffset + heightBoxVert);
                     }
                 }
             }
@@ -249,11 +249,11 @@ namespace landaRex
                 g.DrawLine(pen, marginBounds.Right, verticalPos + lineHorzOffset, marginBounds.Right, verticalPos + lineHorzOffset + heightBoxVert);
                 if (widthColumns != null && widthColumns.Count() > 0)
                 {
-                    int acker = marginBounds.Left;
+                    int separatorX = marginBounds.Left;
                     for (int i = 0; i < widthColumns.Count - 1; i++)
                     {
-                        acker = acker + widthColumns[i];
-                        g.DrawLine(pen, acker, verticalPos + lineHorzOffset, acker, verticalPos + lineHorzOffset + heightBoxVert);
+                        separatorX = separatorX + widthColumns[i];
+                        g.DrawLine(pen, separatorX, verticalPos + lineHorzOffset, separatorX, verticalPos + lineHorzOffset + heightBoxVert);
                     }
                 }
             }
@@ -1004,7 +1004,7 @@ namespace landaRex
                              * horiontal position.
                              * */
                             Color headerColor = mTableType == TableType.Header ? Color.Gray : b.Color;
-                            using (SolidBrush b2 = new SolidBrush(headerColor))
+                            using (SolidBrush headerBrush = new SolidBrush(headerColor))
                             {
                                 for (int i = 0; i < mTableRowEntries.Count; i++)
                                 {
@@ -1033,7 +1033,7 @@ namespace landaRex
                                             x = (int)(right - g.MeasureString(mTableRowEntries[i], fBold).Width);
                                         }
                                     }
-                                    g.DrawString(mTableRowEntries[i], fBold, b2, x, verticalPos, strFormat);
+                                    g.DrawString(mTableRowEntries[i], fBold, headerBrush, x, verticalPos, strFormat);
                                 }
                             }
 
@@ -1061,16 +1061,16 @@ namespace landaRex
                 if (g.MeasureString(mTitle + mData, f, marginBounds.Width * 2, strFormat).Width > marginBounds.Width)
                 {
                     int step = mData.Length / 2;
-                    int divident = step;
+                    int prefixLength = step;
                     string str = mData;
                     while (step > 0)
                     {
-                        str = mData.Substring(0, divident);
+                        str = mData.Substring(0, prefixLength);
                         string newStr = mTitle + str;
                         if (g.MeasureString(newStr, f, marginBounds.Width * 2, strFormat).Width > marginBounds.Width)
-                            divident -= step;
+                            prefixLength -= step;
                         else
-                            divident += step;
+                            prefixLength += step;
 
                         step = (int)Math.Floor(step / 2.0d);
                     }
