@@ -146,9 +146,9 @@ namespace fmPrintDocument
         {
             // Captures the current FontDocText; call LoadFontSize first, or the printable keeps a
             // null font.
-            var tlg = new TextPrintable(FontDocText);
-            Printables.Add(tlg);
-            return tlg;
+            var textPrintable = new TextPrintable(FontDocText);
+            Printables.Add(textPrintable);
+            return textPrintable;
         }
 
         public ImagePrintable CreateNewImagePrintable(BlankCalcInfo blankInfo, Image image)

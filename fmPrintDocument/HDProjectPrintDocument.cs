@@ -880,12 +880,12 @@ namespace fmPrintDocument
                                         statisticText.Append( ": " );
                                         statisticText.Append( time.ToString() );
                                         
-                                        List<string> cells2 = new List<string>() {  string.Empty,
+                                        List<string> statisticCells = new List<string>() {  string.Empty,
                                                                                     string.Empty,
                                                                                     statisticText.ToString(),
                                                                                     string.Empty
                                                                                 };
-                                        textPrintable.Add( new PrintUtil.TextLine( cells2, false, false, true, PrintUtil.TextLine.TableType.Content, tableStyles, cellAlignments ) );
+                                        textPrintable.Add( new PrintUtil.TextLine( statisticCells, false, false, true, PrintUtil.TextLine.TableType.Content, tableStyles, cellAlignments ) );
                                     }
                                 }
                             }
@@ -1066,7 +1066,7 @@ namespace fmPrintDocument
                 }
                 else
                 {
-                    List<PartCalcInfo> parts2 = new List<PartCalcInfo>();
+                    List<PartCalcInfo> blankParts = new List<PartCalcInfo>();
 
                     // Selection mode takes the selected parts of this blank. Other modes take the
                     // passed parts of this blank.
@@ -1080,7 +1080,7 @@ namespace fmPrintDocument
                                     continue;
 
                                 if ( ( part.Selected ) && ( part.BlankIndex == blank.Index ) )
-                                    parts2.Add( part );
+                                    blankParts.Add( part );
                             }
                         }
                     }
@@ -1092,13 +1092,13 @@ namespace fmPrintDocument
                                 continue;
 
                             if ( part.BlankIndex == blank.Index )
-                                parts2.Add( part );
+                                blankParts.Add( part );
                         }
                     }
-                    if ( 0 == parts2.Count )
+                    if ( 0 == blankParts.Count )
                         continue;
 
-                    foreach ( PartCalcInfo part in parts2 )
+                    foreach ( PartCalcInfo part in blankParts )
                     {
                         if ( null == part )
                             continue;
@@ -1114,7 +1114,7 @@ namespace fmPrintDocument
                                 continue;
 
                             // Passed parts outside this blank's set still get a mill outline.
-                            if ( !parts2.Contains( part ) )
+                            if ( !blankParts.Contains( part ) )
                                 Data.PartSelectionPrintMillOutline.Add( part );
                         }
                     }

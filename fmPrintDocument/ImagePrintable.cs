@@ -149,13 +149,13 @@ namespace fmPrintDocument
             e.Graphics.PageUnit = GraphicsUnit.Millimeter;
 
             // The font height is taken after switching to millimetres, so it is in mm.
-            var hhubka = (float)Math.Ceiling(Data.FontDocText.GetHeight(e.Graphics));
+            var fontHeight = (float)Math.Ceiling(Data.FontDocText.GetHeight(e.Graphics));
             // Hundredths of an inch times 0.254 gives mm. The image centre sits at the centre of
             // the margin box.
             float x = (e.MarginBounds.X + 0.5f * e.MarginBounds.Width) * 0.254f - 0.5f * (float)ProjectImageWidthMM;
             // The label is drawn one line height above the image top, in the space left by the
             // extra line in Print.
-            float y = PageRect.Y * 0.254f - hhubka;
+            float y = PageRect.Y * 0.254f - fontHeight;
 
             float additionalHeight = 0;
             var hasParts = BlankInfo != null ? BlankInfo.HasParts : false;
@@ -174,7 +174,7 @@ namespace fmPrintDocument
                     e.Graphics.DrawString(info, Data.FontDocText, brush, (float)(info_x - info_textSize.Width / 2.0), (float)y);
                 }
                 // The image then moves down by the label height, truncated to whole mm.
-                additionalHeight = hhubka;
+                additionalHeight = fontHeight;
                 // Shift down
                 y += (int)additionalHeight;
             }

@@ -159,18 +159,18 @@ namespace fmPrintDocument
 
                 if (tools != null && tools.Count > 0)
                 {
-                    int laufNr = 1;
+                    int positionNr = 1;
                     foreach (ToolCalcInfo current in tools)
                     {
                         if (current != null)
                         {
                             // A tool without a name prints only its position and dashes. It does
-                            // not advance laufNr, so the next named tool repeats the same position
+                            // not advance positionNr, so the next named tool repeats the same position
                             // number.
                             if (String.IsNullOrEmpty(current.Name))
                             {
                                 List<String> noMilling = new List<string>();
-                                noMilling.Add(laufNr.ToString());
+                                noMilling.Add(positionNr.ToString());
                                 noMilling.Add("-");
                                 noMilling.Add("-");
                                 noMilling.Add("-");
@@ -189,14 +189,14 @@ namespace fmPrintDocument
                                 double length = current.Length;
 
                                 List<String> data = new List<string>();
-                                data.Add(laufNr.ToString());
+                                data.Add(positionNr.ToString());
                                 data.Add(nr.ToString());
                                 data.Add(typeName);
                                 data.Add(current.Name);
                                 data.Add(dia.ToString() + " " + (new LocString("Math_Millimeter_Short", "mm")).GetString());
                                 data.Add(length.ToString() + " " + (new LocString("Math_Millimeter_Short", "mm")).GetString());
                                 textPrintable.Add(new TextLine(data, false, false, true, TextLine.TableType.UpperBelowLower, columStyles, dataAlignments));
-                                laufNr++;
+                                positionNr++;
                             }
                         }
                     }
@@ -271,8 +271,8 @@ namespace fmPrintDocument
 
             string date = System.DateTime.Now.ToShortDateString() + ", " + System.DateTime.Now.ToShortTimeString();
 
-            string text1 = (new LocString("Milling_ToolMagazines", "Tool magazines")).GetString() + "   " + date;
-            e.Graphics.DrawString(text1, Data.FontDocText, brush, e.MarginBounds.Left, verticalPos, new StringFormat());
+            string titleText = (new LocString("Milling_ToolMagazines", "Tool magazines")).GetString() + "   " + date;
+            e.Graphics.DrawString(titleText, Data.FontDocText, brush, e.MarginBounds.Left, verticalPos, new StringFormat());
 
             StringFormat alignment = new StringFormat(StringFormat.GenericTypographic);
             alignment.Alignment = StringAlignment.Far;
