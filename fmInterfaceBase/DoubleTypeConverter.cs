@@ -25,8 +25,8 @@ namespace fmInterfaceBase
             {
                 // Only string input is reformatted first; any other input, or a null result, goes
                 // to the base parser unchanged.
-                object obj = decValue is string valueStr ? StringConverter.FormatUiDoubleString(valueStr) : null;
-                return base.ConvertFrom(typeDescContext, cultureInfo, obj != null ? obj : decValue);
+                object formattedValue = decValue is string valueStr ? StringConverter.FormatUiDoubleString(valueStr) : null;
+                return base.ConvertFrom(typeDescContext, cultureInfo, formattedValue != null ? formattedValue : decValue);
             }
             catch (Exception)
             {
@@ -35,13 +35,13 @@ namespace fmInterfaceBase
                 if (!this.mMsgBoxVisible)
                 {
                     this.mMsgBoxVisible = true;
-                    using (LocString locString1 = new LocString("Msg_Property_NotValidDecimal", string.Format("{0} is not a valid decimal number", decValue.ToString())))
+                    using (LocString messageText = new LocString("Msg_Property_NotValidDecimal", string.Format("{0} is not a valid decimal number", decValue.ToString())))
                     {
-                        locString1.InsertParameter("p1", decValue.ToString());
-                        using (LocString locString2 = new LocString("Msg_Title_Error", "Error"))
-                            Globals.ShowMessageBox(locString1.GetString(), new object[3]
+                        messageText.InsertParameter("p1", decValue.ToString());
+                        using (LocString titleText = new LocString("Msg_Title_Error", "Error"))
+                            Globals.ShowMessageBox(messageText.GetString(), new object[3]
                             {
-                locString2.GetString(),
+                titleText.GetString(),
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Hand
                             });

@@ -24,8 +24,8 @@ namespace fmInterfaceBase
             {
                 // Only string input is reformatted first; any other input, or a null result, goes
                 // to the base parser unchanged.
-                object obj = intValue is string valueStr ? StringConverter.FormatUiIntString(valueStr) : null;
-                return base.ConvertFrom(typeDescContext, cultureInfo, obj != null ? obj : intValue);
+                object formattedValue = intValue is string valueStr ? StringConverter.FormatUiIntString(valueStr) : null;
+                return base.ConvertFrom(typeDescContext, cultureInfo, formattedValue != null ? formattedValue : intValue);
             }
             catch (Exception)
             {
@@ -34,13 +34,13 @@ namespace fmInterfaceBase
                 if (!this.mMsgBoxVisible)
                 {
                     this.mMsgBoxVisible = true;
-                    using (LocString locString1 = new LocString("Msg_Property_NotValidInteger", string.Format("{0} is not a valid integer number", intValue.ToString())))
+                    using (LocString messageText = new LocString("Msg_Property_NotValidInteger", string.Format("{0} is not a valid integer number", intValue.ToString())))
                     {
-                        locString1.InsertParameter("p1", intValue.ToString());
-                        using (LocString locString2 = new LocString("Msg_Title_Error", "Error"))
-                            Globals.ShowMessageBox(locString1.GetString(), new object[3]
+                        messageText.InsertParameter("p1", intValue.ToString());
+                        using (LocString titleText = new LocString("Msg_Title_Error", "Error"))
+                            Globals.ShowMessageBox(messageText.GetString(), new object[3]
                             {
-                locString2.GetString(),
+                titleText.GetString(),
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Hand
                             });

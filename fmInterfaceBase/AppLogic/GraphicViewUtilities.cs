@@ -62,10 +62,10 @@ namespace fmInterfaceBase.AppLogic
             // view centre below.
             if (opInfo != null)
             {
-                List<object> foia = opInfo.FocusedObjectsInOperation;
-                if (foia != null && foia.Count > 0)
+                List<object> focusedObjects = opInfo.FocusedObjectsInOperation;
+                if (focusedObjects != null && focusedObjects.Count > 0)
                 {
-                    foreach (object obj in foia)
+                    foreach (object obj in focusedObjects)
                     {
                         BoundingBox3d bb = GetBoundingBoxFromObject(cc, obj);
                         if (bb == null) continue;

@@ -477,13 +477,13 @@ namespace fmInterfaceBase.Commands
             if (!CanBeExecutedExternal(cc))
                 return false;
 
-            List<NestedPart> ll = cc.AtLeastOneFreeObjectSelected<NestedPart>();
+            List<NestedPart> nestedParts = cc.AtLeastOneFreeObjectSelected<NestedPart>();
 
-            if (ll != null)
+            if (nestedParts != null)
             {
                 // Nested parts with predefined Index cannot be deleted.
                 // So if only nested parts without predefined Index are selected the can be deleted.
-                foreach (var nestedPart in ll)
+                foreach (var nestedPart in nestedParts)
                 {
                     if (nestedPart == null)
                         continue;
@@ -637,14 +637,14 @@ namespace fmInterfaceBase.Commands
             if (!CanBeExecutedExternal(cc))
                 return false;
 
-            List<PrepLine> ll = cc.AtLeastOneFreeObjectSelected<PrepLine>();
+            List<PrepLine> prepLines = cc.AtLeastOneFreeObjectSelected<PrepLine>();
 
             // An empty or null selection gives false, so the loop below never approves an empty
             // set.
-            if (ll == null || ll.Count == 0)
+            if (prepLines == null || prepLines.Count == 0)
                 return false;
 
-            foreach (var l in ll)
+            foreach (var l in prepLines)
             {
                 if (l.Type != PrepLineType.UserDefArea) return false;
             }

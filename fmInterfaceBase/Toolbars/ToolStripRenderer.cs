@@ -177,12 +177,12 @@ namespace fmInterfaceBase.Toolbars
 			// The fill uses the full size, and the border is inset by one pixel on each side so it
 			// stays within the filled area.
 			Rectangle rect = new Rectangle(0, 0, e.Item.Size.Width, e.Item.Size.Height);
-			Rectangle rect2 = new Rectangle(1, 1, e.Item.Size.Width - 2, e.Item.Size.Height - 2);
+			Rectangle borderRect = new Rectangle(1, 1, e.Item.Size.Width - 2, e.Item.Size.Height - 2);
 			if (!e.Item.Selected)
 			{
-				using (Brush backgroundBrishRut = new SolidBrush(MenuColorTable.CustomToolStripDropDownBackground))
+				using (Brush backgroundBrush = new SolidBrush(MenuColorTable.CustomToolStripDropDownBackground))
 				{
-					e.Graphics.FillRectangle(backgroundBrishRut, rect);
+					e.Graphics.FillRectangle(backgroundBrush, rect);
 				}
 			}
 			else
@@ -191,7 +191,7 @@ namespace fmInterfaceBase.Toolbars
 					e.Graphics.FillRectangle(this.mHoverPressedFillBrush, rect);
 				else
 					e.Graphics.FillRectangle(this.mHoverFillBrush, rect);
-				e.Graphics.DrawRectangle(this.mHoverBoundaryPen, rect2);
+				e.Graphics.DrawRectangle(this.mHoverBoundaryPen, borderRect);
 			}
 		}
 

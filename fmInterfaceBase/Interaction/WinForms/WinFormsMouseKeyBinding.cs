@@ -109,23 +109,23 @@ namespace fmInterfaceBase.Interaction.WinForms
         {
             // Key checks read Control.ModifierKeys, so only Ctrl, Alt and Shift can be detected
             // here; every other mapped key returns false.
-            var ocvKey = WinFormsConverters.ConvertKeyValue( key );
+            var convertedKey = WinFormsConverters.ConvertKeyValue( key );
 
             // No key required means the binding matches regardless of which modifiers are held, so
             // Right with None also fires while Ctrl is down.
-            if( ocvKey == System.Windows.Forms.Keys.None )
+            if( convertedKey == System.Windows.Forms.Keys.None )
                 return true; // Key ignored
 
             // Generic, left and right Ctrl keys all collapse to the single Control modifier flag,
             // so the two sides cannot be told apart.
-            if( ocvKey == System.Windows.Forms.Keys.Control || ocvKey == System.Windows.Forms.Keys.ControlKey || ocvKey == System.Windows.Forms.Keys.LControlKey || ocvKey == System.Windows.Forms.Keys.RControlKey )
+            if( convertedKey == System.Windows.Forms.Keys.Control || convertedKey == System.Windows.Forms.Keys.ControlKey || convertedKey == System.Windows.Forms.Keys.LControlKey || convertedKey == System.Windows.Forms.Keys.RControlKey )
                 return ( System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control ) != 0;
 
-            if( ocvKey == System.Windows.Forms.Keys.Alt )
+            if( convertedKey == System.Windows.Forms.Keys.Alt )
                 return ( System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Alt ) != 0;
 
             // As with Ctrl, both Shift keys report through the one Shift modifier flag.
-            if( ocvKey == System.Windows.Forms.Keys.Shift || ocvKey == System.Windows.Forms.Keys.ShiftKey || ocvKey == System.Windows.Forms.Keys.LShiftKey || ocvKey == System.Windows.Forms.Keys.RShiftKey )
+            if( convertedKey == System.Windows.Forms.Keys.Shift || convertedKey == System.Windows.Forms.Keys.ShiftKey || convertedKey == System.Windows.Forms.Keys.LShiftKey || convertedKey == System.Windows.Forms.Keys.RShiftKey )
                 return ( System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Shift ) != 0;
 
             return false;

@@ -21,13 +21,13 @@ namespace fmInterfaceBase.Windows.PropertyGrid
             if (Sylenix.Dental.AppGlobals.Instance() != null)
             {
 #pragma warning disable 0618
-                object obj = Sylenix.Dental.AppGlobals.Instance().GetValue("incrNumUpDown");
+                object incrementSetting = Sylenix.Dental.AppGlobals.Instance().GetValue("incrNumUpDown");
 #pragma warning restore 0618
 
                 // The stored setting must be a boxed double; any other boxed type makes the
                 // unboxing throw.
-                if (obj != null)
-                    dIncr = (double)obj;
+                if (incrementSetting != null)
+                    dIncr = (double)incrementSetting;
             }
             // The double to decimal cast keeps about 15 significant digits, so 0.1 becomes exactly
             // 0.1m.
