@@ -624,13 +624,13 @@ namespace brasaRio
             if (sender == null)
                 return;
 
-            SplitContainer sc2 = sender as SplitContainer;
-            if (sc2 != null)
+            SplitContainer splitContainer = sender as SplitContainer;
+            if (splitContainer != null)
             {
                 // Tag must be null or a boxed double. The fallback of 0.5 centres the splitter.
-                double distanceRatio = sc2.Tag != null ? (double)sc2.Tag : 0.5;
-                int size = (sc2.Orientation == System.Windows.Forms.Orientation.Horizontal) ? sc2.Height : sc2.Width;
-                sc2.SplitterDistance = (int)(size * distanceRatio);
+                double distanceRatio = splitContainer.Tag != null ? (double)splitContainer.Tag : 0.5;
+                int size = (splitContainer.Orientation == System.Windows.Forms.Orientation.Horizontal) ? splitContainer.Height : splitContainer.Width;
+                splitContainer.SplitterDistance = (int)(size * distanceRatio);
             }
         }
         #endregion Splitter Init

@@ -76,12 +76,12 @@ namespace brasaRio.Commands
                 CalcDataGridView dg = Globals.GetCalcProjectView();
                 if (dg != null)
                 {
-                    List<CalculationInstance> cins = dg.SelectedObjects;
-                    if ((cins != null) && (cins.Count > 0) && (cins[0] != null))
+                    List<CalculationInstance> calculations = dg.SelectedObjects;
+                    if ((calculations != null) && (calculations.Count > 0) && (calculations[0] != null))
                     {
                         // The path is quoted so folders with spaces reach Explorer as a single
                         // argument.
-                        Process.Start("explorer.exe", "\"" + cins[0].DateDirectory + "\"");
+                        Process.Start("explorer.exe", "\"" + calculations[0].DateDirectory + "\"");
                     }
                 }
             }

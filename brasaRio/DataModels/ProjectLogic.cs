@@ -333,11 +333,11 @@ namespace brasaRio.DataModels
                                     bool checkIsValid = true;
                                     // Machines match on either name or value.
                                     checkIsValid = checkIsValid && ((cci.Machinetool != null && ci.Machinetool != null) ? (cci.Machinetool.Name.Equals(ci.Machinetool.Name) || cci.Machinetool.Value.Equals(ci.Machinetool.Value)) : false);
-                                    NCSCalcInfo ncssc = ((cci.NCSS != null) && (cci.NCSS.Count > 0)) ? cci.NCSS[0] : null;
+                                    NCSCalcInfo checkedNcss = ((cci.NCSS != null) && (cci.NCSS.Count > 0)) ? cci.NCSS[0] : null;
                                     NCSCalcInfo ncss = ((ci.NCSS != null) && (ci.NCSS.Count > 0)) ? ci.NCSS[0] : null;
                                     // Only the first output-settings entry of each calculation is
                                     // compared. If either one has none, the row is incompatible.
-                                    checkIsValid = checkIsValid && ((ncssc != null && ncss != null) ? ncssc.Equals(ncss) : false);
+                                    checkIsValid = checkIsValid && ((checkedNcss != null && ncss != null) ? checkedNcss.Equals(ncss) : false);
 
                                     if (checkIsValid && (ci.Blanks != null))
                                     {
@@ -478,12 +478,12 @@ namespace brasaRio.DataModels
         {
             CalcDataGridView dg = Globals.GetCalcProjectView();
             // Never returns null; an empty list stands for a missing grid.
-            List<CalculationInstance> cin = new List<CalculationInstance>();
+            List<CalculationInstance> calculations = new List<CalculationInstance>();
             if ((dg != null) && (dg.Objects != null))
             {
-                cin = dg.Objects;
+                calculations = dg.Objects;
             }
-            return cin;
+            return calculations;
         }
         #endregion
 
@@ -565,12 +565,12 @@ namespace brasaRio.DataModels
         public static List<CalculationInstance> GetCheckedProjectListObjects()
         {
             CalcDataGridView dg = Globals.GetCalcProjectView();
-            List<CalculationInstance> cin = new List<CalculationInstance>();
+            List<CalculationInstance> calculations = new List<CalculationInstance>();
             if ((dg != null) && (dg.CheckedObjects != null))
             {
-                cin = dg.CheckedObjects;
+                calculations = dg.CheckedObjects;
             }
-            return cin;
+            return calculations;
         }
         #endregion
 
@@ -583,13 +583,13 @@ namespace brasaRio.DataModels
         public static List<CalculationInstance> GetSelectedProjectListObjects()
         {
             CalcDataGridView dg = Globals.GetCalcProjectView();
-            List<CalculationInstance> cin = new List<CalculationInstance>();
+            List<CalculationInstance> calculations = new List<CalculationInstance>();
             // The guard tests CheckedObjects but the list returned is SelectedObjects.
             if ((dg != null) && (dg.CheckedObjects != null))
             {
-                cin = dg.SelectedObjects;
+                calculations = dg.SelectedObjects;
             }
-            return cin;
+            return calculations;
         }
         #endregion
 
