@@ -19,10 +19,10 @@ namespace draviLio.Export
 
             try
             {
-                string tempFileName = Path.Combine(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName) + ".hddbcomp");
+                string componentFileName = Path.Combine(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName) + ".hddbcomp");
 
                 var hddbExport = new HDDBExport();
-                hddbExport.OpenFile(tempFileName, true);
+                hddbExport.OpenFile(componentFileName, true);
                 hddbExport.ExportObject(databaseComponent);
                 hddbExport.CloseFile();
 
