@@ -56,8 +56,8 @@ namespace brasaRio.Commands
                                 {
                                     // This call blocks until the dialog closes, so commit or
                                     // rollback happens once per dialog session.
-                                    DialogResult rt = DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm());
-                                    if (rt != DialogResult.OK)
+                                    DialogResult dialogResult = DialogUtil.ShowModalDialog(dlg, Globals.GetApplicationForm());
+                                    if (dialogResult != DialogResult.OK)
                                     {
                                         props.RollbackTransaction();
                                     }
