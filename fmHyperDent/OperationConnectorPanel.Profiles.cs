@@ -45,9 +45,9 @@ namespace fmHyperDent
                 // Detach the handler while the value is set from code, so that loading a profile
                 // does not push a command update for each field. It is attached again right after,
                 // so later user edits still reach UpdateCommandParameters.
-                mCustomUpDownDistToPrep.ValueChangedEvent -= mCustomUpDownDistToPrep_ValueChanged; //#95578
+                mCustomUpDownDistToPrep.ValueChangedEvent -= mCustomUpDownDistToPrep_ValueChanged;
                 mCustomUpDownDistToPrep.Value = value;
-                mCustomUpDownDistToPrep.ValueChangedEvent += mCustomUpDownDistToPrep_ValueChanged; //#95578
+                mCustomUpDownDistToPrep.ValueChangedEvent += mCustomUpDownDistToPrep_ValueChanged;
             }
 		}
 			
@@ -79,12 +79,12 @@ namespace fmHyperDent
             {
                 // Detached for the same reason as the distance setter: a programmatic set must not
                 // trigger a command update.
-                mCustomUpDownMillCut.ValueChangedEvent -= mCustomUpDownMillCut_ValueChanged; //#95578
+                mCustomUpDownMillCut.ValueChangedEvent -= mCustomUpDownMillCut_ValueChanged;
                 this.mCustomUpDownMillCut.Value = value;
                 // Keep the track bar in step with the up-down while the handler is detached. The
                 // cast assumes the value lies within the track bar's range.
                 mTrackBarCutDepth.TrackBar.Value = (int)value;
-                mCustomUpDownMillCut.ValueChangedEvent += mCustomUpDownMillCut_ValueChanged; //#95578
+                mCustomUpDownMillCut.ValueChangedEvent += mCustomUpDownMillCut_ValueChanged;
             }
 		}
 
@@ -99,9 +99,9 @@ namespace fmHyperDent
             }
             set
             {
-                mCustomUpDownCutDist.ValueChangedEvent -= mCustomUpDownCutDist_ValueChanged; //#95578
+                mCustomUpDownCutDist.ValueChangedEvent -= mCustomUpDownCutDist_ValueChanged;
                 this.mCustomUpDownCutDist.Value = value;
-                mCustomUpDownCutDist.ValueChangedEvent += mCustomUpDownCutDist_ValueChanged; //#95578
+                mCustomUpDownCutDist.ValueChangedEvent += mCustomUpDownCutDist_ValueChanged;
             }
         }
 			
@@ -128,9 +128,9 @@ namespace fmHyperDent
             }
             set
             {
-                mCustomUpDownGroupSize.ValueChangedEvent -= mCustomUpDownGroupSize_ValueChanged; //#95578
+                mCustomUpDownGroupSize.ValueChangedEvent -= mCustomUpDownGroupSize_ValueChanged;
                 this.mCustomUpDownGroupSize.Value = (decimal)value;
-                mCustomUpDownGroupSize.ValueChangedEvent += mCustomUpDownGroupSize_ValueChanged; //#95578
+                mCustomUpDownGroupSize.ValueChangedEvent += mCustomUpDownGroupSize_ValueChanged;
             }
 		}
 
@@ -779,7 +779,7 @@ namespace fmHyperDent
                 {
                     // Null entries are skipped, so the array below holds only entries that appear
                     // in the combo.
-                    if (_profile != null) //#91943
+                    if (_profile != null)
                     {
                         _profilesList.Add(_profile);
                         this.comboBoxProfile.Items.Add(_profile.Name);
