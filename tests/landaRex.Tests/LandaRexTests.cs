@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using landaRex;
 using Xunit;
 
+// ObjectCache keeps its fonts and bitmaps in static dictionaries that are not made for parallel use.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class CommandLineOptionsTests
 {
     // The parser reads the process's own command line: the test runner is started with
