@@ -7,7 +7,6 @@ using fmInterfaceBase.Interaction.Base;
 using fmInterfaceBase.Commands;
 using Sylenix.Geometry;
 using Sylenix.Dental;
-using gfx = Sylenix.Graphics;
 using Sylenix.Scene;
 using fmGraphics;
 

@@ -1,7 +1,7 @@
-// Stand-in for ObjectListView (namespace BrightIdeasSoftware), which no package registry serves. Only the members the project calls,
-// written over a plain WinForms ListView: model objects become rows, columns read their cells
-// through AspectGetter or the AspectName property, owner drawing goes through the column's
-// renderer, and decorations are drawn over their rows.
+// Stand-in for ObjectListView (namespace BrightIdeasSoftware), which no package registry serves.
+// Only the members the project calls, written over a plain WinForms ListView: model objects
+// become rows, columns read their cells through AspectGetter or the AspectName property, owner
+// drawing goes through the column's renderer, and decorations are drawn over their rows.
 using System;
 using System.Collections;
 using System.Collections.Generic;
