@@ -36,7 +36,7 @@ namespace Sylenix
 				{
                     // The native count is cast to int; zero is returned when there is no native
                     // machine type.
-                    int i = (int)lsMachineType_countExcludedAxes( lsMachineType());
+                    int i = (int)lsMachineType_countExcludeAreas( lsMachineType());
                     GC.KeepAlive( this);
                     return i;
 				}

@@ -411,7 +411,7 @@ namespace mellanor
 		public static double lsMachineType_getModelExtDepth(void* p) => DentalKernel.Failure<double>();
 		public static double lsMachineType_getTransparency(void* p) => DentalKernel.Get<double>(p, "Transparency");
 
-		public static ulong lsMachineType_countExcludedAxes(void* p) => (ulong)NativeKernel.List(p, "ExcludedAxes").Count;
+		public static ulong lsMachineType_countExcludeAreas(void* p) => (ulong)NativeKernel.List(p, "ExcludeAreas").Count;
 		public static void slmSupportStructureProfileSetRelease() { }
 		public static void sinterFrameProfileSetRelease() { }
 		public static void lsMachineTypePropertiesSetRelease() { }
