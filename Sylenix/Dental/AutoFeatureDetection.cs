@@ -29,6 +29,7 @@ namespace Sylenix.Dental
                 if (disposing)
                 {
                         Module1.delete((void*)mpAutoFeatureDetection, 1UL);
+                        mpAutoFeatureDetection = null;
                         GC.KeepAlive(this);
                 }
             }
@@ -39,6 +40,7 @@ namespace Sylenix.Dental
             {
                 // Free mpAutoFeatureDetection
                 Module1.delete((void*)mpAutoFeatureDetection, 1UL);
+                mpAutoFeatureDetection = null;
                 GC.KeepAlive(this);
             }
         /// <summary>
