@@ -93,12 +93,9 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Explicit Dispose does nothing here; native cleanup only happens in the finalizer
-			// path through FinalizeControl.
-			if (!disposing)
-			{
-				this.FinalizeControl();
-			}
+			// Explicit Dispose and the finalizer path both release the native control through
+			// FinalizeControl.
+			this.FinalizeControl();
 		}
 		public void Dispose()
 		{
