@@ -53,15 +53,12 @@ namespace Sylenix.Dental
 
         
         /// <summary>
-        /// deleteControl runs only when called with false. Dispose() passes true.
+        /// deleteControl runs for true and false alike, so Dispose() releases the native control.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool dispose)
         {
-            if (!dispose)
-            {
-                deleteControl();
-            }
+            deleteControl();
         }
 
         public void Dispose()
