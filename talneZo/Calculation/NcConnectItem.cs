@@ -566,12 +566,10 @@ namespace talneZo.Calculation
                                                     {
                                                         isNearLifeTime = false;
                                                     }
-
-                                                    // stockPos only advances on a matching slot, so it
-                                                    // counts matches, not slot positions.
-                                                    stockPos++;
                                                 }
                                             }
+
+                                            stockPos++;
                                         }
                                     }
 
