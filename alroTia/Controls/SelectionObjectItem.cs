@@ -40,13 +40,15 @@ namespace alroTia.Controls
         public bool IsIncluded
         {
             get { return (bool)GetValue(IsIncludedProperty); }
-            // The setter raises the event itself after SetValue. So every assignment through this
-            // property notifies listeners, even with an unchanged value.
+            // SetValue raises the event through the registered callback on a real change; the
+            // setter raises it itself only for an unchanged value. So every assignment through
+            // this property notifies listeners once.
             set
             {
                 var oldValue = this.IsIncluded;
                 SetValue(IsIncludedProperty, value);
-                OnIsIncludedChanged(this, new DependencyPropertyChangedEventArgs(IsIncludedProperty, oldValue, value));
+                if (oldValue == value)
+                    OnIsIncludedChanged(this, new DependencyPropertyChangedEventArgs(IsIncludedProperty, oldValue, value));
             }
         }
         private static void OnIsIncludedChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs eventArgs)

@@ -53,12 +53,13 @@ namespace alroTia.Controls
             {
                 var oldValue = this.IsIncluded;
                 SetValue(IsIncludedProperty, value);
-                OnIsIncludedChanged(this, new DependencyPropertyChangedEventArgs(IsIncludedProperty, oldValue, value));
+                if (oldValue == value)
+                    OnIsIncludedChanged(this, new DependencyPropertyChangedEventArgs(IsIncludedProperty, oldValue, value));
             }
         }
         /// <summary>
-        /// Runs from the property system on a real change and again from the setter on every
-        /// assignment.
+        /// Runs from the property system on a real change, or from the setter when an unchanged
+        /// value is assigned.
         /// </summary>
         private static void OnIsIncludedChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs eventArgs)
         {
