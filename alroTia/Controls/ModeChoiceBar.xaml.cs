@@ -42,10 +42,10 @@ namespace alroTia.Controls
 
         public ModeChoiceBar()
         {
-            // Set before InitializeComponent so bindings created while the XAML loads resolve
-            // against this control.
-            DataContext = this;
+            // Set on the inner presenter, not on the bar, so bindings inside the bar resolve
+            // against this control while a parent's bindings on the bar keep the parent's data.
             InitializeComponent();
+            ToolbarItems.DataContext = this;
 
             Loaded += OnLoaded;
             SizeChanged += OnSizeChanged;
