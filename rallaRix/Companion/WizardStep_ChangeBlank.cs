@@ -88,13 +88,13 @@ namespace rallaRix.Companion
             HandleContentWasLoaded();
 
             var changeCmd = new StepCmd_BlankChange() {AllowedPageIDs = AllowedPageIDs};
+            changeCmd.CommandEnded += OnCommandEnded;
             // If the command does not start, the step ends at once with the command's reported
             // LoadStep.
             if (!fmInterfaceBase.Commands.CommandHandler.GetInstance().CommandExe(changeCmd))
             {
                 OnCommandEnded(changeCmd);
             }
-            changeCmd.CommandEnded += OnCommandEnded;
         }
 
         //----------------------------------------------------------------------

@@ -64,11 +64,10 @@ namespace rallaRix.Companion
             // still handled.
             command.CommandEnded += OnCommandEnded;
             fmInterfaceBase.Commands.CommandHandler context = fmInterfaceBase.Commands.CommandHandler.GetInstance();
-            // Without a command handler, the command never runs and the step stays active until
-            // StepEnd is called elsewhere.
-            if (context != null)
+            // If the command does not start, the step ends at once.
+            if (context == null || !context.CommandExe(command))
             {
-                context.CommandExe(command);
+                OnCommandEnded(command);
             }
         }
 
@@ -76,7 +75,7 @@ namespace rallaRix.Companion
         private void OnCommandEnded(Command which)
         {
             if (which == null) return;
-            which.CommandEnded += OnCommandEnded;
+            which.CommandEnded -= OnCommandEnded;
             this.StepEnd();
         }
 

@@ -61,9 +61,11 @@ namespace rallaRix.Companion
             
             envProcessCommand.CommandEnded += OnCommandEnded;
 
-            // If no command handler exists, the command never starts and this step ends only
-            // through an outside StepEnd call.
-            CommandHandler.GetInstance()?.CommandExe(envProcessCommand); 
+            // If the command does not start, the step ends at once.
+            if (CommandHandler.GetInstance()?.CommandExe(envProcessCommand) != true)
+            {
+                OnCommandEnded(envProcessCommand);
+            }
 
             
                       
@@ -76,7 +78,7 @@ namespace rallaRix.Companion
                 return;
             }
 
-            which.CommandEnded += OnCommandEnded;
+            which.CommandEnded -= OnCommandEnded;
 
  
             StepEnd();

@@ -27,6 +27,31 @@ public class ExpressWizardTests
         Assert.True(manager.RestoreCachedStep());
         Assert.Same(WizardStep_PrepareInqueue.Instance, manager.WizardStep_Current);
     }
+
+    [Fact]
+    public void TheMachineStepWhoseCommandIsRefusedEndsAndTheWizardGoesOnToOk()
+    {
+        WizardStepManager manager = WizardStepManager.Instance;
+        try
+        {
+            // A running command that may not be interrupted refuses the step's command.
+            Assert.True(CommandHandler.GetInstance().CommandExe(new UninterruptedCommand()));
+            Assert.True(manager.SetToWizardStep(WizardStep_EnvMachineFixture.ID));
+            Assert.Same(WizardStep_OK.Instance, manager.WizardStep_Current);
+        }
+        finally
+        {
+            CommandHandler.GetInstance().EndAllCommands();
+        }
+    }
+
+    class UninterruptedCommand : Command
+    {
+        public UninterruptedCommand()
+        {
+            mCanBeInterrupted = false;
+        }
+    }
 }
 
 public class ProjectOpenWorkflowTests
@@ -62,8 +87,7 @@ public class BlankCommandTests
     public void ABlankCommandWhoseDialogIsCancelledEndsTheStepThatRunsIt()
     {
         // As WizardStep_LoadBlank and WizardStep_ChangeBlank run them (the steps need WPF, which
-        // does not load here): the step ends when CommandExe answers false or when CommandEnded
-        // comes after it subscribed.
+        // does not load here): subscribed before CommandExe, the step sees the command end once.
         var app = new hyperDENTApp("rallaRixTests");
         app.InitClassModel();
         var context = new CommandContext { Model = new DomainModel(true) };
@@ -80,9 +104,8 @@ public class BlankCommandTests
             foreach (Command command in new Command[] { new StepCmd_BlankLoad(new System.Collections.Generic.List<NestedPart>()), new StepCmd_BlankChange() })
             {
                 int stepEnds = 0;
-                if (!CommandHandler.GetInstance().CommandExe(command))
-                    stepEnds++;
                 command.CommandEnded += which => stepEnds++;
+                CommandHandler.GetInstance().CommandExe(command);
                 Assert.Equal(1, stepEnds);
             }
         }
