@@ -133,8 +133,8 @@ namespace fmHyperDentWPF.Commands
                 ShowError(x);
             }
             FireCommandEnded();
-            // The command has ended here, before its caller subscribes to CommandEnded: it answers
-            // false, and the caller ends its step at once with LoadStep.
+            // The command has ended here and told its caller's CommandEnded handler; it answers
+            // false, so a caller that subscribes later still ends its step with LoadStep.
             return false;
         }
 
@@ -243,8 +243,8 @@ namespace fmHyperDentWPF.Commands
                 ShowError(x);
             }
             FireCommandEnded();
-            // The command has ended here, before its caller subscribes to CommandEnded: it answers
-            // false, and the caller ends its step at once with LoadStep.
+            // The command has ended here and told its caller's CommandEnded handler; it answers
+            // false, so a caller that subscribes later still ends its step with LoadStep.
             return false;
         }
     }
