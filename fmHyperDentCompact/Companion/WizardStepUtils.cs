@@ -266,14 +266,15 @@ namespace fmHyperDentCompact.Companion
 
         /// <summary>
         /// Clears HasEnded first so that StepEnd can run once for this pass; the step ends when the
-        /// command raises CommandEnded.
+        /// command raises CommandEnded, or at once when the command does not start.
         /// </summary>
         public override void StepBegin()
         {
             HasEnded = false;
             EnvProcess cmd = new EnvProcess();
             cmd.CommandEnded += OnCommandEnded;
-            fmInterfaceBase.Commands.CommandHandler.GetInstance()?.CommandExe(cmd);
+            if (fmInterfaceBase.Commands.CommandHandler.GetInstance()?.CommandExe(cmd) != true)
+                OnCommandEnded(cmd);
         }
 
         private void OnCommandEnded(fmInterfaceBase.Commands.Command which)
@@ -281,7 +282,7 @@ namespace fmHyperDentCompact.Companion
             if (which == null)
                 return;
 
-            which.CommandEnded += OnCommandEnded;
+            which.CommandEnded -= OnCommandEnded;
 
             StepEnd();
         }

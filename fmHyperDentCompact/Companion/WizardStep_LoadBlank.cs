@@ -94,14 +94,14 @@ namespace fmHyperDentCompact.Companion
             // The command gets the focused parts now. It can ask again through UpdateFromParts.
             var loadCmd = new StepCmd_BlankLoad(WizardStepManager.Instance.GetFocusedParts(false));
             loadCmd.AllowedPageIDs = AllowedPageIDs;
+            loadCmd.UpdateFromParts += OnUpdateFromParts;
+            loadCmd.CommandEnded += OnCommandEnded;
             // If the command does not start, the step ends at once with whatever LoadStep the
             // command reports.
             if (!fmInterfaceBase.Commands.CommandHandler.GetInstance().CommandExe(loadCmd))
             {
                 OnCommandEnded(loadCmd);
             }
-            loadCmd.UpdateFromParts += OnUpdateFromParts;
-            loadCmd.CommandEnded += OnCommandEnded;
         }
 
         //----------------------------------------------------------------------

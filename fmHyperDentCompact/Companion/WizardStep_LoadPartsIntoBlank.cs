@@ -92,14 +92,13 @@ namespace fmHyperDentCompact.Companion
             mLastWizardStep = WizardStepManager.Instance.WizardStep_Current;
 
             var cmdLoadPartIntoBlank = new StepCmd_LoadPartsIntoBlank();
-            // CommandHasEnded covers a command that finishes inside CommandExe, before the handler
-            // below is attached. A second StepEnd from that handler is a no-op because of
-            // HasEnded.
+            // The handler is attached before CommandExe, so a command that finishes inside it is
+            // seen. A second StepEnd below is a no-op because of HasEnded.
+            cmdLoadPartIntoBlank.CommandEnded += OnCommandEnded;
             if (!(fmInterfaceBase.Commands.CommandHandler.GetInstance().CommandExe(cmdLoadPartIntoBlank)) || cmdLoadPartIntoBlank.CommandHasEnded)
             {
                 OnCommandEnded(cmdLoadPartIntoBlank);
             }
-            cmdLoadPartIntoBlank.CommandEnded += OnCommandEnded;
         }
 
         //----------------------------------------------------------------------
