@@ -274,9 +274,9 @@ namespace fmHyperDent
 			else
 			{
 				if (IsItemSelected)
-					foregroundBrush = PartBrowserUtils.ItemForegroundBrush;
-				else
 					foregroundBrush = PartBrowserUtils.HighlightItemForegroundBrush;
+				else
+					foregroundBrush = PartBrowserUtils.ItemForegroundBrush;
 			}
 
 			g.DrawString(nPart.Part.Name, Font, foregroundBrush, r, PartBrowserUtils.ItemStringFormat);
