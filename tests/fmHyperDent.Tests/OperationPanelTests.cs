@@ -91,6 +91,23 @@ public class OperationPanelTests
     }
 
     [Fact]
+    public void TheSupportStructurePanelOpensWithATagTextDepthBelowOne()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(ShowSupportStructurePanelWithThinTags);
+
+            // The maximum text length is a count of 1 to 100, not the 0.5 text depth.
+            Assert.Equal(new object[] { "OperationSupportStructurePanel", 1m }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
     public void TheMachiningSettingsFixturesTabListsTheFixtureTypesOfTheDatabase()
     {
         UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
@@ -158,6 +175,17 @@ public class OperationPanelTests
         OperationBasePanel panel = form.OperationWindow.CurrentPanel;
         var pin = panel.Controls.Find("CustomTableLayoutPanelPinDiameter", true)[0].Controls.OfType<fmInterfaceBase.Components.CustomNumericUpDownControl>().Single();
         return new object[] { clicked, panel.GetType().Name, pin.Value };
+    }
+
+    static object[] ShowSupportStructurePanelWithThinTags(fmHyperDentForm form)
+    {
+        Sylenix.Dental.LabeledTagParams tags = Sylenix.Dental.LabeledTags.GetDefaultParams();
+        tags.TextDepth = 0.5;
+        Sylenix.Dental.LabeledTags.SetDefaultParams(tags);
+        ShowSupportStructurePanel(form);
+        OperationBasePanel panel = form.OperationWindow.CurrentPanel;
+        var maxChars = panel?.Controls.Find("CustomTableLayoutPanelTextContentMaxChars", true)[0].Controls.OfType<fmInterfaceBase.Components.CustomNumericUpDownControl>().Single();
+        return new object[] { panel?.GetType().Name, maxChars?.Value };
     }
 
     static object[] SetIntendedColour(fmHyperDentForm form)

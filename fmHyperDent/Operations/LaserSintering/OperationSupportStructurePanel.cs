@@ -58,7 +58,9 @@ namespace fmHyperDent.Operations.LaserSintering
             mCustomUpDownContentMaxChars.Increment = 1;
             mCustomUpDownContentMaxChars.DecimalPlaces = 0;
             mCustomUpDownContentMaxChars.ValMode = fmInterfaceBase.Components.CustomNumericUpDownControl.ValidationMode.Integers;
-            mCustomUpDownContentMaxChars.Value = (decimal)mTagParameters.TextDepth;
+            // The tag parameters hold no maximum; a labeled tag profile that the tab loads sets
+            // its own.
+            mCustomUpDownContentMaxChars.Value = mCustomUpDownContentMaxChars.Minimum;
             mCustomUpDownContentMaxChars.ValueChangedEvent += new fmInterfaceBase.Components.CustomNumericUpDownControl.ValueChanged(OnLabeledTagValueChanged);
 
             mCustomUpDownPartDistance = new fmInterfaceBase.Components.CustomNumericUpDownControl();
