@@ -139,6 +139,41 @@ public class OperationPanelTests
         }
     }
 
+    [Fact]
+    public void CopyingSeveralMappingsSkipsOnlyTheOneWhoseNameIsLeftEmpty()
+    {
+        UiRunner runner = MainProgramTests.CreateRunner(out AppDomain domain);
+        try
+        {
+            object[] result = runner.RunInMainForm(CopyMappingsWithTheFirstNameEmpty);
+
+            Assert.Equal(new object[] { "Plane A", "Plane B", "Plane B (1)" }, result);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    static object[] CopyMappingsWithTheFirstNameEmpty(fmHyperDentForm form)
+    {
+        var type = Sylenix.Dental.CategoryMappingType.Planes;
+        var set = new Sylenix.Dental.CategoryMappingSet();
+        set.CreateNew("Plane A", 1, type);
+        set.CreateNew("Plane B", 2, type);
+        using (var panel = new fmHyperDent.Settings.Panels.CategoryMappingCommonSettingsPanel(type))
+        using (var host = new Form())
+        {
+            host.Controls.Add(panel);
+            host.Show();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var list = (BrightIdeasSoftware.ObjectListView)typeof(fmInterfaceBase.Settings.Panels.SettingsBasePanel).GetField("profileOLV", flags).GetValue(panel);
+            list.SelectedObjects = list.Objects.Cast<object>().ToList();
+            panel.GetType().GetMethod("CopySelectedObjects", flags).Invoke(panel, new object[] { new List<string> { "", "Plane B (1)" } });
+        }
+        return set.GetAll().Where(c => c.Type == type).Select(c => (object)c.Name).OrderBy(n => n).ToArray();
+    }
+
     static object[] PressTabInCategoryMapping(fmHyperDentForm form)
     {
         using (var dialog = new fmHyperDent.Settings.Dialogs.CategoryMappingSettingsDialog())

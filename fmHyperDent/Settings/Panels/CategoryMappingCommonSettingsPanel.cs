@@ -313,12 +313,14 @@ namespace fmHyperDent.Settings.Panels
 				if (selectedObject == null)
 					continue;
 
-				// Copy names are matched to selected items by position. The count advances only
-				// after a named item is processed, so a skipped entry with an empty name does not
-				// use up a name.
+				// Copy names are matched to selected items by position. An empty name skips its
+				// item but uses up its place, so later items still read their own names.
 				string copyName = copyNames.Count > count ? copyNames[count] : string.Empty;
 				if (string.IsNullOrEmpty(copyName))
+				{
+					count++;
 					continue;
+				}
 
 				// remember copyName of first selected profile to select it later, after save sets
 				if (string.IsNullOrEmpty(firstCopyName))
