@@ -971,7 +971,7 @@ namespace fmHyperDent.Settings.Panels
           if (obj == null) continue;
 
           string copyName = (copyNames.Count > i) ? copyNames[i] : string.Empty;
-          if (string.IsNullOrEmpty(copyName)) continue;
+          if (string.IsNullOrEmpty(copyName)) { i++; continue; }
           if (string.IsNullOrEmpty(newSelectedItemName))
             newSelectedItemName = copyName;
 

@@ -440,13 +440,15 @@ namespace fmHyperDent.Settings.Panels
                     if (item == null)
                         continue;
 
-                    // The index advances only for entries that produce a copy, so copyNames is
-                    // matched to the selection in order, skipping null items and entries without a
-                    // name. A selected group node still consumes a name without creating a copy.
+                    // copyNames is matched to the selection in order, skipping null items. An entry
+                    // without a name uses up its place without creating a copy.
                     string copyName = copyNames.Count > i ? copyNames[i] : string.Empty;
 
                     if (string.IsNullOrEmpty(copyName))
+                    {
+                        i++;
                         continue;
+                    }
 
                     if (string.IsNullOrEmpty(firstName))
                         firstName = copyName;

@@ -1027,7 +1027,7 @@ namespace fmHyperDent.Settings.Panels
 
         /// <summary>
         /// Copies every selected scheme, taking names from copyNames in order. An empty name skips
-        /// that scheme without consuming the index. All copies are saved at once. Afterwards the
+        /// that scheme and uses up its place. All copies are saved at once. Afterwards the
         /// copies are found again by name and selected. Scrolling to the last copy and then to the
         /// first leaves the whole range in view, where space allows.
         /// </summary>
@@ -1041,7 +1041,7 @@ namespace fmHyperDent.Settings.Panels
                 {
                     if (obj == null) { continue; }
                     string copyName = copyNames.Count > copyNameIndex ? copyNames[copyNameIndex] : String.Empty;
-                    if (String.IsNullOrEmpty(copyName)) { continue; }
+                    if (String.IsNullOrEmpty(copyName)) { copyNameIndex++; continue; }
                     if (String.IsNullOrEmpty(firstNewName)) { firstNewName = copyName; }
 
                     ProfileItem profile;

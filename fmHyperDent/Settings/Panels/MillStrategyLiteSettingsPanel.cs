@@ -867,8 +867,8 @@ namespace fmHyperDent.Settings.Panels {
         }
 
         /// <summary>
-        /// copyNames is matched by position. The index advances only after an object passes the
-        /// null and empty-name checks. Each successful copy is saved on its own, and the first
+        /// copyNames is matched by position. The index advances after an object passes the null
+        /// check; an empty name skips its object. Each successful copy is saved on its own, and the first
         /// failure stops the loop with earlier copies already saved.
         /// </summary>
         protected override bool CopySelectedObjects(List<string> copyNames) {
@@ -881,8 +881,10 @@ namespace fmHyperDent.Settings.Panels {
                         continue;
 
                     string copyName = copyNames.Count > n ? copyNames[n] : string.Empty;
-                    if (string.IsNullOrEmpty(copyName))
+                    if (string.IsNullOrEmpty(copyName)) {
+                        n++;
                         continue;
+                    }
 
                     if (string.IsNullOrEmpty(name))
                         name = copyName;

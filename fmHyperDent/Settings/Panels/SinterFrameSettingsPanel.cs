@@ -976,12 +976,12 @@ namespace fmHyperDent.Settings.Panels
                 {
                     if (item == null) { continue; }
                     // Copy names are matched to selected objects by position. A missing or empty
-                    // name skips that object, and then iCopyCount is not advanced, so later names
-                    // shift forward. Example: with names ["", "B"], the first object is skipped
-                    // and the second also receives index 0, the empty name, so no copy is made.
+                    // name skips that object but uses up its place, so later objects still read
+                    // their own names.
                     string copyName = (copyNames.Count > iCopyCount) ? copyNames[iCopyCount] : string.Empty;
                     if (string.IsNullOrEmpty(copyName))
                     {
+                        iCopyCount++;
                         continue;
                     }
                     if (string.IsNullOrEmpty(sNameToSelect))
