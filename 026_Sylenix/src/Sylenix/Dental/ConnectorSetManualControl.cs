@@ -105,16 +105,13 @@ namespace Sylenix.Dental
         }
                 
         /// <summary>
-        /// Native state is released only on the finalizer path; Dispose(true) followed by
-        /// SuppressFinalize skips it.
+        /// Native state is released on both paths, so Dispose(true) followed by
+        /// SuppressFinalize still releases it.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing == false)
-            {
-                FinalizeNative();
-            }
+            FinalizeNative();
         }
 
         public void Dispose()
