@@ -44,11 +44,8 @@ namespace Sylenix.Dental
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// On the finalizer path the native control is released through ReleaseUnmanaged.
-			if (!disposing)
-			{
-				this.ReleaseUnmanaged();
-			}
+			// On both paths the native control is released through ReleaseUnmanaged.
+			this.ReleaseUnmanaged();
 		}
 
 		public void Dispose()
