@@ -123,9 +123,11 @@ namespace fensaNor
 			}
 			catch (Exception e)
 			{
-				// The error is shown but not rethrown, so the caches are still freed and the OK
-				// shutdown follows.
+				// The error is shown but not rethrown; the finally still frees the caches and the
+				// wizard ends with the error code, as the other failures do.
 				CustomMessageBox.ShowMessageBox(e.Message, Globals.GetInstance().TranslatedAppName, InformationBoxButtons.Ok, InformationBoxIcon.Error);
+				this.Shutdown(ExitCode.EXC_SOFTWARE());
+				return;
 			}
 			finally
 			{
