@@ -650,9 +650,9 @@ namespace alroTia.Interaction.WPF
                     mHoldTimer.Elapsed += OnHoldTimerElapsed;
                 }
 
-                // Check whether the timer is enabled or disabled and re-enable it so that the new touch sample gets evaluated
-                if (!mHoldTimer.Enabled)
-                    mHoldTimer.Start();
+                // Restart the timer on every touch sample so that the hold time counts from this sample
+                mHoldTimer.Stop();
+                mHoldTimer.Start();
 
                 // Single-touch samples never reach mTouchTracked, so every two-finger property
                 // ignores them.
