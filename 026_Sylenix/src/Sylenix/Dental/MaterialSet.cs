@@ -51,6 +51,16 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Red 
     { 
+        get
+        {
+            int ret;
+            unsafe
+            {
+                ret = veltezo.Module1.color_red(color());
+            }
+            System.GC.KeepAlive(this);
+            return ret;
+        }
         set  
         { 
             unsafe
@@ -66,6 +76,16 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Green
     {
+        get
+        {
+            int ret;
+            unsafe
+            {
+                ret = veltezo.Module1.color_green(color());
+            }
+            System.GC.KeepAlive(this);
+            return ret;
+        }
         set
         {
             unsafe
@@ -81,6 +101,16 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Blue
     {
+        get
+        {
+            int ret;
+            unsafe
+            {
+                ret = veltezo.Module1.color_blue(color());
+            }
+            System.GC.KeepAlive(this);
+            return ret;
+        }
         set
         {
             unsafe
