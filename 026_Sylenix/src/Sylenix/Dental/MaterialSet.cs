@@ -51,16 +51,7 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Red 
     { 
-        get
-        {
-            int ret;
-            unsafe
-            {
-                ret = veltezo.Module1.color_red(color());
-            }
-            System.GC.KeepAlive(this);
-            return ret;
-        }
+        get { unsafe { return veltezo.Module1.color_red(color()); } }
         set  
         { 
             unsafe
@@ -76,16 +67,7 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Green
     {
-        get
-        {
-            int ret;
-            unsafe
-            {
-                ret = veltezo.Module1.color_green(color());
-            }
-            System.GC.KeepAlive(this);
-            return ret;
-        }
+        get { unsafe { return veltezo.Module1.color_green(color()); } }
         set
         {
             unsafe
@@ -101,16 +83,7 @@ public sealed partial class Color : Properties, IComparable
     /// </summary> 
     public int Blue
     {
-        get
-        {
-            int ret;
-            unsafe
-            {
-                ret = veltezo.Module1.color_blue(color());
-            }
-            System.GC.KeepAlive(this);
-            return ret;
-        }
+        get { unsafe { return veltezo.Module1.color_blue(color()); } }
         set
         {
             unsafe
