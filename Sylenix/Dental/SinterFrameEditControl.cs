@@ -898,7 +898,7 @@ namespace Sylenix.Dental
             // returns -1.
             if (null == obj as SLMSupportStructureGenerationSinglePartProfile) return -1;
 
-            return string.Compare(this.strType, this.strType);
+            return string.Compare(this.strType, (obj as SLMSupportStructureGenerationSinglePartProfile).strType);
         }
     };
 
