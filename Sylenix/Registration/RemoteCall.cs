@@ -413,9 +413,9 @@ namespace Sylenix.Registration
         {
         dir = Directory.GetCurrentDirectory();
         
-        // OpenOrCreate does not truncate. If an older, longer temp.csv exists, its tail bytes
-        // remain after the new content.
-        fileStream = File.Open(dir + "\\temp.csv", FileMode.OpenOrCreate);
+        // Create truncates a temp.csv left from an earlier download, so the file holds only the
+        // new content.
+        fileStream = File.Open(dir + "\\temp.csv", FileMode.Create);
         stream = (request.GetResponse() as HttpWebResponse).GetResponseStream();
         stream.CopyTo(fileStream);
         fileStream.Close();
