@@ -9,7 +9,7 @@ namespace Sylenix.Dental
 {
     /// <summary>
     /// Holds its own native copy of the part info, so it does not depend on the lifetime of the
-    /// source record. The copy is never freed here.
+    /// source record. The copy is freed when the object is finalized.
     /// </summary>
     public class PartInfoType
     {
@@ -37,6 +37,11 @@ namespace Sylenix.Dental
          if (!bNewCopySuccessfullyAssignedToPointer)
             Module1.delete(pNewCopy);
       }
+      }
+
+      unsafe ~PartInfoType()
+      {
+         Module1.delete(mpInfo);
       }
 
       /// <summary>
@@ -210,6 +215,11 @@ namespace Sylenix.Dental
          }
       }
 
+      unsafe ~ToolInfoType()
+      {
+         Module1.delete(mpInfo);
+      }
+
       public unsafe veltezo.toolInfoType* GetInfo()
       {
          return mpInfo;
@@ -315,6 +325,11 @@ namespace Sylenix.Dental
          }
       }
 
+      unsafe ~ToolPathInfo()
+      {
+         Module1.delete(mpInfo);
+      }
+
       /// <summary>
       /// Each read allocates a new native copy of the embedded part info.
       /// </summary>
@@ -390,6 +405,11 @@ namespace Sylenix.Dental
             if (!bNewCopySuccessfullyAssignedToPointer)
                Module1.delete(pNewCopy);
          }
+      }
+
+      unsafe ~NcJobInfo()
+      {
+         Module1.delete(mpInfo);
       }
 
       public unsafe veltezo.ncJobInfo* GetInfo()
