@@ -591,11 +591,17 @@ namespace talneZo.Controls
                 }
             }
 
+            // A null magazine only removes the temporary magazine; no new one is built.
+            if (magazine == null)
+            {
+                return;
+            }
+
             // Builds one slot per position 1..N, where N is the entry count of the magazine
             // selected at this point. For each position, every entry of the given magazine with
             // that Position is taken; an empty position gets a blank placeholder. Example: N = 3
             // and entries at positions 1 and 3 give [entry 1, blank 2, entry 3]. Entries at
-            // positions above N are dropped, and a null magazine yields N blanks.
+            // positions above N are dropped.
             List<MagazineEntry> entries = new List<MagazineEntry>();
             int entryCount = ((SelectedMagazineEntries != null) ? SelectedMagazineEntries.Count : 0);
             for (int i = 1; i <= entryCount; i++)
