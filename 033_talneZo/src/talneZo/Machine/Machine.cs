@@ -31,9 +31,8 @@ namespace talneZo.Machine
             mSerial = string.Empty;
             mFirmware = string.Empty;
             mState = MachineState.unknown;
-            // The starting Status is an explicit member rather than the enum default, while State
-            // starts at unknown.
-            mStatus = MachineStatus.machineed;
+            // The starting Status is NO_UPDATA (the enum default), while State starts at unknown.
+            mStatus = MachineStatus.NO_UPDATA;
             mCurrentFileProcessed = string.Empty;
             mTimePassed = new TimeSpan();
             mTimeRemain = new TimeSpan();
