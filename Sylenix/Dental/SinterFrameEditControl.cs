@@ -892,7 +892,7 @@ namespace Sylenix.Dental
         /// <returns>
         ///     A 32-bit signed integer that indicates whether this instance precedes, follows, or appears in the same position in the sort order as the  parameter. Expected result is less than zero if this instance precedes , zero if this instance has the same position in the sort order as , and greater than zero if this instance follows , If the object does not refer to an instance of , the expected result is less than zero.
         /// </returns>
-        public  int CompareTo(object obj)
+        public override int CompareTo(object obj)
         {
             // Null, or any object that is not an SLMSupportStructureGenerationSinglePartProfile,
             // returns -1.
