@@ -607,7 +607,7 @@ namespace talneZo.Controls
             for (int i = 1; i <= entryCount; i++)
             {
                 bool present = false;
-                if ((magazine != null) && (magazine.Entries != null))
+                if (magazine.Entries != null)
                 {
                     foreach (MagazineEntry entry in magazine.Entries)
                     {
